@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ChainTool
+{
+	static class CommonLocaliz
+	{
+
+		/// <summary>
+		/// This function returns a native pointer to a BSTR. The caller must convert it to a string
+		/// and release it.
+		/// </summary>
+		[DllImport("LangExt.dll", EntryPoint = "LoadLangBSTRStringVBNET", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		public extern static IntPtr LoadLangBSTRStringVBNET(string moduleName, int id, int wLanguage);
+
+	}
+}

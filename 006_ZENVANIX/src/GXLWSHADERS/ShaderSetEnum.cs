@@ -1,0 +1,57 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+using System.Collections;
+
+namespace GXLWSHADERS
+{
+
+	public partial class ShaderSetEnum : IDisposable, IEnumerator
+	{
+		/// <summary>
+		/// Unmanaged enumeration state, released by aosa on either disposal path.
+		/// </summary>
+		private unsafe NativeBuffer32B* m_pUnMngdObject;
+
+		private unsafe PRILENOR.IShader* pCurrent;
+
+		private bool m_bXApp;
+
+	
+
+		private void Destruct()
+		{
+			aosa();
+		}
+
+	
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal bool IsXApp()
+		{
+			bool flag = this.m_bXApp;
+			return flag;
+		}
+
+	
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose(bool disposing)
+		{
+			if (!disposing)
+			{
+				aosa();
+			}
+			else
+			{
+				Destruct();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			System.GC.SuppressFinalize(this);
+		}
+   }
+}

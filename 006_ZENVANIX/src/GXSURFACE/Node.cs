@@ -1,0 +1,119 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace GXSURFACE
+{
+    /// <summary>
+    /// Managed wrapper over a native node handle. The handle is reference counted and freed only by
+    /// the last holder.
+    /// </summary>
+    public class Node : System.IDisposable
+    {
+        /// <summary>
+        /// Starts at 1, so an ID of 0 can mean that no ID was assigned.
+        /// </summary>
+        private static ulong sm_nNextID;
+
+        private unsafe NativeNode* m_pUnMngdObject;
+
+        private bool m_bXApp;
+
+        private ulong m_nMyID;
+
+        static Node()
+        {
+            Node.sm_nNextID = (ulong)1;
+        }
+
+        ~Node()
+        {
+            this.Dispose(false);
+        }
+
+        /// <summary>
+        /// Calls ReleaseNodeHandle but keeps the pointer, so FreeUnmanaged still releases the
+        /// reference.
+        /// </summary>
+        internal unsafe void Detach()
+        {
+            if ((void*)this.m_pUnMngdObject != null)
+            {
+                Module1.ReleaseNodeHandle(this.m_pUnMngdObject);
+            }
+        }
+
+        internal unsafe PRILENOR.INode* GetInternalObject()
+        {
+            PRILENOR.INode* pUnMngd;
+            if ((void*)this.m_pUnMngdObject == null)
+            {
+                pUnMngd = null;
+            }
+            else
+            {
+                pUnMngd = Module1.GetNodeHandleValue(this.m_pUnMngdObject);
+            }
+            return pUnMngd;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal bool IsXApp()
+        {
+            return this.m_bXApp;
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                this.DisposeManaged();
+            }
+            else
+            {
+                this.FreeUnmanaged();
+            }
+        }
+
+        private void DisposeManaged()
+        {
+            this.FreeUnmanaged();
+        }
+
+        /// <summary>
+        /// Destroy and Delete run only when this was the last reference. The pointer is nulled in
+        /// every case so a second call does nothing.
+        /// </summary>
+        unsafe void FreeUnmanaged()
+        {
+            if ((void*)this.m_pUnMngdObject != null)
+            {
+                if (Module1.ReleaseNodeRef(this.m_pUnMngdObject))
+                {
+                    Module1.DestroyNodeHandle(this.m_pUnMngdObject);
+                    void* pDealloc = Module1.DeleteNodeHandle(this.m_pUnMngdObject, 1);
+                }
+                this.m_pUnMngdObject = null;
+            }
+        }
+
+        /// <summary>
+        /// Throws after Dispose, because the pointer is then null and GetObjectForIUnknown rejects
+        /// a zero pointer.
+        /// </summary>
+        public unsafe object toObject()
+        {
+            object objectForIUnknown;
+            PRILENOR.INode* pUnMngd = GetInternalObject();
+            objectForIUnknown = Marshal.GetObjectForIUnknown(new IntPtr((void*)pUnMngd));
+            return objectForIUnknown;
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

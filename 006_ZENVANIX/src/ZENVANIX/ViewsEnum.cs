@@ -1,0 +1,46 @@
+namespace ZENVANIX {
+    using System;
+    using System.Collections;
+    using System.Runtime.ExceptionServices;
+    using System.Runtime.InteropServices;
+    using PRILENOR;
+
+    public partial class ViewsEnum : IDisposable, IEnumerator {
+        /// <summary>
+        /// Native enumerator handle owned by this wrapper; both dispose paths hand it to anlp.
+        /// </summary>
+        private unsafe NativeEnumHandle* m_pUnMngdObject;
+        private unsafe PRILENOR.View* pCurrent;
+        private bool m_bXApp;
+
+        public void Dispose() {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// The attribute lets this method catch corrupted-state exceptions raised while releasing
+        /// native memory.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([In, MarshalAs(UnmanagedType.U1)] bool disposing) {
+            // Explicit Dispose and the finalizer path both end in anlp, so cleanup does not depend
+            // on who triggers it.
+            if (disposing) {
+                this.OnDispose();
+            } else {
+                this.anlp();
+            }
+        }
+
+        private void OnDispose() {
+            this.anlp();
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal bool IsXApp() {
+            bool flag = this.m_bXApp;
+            return flag;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TC_API
+{
+    public class TC_RenderingOptions
+    {
+        public TC_RenderingOptions()
+        {
+        }
+    }
+}
