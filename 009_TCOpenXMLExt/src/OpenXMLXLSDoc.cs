@@ -100,9 +100,8 @@ internal sealed class OpenXMLXLSDoc
         if (null == refColumns)
         {
             refColumns = new DocumentFormat.OpenXml.Spreadsheet.Columns();
-            // Columns is appended after SheetData, while the schema orders cols before sheetData
-            // in a worksheet.
-            worksheet.Append(refColumns);
+            // The schema orders cols before sheetData in a worksheet.
+            worksheet.InsertBefore(refColumns, refSheetData);
             worksheet.Save();
         }
 

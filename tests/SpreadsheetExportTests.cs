@@ -1,0 +1,38 @@
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using DocumentFormat.OpenXml.Validation;
+using Xunit;
+
+public class SpreadsheetExportTests
+{
+    [Fact]
+    public void ProxyWritesCellsAndWidthsThatReadBack()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "export-" + Path.GetRandomFileName() + ".xlsx");
+        var xls = TCOpenXMLXLS.Instance;
+        int id = xls.CreateDocument(path);
+        Assert.True(id > 0);
+        xls.SetEntryRC(id, 1, 1, "Name");
+        xls.SetEntryRC(id, 1, 2, 12.5);
+        xls.SetEntryRC(id, 2, 28, "+1");
+        xls.SetColWidth(id, 2, 30);
+        xls.SetEntryRC(id + 100, 1, 1, "ignored");
+        xls.SaveDocument(id);
+        xls.CloseDocument(id);
+
+        using (var doc = SpreadsheetDocument.Open(path, false))
+        {
+            Assert.Empty(new OpenXmlValidator().Validate(doc));
+            var ws = doc.WorkbookPart.WorksheetParts.Single().Worksheet;
+            var cells = ws.Descendants<Cell>().ToDictionary(c => c.CellReference.Value);
+            Assert.Equal("Name", cells["A1"].CellValue.Text);
+            Assert.Equal(CellValues.String, cells["A1"].DataType.Value);
+            Assert.Equal(CellValues.Number, cells["B1"].DataType.Value);
+            Assert.Equal(12.5, double.Parse(cells["B1"].CellValue.Text));
+            Assert.Equal(CellValues.String, cells["AB2"].DataType.Value);
+            Assert.Equal(30, ws.Descendants<Column>().Single(c => c.Min == 2).Width.Value);
+        }
+    }
+}
