@@ -507,7 +507,7 @@ internal partial class Module1
 	/// Frees every node from the root down. It then points the head's three links back at the head
 	/// and sets the size to 0, so the container is empty but still usable.
 	/// </summary>
-	internal static unsafe void ClearTree(TreeContainer* _This)
+	internal static unsafe void ClearTree(StyleTree* _This)
 	{
 		// Destruction must come first. The root link is overwritten next, which would lose the
 		// tree.
@@ -518,13 +518,13 @@ internal partial class Module1
 		*apzf((WideBlock57*)_This) = 0;
 	}
 
-	internal static unsafe ulong GetTreeSize(TreeContainer* _This)
+	internal static unsafe ulong GetTreeSize(StyleTree* _This)
 	{
 		ulong result = (ulong)(*adqo((WideBlock57*)_This));
 		return result;
 	}
 
-	internal static unsafe Block8Part13* BeginIterator(TreeContainer* _This, Block8Part13* _Result)
+	internal static unsafe Block8Part13* BeginIterator(StyleTree* _This, Block8Part13* _Result)
 	{
 		InitIterator(_Result, *GetHeadNodeRef((WideBlock57*)_This), GetListBase((WideBlock57*)_This));
 		Block8Part13* result = _Result;
@@ -534,7 +534,7 @@ internal partial class Module1
 	/// <summary>
 	/// The end position is taken from the head's left link.
 	/// </summary>
-	internal static unsafe Block8Part13* EndIterator(TreeContainer* _This, Block8Part13* _Result)
+	internal static unsafe Block8Part13* EndIterator(StyleTree* _This, Block8Part13* _Result)
 	{
 		InitIterator(_Result, *GetParentRootRef(_This), GetListBase((WideBlock57*)_This));
 		Block8Part13* result = _Result;
@@ -653,25 +653,25 @@ internal partial class Module1
 		DestroySubtreeNodes(_This, *GetHeadNodeRef(_This));
 	}
 
-	internal static unsafe NodeValue** GetNodeValue(TreeContainer* _This, Block40Part75* _Pnode)
+	internal static unsafe NodeValue** GetNodeValue(StyleTree* _This, Block40Part75* _Pnode)
 	{
 		NodeValue** result = ValueOfRef(_This, GetNodeValueOf(_Pnode));
 		return result;
 	}
 
-	internal static unsafe Block40Part75** GetLeftRootRef(TreeContainer* _This)
+	internal static unsafe Block40Part75** GetLeftRootRef(StyleTree* _This)
 	{
 		Block40Part75** result = GetParentNodeLink(*GetRootLinkRef((WideBlock57*)_This));
 		return result;
 	}
 
-	internal static unsafe Block40Part75** GetRightRootRef(TreeContainer* _This)
+	internal static unsafe Block40Part75** GetRightRootRef(StyleTree* _This)
 	{
 		Block40Part75** result = GetRightNodeLink(*GetRootLinkRef((WideBlock57*)_This));
 		return result;
 	}
 
-	internal static unsafe Block40Part75** GetParentRootRef(TreeContainer* _This)
+	internal static unsafe Block40Part75** GetParentRootRef(StyleTree* _This)
 	{
 		Block40Part75** result = GetLeftNodeLink(*GetRootLinkRef((WideBlock57*)_This));
 		return result;
@@ -681,7 +681,7 @@ internal partial class Module1
 	/// Recurses only into the right subtree and loops down the left one. Recursion depth is bounded
 	/// by the height of the right spines rather than the node count.
 	/// </summary>
-	internal static unsafe void DestroyTree(TreeContainer* _This, Block40Part75* _Rootnode)
+	internal static unsafe void DestroyTree(StyleTree* _This, Block40Part75* _Rootnode)
 	{
 		Block40Part75* rootnode = _Rootnode;
 		while (*GetNodeNilFlag(rootnode) == 0)
@@ -698,21 +698,21 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe RecordBlock059* InsertInto(TreeContainer* _This, RecordBlock059* _Result, NodeValue** _Keyval)
+	internal static unsafe RecordBlock059* InsertInto(StyleTree* _This, RecordBlock059* _Result, NodeValue** _Keyval)
 	{
 		adso(_This, _Result, _Keyval);
 		RecordBlock059* result = _Result;
 		return result;
 	}
 
-	internal static unsafe Block8Part13* FindIterator(TreeContainer* _This, Block8Part13* _Result, NodeValue** _Keyval)
+	internal static unsafe Block8Part13* FindIterator(StyleTree* _This, Block8Part13* _Result, NodeValue** _Keyval)
 	{
 		InitIterator(_Result, FindLowerBoundNode(_This, _Keyval), GetListBase((WideBlock57*)_This));
 		Block8Part13* result = _Result;
 		return result;
 	}
 
-	internal static unsafe TreeContainer* SetComparator(TreeContainer* _This, KeyComparatorBase* _Parg)
+	internal static unsafe StyleTree* SetComparator(StyleTree* _This, KeyComparatorBase* _Parg)
 	{
 		adro((WideBlock57*)_This, _Parg);
 		return _This;
@@ -824,7 +824,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe NodeValue** ValueOfRef(TreeContainer* _This, NodeValue** _Val)
+	internal static unsafe NodeValue** ValueOfRef(StyleTree* _This, NodeValue** _Val)
 	{
 		NodeValue** result = IdentityValueRef(_Val);
 		return result;
@@ -913,7 +913,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe RecordBlock058* EmplaceHinted(TreeContainer* _This, RecordBlock058* _Result, NodeValue** _Val)
+	internal static unsafe RecordBlock058* EmplaceHinted(StyleTree* _This, RecordBlock058* _Result, NodeValue** _Val)
 	{
 		NilTag nil = default(NilTag);
 		adsv(_This, _Result, false, _Val, nil);
@@ -936,7 +936,7 @@ internal partial class Module1
 	/// Gives the lower bound, or the head if no key is greater than or equal to the search key. The
 	/// same rules apply as in FindLowerBound.
 	/// </summary>
-	internal static unsafe Block40Part75* FindLowerBoundNode(TreeContainer* _This, NodeValue** _Keyval)
+	internal static unsafe Block40Part75* FindLowerBoundNode(StyleTree* _This, NodeValue** _Keyval)
 	{
 		// Starts the search at the root.
 		Block40Part75* loopnode = *GetLeftRootRef(_This);
@@ -981,7 +981,7 @@ internal partial class Module1
 		ConstructNodeLinkAt((TreeAllocatorBase*)_Al, _Ptr, CopyNodeLinkPtr(_Val));
 	}
 
-	internal static unsafe bool KeyLessOf(TreeContainer* _This, NodeValue** _Left, NodeValue** _Right)
+	internal static unsafe bool KeyLessOf(StyleTree* _This, NodeValue** _Left, NodeValue** _Right)
 	{
 		bool result = KeyLessThan(GetTreeComparator((WideBlock57*)_This), _Left, _Right);
 		return result;
@@ -1046,7 +1046,7 @@ internal partial class Module1
 		return _This;
 	}
 
-	internal static unsafe void NoOpTreeRelease(TreeContainer* _This, NilTag nil)
+	internal static unsafe void NoOpTreeRelease(StyleTree* _This, NilTag nil)
 	{
 	}
 
@@ -1121,7 +1121,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe ulong GetTreeMaxSize(TreeContainer* _This)
+	internal static unsafe ulong GetTreeMaxSize(StyleTree* _This)
 	{
 		NilTag nil = default(NilTag);
 		ulong result = TreeMaxSizeOf(GetTreeAllocatorBase((WideBlock57*)_This), nil);
@@ -1160,7 +1160,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe Block40Part75* CreateNodeForKey(TreeContainer* _This, NilTag nil, NodeValue** _Val)
+	internal static unsafe Block40Part75* CreateNodeForKey(StyleTree* _This, NilTag nil, NodeValue** _Val)
 	{
 		Block40Part75* result = adty((WideBlock57*)_This, ValueRefCopy(_Val));
 		return result;

@@ -6,7 +6,7 @@ using System.Security;
 
 internal partial class Module1
 {
-    [SuppressUnmanagedCodeSecurity, global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.Unmanaged), global::System.Runtime.InteropServices.DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true, EntryPoint="")]
+    [SuppressUnmanagedCodeSecurity, global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.Unmanaged), global::System.Runtime.InteropServices.DllImport("oleaut32.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true, EntryPoint="VariantCopy")]
     internal static extern unsafe int VariantCopy(tagVARIANT* destination, tagVARIANT* source);
 
     /// <summary>

@@ -857,6 +857,17 @@ namespace PRILENOR
     }
     
     /// <summary>
+    /// The IUnknown interface every other interface here derives from; Release drops the reference a wrapper holds.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size=8)]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    internal struct IUnknown
+    {
+        
+        private long storage;
+    }
+    
+    /// <summary>
     /// An IVertex object is part of a Graphic which has a unique position within a Drawing. Graphic objects generally
     /// have one or more vertices defined for the graphic.
     /// </summary>

@@ -3,18 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-using GXBASE;
 using ZENVANIX;
-using GXAPISET;
-using GXAPPFW;
-using GXAPP;
-using GXGEOM2D;
-using GXDLG;
-using GXGEOM3D;
-using GXAE;
-using GEOXADLL;
-using GXDBASE;
-using GXUI;
 using GXTIES;
 using System.ComponentModel;
 using System.Drawing.Design;

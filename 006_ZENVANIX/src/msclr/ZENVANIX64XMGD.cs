@@ -6,12 +6,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Security;
-using IMUNIGRAPHICSTOOLKIT;
-using IMUTOOLBASELib;
 using PRILENOR;
-using GXLModel;
-using GXLPROJECTSELECTLib;
-using IMUTOOLBARLib;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
@@ -29,6 +24,15 @@ internal partial class Module1
 
     [FixedAddressValueType]
     internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+
+    /// <summary>
+    /// The module-level exit list that _initatexit_m sets up; the pointers are stored encoded.
+    /// </summary>
+    internal unsafe static delegate*<void>* onExitListBegin;
+
+    internal unsafe static delegate*<void>* onExitListEnd;
+
+    internal static ulong onExitListSize;
 
     /// <summary>
     /// The reliability contract lets this call run inside constrained execution regions. The
@@ -169,6 +173,16 @@ internal partial class Module1
         // module makes ResolveMethodHandle throw.
         IntPtr functionPointer = GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
+    }
+}
+
+/// <summary>
+/// ThisModule is never instantiated; typeof(ModuleDetails.ThisModule).Module names this assembly's module.
+/// </summary>
+internal static class ModuleDetails
+{
+    internal sealed class ThisModule
+    {
     }
 }
 
