@@ -8,7 +8,7 @@ namespace GXSURFACE
     /// Managed wrapper over a native contour handle. The handle is shared and reference counted,
     /// and only the wrapper that drops the last reference destroys it.
     /// </summary>
-    public class Contour : System.IDisposable
+    public partial class Contour : System.IDisposable
     {
         /// <summary>
         /// Starts at 1, so an ID of 0 can mean that no ID was assigned.

@@ -8,7 +8,7 @@ namespace GXSURFACE
     /// Managed wrapper over a native contours collection handle. The handle is reference counted
     /// and freed only by the last holder.
     /// </summary>
-    public class Contours : System.IDisposable
+    public partial class Contours : System.IDisposable
     {
         /// <summary>
         /// Starts at 1, so an ID of 0 can mean that no ID was assigned.

@@ -8,7 +8,7 @@ namespace GXSURFACE
     /// Managed wrapper over a native edge element. It is reference counted and freed only by the
     /// last holder.
     /// </summary>
-    public class Edge : System.IDisposable
+    public partial class Edge : System.IDisposable
     {
         /// <summary>
         /// Starts at 1, so an ID of 0 can mean that no ID was assigned.

@@ -8,7 +8,7 @@ namespace GXSURFACE
     /// Managed wrapper over a native facet slot. The slot is reference counted and freed only by
     /// the holder of the last reference.
     /// </summary>
-    public class Facet : System.IDisposable
+    public partial class Facet : System.IDisposable
     {
         /// <summary>
         /// Starts at 1, so an ID of 0 can mean that no ID was assigned.

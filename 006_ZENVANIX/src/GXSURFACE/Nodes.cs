@@ -8,7 +8,7 @@ namespace GXSURFACE
     /// Managed wrapper over a native nodes collection handle. The handle is reference counted and
     /// freed only by the last holder.
     /// </summary>
-    public class Nodes : System.IDisposable
+    public partial class Nodes : System.IDisposable
     {
         /// <summary>
         /// Starts at 1, so an ID of 0 can mean that no ID was assigned.

@@ -10,7 +10,7 @@ namespace GXSURFACE
 	/// Managed wrapper over a NormalNative. The native object is deleted on dispose only when the
 	/// wrapper owns it.
 	/// </summary>
-	public class Normal : IDisposable
+	public partial class Normal : IDisposable
 	{
 		private unsafe NormalNative* m_pUnMngdObject;
 

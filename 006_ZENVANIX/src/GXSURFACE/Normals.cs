@@ -9,7 +9,7 @@ namespace GXSURFACE
 	/// Managed wrapper over a NormalsNative. The native object is deleted on dispose only when the
 	/// wrapper owns it.
 	/// </summary>
-	public class Normals : IDisposable
+	public partial class Normals : IDisposable
 	{
 		private unsafe NormalsNative* m_pUnMngdObject;
 

@@ -22,7 +22,7 @@ namespace GXTIES
 ///////////////////////
 //TieSet Class:
 
-public class TieSet : IDisposable
+public partial class TieSet : IDisposable
 {
 	// Attributes
 	private unsafe TieSetHandle*	m_pUnMngdObject;
@@ -117,7 +117,7 @@ public class TieSet : IDisposable
 ///////////////////////
 //TieSets Class:
 
-public class TieSets : IDisposable
+public partial class TieSets : IDisposable
 {
 	// Attributes
 	private unsafe NodeValue2*	m_pUnMngdObject;

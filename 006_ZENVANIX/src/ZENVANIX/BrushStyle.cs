@@ -9,7 +9,7 @@ namespace ZENVANIX
 /// Wraps a native brush style slot. The slot is freed on disposal only while this wrapper still
 /// owns it.
 /// </summary>
-public class BrushStyle : IDisposable
+public partial class BrushStyle : IDisposable
 #pragma warning restore IDE1006 // Naming Styles
 {
 	#region IDisposable Members

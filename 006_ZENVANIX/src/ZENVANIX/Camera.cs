@@ -8,7 +8,7 @@ namespace ZENVANIX
 /// <summary>
 /// Wraps a native camera handle and destroys it on disposal only if this wrapper still owns it.
 /// </summary>
-public class Camera : IDisposable
+public partial class Camera : IDisposable
 #pragma warning restore IDE1006 // Naming Styles
 {
 	#region IDisposable Members

@@ -8,7 +8,7 @@ namespace ZENVANIX
 /// <summary>
 /// Wraps a native custom table slot and frees it on disposal only if it still owns that slot.
 /// </summary>
-public class CustomTable : IDisposable
+public partial class CustomTable : IDisposable
 #pragma warning restore IDE1006 // Naming Styles
 {
 	#region IDisposable Members

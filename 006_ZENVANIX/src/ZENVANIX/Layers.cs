@@ -5,7 +5,7 @@ namespace ZENVANIX {
     using System.Runtime.InteropServices;
     using PRILENOR;
 
-    public class Layers : IDisposable, IEnumerable {
+    public partial class Layers : IDisposable, IEnumerable {
         private static ulong sm_nNextID = 1UL;
 
         private ulong m_nMyID;

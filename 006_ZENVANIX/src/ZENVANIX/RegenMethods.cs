@@ -7,7 +7,7 @@ namespace ZENVANIX {
 /// Wraps a native RegenMethods object; the pointer stays non-null from construction until the first
 /// disposal and is null afterwards.
 /// </summary>
-public class RegenMethods : System.IDisposable, System.Collections.IEnumerable {
+public partial class RegenMethods : System.IDisposable, System.Collections.IEnumerable {
   unsafe KeyValueHandle2* m_pUnMngdObject; 
 
   bool m_bXApp; 
@@ -80,7 +80,7 @@ public class RegenMethods : System.IDisposable, System.Collections.IEnumerable {
 /// <summary>
 /// Wraps the native application object; LCID is shared by all instances because it is static.
 /// </summary>
-public class Application : System.IDisposable {
+public partial class Application : System.IDisposable {
   unsafe ApplicationRef* m_pUnMngdObject; 
 
   bool m_bXApp; 

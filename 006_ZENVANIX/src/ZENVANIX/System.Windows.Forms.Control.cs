@@ -6,7 +6,7 @@ namespace ZENVANIX {
 /// <summary>
 /// Wraps one block; freeing happens only in DoDispose, and only when the native check allows it.
 /// </summary>
-public class Block : System.IDisposable {
+public partial class Block : System.IDisposable {
   unsafe NativeBuffer32C* m_pUnMngdObject;
 
   bool m_bXApp;
@@ -240,7 +240,7 @@ public class GXMGDCreatorBlocks : System.IDisposable {
 /// <summary>
 /// Wraps a bounding box and follows the same single-disposal rules as the other wrappers.
 /// </summary>
-public class BoundingBox : System.IDisposable {
+public partial class BoundingBox : System.IDisposable {
   unsafe NativeBuffer32E* m_pUnMngdObject;
 
   bool m_bXApp;

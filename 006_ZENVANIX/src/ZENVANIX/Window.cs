@@ -6,7 +6,7 @@ namespace ZENVANIX {
 /// <summary>
 /// Wraps one native window; after Dispose, GetInternalObject returns null.
 /// </summary>
-public class Window : System.IDisposable {
+public partial class Window : System.IDisposable {
 
   unsafe WindowHandle* m_pUnMngdObject; 
 
@@ -81,7 +81,7 @@ public class Window : System.IDisposable {
 /// <summary>
 /// Wraps a single entry of a pick result; it follows the same release-then-free rules as Window.
 /// </summary>
-public class PickEntry : System.IDisposable {
+public partial class PickEntry : System.IDisposable {
 
   unsafe PickEntryHandle* m_pUnMngdObject; 
 
@@ -178,7 +178,7 @@ public partial class PickResultEnum : System.IDisposable, System.Collections.IEn
 /// <summary>
 /// Wraps a pick result that can be enumerated as PickEntry items through PickResultEnum.
 /// </summary>
-public class PickResult : System.IDisposable, System.Collections.IEnumerable {
+public partial class PickResult : System.IDisposable, System.Collections.IEnumerable {
   unsafe PickResultHandle* m_pUnMngdObject; 
 
   bool m_bXApp; 
@@ -241,7 +241,7 @@ public class PickResult : System.IDisposable, System.Collections.IEnumerable {
 /// <summary>
 /// Wraps one vertex; Detach releases only the reference and leaves the storage for DoDispose.
 /// </summary>
-public class Vertex : System.IDisposable {
+public partial class Vertex : System.IDisposable {
 
   unsafe TreeValue* m_pUnMngdObject; 
 
@@ -304,7 +304,7 @@ public class Vertex : System.IDisposable {
 /// <summary>
 /// Wraps one toolbar control with the same ownership rules as the other wrappers.
 /// </summary>
-public class CommandBarControl : System.IDisposable {
+public partial class CommandBarControl : System.IDisposable {
   unsafe NativeBuffer32I* m_pUnMngdObject;
 
   bool m_bXApp;
@@ -367,7 +367,7 @@ public class CommandBarControl : System.IDisposable {
 /// Wraps the windows collection; enumeration goes through WindowsEnum, which yields Window
 /// pointers.
 /// </summary>
-public class Windows : System.Collections.IEnumerable, System.IDisposable {
+public partial class Windows : System.Collections.IEnumerable, System.IDisposable {
   unsafe BlockHandle* m_pUnMngdObject; 
 
   bool m_bXApp; 

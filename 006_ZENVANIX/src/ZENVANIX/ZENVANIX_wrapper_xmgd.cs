@@ -413,7 +413,7 @@ public class PropertiesConverter : System.ComponentModel.TypeConverter
 ///////////////////////
 //NamedColor Class:
 
-public class NamedColor : IDisposable
+public partial class NamedColor : IDisposable
 {
 	// Attributes
 	private unsafe NamedColorHandle*	m_pUnMngdObject;
@@ -885,7 +885,7 @@ public partial class Tools : System.Collections.IEnumerable, IDisposable
 ///////////////////////
 //CommandBar Class:
 
-public class CommandBar : IDisposable
+public partial class CommandBar : IDisposable
 {
 	// Attributes
 	private unsafe NativeBuffer32H*	m_pUnMngdObject;
@@ -1097,7 +1097,7 @@ public partial class CommandBars : IDisposable, System.Collections.IEnumerable
 ///////////////////////
 //RegenMethod Class:
 
-public class RegenMethod : IDisposable
+public partial class RegenMethod : IDisposable
 {
 	// Attributes
 	private unsafe KeyHandle*	m_pUnMngdObject;

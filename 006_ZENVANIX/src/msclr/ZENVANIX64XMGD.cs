@@ -244,7 +244,7 @@ namespace ZENVANIX
     /// interface, and Dispose frees the reference. Every wrapper below follows the same pattern
     /// with its own native type.
     /// </summary>
-    public class TCObject : IDisposable
+    public partial class TCObject : IDisposable
     {
     	private unsafe UnknownRef* m_pUnMngdObject;
 
@@ -354,7 +354,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native ToolEventsRef and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class ToolEvents : IDisposable
+    public partial class ToolEvents : IDisposable
     {
     	private unsafe ToolEventsRef* m_pUnMngdObject;
 
@@ -439,7 +439,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native ToolRef and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class Tool : IDisposable
+    public partial class Tool : IDisposable
     {
     	private unsafe ToolRef* m_pUnMngdObject;
 
@@ -522,7 +522,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native PropertyRef and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class Property : IDisposable
+    public partial class Property : IDisposable
     {
     	private unsafe PropertyRef* m_pUnMngdObject;
 
@@ -603,7 +603,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native ViewHandle and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class View : IDisposable
+    public partial class View : IDisposable
     {
     	private unsafe ViewHandle* m_pUnMngdObject;
 
@@ -686,7 +686,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native GraphicHandle and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class Graphic : IDisposable
+    public partial class Graphic : IDisposable
     {
     	private unsafe GraphicHandle* m_pUnMngdObject;
 
@@ -767,7 +767,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native NodeValue that is exposed as a Style pointer.
     /// </summary>
-    public class Style : IDisposable
+    public partial class Style : IDisposable
     {
     	private unsafe NodeValue* m_pUnMngdObject;
 
@@ -978,7 +978,7 @@ namespace ZENVANIX
     /// <summary>
     /// This wraps a native FilterSlot and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class Filter : IDisposable
+    public partial class Filter : IDisposable
     {
     	private unsafe FilterSlot* m_pUnMngdObject;
 
@@ -1189,7 +1189,7 @@ namespace GXTIES
     /// <summary>
     /// This wraps a native TieRef and follows the same lifetime rules as TCObject.
     /// </summary>
-    public class Tie : IDisposable
+    public partial class Tie : IDisposable
     {
     	private unsafe TieRef* m_pUnMngdObject;
 

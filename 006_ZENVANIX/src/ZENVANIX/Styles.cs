@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using NativeInterop;
+
+namespace ZENVANIX
+{
+	/// <summary>
+	/// Managed wrapper of the host's Styles: the native slot holds the interface pointer in its first
+	/// 8 bytes, with a reference of its own that Dispose drops.
+	/// </summary>
+	public class Styles : IDisposable, IEnumerable
+	{
+		private unsafe PRILENOR.Styles** m_pUnMngdObject;
+		private bool m_bXApp;
+		private ulong m_nMyID;
+		private static ulong sm_nNextID = 1;
+
+		internal unsafe Styles(PRILENOR.Styles* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp)
+		{
+			m_pUnMngdObject = (PRILENOR.Styles**)Module1.NewComSlot(pObj, 8ul);
+			m_bXApp = bXApp;
+			m_nMyID = sm_nNextID++;
+		}
+
+		~Styles()
+		{
+			Dispose(false);
+		}
+
+		/// <summary>
+		/// Forgets the pointer without releasing it, so a later dispose frees only the slot.
+		/// </summary>
+		internal unsafe void Detach()
+		{
+			if (m_pUnMngdObject != null)
+			{
+				*m_pUnMngdObject = null;
+			}
+		}
+
+		internal unsafe PRILENOR.Styles* GetInternalObject()
+		{
+			return m_pUnMngdObject == null ? null : *m_pUnMngdObject;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal bool IsXApp()
+		{
+			return m_bXApp;
+		}
+
+		/// <summary>
+		/// Throws after Dispose, because GetObjectForIUnknown rejects the null pointer.
+		/// </summary>
+		public unsafe object toObject()
+		{
+			return Marshal.GetObjectForIUnknown((IntPtr)GetInternalObject());
+		}
+
+		public unsafe IEnumerator GetEnumerator()
+		{
+			IEnumVARIANT* pEnum = Module1.NewEnumOf(GetInternalObject());
+			StylesEnum result = new StylesEnum(pEnum, m_bXApp);
+			Module1.ReleaseComPointer(pEnum);
+			return result;
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (m_pUnMngdObject != null)
+			{
+				Module1.ReleaseComPointer(*m_pUnMngdObject);
+				Module1.delete(m_pUnMngdObject, 8ul);
+				m_pUnMngdObject = null;
+			}
+		}
+	}
+}
