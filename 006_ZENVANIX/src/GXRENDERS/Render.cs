@@ -30,12 +30,13 @@ namespace GXRENDERS
 		}
 
 		/// <summary>
-		/// Forgets the pointer without releasing it, so a later dispose frees only the slot.
+		/// Releases the pointer, so a later dispose frees only the slot.
 		/// </summary>
 		internal unsafe void Detach()
 		{
 			if (m_pUnMngdObject != null)
 			{
+				Module1.ReleaseComPointer(*m_pUnMngdObject);
 				*m_pUnMngdObject = null;
 			}
 		}
