@@ -6,9 +6,6 @@ using System.Security;
 
 internal partial class Module1
 {
-    [SuppressUnmanagedCodeSecurity, global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.Unmanaged), global::System.Runtime.InteropServices.DllImport("oleaut32.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true, EntryPoint="VariantCopy")]
-    internal static extern unsafe int VariantCopy(tagVARIANT* destination, tagVARIANT* source);
-
     /// <summary>
     /// Moves the node pointer held at the start of self one step and returns self so calls can be
     /// chained. There are three cases: the cursor is on the nil sentinel, the node has a non-nil
