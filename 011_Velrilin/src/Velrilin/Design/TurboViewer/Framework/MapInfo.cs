@@ -1,0 +1,9 @@
+namespace Velrilin.Design.TurboViewer.Framework
+{
+    /// <summary>
+    /// Nested inline in ObjectPropertyStruct; nothing reads its fields yet.
+    /// </summary>
+    public struct MapInfo
+    {
+    }
+}
