@@ -28,10 +28,31 @@ namespace HostAutomation
 
     public interface IToolEvents { }
 
+    public interface IDrawings
+    {
+        IDrawing Open(string fileName, bool readOnly, string filterName);
+    }
+
     public interface IDrawing
     {
         IGraphics Graphics { get; }
+        void SaveAs(string fileName, string filterName);
+        void SaveCopyAs(string fileName, string filterName);
     }
+
+    public interface IFilter
+    {
+        string Name { get; }
+    }
+
+    public interface IBlocks
+    {
+        IBlock Add(string name, IGraphic graphic, double x, double y, double z, bool option1, bool option2, out IGraphic insertion);
+    }
+
+    public interface IBlock { }
+
+    public interface IGraphic { }
 
     public interface IGraphics
     {
@@ -105,7 +126,25 @@ namespace HostAutomation
     public class HostDrawing : IDrawing
     {
         public readonly HostGraphics GraphicList = new HostGraphics();
+        public string FullName = "";
         public IGraphics Graphics { get { return GraphicList; } }
+
+        /// <summary>
+        /// Writes one line a graphic; the stand-in knows no other format.
+        /// </summary>
+        public void SaveCopyAs(string fileName, string filterName)
+        {
+            List<string> lines = new List<string>();
+            foreach (object graphic in GraphicList.Items)
+                lines.Add(graphic.ToString());
+            System.IO.File.WriteAllLines(fileName, lines);
+        }
+
+        public void SaveAs(string fileName, string filterName)
+        {
+            SaveCopyAs(fileName, filterName);
+            FullName = fileName;
+        }
     }
 
     [ComVisible(true)]
