@@ -92,6 +92,19 @@ internal partial class Module1
 		return *T2Nil(n) != 0 ? n : p;
 	}
 
+	/// <summary>In-order successor; the head (end) stays where it is.</summary>
+	private static unsafe byte* T2Next(byte* n)
+	{
+		if (*T2Nil(n) != 0)
+			return n;
+		if (*T2Nil(*T2Right(n)) == 0)
+			return T2Min(*T2Right(n));
+		byte* p;
+		while (*T2Nil(p = *T2Parent(n)) == 0 && n == *T2Right(p))
+			n = p;
+		return p;
+	}
+
 	/// <summary>Frees a subtree: right side by recursion, left side by the loop.</summary>
 	private static unsafe void T2Erase(void* tree, void* root)
 	{
