@@ -277,12 +277,13 @@ internal unsafe partial class Module1
             }
             return p;
         }
-        byte* parent;
-        while (*Tree1Nil(parent = *Tree1Parent(node)) == 0 && node == *Tree1Left(parent))
+        byte* parent = *Tree1Parent(node);
+        while (*Tree1Nil(parent) == 0 && node == *Tree1Left(parent))
         {
             node = parent;
+            parent = *Tree1Parent(node);
         }
-        return *Tree1Nil(node) != 0 ? node : parent;
+        return parent;
     }
 
     /// <summary>The first node whose key is not less than the key, or the head.</summary>
