@@ -79,8 +79,8 @@ namespace ObteRex
             if (ValidateZipFile(tapFilePath) == true)
             {
                 UnzipFile(tapFilePath, out XMLFilePath, out OriginDrawingFilePath);
-                FileInfo drawingFileInfo = new FileInfo(OriginDrawingFilePath);
-                if (drawingFileInfo.Exists && isDrawingFile(OriginDrawingFilePath))
+                // A package without a drawing gives "", which FileInfo refuses with an exception.
+                if (File.Exists(OriginDrawingFilePath) && isDrawingFile(OriginDrawingFilePath))
                 {
                     TSGeoApplication.UIFactory.loadDrawingFile(OriginDrawingFilePath);
                 }
