@@ -71,4 +71,82 @@ public class ObteRexTests
         }
         Assert.Equal("Drawing Error", LoadTap(bare).Last());
     }
+
+    [Fact]
+    public void PackageLoadsIntoEntitiesWithMedia()
+    {
+        LoadTap(Tap);
+        TSDoc doc = app.CurrentDoc;
+        Assert.EndsWith("site.dwg", doc.FullName);
+        List<CMarkupEntityData> data = doc.DataList();
+        Assert.Equal(new[] { "North gate", "Pump house", "Fence line" }, data.Select(d => d.Name));
+        CMarkupEntityData gate = data[0];
+        Assert.Equal(CMarkupEntityData.MarkupEntityType.Circle, data[2].Type);
+        Assert.Equal("Gate post leans to the east.", gate.Description);
+        Assert.True(File.Exists(gate.Photos.Single()));
+        Assert.EndsWith("gate.avi", gate.Videos.Single());
+        Assert.EndsWith("gate.wav", gate.Audios.Single());
+        Assert.Equal(24, gate.EndPoint.Y);
+        Assert.Equal(new[] { "North gate", "Pump house" }, doc.GMEntities.Select(e => e.Name));
+    }
+
+    [Fact]
+    public void DocumentsOpenActivateAndClose()
+    {
+        LoadTap(Tap);
+        TSDocManager docs = app.DocManager;
+        TSDoc doc = docs.CurrentDoc;
+        var changes = new List<TSDocManager.DocumentChangeEventArgs>();
+        docs._ActiveDocumentChanged += (s, e) => changes.Add(e);
+        docs.activateDocument(null);
+        docs.onActivateDocument(doc.FullName);
+        Assert.Same(doc, docs.CurrentDoc);
+        Assert.Same(doc, changes[0].PreviousDoc);
+        Assert.Same(doc, changes[1].ActiveDoc);
+        docs.CloseDocument(doc);
+        Assert.Null(docs.CurrentDoc);
+        Assert.Empty(docs.getAllOpenDocuments());
+        Assert.True(docs.needsCleanUp());
+        docs.Cleanup();
+        Assert.False(docs.needsCleanUp());
+        docs.onActivateDocument(doc.FullName);
+        Assert.NotSame(doc, docs.CurrentDoc);
+        Assert.Equal(2, docs.CurrentDoc.GMEntities.Count);
+    }
+
+    [Fact]
+    public void PanelListsSelectsAndSearchesEntities()
+    {
+        LoadTap(Tap);
+        ListBox list = Find<ListBox>(ui.Panel, l => true);
+        Assert.Equal(new[] { "North gate", "Pump house" }, list.Items.Cast<string>());
+        list.SelectedIndex = 0;
+        Assert.Equal("North gate", ui.SelectedGM.Text);
+        Assert.NotNull(Find<TextBox>(ui.Panel, t => t.Text == "Gate post leans to the east."));
+        Assert.EndsWith("gate.png", ui.Photos.Single());
+        Assert.Single(ui.Videos);
+        Assert.Single(ui.Audios);
+        ui.SelectedGMTextBox.Text = "pump";
+        Assert.Equal("Pump house", app.CurrentDoc.CurrentSelectedGM.Value.Name);
+        Assert.NotNull(Find<TextBox>(ui.Panel, t => t.Text == "Check the valve."));
+        Assert.Empty(ui.Photos);
+    }
+
+    [Fact]
+    public void TrReadsTheIniFileOrGivesTheKey()
+    {
+        // tr() reads LangExt.ini beside the running program: here, the test host.
+        string ini = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "LangExt.ini");
+        File.WriteAllText(ini, "[ObteRex]\nBrowse=Parcourir\n\\n is not valid TAP package.=\\n n'est pas un paquet TAP.\n");
+        try
+        {
+            Assert.Equal("Parcourir", UIFactory.tr("Browse"));
+            Assert.Equal("\n n'est pas un paquet TAP.", UIFactory.tr("\n is not valid TAP package."));
+            Assert.Equal("Search", UIFactory.tr("Search"));
+        }
+        finally
+        {
+            File.Delete(ini);
+        }
+    }
 }
