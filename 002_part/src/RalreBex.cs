@@ -83,12 +83,12 @@ partial class RalreBex : IXmlsxExt, IDisposable
     }
 
     /// <summary>
-    /// Takes the array by ref but forwards it as out. With no extension, the caller's array stays
-    /// as it was instead of being cleared.
+    /// With no extension, the array comes back null.
     /// </summary>
-    public uint DocumentSheetNames(ref String[] strSheetNames)
+    public uint DocumentSheetNames(out String[] strSheetNames)
     {
         uint cntRet = 0;
+        strSheetNames = null;
 
         if (pIXmlsxExt != null)
             cntRet = pIXmlsxExt.DocumentSheetNames(out strSheetNames);
@@ -123,12 +123,12 @@ partial class RalreBex : IXmlsxExt, IDisposable
     }
 
     /// <summary>
-    /// If nothing is loaded, the array keeps its incoming value and the count is 0; trust the
-    /// count, not the array.
+    /// If nothing is loaded, the array is null and the count is 0.
     /// </summary>
-    public uint DocumentSheetColumnWidths(String strSheetName, ref double[] dblSheetColumnWidths)
+    public uint DocumentSheetColumnWidths(String strSheetName, out double[] dblSheetColumnWidths)
     {
         uint cntRet = 0;
+        dblSheetColumnWidths = null;
 
         if (pIXmlsxExt != null)
             cntRet = pIXmlsxExt.DocumentSheetColumnWidths(strSheetName, out dblSheetColumnWidths);
@@ -177,9 +177,10 @@ partial class RalreBex : IXmlsxExt, IDisposable
         return cntRet;
     }
 
-    public uint DocumentSheetRowHeights(String strSheetName, ref double[] dblSheetRowHeights)
+    public uint DocumentSheetRowHeights(String strSheetName, out double[] dblSheetRowHeights)
     {
         uint cntRet = 0;
+        dblSheetRowHeights = null;
 
         if (pIXmlsxExt != null)
             cntRet = pIXmlsxExt.DocumentSheetRowHeights(strSheetName, out dblSheetRowHeights);
@@ -189,9 +190,10 @@ partial class RalreBex : IXmlsxExt, IDisposable
         return cntRet;
     }
 
-    public uint DocumentSheetColumnRefNames(String strSheetName, ref String[] strColumnRefNames)
+    public uint DocumentSheetColumnRefNames(String strSheetName, out String[] strColumnRefNames)
     {
         uint cntRet = 0;
+        strColumnRefNames = null;
 
         if (pIXmlsxExt != null)
             cntRet = pIXmlsxExt.DocumentSheetColumnRefNames(strSheetName, out strColumnRefNames);
@@ -202,12 +204,13 @@ partial class RalreBex : IXmlsxExt, IDisposable
     }
 
     /// <summary>
-    /// All six arrays are filled by the extension as out parameters. With no extension they keep
-    /// their old contents, so read only the first count entries.
+    /// All six arrays are filled by the extension as out parameters. With no extension they come
+    /// back null.
     /// </summary>
-    public uint DocumentSheetColumnCells(String strSheetName, String strColumnName, ref String[] strSheetSheetColumnCells, ref int[] nAlignHorz, ref int[] nAlignVert, ref int[] nRot, ref SolsaRexCellProp[] propCellss, ref SolsaRexMergeCellInfo[] mergeCellsInfo)
+    public uint DocumentSheetColumnCells(String strSheetName, String strColumnName, out String[] strSheetSheetColumnCells, out int[] nAlignHorz, out int[] nAlignVert, out int[] nRot, out SolsaRexCellProp[] propCellss, out SolsaRexMergeCellInfo[] mergeCellsInfo)
     {
         uint cntRet = 0;
+        strSheetSheetColumnCells = null; nAlignHorz = null; nAlignVert = null; nRot = null; propCellss = null; mergeCellsInfo = null;
 
         if (pIXmlsxExt != null)
             cntRet = pIXmlsxExt.DocumentSheetColumnCells(strSheetName, strColumnName, out strSheetSheetColumnCells, out nAlignHorz, out nAlignVert, out nRot, out propCellss, out mergeCellsInfo);

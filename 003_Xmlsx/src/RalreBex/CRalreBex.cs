@@ -21,6 +21,7 @@ using Fonts = Xmlsx.Fonts;
 using Fills = Xmlsx.Fills;
 using Alignment = Xmlsx.Alignment;
 using Color = Xmlsx.Color;
+using CellFormat = DocumentFormat.OpenXml.Spreadsheet.CellFormat;
 
 namespace RalreBex
 {

@@ -216,8 +216,8 @@ namespace Xmlsx
     /// </summary>
     public class Borders : IDisposable
     {
-        private IEnumerable<Border> m_implobj;
-        public Borders(IEnumerable<Border> implobj)
+        private IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Border> m_implobj;
+        public Borders(IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Border> implobj)
         {
             m_implobj = implobj;
         }
@@ -287,8 +287,8 @@ namespace Xmlsx
     public class CellFormats : IDisposable
     {
 
-        private IEnumerable<CellFormat> m_implobj;
-        public CellFormats(IEnumerable<CellFormat> implobj)
+        private IEnumerable<DocumentFormat.OpenXml.Spreadsheet.CellFormat> m_implobj;
+        public CellFormats(IEnumerable<DocumentFormat.OpenXml.Spreadsheet.CellFormat> implobj)
         {
             m_implobj = implobj;
 
@@ -312,14 +312,14 @@ namespace Xmlsx
                 // A missing StyleIndex makes the cast throw, and an index beyond the list makes
                 // ElementAt throw. Both are swallowed, so any failure yields a default CellFormat
                 // instead of an exception.
-                cellformat = m_implobj.ElementAt<CellFormat>((int)cell.StyleIndex);
+                cellformat = m_implobj.ElementAt<DocumentFormat.OpenXml.Spreadsheet.CellFormat>((int)cell.StyleIndex);
             }
             catch { }
             // Callers can rely on a non-null result. A fresh CellFormat has no font, fill or
             // border ids set.
             if (cellformat == null)
             {
-                cellformat = new CellFormat();
+                cellformat = new DocumentFormat.OpenXml.Spreadsheet.CellFormat();
             }
             return cellformat;
         }
