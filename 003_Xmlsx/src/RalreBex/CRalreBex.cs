@@ -198,6 +198,7 @@ namespace RalreBex
             }
             catch (Exception)
             {
+                m_PDoc = null;
             }
             catch
             {
