@@ -62,8 +62,11 @@ public class XmlsxTests
         {
             var wb = doc.WorkbookPart;
             wb.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(new SharedStringItem(new Text("shared")));
+            var st = wb.WorkbookStylesPart.Stylesheet; // a tinted font colour, as Excel writes
+            st.Fonts.Append(new Font(new FontSize { Val = 9 }, new Color { Rgb = "FF1F497D", Tint = -0.5 }));
+            st.CellFormats.Append(new CellFormat { FontId = (uint)st.Fonts.ChildElements.Count - 1, FillId = 0 });
             var part = wb.AddNewPart<WorksheetPart>();
-            part.Worksheet = new Worksheet(new SheetData(new Row(new Cell { CellReference = "B2", DataType = CellValues.SharedString, CellValue = new CellValue("0") }) { RowIndex = 2 }));
+            part.Worksheet = new Worksheet(new SheetData(new Row(new Cell { CellReference = "B2", DataType = CellValues.SharedString, CellValue = new CellValue("0"), StyleIndex = (uint)st.CellFormats.ChildElements.Count - 1 }) { RowIndex = 2 }));
             wb.Workbook.Sheets.Append(new Sheet { Id = wb.GetIdOfPart(part), SheetId = 2, Name = "Second" });
         }
 
@@ -103,6 +106,7 @@ public class XmlsxTests
         x.DocumentSheetColumnCells("Second", "B", out text, out horz, out vert, out rot, out props, out merge);
         Assert.Equal(new[] { "", "shared" }, text);
         Assert.Equal(new[] { -1, -1 }, horz);
+        Assert.Equal("FF0F243E", props[1].strTxtColor);
         Assert.True(x.DocumentClose());
     }
 
