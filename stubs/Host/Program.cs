@@ -41,6 +41,8 @@ static class Program
                     break;
                 case "list":
                     Console.WriteLine(app.Active.GraphicList.Count + " graphics");
+                    foreach (object graphic in app.Active.GraphicList.Items)
+                        Console.WriteLine(graphic);
                     break;
                 case "quit":
                     for (int i = 0; i < app.ToolList.Count; i++)
@@ -50,7 +52,7 @@ static class Program
                     }
                     return 0;
                 default:
-                    Console.WriteLine("commands: tools | run COMMAND | click X Y | list | quit");
+                    Console.WriteLine("commands: tools | run COMMAND | list | quit");
                     break;
             }
         }
