@@ -41,7 +41,7 @@ static class Program
                     break;
                 case "list":
                     Console.WriteLine(app.Active.GraphicList.Count + " graphics");
-                    foreach (object graphic in app.Active.GraphicList.Items)
+                    foreach (HostGraphic graphic in app.Active.GraphicList.Items)
                         Console.WriteLine(graphic);
                     break;
                 case "quit":

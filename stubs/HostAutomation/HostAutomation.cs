@@ -7,60 +7,63 @@ using System.Runtime.InteropServices;
 
 namespace HostAutomation
 {
-    public interface IApplication
+    public partial interface IApplication
     {
         ITools Tools { get; }
         IDrawing ActiveDrawing { get; }
         IToolEvents ToolEvents { get; }
     }
 
-    public interface ITools
+    public partial interface ITools
     {
         int Count { get; }
         ITool this[int index] { get; }
     }
 
-    public interface ITool
+    public partial interface ITool
     {
         int Id { get; }
         IApplication Application { get; }
     }
 
-    public interface IToolEvents { }
+    public partial interface IToolEvents { }
 
-    public interface IDrawings
+    public partial interface IDrawings
     {
         IDrawing Open(string fileName, bool readOnly, string filterName);
     }
 
-    public interface IDrawing
+    public partial interface IDrawing
     {
         IGraphics Graphics { get; }
         void SaveAs(string fileName, string filterName);
         void SaveCopyAs(string fileName, string filterName);
     }
 
-    public interface IFilter
+    public partial interface IFilter
     {
         string Name { get; }
     }
 
-    public interface IBlocks
+    public partial interface IBlocks
     {
         IBlock Add(string name, IGraphic graphic, double x, double y, double z, bool option1, bool option2, out IGraphic insertion);
     }
 
-    public interface IBlock { }
+    public partial interface IBlock { }
 
-    public interface IGraphic { }
+    public partial interface IGraphic
+    {
+        string Type { get; }
+    }
 
-    public interface IGraphics
+    public partial interface IGraphics
     {
         int Count { get; }
     }
 
     [ComVisible(true)]
-    public class HostApplication : IApplication
+    public partial class HostApplication : IApplication
     {
         public readonly HostTools ToolList;
         public readonly List<HostDrawing> Drawings = new List<HostDrawing>();
@@ -83,7 +86,7 @@ namespace HostAutomation
     /// The host's tools, ids consecutive from the first one's.
     /// </summary>
     [ComVisible(true)]
-    public class HostTools : ITools
+    public partial class HostTools : ITools
     {
         const int FirstId = 1000;
         readonly List<HostTool> tools = new List<HostTool>();
@@ -103,7 +106,7 @@ namespace HostAutomation
     }
 
     [ComVisible(true)]
-    public class HostTool : ITool
+    public partial class HostTool : ITool
     {
         public readonly string Command;
         readonly HostApplication app;
@@ -120,10 +123,10 @@ namespace HostAutomation
     }
 
     [ComVisible(true)]
-    public class HostToolEvents : IToolEvents { }
+    public partial class HostToolEvents : IToolEvents { }
 
     [ComVisible(true)]
-    public class HostDrawing : IDrawing
+    public partial class HostDrawing : IDrawing
     {
         public readonly HostGraphics GraphicList = new HostGraphics();
         public string FullName = "";
@@ -135,7 +138,7 @@ namespace HostAutomation
         public void SaveCopyAs(string fileName, string filterName)
         {
             List<string> lines = new List<string>();
-            foreach (object graphic in GraphicList.Items)
+            foreach (HostGraphic graphic in GraphicList.Items)
                 lines.Add(graphic.ToString());
             System.IO.File.WriteAllLines(fileName, lines);
         }
@@ -148,9 +151,48 @@ namespace HostAutomation
     }
 
     [ComVisible(true)]
-    public class HostGraphics : IGraphics
+    public partial class HostGraphics : IGraphics
     {
-        public readonly List<object> Items = new List<object>();
+        public readonly List<HostGraphic> Items = new List<HostGraphic>();
+        static int lastId;
+
         public int Count { get { return Items.Count; } }
+
+        /// <summary>
+        /// Adds a graphic under a new id.
+        /// </summary>
+        public HostGraphic Add(HostGraphic graphic)
+        {
+            graphic.ID = ++lastId;
+            Items.Add(graphic);
+            return graphic;
+        }
+    }
+
+    public partial class HostVertex
+    {
+        public double X, Y, Z;
+        public bool Bulge, PenDown = true;
+
+        public HostVertex(double x, double y, double z) { X = x; Y = y; Z = z; }
+
+        public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.###} {1:0.###} {2:0.###})", X, Y, Z); }
+    }
+
+    /// <summary>
+    /// One graphic of a drawing: its type, vertices, child graphics and properties.
+    /// </summary>
+    [ComVisible(true)]
+    public partial class HostGraphic : IGraphic
+    {
+        public int ID;
+        public string Type { get; set; }
+        public readonly List<HostVertex> VertexList = new List<HostVertex>();
+        public readonly HostGraphics Children = new HostGraphics();
+        public readonly Dictionary<string, object> PropertyValues = new Dictionary<string, object>();
+
+        public HostGraphic(string type) { Type = type; }
+
+        public override string ToString() { return Type + " " + ID + ": " + string.Join(" ", VertexList); }
     }
 }
