@@ -92,7 +92,9 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseComPointer(void* p)
 	{
-		if (p != null)
+		// Once the runtime shuts down, finalizers reach here and the host's objects are going away
+		// too; Mono aborts when a finalizer releases a COM reference then, so none is released.
+		if (p != null && !Environment.HasShutdownStarted)
 		{
 			Marshal.Release((IntPtr)p);
 		}

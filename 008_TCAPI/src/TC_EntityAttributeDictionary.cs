@@ -44,6 +44,20 @@ namespace TC_API
             }
         }
 
+        /// <summary>
+        /// Removes the key and returns its value, or null when the key is not there.
+        /// </summary>
+        public override string delete_key(string key)
+        {
+            string value = at(key);
+            int i = PropertiesWrapper.IndexOf(properties_, MakePattern(name_, key));
+            if (i >= 0)
+            {
+                properties_.Remove(i);
+            }
+            return value;
+        }
+
         public TC_StringArray keys()
         {
             TC_StringArray ans = null;

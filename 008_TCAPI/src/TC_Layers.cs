@@ -111,8 +111,8 @@ public class TC_Layers
         }
 	}
 
-
-
+    private ZENVANIX.Layers tc_layers;
+    private TC_Model tc_model;
 };
 
 } /// namespace TC_API

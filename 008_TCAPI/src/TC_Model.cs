@@ -172,6 +172,15 @@ public class TC_Model
         return layers;
     }
 
+    public TC_Layer active_layer()
+    {
+        if (tc_drawing != null)
+        {
+            return new TC_Layer(tc_drawing.ActiveLayer, this);
+        }
+        return null;
+    }
+
     /// <summary>
     /// Returns an empty string rather than null once the drawing has been released.
     /// </summary>

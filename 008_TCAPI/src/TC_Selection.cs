@@ -64,11 +64,11 @@ public class TC_Selection
 	}
 	
 	/// <summary>
-	/// Compares wrapped graphic references, so only the same ZENVANIX object matches.
+	/// Matches by graphic ID, since each ZENVANIX call gives a new wrapper.
 	/// </summary>
 	public bool contains(TC_API.TC_Entity entity) {
 		for (int i=0;i<tc_selection.Count;i++) {
-			if (entity.tc_graphic == tc_selection[i]) {
+			if (entity.tc_graphic.ID == tc_selection[i].ID) {
 				return true;
 			}
 		}
@@ -96,7 +96,7 @@ public class TC_Selection
 	/// </summary>
 	public bool remove(TC_API.TC_Entity entity) {
 		for (int i=0;i<tc_selection.Count;i++) {
-			if (entity.tc_graphic == tc_selection[i]) {
+			if (entity.tc_graphic.ID == tc_selection[i].ID) {
 				tc_selection.Remove(i);
 				return true;
 			}

@@ -73,7 +73,7 @@ namespace HostAutomation
         public HostApplication()
         {
             ToolList = new HostTools(this);
-            Active = new HostDrawing();
+            Active = new HostDrawing { App = this };
             Drawings.Add(Active);
         }
 

@@ -380,7 +380,8 @@ namespace ZENVANIX
         velrilinGceCopyRootVertices = 4,
         velrilinGceCopyWithoutChildren = 0x10,
         velrilinGceFixExtents = 1,
-        velrilinGceScaleProperties = 8
+        velrilinGceScaleProperties = 8,
+        eGfxCopyDefault = 0
     }
 
     /// <summary>
@@ -399,7 +400,8 @@ namespace ZENVANIX
         velrilinGfSelected = 4,
         velrilinGfUnlimited = 0x200,
         velrilinGfVisible = 2,
-        velrilinGfWasted = 8
+        velrilinGfWasted = 8,
+        velrilinGraphicNoDelete = 0x800
     }
 
     public enum VelrilinGraphicType
@@ -415,7 +417,12 @@ namespace ZENVANIX
         velrilinPolyline = 11,
         velrilinSurface = 0x12,
         velrilinText = 6,
-        velrilinViewport = 4
+        velrilinViewport = 4,
+        VelrilinGraphicType_LINE2 = 0x20,
+        VelrilinGraphicType_ARC2 = 0x21,
+        VelrilinGraphicType_TEXT = 0x22,
+        VelrilinGraphicType_GROUP = 0x23,
+        VelrilinGraphicType_POLYGON = 0x24
     }
 
     public enum VelrilinGridType
@@ -628,7 +635,8 @@ namespace ZENVANIX
         velrilinQuadList = 6,
         velrilinTriangleFan = 5,
         velrilinTriangleList = 3,
-        velrilinTriangleStrip = 4
+        velrilinTriangleStrip = 4,
+        velrilinWire = 8
     }
 
     public enum VelrilinProjection

@@ -140,6 +140,11 @@ namespace ZENVANIX
         /// Undefined, do not use.
         /// </summary>
         velrilinAlignUndefined = 4096,
+
+        /// <summary>
+        /// Left and bottom justification.
+        /// </summary>
+        velrilinLeftBottom = velrilinAlignLeft | velrilinAlignBottom,
     }
     
     /// <summary>

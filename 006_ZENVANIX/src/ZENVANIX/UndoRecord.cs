@@ -10,7 +10,7 @@ namespace ZENVANIX
 	/// Managed wrapper of the host's UndoRecord: the native slot holds the interface pointer in its first
 	/// 8 bytes, with a reference of its own that Dispose drops.
 	/// </summary>
-	public class UndoRecord : IDisposable
+	public partial class UndoRecord : IDisposable
 	{
 		private unsafe PRILENOR.UndoRecord** m_pUnMngdObject;
 		private bool m_bXApp;
