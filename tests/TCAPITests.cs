@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using HostAutomation;
 using TC_API;
@@ -182,6 +183,31 @@ public class TCAPITests
         Assert.True(kept.is_valid());
         tc.CleanUp(0);
         Assert.False(kept.is_valid());
+    }
+
+    [Fact]
+    public void EntitiesAreAddedReadBackAndErased()
+    {
+        TC_Entities entities = Bind(new HostApplication()).active_model().entities();
+        entities.add_line(V(0, 0, 0), V(4, 0, 0));
+        entities.add_arc(V(0, 0, 0), V(2, 0, 0), V(0, 0, 1), 3, 0, Math.PI / 2);
+        entities.add_cline(V(0, 0, 0), V(1, 1, 0));
+        entities.add_cpoint(V(2, 2, 0));
+        entities.add_ngon(V(0, 0, 0), V(0, 0, 1), 1, 4);
+        entities.add_polyline(new System.Collections.Generic.List<TC_Vector3d> { V(0, 0, 0), V(1, 0, 0), V(1, 1, 0) }, true);
+        Assert.Null(entities.add_ccircle_3pt(V(0, 0, 0), V(1, 1, 0), V(2, 2, 0)));
+        Assert.NotNull(entities.add_ccircle_3pt(V(1, 0, 0), V(0, 1, 0), V(-1, 0, 0)));
+        Assert.Equal(7, entities.count());
+        Assert.Equal(new[] { "Edge", "Drawingelement", "Drawingelement", "Drawingelement", "Drawingelement", "Drawingelement", "Drawingelement" },
+            new[] { 0, 1, 2, 3, 4, 5, 6 }.Select(i => entities.at(i).typename_sketchup()));
+        Assert.Equal(TC_Entity.GraphicType.Arc, entities.at(1).getGraphicType());
+        Assert.Equal(TC_Entity.GraphicType.Face, entities.at(4).getGraphicType());
+        TC_Entity point = entities.at(3);
+        entities.erase_entities(point);
+        Assert.Equal(6, entities.count());
+        Assert.DoesNotContain(point.entityID(), new[] { 0, 1, 2, 3, 4, 5 }.Select(i => entities.at(i).entityID()));
+        Assert.True(entities.clear());
+        Assert.Equal(0, entities.count());
     }
 
     [Fact]
