@@ -197,6 +197,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseEnumVariantRef(NativeBuffer32B* buffer)
 	{
+		ReleaseHeld(buffer);
 	}
 
 	/// <summary>
