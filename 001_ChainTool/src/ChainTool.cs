@@ -190,7 +190,7 @@ namespace ChainTool
 			}
 		}
 
-		public bool GetToolInfo(ref TCDotNetInterfaces.TurboCADToolInfo ToolInfo)
+		public bool GetToolInfo(out TCDotNetInterfaces.TurboCADToolInfo ToolInfo)
 		{
 			ToolInfo = default(TCDotNetInterfaces.TurboCADToolInfo);
 			ToolInfo.InternalCommand = "CMD_CHAINPILYLINE";
@@ -1555,7 +1555,7 @@ namespace ChainTool
 			}
 			else
 			{
-				Gr = Module1.objApp.ActiveDrawing.Graphics.Add(Conversions.ToInteger(Module1.oMissing), "TCW50Polyline");
+				Gr = Module1.objApp.ActiveDrawing.Graphics.Add(Module1.oMissing, "TCW50Polyline");
 				for (int i = 0; i <= Cont.NumSegm - 1; i++)
 				{
 					if (i == 0)

@@ -1,3 +1,4 @@
+using static ChainTool.ChainTool;
 using ZENVANIX;
 using System;
 

@@ -94,7 +94,7 @@ internal partial class Module1
 	{
 		if (p != null)
 		{
-			Marshal.Release((IntPtr)p);
+			ReleaseOrDefer((IntPtr)p);
 		}
 	}
 }

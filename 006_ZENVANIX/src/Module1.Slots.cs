@@ -25,7 +25,7 @@ internal unsafe partial class Module1
 		if (held != null)
 		{
 			*(void**)slot = null;
-			Marshal.Release((IntPtr)held);
+			ReleaseOrDefer((IntPtr)held);
 		}
 	}
 

@@ -40,9 +40,55 @@ static class Program
                     Console.WriteLine(found != null && WithTool(found, p => AddInLoader.Run(found.Command, p)) ? "ran" : "no such tool");
                     break;
                 case "list":
-                    Console.WriteLine(app.Active.GraphicList.Count + " graphics");
+                    Console.WriteLine("drawing {0} of {1}: {2} graphics", app.Drawings.IndexOf(app.Active), app.Drawings.Count, app.Active.GraphicList.Count);
                     foreach (HostGraphic graphic in app.Active.GraphicList.Items)
                         Console.WriteLine(graphic);
+                    break;
+                case "line":
+                case "arc":
+                case "circle":
+                    double[] n = Array.ConvertAll(words, w => double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double d) ? d : double.NaN);
+                    app.Active.GraphicList.Add(words[0] == "line" && n.Length == 5 ? HostGraphic.Polyline("GRAPHIC", n[1], n[2], n[3], n[4])
+                        : words[0] == "circle" && n.Length == 4 ? HostGraphic.CircleCenterAndPoint(n[1], n[2], n[1] + n[3], n[2])
+                        : words[0] == "arc" && n.Length == 7 ? HostGraphic.ArcThreePoints(n[1], n[2], n[3], n[4], n[5], n[6]) : null);
+                    break;
+                case "click":
+                case "move":
+                    int x, y;
+                    ((HostView)app.Active.ActiveView).WorldToScreen(double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), double.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), out x, out y);
+                    app.FireMouse(words[0] == "click", x, y);
+                    break;
+                case "menu":
+                    HostToolEvents menu = app.ToolEventList;
+                    if (words.Length > 1)
+                        Console.WriteLine(menu.PickMenu(int.Parse(words[1])) ? "done" : "no such command");
+                    else
+                        for (int i = 0; i < menu.MenuCaptions.Length; i++)
+                            Console.WriteLine("{0} {1}{2}", i, menu.MenuCaptions[i], menu.MenuEnabled[i] ? "" : " (disabled)");
+                    break;
+                case "cancel":
+                    app.FireByName(0x10000000, "Cancel", true, false);
+                    break;
+                case "new":
+                case "open":
+                    HostDrawing drawing = new HostDrawing();
+                    if (words[0] == "open")
+                        Load(drawing, words[1]);
+                    Activate(drawing);
+                    app.FireByName(words[0] == "new" ? 2 : 4, words[0] == "new" ? "DrawingNew" : "DrawingOpen", drawing);
+                    break;
+                case "switch":
+                    Activate(app.Drawings[int.Parse(words[1])]);
+                    break;
+                case "close":
+                    app.FireByName(0x20, "DrawingBeforeClose", app.Active, false);
+                    app.Drawings.Remove(app.Active);
+                    app.Active = null;
+                    if (app.Drawings.Count > 0)
+                        Activate(app.Drawings[app.Drawings.Count - 1]);
+                    break;
+                case "save":
+                    app.Active.SaveAs(words[1], "");
                     break;
                 case "quit":
                     for (int i = 0; i < app.ToolList.Count; i++)
@@ -50,13 +96,45 @@ static class Program
                         HostTool tool = (HostTool)app.ToolList[i];
                         WithTool(tool, p => { AddInLoader.Terminate(tool.Command, p); return true; });
                     }
+                    // The add-ins' wrappers release their host objects now, not while Mono shuts down.
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
                     return 0;
                 default:
-                    Console.WriteLine("commands: tools | run COMMAND | list | quit");
+                    Console.WriteLine("commands: tools | run COMMAND | list | line X1 Y1 X2 Y2 | circle X Y R | arc X1 Y1 X2 Y2 X3 Y3 | click X Y | move X Y | menu [N] | cancel | new | open FILE | save FILE | switch N | close | quit");
                     break;
             }
         }
         return 0;
+    }
+
+    /// <summary>
+    /// Makes drawing the active one, telling the sinks the old one was left and this one entered.
+    /// </summary>
+    static void Activate(HostDrawing drawing)
+    {
+        if (app.Active != null)
+            app.FireByName(0x10, "DrawingDeactivate", app.Active);
+        if (!app.Drawings.Contains(drawing))
+            app.Drawings.Add(drawing);
+        app.Active = drawing;
+        app.FireByName(8, "DrawingActivate", drawing);
+    }
+
+    /// <summary>
+    /// Reads a drawing that save wrote: a graphic a line, "TYPE ID: (x y z) ...".
+    /// </summary>
+    static void Load(HostDrawing drawing, string fileName)
+    {
+        drawing.FullName = fileName;
+        foreach (string line in File.ReadAllLines(fileName))
+        {
+            string[] parts = line.Split(new[] { ' ', '(', ')' }, StringSplitOptions.RemoveEmptyEntries);
+            HostGraphic graphic = new HostGraphic(parts[0]);
+            for (int i = 2; i + 2 < parts.Length; i += 3)
+                graphic.VertexList.Add(new HostVertex(double.Parse(parts[i], System.Globalization.CultureInfo.InvariantCulture), double.Parse(parts[i + 1], System.Globalization.CultureInfo.InvariantCulture), double.Parse(parts[i + 2], System.Globalization.CultureInfo.InvariantCulture)));
+            drawing.GraphicList.Add(graphic);
+        }
     }
 
     static HostTool Find(string command)

@@ -164,6 +164,7 @@ namespace HostAutomation
         public HostGraphic Add(HostGraphic graphic)
         {
             graphic.ID = ++lastId;
+            graphic.Owner = this;
             Items.Add(graphic);
             return graphic;
         }

@@ -10,7 +10,7 @@ namespace ZENVANIX
 	/// Managed wrapper of the host's Matrix: the native slot holds the interface pointer in its first
 	/// 8 bytes, with a reference of its own that Dispose drops.
 	/// </summary>
-	public class Matrix : IDisposable
+	public partial class Matrix : IDisposable
 	{
 		private unsafe PRILENOR.IMatrix** m_pUnMngdObject;
 		private bool m_bXApp;

@@ -10,7 +10,7 @@ namespace ZENVANIX
 	/// Managed wrapper of the host's Vertices: the native slot holds the interface pointer in its first
 	/// 8 bytes, with a reference of its own that Dispose drops.
 	/// </summary>
-	public class Vertices : IDisposable, IEnumerable
+	public partial class Vertices : IDisposable, IEnumerable
 	{
 		private unsafe PRILENOR.Vertices** m_pUnMngdObject;
 		private bool m_bXApp;
