@@ -48,9 +48,13 @@ static class Program
                 case "arc":
                 case "circle":
                     double[] n = Array.ConvertAll(words, w => double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double d) ? d : double.NaN);
-                    app.Active.GraphicList.Add(words[0] == "line" && n.Length == 5 ? HostGraphic.Polyline("GRAPHIC", n[1], n[2], n[3], n[4])
+                    HostGraphic made = words[0] == "line" && n.Length == 5 ? HostGraphic.Polyline("GRAPHIC", n[1], n[2], n[3], n[4])
                         : words[0] == "circle" && n.Length == 4 ? HostGraphic.CircleCenterAndPoint(n[1], n[2], n[1] + n[3], n[2])
-                        : words[0] == "arc" && n.Length == 7 ? HostGraphic.ArcThreePoints(n[1], n[2], n[3], n[4], n[5], n[6]) : null);
+                        : words[0] == "arc" && n.Length == 7 ? HostGraphic.ArcThreePoints(n[1], n[2], n[3], n[4], n[5], n[6]) : null;
+                    if (made == null || app.Active == null)
+                        Console.WriteLine("usage: line X1 Y1 X2 Y2 | circle X Y R | arc X1 Y1 X2 Y2 X3 Y3, in a drawing");
+                    else
+                        app.Active.GraphicList.Add(made);
                     break;
                 case "click":
                 case "move":
