@@ -96,7 +96,7 @@ internal partial class Module1
 		// too; Mono aborts when a finalizer releases a COM reference then, so none is released.
 		if (p != null && !Environment.HasShutdownStarted)
 		{
-			Marshal.Release((IntPtr)p);
+			ReleaseOrDefer((IntPtr)p);
 		}
 	}
 }

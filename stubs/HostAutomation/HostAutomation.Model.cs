@@ -113,6 +113,11 @@ namespace HostAutomation
         void Remove(int index);
     }
 
+    public partial class HostProperties
+    {
+        public void Remove(int index) { values.Remove(System.Linq.Enumerable.ElementAt(values.Keys, index)); }
+    }
+
     /// <summary>
     /// The host keeps one COM reference on each of its objects for as long as it runs, as a COM
     /// server that owns them does: a wrapper's release, also one from a finalizer, never drops the
