@@ -315,6 +315,9 @@ namespace HostAutomation
                 v.Y = m.M[1, 0] * x + m.M[1, 1] * y + m.M[1, 2] * z + m.M[1, 3];
                 v.Z = m.M[2, 0] * x + m.M[2, 1] * y + m.M[2, 2] * z + m.M[2, 3];
             }
+            foreach (HostGraphic child in Children.Items)
+                child.Transform(matrix);
+            Ucs = HostMatrix.Product(m, Ucs);
         }
 
         public IBoundingBox CalcBoundingBox()

@@ -93,6 +93,7 @@ namespace HostAutomation
     {
         string Name { get; }
         IGraphics Graphics { get; }
+        IVertex Anchor { get; }
     }
 
     public partial interface ICustomTables
@@ -381,6 +382,7 @@ namespace HostAutomation
 
         public string Name { get; private set; }
         public IGraphics Graphics { get { return GraphicList; } }
+        public IVertex Anchor { get { return AnchorPoint; } }
     }
 
     /// <summary>

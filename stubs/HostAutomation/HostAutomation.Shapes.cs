@@ -1,10 +1,12 @@
 // Part of the stand-in for the host CAD application's automation objects: the graphics' own Add
 // methods (lines, polygons, arcs, construction lines and circles, crosses, splines, text, groups,
-// block insertions), removal, and a graphic's type, visibility, layer, block and clone.
-// Each shape is made in one small helper below: a type and a plain vertex list, the centre first
-// for arcs and circles.
+// block insertions), removal, and a graphic's type, visibility, layer, block, clone, coordinate
+// system (UCS) and copies (linear, radial, array, mirror).
+// Lines and polygons are plain vertex lists; arcs and circles take the vertex layout of
+// HostAutomation.Geometry.cs (HostGraphic.Arc). A text's string and a group's name are its Name.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace HostAutomation
 {
@@ -15,6 +17,13 @@ namespace HostAutomation
         ILayer Layer { get; set; }
         IBlock Block { get; set; }
         IGraphic Clone(int flags);
+        IMatrix UCS { get; }
+        IGraphicSet LinearCopyRelative(double dx, double dy, double dz, int copies, bool option);
+        IGraphicSet RadialCopyAbsolute(double x0, double y0, double z0, double x1, double y1, double z1, int copies, bool option);
+        IGraphicSet RadialCopyAngle(double x, double y, double z, double angle, double rotationAngle, int copies, bool option);
+        IGraphicSet ArrayCopyRelative(double dx, double dy, int rows, int columns, bool option);
+        IGraphicSet MirrorCopyLine(double x0, double y0, double z0, double x1, double y1, double z1);
+        IGraphicSet MirrorCopyAngle(double x, double y, double z, double angle);
     }
 
     public partial interface IGraphics
@@ -52,17 +61,25 @@ namespace HostAutomation
 
         static HostGraphic Line(string type, double x1, double y1, double z1, double x2, double y2, double z2) { return Shape(type, x1, y1, z1, x2, y2, z2); }
 
+        static HostGraphic AtZ(HostGraphic graphic, double z)
+        {
+            foreach (HostVertex v in graphic.VertexList)
+                v.Z = z;
+            return graphic;
+        }
+
         /// <summary>
-        /// Centre, start and end point in the XY plane; the angles count from the direction of (x, y).
+        /// A counterclockwise arc about the centre at the plane z = zc; the angles count from the
+        /// direction of (x, y).
         /// </summary>
         static HostGraphic Arc(double xc, double yc, double zc, double x, double y, double startAngle, double endAngle)
         {
             double r = Math.Sqrt((x - xc) * (x - xc) + (y - yc) * (y - yc)), a = Math.Atan2(y - yc, x - xc);
-            return Shape("ARC", xc, yc, zc, xc + r * Math.Cos(a + startAngle), yc + r * Math.Sin(a + startAngle), zc,
-                xc + r * Math.Cos(a + endAngle), yc + r * Math.Sin(a + endAngle), zc);
+            return AtZ(HostGraphic.Arc("ARC", xc, yc, xc + r * Math.Cos(a + startAngle), yc + r * Math.Sin(a + startAngle),
+                xc + r * Math.Cos(a + endAngle), yc + r * Math.Sin(a + endAngle), true), zc);
         }
 
-        static HostGraphic Circle(string type, double xc, double yc, double zc, double x, double y, double z) { return Shape(type, xc, yc, zc, x, y, z); }
+        static HostGraphic Circle(string type, double xc, double yc, double zc, double x, double y, double z) { return AtZ(HostGraphic.Arc(type, xc, yc, x, y, x, y, true), zc); }
 
         /// <summary>
         /// A closed regular polygon around the centre with a corner at (x, y, z).
@@ -120,7 +137,7 @@ namespace HostAutomation
             if (Items.Count == 0)
                 return null;
             HostGraphic group = Shape("GROUP");
-            group.PropertyValues["Name"] = name;
+            group.Name = name;
             group.Children.Items.Add(Items[0]);
             Items.RemoveAt(0);
             return Add(group);
@@ -143,7 +160,7 @@ namespace HostAutomation
         public IGraphic AddText(string text, double x, double y, double z, double height, double rotation, double slant, int justification)
         {
             HostGraphic graphic = Shape("TEXT", x, y, z);
-            graphic.PropertyValues["Name"] = text;
+            graphic.Name = text;
             graphic.PropertyValues["TextSize"] = height;
             return Add(graphic);
         }
@@ -214,14 +231,135 @@ namespace HostAutomation
         /// </summary>
         public IGraphic Clone(int flags)
         {
-            HostGraphic copy = new HostGraphic(Type) { Visible = Visible, Layer = Layer, InsertedBlock = InsertedBlock };
-            foreach (HostVertex v in VertexList)
-                copy.VertexList.Add(new HostVertex(v.X, v.Y, v.Z) { Bulge = v.Bulge, PenDown = v.PenDown });
-            foreach (HostGraphic child in Children.Items)
-                copy.Children.Items.Add((HostGraphic)child.Clone(flags));
+            HostGraphic copy = (HostGraphic)Clone();
+            copy.Visible = Visible;
+            copy.Layer = Layer;
+            copy.InsertedBlock = InsertedBlock;
+            copy.Ucs = (HostMatrix)Ucs.Duplicate();
             foreach (KeyValuePair<string, object> p in PropertyValues)
                 copy.PropertyValues[p.Key] = p.Value;
             return copy;
+        }
+
+        public HostMatrix Ucs = new HostMatrix();
+        public IMatrix UCS { get { return Ucs; } }
+
+        /// <summary>
+        /// One copy a placement, each put into the collection that holds the graphic; the set holds
+        /// the copies, not the graphic.
+        /// </summary>
+        HostGraphicSet CopiesAt(IEnumerable<HostMatrix> placements)
+        {
+            HostGraphicSet set = new HostGraphicSet(null);
+            foreach (HostMatrix m in placements)
+            {
+                HostGraphic copy = (HostGraphic)Clone(0);
+                copy.Transform(m);
+                set.Items.Add(Owner != null ? Owner.Add(copy) : copy);
+            }
+            return set;
+        }
+
+        /// <summary>
+        /// copies counts the graphic itself: copy i (1 to copies-1) lies i steps of (dx, dy, dz) away.
+        /// </summary>
+        public IGraphicSet LinearCopyRelative(double dx, double dy, double dz, int copies, bool option)
+        {
+            return CopiesAt(Enumerable.Range(1, Math.Max(copies - 1, 0)).Select(i => HostMatrix.Rows(1, 0, 0, i * dx, 0, 1, 0, i * dy, 0, 0, 1, i * dz)));
+        }
+
+        /// <summary>
+        /// copies evenly around a full turn about the axis from point 0 to point 1, the graphic the first.
+        /// </summary>
+        public IGraphicSet RadialCopyAbsolute(double x0, double y0, double z0, double x1, double y1, double z1, int copies, bool option)
+        {
+            return CopiesAt(Enumerable.Range(1, Math.Max(copies - 1, 0)).Select(i => HostMatrix.Turn(x0, y0, z0, x1 - x0, y1 - y0, z1 - z0, 2 * Math.PI * i / copies)));
+        }
+
+        /// <summary>
+        /// Copy i is carried i * angle about (x, y, z) in the XY plane and turned i * rotationAngle about
+        /// its own first vertex: equal angles turn the copies with the carry, 0 keeps them as they are.
+        /// </summary>
+        public IGraphicSet RadialCopyAngle(double x, double y, double z, double angle, double rotationAngle, int copies, bool option)
+        {
+            double px = V(0).X, py = V(0).Y, pz = V(0).Z;
+            return CopiesAt(Enumerable.Range(1, Math.Max(copies - 1, 0)).Select(i =>
+            {
+                HostMatrix carry = HostMatrix.Turn(x, y, z, 0, 0, 1, i * angle);
+                HostMatrix m = HostMatrix.Turn(px, py, pz, 0, 0, 1, i * rotationAngle);
+                for (int r = 0; r < 3; r++)
+                    m.M[r, 3] += carry.M[r, 0] * px + carry.M[r, 1] * py + carry.M[r, 2] * pz + carry.M[r, 3] - new[] { px, py, pz }[r];
+                return m;
+            }));
+        }
+
+        /// <summary>
+        /// rows x columns places dx apart along x and dy along y, the graphic at the first one.
+        /// </summary>
+        public IGraphicSet ArrayCopyRelative(double dx, double dy, int rows, int columns, bool option)
+        {
+            return CopiesAt(Enumerable.Range(1, Math.Max(rows * columns - 1, 0)).Select(i => HostMatrix.Rows(1, 0, 0, i % columns * dx, 0, 1, 0, i / columns * dy, 0, 0, 1, 0)));
+        }
+
+        /// <summary>
+        /// One copy mirrored in the XY plane across the line through both points; none when they meet.
+        /// </summary>
+        public IGraphicSet MirrorCopyLine(double x0, double y0, double z0, double x1, double y1, double z1)
+        {
+            double len = Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0));
+            return CopiesAt(len == 0 ? new HostMatrix[0] : new[] { HostMatrix.Mirror(x0, y0, (x1 - x0) / len, (y1 - y0) / len) });
+        }
+
+        public IGraphicSet MirrorCopyAngle(double x, double y, double z, double angle)
+        {
+            return CopiesAt(new[] { HostMatrix.Mirror(x, y, Math.Cos(angle), Math.Sin(angle)) });
+        }
+    }
+
+    public partial class HostMatrix
+    {
+        /// <summary>
+        /// The first three rows, four entries each; the last row stays 0 0 0 1.
+        /// </summary>
+        public static HostMatrix Rows(params double[] entries)
+        {
+            HostMatrix m = new HostMatrix();
+            for (int i = 0; i < 12; i++)
+                m.M[i / 4, i % 4] = entries[i];
+            return m;
+        }
+
+        /// <summary>
+        /// A turn by angle (counterclockwise seen against the axis) about the axis (kx, ky, kz) through (x, y, z).
+        /// </summary>
+        public static HostMatrix Turn(double x, double y, double z, double kx, double ky, double kz, double angle)
+        {
+            double len = Math.Sqrt(kx * kx + ky * ky + kz * kz), c = Math.Cos(angle), s = Math.Sin(angle), t = 1 - c;
+            kx /= len; ky /= len; kz /= len;
+            HostMatrix m = Rows(c + kx * kx * t, kx * ky * t - kz * s, kx * kz * t + ky * s, 0,
+                ky * kx * t + kz * s, c + ky * ky * t, ky * kz * t - kx * s, 0,
+                kz * kx * t - ky * s, kz * ky * t + kx * s, c + kz * kz * t, 0);
+            for (int r = 0; r < 3; r++)
+                m.M[r, 3] = new[] { x, y, z }[r] - m.M[r, 0] * x - m.M[r, 1] * y - m.M[r, 2] * z;
+            return m;
+        }
+
+        /// <summary>
+        /// The reflection across the XY line through (x, y) along the unit direction (ux, uy).
+        /// </summary>
+        public static HostMatrix Mirror(double x, double y, double ux, double uy)
+        {
+            double a = 2 * ux * ux - 1, b = 2 * ux * uy, d = 2 * uy * uy - 1;
+            return Rows(a, b, 0, x - a * x - b * y, b, d, 0, y - b * x - d * y, 0, 0, 1, 0);
+        }
+
+        public static HostMatrix Product(HostMatrix a, HostMatrix b)
+        {
+            HostMatrix m = new HostMatrix();
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 4; j++)
+                    m.M[i, j] = a.M[i, 0] * b.M[0, j] + a.M[i, 1] * b.M[1, j] + a.M[i, 2] * b.M[2, j] + a.M[i, 3] * b.M[3, j];
+            return m;
         }
     }
 }

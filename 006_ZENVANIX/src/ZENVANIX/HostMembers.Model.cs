@@ -4,7 +4,8 @@ using HostAutomation;
 
 // The wrappers' members that the scripting model (008) and the bridge (004) call: the application's
 // profile, undo and filters, the drawing's layers, selection, blocks, tables, undo records and
-// files, and the graphics' own Add methods. Each reaches the host object through its pointer.
+// files, the graphics' own Add methods, a graphic's UCS and its copies. Each reaches the host
+// object through its pointer.
 namespace ZENVANIX
 {
 	public partial class Application
@@ -140,6 +141,8 @@ namespace ZENVANIX
 		public string Name => ((IBlock)toObject()).Name;
 
 		public unsafe Graphics Graphics => Module1.FromHost(((IBlock)toObject()).Graphics, p => new Graphics((PRILENOR.Graphics*)p, m_bXApp));
+
+		public unsafe Vertex Anchor => Module1.FromHost(((IBlock)toObject()).Anchor, p => Module1.WrapVertex((PRILENOR.IVertex*)p, m_bXApp));
 	}
 
 	public partial class CustomTables
@@ -186,6 +189,22 @@ namespace ZENVANIX
 		}
 
 		public unsafe Graphic Clone(VelrilinGraphicCopyFlags flags) => Module1.FromHost(HostGraphic.Clone((int)flags), p => Module1.WrapGraphic((PRILENOR.IGraphic*)p, m_bXApp));
+
+		public unsafe Matrix UCS => Module1.FromHost(HostGraphic.UCS, p => Module1.CreateMatrix((PRILENOR.IMatrix*)p, m_bXApp));
+
+		private unsafe GraphicSet Copies(IGraphicSet set) => Module1.FromHost(set, p => Module1.CreateGraphicSet((PRILENOR.GraphicSet*)p, m_bXApp));
+
+		public GraphicSet LinearCopyRelative(double dx, double dy, double dz, int copies, [MarshalAs(UnmanagedType.U1)] bool option) => Copies(HostGraphic.LinearCopyRelative(dx, dy, dz, copies, option));
+
+		public GraphicSet RadialCopyAbsolute(double x0, double y0, double z0, double x1, double y1, double z1, int copies, [MarshalAs(UnmanagedType.U1)] bool option) => Copies(HostGraphic.RadialCopyAbsolute(x0, y0, z0, x1, y1, z1, copies, option));
+
+		public GraphicSet RadialCopyAngle(double x, double y, double z, double angle, double rotationAngle, int copies, [MarshalAs(UnmanagedType.U1)] bool option) => Copies(HostGraphic.RadialCopyAngle(x, y, z, angle, rotationAngle, copies, option));
+
+		public GraphicSet ArrayCopyRelative(double dx, double dy, int rows, int columns, [MarshalAs(UnmanagedType.U1)] bool option) => Copies(HostGraphic.ArrayCopyRelative(dx, dy, rows, columns, option));
+
+		public GraphicSet MirrorCopyLine(double x0, double y0, double z0, double x1, double y1, double z1) => Copies(HostGraphic.MirrorCopyLine(x0, y0, z0, x1, y1, z1));
+
+		public GraphicSet MirrorCopyAngle(double x, double y, double z, double angle) => Copies(HostGraphic.MirrorCopyAngle(x, y, z, angle));
 	}
 
 	public partial class Graphics
