@@ -19,6 +19,8 @@ public class TCAPITests
 
     static TC_Vector3d V(double x, double y, double z) { return new TC_Vector3d(x, y, z); }
 
+    static string Points(HostApplication host, int i) { return string.Join(" ", host.Active.GraphicList.Items[i].VertexList); }
+
     [Fact]
     public void BindsToTheHostAndReadsTheModel()
     {
@@ -225,5 +227,86 @@ public class TCAPITests
         TC_Vector3d turned = new TC_Transformation(V(1, 0, 0), V(0, 0, 1), Math.PI).multiply(V(2, 0, 0));
         Assert.Equal(0.0, turned.x, 9);
         Assert.Equal(0.0, turned.y, 9);
+    }
+
+    [Fact]
+    public void CirclesTextDimensionGroupAndInstanceAreReadBackAsEntities()
+    {
+        HostApplication host = new HostApplication();
+        TC_Model model = Bind(host).active_model();
+        TC_Entities entities = model.entities();
+        TC_Group empty = entities.add_group();
+        Assert.Equal(0, empty.entities().count());
+        entities.add_circle(V(0, 0, 0), V(0, 0, 1), 2);
+        entities.add_circle(V(5, 5, 0), V(0, 0, 1), 1);
+        entities.add_text("North", V(1, 1, 0), V(0, 0, 1));
+        entities.add_dimension(V(0, 0, 0), V(4, 0, 0), V(0, 1, 0), V(4, 1, 0), V(2, 1, 0), V(2, 2, 0));
+        TC_Group group = entities.add_group();
+        Assert.Equal(new[] { TC_Entity.GraphicType.Arc, TC_Entity.GraphicType.Arc, TC_Entity.GraphicType.Text, TC_Entity.GraphicType.TypeError, TC_Entity.GraphicType.Group, TC_Entity.GraphicType.Group },
+            new[] { 0, 1, 2, 3, 4, 5 }.Select(i => entities.at(i).getGraphicType()).ToArray());
+        Assert.Equal("(5 5 0) (6 5 0) (6 5 0) (5 6 0)", Points(host, 1));
+        Assert.Equal("North", ((TC_Text)entities.at(2)).text());
+        Assert.Equal(6, entities.at(3).get_graphic().Vertices.Count);
+        Assert.StartsWith("group", group.name());
+        Assert.Equal(empty.entityID(), entities.at(5).entityID());
+        Assert.Equal(0, group.entities().count());
+        TC_ComponentDefinition door = model.definitions().add("door");
+        TC_ComponentInstance instance = entities.add_instance(door, new TC_Transformation(V(5, 0, 0)));
+        Assert.Equal("door", instance.definition().block().Name);
+        Assert.Equal(5, instance.transformation()[3, 0]);
+        Assert.Equal("(5 0 0)", Points(host, entities.count() - 1));
+    }
+
+    [Fact]
+    public void EntitiesAreErasedAndTransformed()
+    {
+        HostApplication host = new HostApplication();
+        TC_Entities entities = Bind(host).active_model().entities();
+        TC_EntityArray lines = new TC_EntityArray { entities.add_line(V(0, 0, 0), V(1, 0, 0)), entities.add_line(V(0, 0, 0), V(0, 1, 0)) };
+        TC_DrawingElement gone = entities.add_line(V(0, 0, 0), V(0, 0, 1));
+        Assert.False(entities.transform_entities(new TC_Transformation(V(1, 2, 0)), new TC_EntityArray()));
+        Assert.True(entities.transform_entities(new TC_Transformation(V(1, 2, 0)), lines));
+        Assert.True(gone.erase());
+        Assert.False(gone.valid());
+        Assert.Equal(2, entities.count());
+        Assert.Equal(new[] { "(1 2 0) (2 2 0)", "(1 2 0) (1 3 0)" }, new[] { Points(host, 0), Points(host, 1) });
+    }
+
+    [Fact]
+    public void CopiesLinearRadialArrayAndMirror()
+    {
+        HostApplication host = new HostApplication();
+        TC_Entities entities = Bind(host).active_model().entities();
+        TC_Edge line = entities.add_line(V(2, 0, 0), V(3, 0, 0));
+        Assert.False(line.linear_copy(1, 0, 0, 0));
+        Assert.True(line.linear_copy(0, 1, 0, 3));
+        Assert.Equal("(2 2 0) (3 2 0)", Points(host, 2));
+        Assert.True(line.radial_copy_absolute(0, 0, 0, 0, 0, 1, 4));
+        Assert.Equal("(-2 0 0) (-3 0 0)", Points(host, 4));
+        Assert.True(line.radial_copy_angle(0, 0, 0, Math.PI / 2, 0, 2));
+        Assert.Equal("(0 2 0) (1 2 0)", Points(host, 6));
+        Assert.True(line.array_copy(1, 1, 2, 3));
+        Assert.False(line.mirror_copy_line(1, 1, 0, 1, 1, 5));
+        Assert.True(line.mirror_copy_line(0, 0, 0, 0, 1, 0));
+        Assert.True(line.miror_copy_angle(0, 1, 0, 0));
+        Assert.Equal(new[] { "(-2 0 0) (-3 0 0)", "(2 2 0) (3 2 0)" }, new[] { Points(host, 12), Points(host, 13) });
+        Assert.Equal(14, entities.count());
+    }
+
+    [Fact]
+    public void ViewGivesCentreCornersAndZoomsToExtents()
+    {
+        HostApplication host = new HostApplication();
+        TC_Model model = Bind(host).active_model();
+        model.entities().add_line(V(0, 0, 0), V(10, 0, 0));
+        model.entities().add_line(V(0, 0, 0), V(0, 4, 0));
+        TC_View view = model.active_view();
+        Assert.Equal(new[] { 2000, 1500 }, view.center());
+        Assert.Equal(new[] { 4000, 0 }, view.corner(1));
+        Assert.Equal(new[] { 0, 3000 }, view.corner(2));
+        Assert.Empty(view.corner(4));
+        Assert.Null(view.zoom_extents());
+        HostView hostView = (HostView)host.Active.ActiveView;
+        Assert.Equal(new[] { 5.0, 2.0 }, new[] { hostView.CenterX, hostView.CenterY });
     }
 }
