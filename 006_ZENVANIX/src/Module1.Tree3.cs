@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using NativeInterop;
 
-// STL tree internals of the maps and sets in Module1.16-23 (MSVC _Tree_node layout: _Left 0, _Parent 8,
+// The STL tree internals every map and set of Module1 shares (MSVC _Tree_node layout: _Left 0, _Parent 8,
 // _Right 16, _Color 24 (0 red, 1 black), _Isnil 25, value 32; the container holds the head node and the size).
 // Each accessor's offset follows how the algorithms beside it use it, not its name.
 internal unsafe partial class Module1
@@ -127,6 +127,47 @@ internal unsafe partial class Module1
             }
         }
         return bound;
+    }
+
+    /// <summary>The node holding an equivalent key, or the head node.</summary>
+    static byte* RbFind(void* tree, void* key, RbLess less)
+    {
+        byte* n = RbLowerBound(tree, key, less);
+        return RbNil(n) || RbIsLess(less, key, n + RbValueOff) ? *(byte**)tree : n;
+    }
+
+    /// <summary>The nodes equivalent to the key: the lower bound at offset 0, the first greater node (or the head) at 8.</summary>
+    static void RbEqualRange(void* tree, void* result, void* key, RbLess less)
+    {
+        byte* lower = RbLowerBound(tree, key, less);
+        byte* upper = *(byte**)tree;
+        for (byte* n = RbP(upper); !RbNil(n);)
+        {
+            if (RbIsLess(less, key, n + RbValueOff))
+            {
+                upper = n;
+                n = RbL(n);
+            }
+            else
+                n = RbR(n);
+        }
+        *(byte**)result = lower;
+        ((byte**)result)[1] = upper;
+    }
+
+    /// <summary>Drops the interface reference a COM pointer slot holds (its first 8 bytes).</summary>
+    static void RbReleaseSlot(void* slot)
+    {
+        void* p = *(void**)slot;
+        if (p != null)
+            Marshal.Release((System.IntPtr)p);
+    }
+
+    /// <summary>Frees every node under the head, then the head node itself.</summary>
+    static void RbEraseHead(byte* head)
+    {
+        RbEraseTree(RbP(head));
+        RbFree(head, 1ul);
     }
 
     /// <summary>Frees a subtree: recurses right, loops left.</summary>
