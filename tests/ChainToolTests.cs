@@ -41,6 +41,13 @@ public class ChainToolTests
     }
 
     [Fact]
+    public void ChainOnOneEllipseIsAnEllipticalArcAndOneLeavingItAPolyline()
+    {
+        Assert.Contains("ARC 5: (0 0 0) (10 0 0) (0 5 0)\n", Host("ellipse 0 0 10 0 0.5;line 0 -10 0 10;run CMD_CHAINPILYLINE;click 10 0;menu 0;list"));
+        Assert.Matches(@"TCW50Polyline 8: \(-15 2 0\) \(-9.141 2 0\) .* \(0 5 0\) .* \(9.141 2 0\)\n", Host("ellipse 0 0 10 0 0.5;line -15 2 15 2;run CMD_CHAINPILYLINE;click -14.5 2;click -9.1 2.1;menu 0;list"));
+    }
+
+    [Fact]
     public void DrawingChangesAndCancelEndTheOperation()
     {
         string file = Path.GetTempFileName();

@@ -91,7 +91,17 @@ namespace ChainTool
 						ZENVANIX.Graphic gr = null;
 						BuildResult();
 						ClearContFromParalSegments(ref ContRes);
-						CreatePlaneGraphic(ref ContRes, ref gr);
+						// A chain that never left the ellipse it began on stays an elliptical arc.
+						if (ContsRes.NumCont == 0 && Operators.CompareString(ContCur.ConType, "Ellipse", false) == 0)
+						{
+							ZENVANIX.Graphic ellipse = GraphicOf(GrCurID);
+							gr = TrimEllipse(ref ellipse);
+							Module1.GXMD.Release(ref ellipse);
+						}
+						if (gr == null)
+						{
+							CreatePlaneGraphic(ref ContRes, ref gr);
+						}
 						Module1.GXMD.Release(ref gr);
 					}
 					Finish();
@@ -114,6 +124,26 @@ namespace ChainTool
 					Finish();
 					break;
 			}
+		}
+
+		private ZENVANIX.Graphic GraphicOf(int id)
+		{
+			ZENVANIX.Graphics graphics = Module1.objApp.ActiveDrawing.Graphics;
+			ZENVANIX.Graphic found = null;
+			for (int i = 0; i < graphics.Count && found == null; i++)
+			{
+				ZENVANIX.Graphic gr = graphics[i];
+				if (gr.ID == id)
+				{
+					found = gr;
+				}
+				else
+				{
+					Module1.GXMD.Release(ref gr);
+				}
+			}
+			Module1.GXMD.Release(ref graphics);
+			return found;
 		}
 
 		public void MouseDown(ref object WhichDrawing, ref object WhichView, ref object WhichWindow, ref ZENVANIX.VelrilinMouseButton Button, ref int Shift, ref int X, ref int Y, ref bool Cancel)

@@ -25,6 +25,8 @@ namespace ChainTool
 
 		private short Smooth;
 
+		private string GrType;
+
 		/// <summary>
 		/// Fills Cont from Gr and the click point (xP, yP). ClickDirection is 1 unless the click
 		/// test below finds the right-hand side of an open chain.
@@ -38,6 +40,7 @@ namespace ChainTool
 			InitStruct(ref Gr);
 			Cont.NumSegm = nSegm;
 			Cont.GrID = Gr.ID;
+			Cont.ConType = GrType;
 			Cont.Segm = new Segment[nSegm - 1 + 1];
 			int i = 0;
             int loopTo = nSegm - 1;
@@ -144,7 +147,7 @@ namespace ChainTool
 			ZENVANIX.Graphic Cp;
 			int numGr;
 			string TypeGr;
-			string GrType = Gr.Type;
+			GrType = Gr.Type;
 			if ((GrType.CompareTo(Module1.CIRCLETYPE) == 0))
 			{
 				object arcData = ad;

@@ -11,6 +11,7 @@ static class Program
 {
     static HostApplication app = new HostApplication();
 
+    [STAThread]
     static int Main(string[] args)
     {
         foreach (string dll in args)
@@ -47,12 +48,14 @@ static class Program
                 case "line":
                 case "arc":
                 case "circle":
+                case "ellipse":
                     double[] n = Array.ConvertAll(words, w => double.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double d) ? d : double.NaN);
                     HostGraphic made = words[0] == "line" && n.Length == 5 ? HostGraphic.Polyline("GRAPHIC", n[1], n[2], n[3], n[4])
                         : words[0] == "circle" && n.Length == 4 ? HostGraphic.CircleCenterAndPoint(n[1], n[2], n[1] + n[3], n[2])
-                        : words[0] == "arc" && n.Length == 7 ? HostGraphic.ArcThreePoints(n[1], n[2], n[3], n[4], n[5], n[6]) : null;
+                        : words[0] == "arc" && n.Length == 7 ? HostGraphic.ArcThreePoints(n[1], n[2], n[3], n[4], n[5], n[6])
+                        : words[0] == "ellipse" && n.Length == 6 ? HostGraphic.EllipticalArc(n[1], n[2], n[3], n[4], n[5], 0, 0) : null;
                     if (made == null || app.Active == null)
-                        Console.WriteLine("usage: line X1 Y1 X2 Y2 | circle X Y R | arc X1 Y1 X2 Y2 X3 Y3, in a drawing");
+                        Console.WriteLine("usage: line X1 Y1 X2 Y2 | circle X Y R | arc X1 Y1 X2 Y2 X3 Y3 | ellipse XC YC XM YM RATIO, in a drawing");
                     else
                         app.Active.GraphicList.Add(made);
                     break;
@@ -105,7 +108,7 @@ static class Program
                     GC.WaitForPendingFinalizers();
                     return 0;
                 default:
-                    Console.WriteLine("commands: tools | run COMMAND | list | line X1 Y1 X2 Y2 | circle X Y R | arc X1 Y1 X2 Y2 X3 Y3 | click X Y | move X Y | menu [N] | cancel | new | open FILE | save FILE | switch N | close | quit");
+                    Console.WriteLine("commands: tools | run COMMAND | list | line X1 Y1 X2 Y2 | circle X Y R | arc X1 Y1 X2 Y2 X3 Y3 | ellipse XC YC XM YM RATIO | click X Y | move X Y | menu [N] | cancel | new | open FILE | save FILE | switch N | close | quit");
                     break;
             }
         }

@@ -176,8 +176,8 @@ namespace HostAutomation
     /// - "CIRCLE": the same four vertices, begin and end being one point on the circle.
     /// - Ellipses are "CIRCLE", elliptical arcs "ARC", with Ratio below 1 and the angles set.
     /// GetArcData fills: 0-2 the centre, 3-5 the end point of the major axis (absolute), 6 the ratio
-    /// minor/major (1 for circles and circular arcs), 7 and 8 the start and end angles from the major
-    /// axis, counterclockwise (radians), 9 1 when closed.
+    /// minor/major (1 for circles and circular arcs), 7 and 8 the angles of the begin and end points
+    /// seen from the centre, from the major axis, counterclockwise (radians), 9 1 when closed.
     /// </summary>
     public partial class HostGraphic
     {
@@ -236,10 +236,11 @@ namespace HostAutomation
             return g;
         }
 
-        double[] EllipsePoint(double t)
+        double[] EllipsePoint(double angle)
         {
             double[] a = new double[10];
             GetArcData(a);
+            double t = Math.Atan2(Math.Sin(angle), a[6] * Math.Cos(angle));
             double ux = a[3] - a[0], uy = a[4] - a[1];
             return new[] { a[0] + Math.Cos(t) * ux - Math.Sin(t) * uy * a[6], a[1] + Math.Cos(t) * uy + Math.Sin(t) * ux * a[6] };
         }
@@ -332,7 +333,7 @@ namespace HostAutomation
     }
 
     [ComVisible(true)]
-    public partial class HostVertices : IVertices
+    public partial class HostVertices : IVertices, System.Collections.IEnumerable
     {
         readonly List<HostVertex> list;
         public HostVertices(List<HostVertex> list) { this.list = list; }

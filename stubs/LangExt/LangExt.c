@@ -3,8 +3,8 @@
    string a line: the module name, the id (decimal or 0x hex) and the text, separated by tabs, and
    answers the text as a BSTR allocated with malloc (a 4-byte byte count, the UTF-16 text and a 0),
    which the caller frees with Marshal.FreeBSTR; NULL when the module has no such id. Languages
-   are not told apart. Built into libLangExt.so by LangExt.targets; Mono finds it through the dllmap
-   in 001_ChainTool/ChainTool.dll.config. */
+   are not told apart. Built into libLangExt.so by stubs/NativeStub.targets; Mono finds it through
+   the dllmap in 001_ChainTool/ChainTool.dll.config. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdint.h>

@@ -1,6 +1,6 @@
 /* Stand-in for kernel32.dll's GetPrivateProfileString (the Windows INI reader), which Linux
-   lacks. Built into libkernel32.so by kernel32.targets; Mono finds it through the dllmap in the
-   calling assembly's .dll.config. Strings come as UTF-16 (CharSet.Unicode); the INI file is read
+   lacks. Built into libkernel32.so by stubs/NativeStub.targets; Mono finds it through the dllmap
+   in the calling assembly's .dll.config. Strings come as UTF-16 (CharSet.Unicode); the INI file is read
    as UTF-8; '\' in its path is a separator, as on Windows. Section and key names match without
    regard to ASCII case; a value loses its surrounding blanks and one pair of quotes. */
 #include <ctype.h>

@@ -2,7 +2,8 @@
    for the user's documents folder. It answers $XDG_DOCUMENTS_DIR, or else $HOME/Documents, as a
    BSTR (a 4-byte byte count, the UTF-16 text and a 0), which Marshal.PtrToStringBSTR reads. The
    caller never frees it, so it lives in a static buffer. Built into libtcxmlini.so by
-   tcxmlini.targets; Mono finds it through the dllmap in 004_NetRubyScripting/TCBridge.dll.config. */
+   stubs/NativeStub.targets; Mono finds it through the dllmap in
+   004_NetRubyScripting/TCBridge.dll.config. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>

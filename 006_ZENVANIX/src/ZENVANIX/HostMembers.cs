@@ -32,7 +32,9 @@ namespace ZENVANIX
 	public partial class Application
 	{
 		/// <summary>
-		/// Lets go of every wrapper the add-ins still hold (CObjsMngr.RemoveAll).
+		/// Runs the finalizers of the wrappers no add-in holds any more, which free their native
+		/// slots (CObjsMngr.RemoveAll): the pending ones alone when bPendingFinalizeOnly, else after
+		/// a collection.
 		/// </summary>
 		public static void DetachCore([MarshalAs(UnmanagedType.U1)] bool bPendingFinalizeOnly)
 		{
