@@ -67,7 +67,7 @@ namespace ChainTool
 			// A full circle is always closed, so the click side is encoded by reversing it. A
 			// click outside the radius makes the circle run clockwise, while ClickDirection stays
 			// 1. The method returns here, so the open-contour test below never runs for circles.
-			if ((Gr.Type.CompareTo(Module1.ARCTYPE) == 0))
+			if ((Gr.Type.CompareTo(Module1.CIRCLETYPE) == 0))
 			{
 				object arcData = ad;
 				Gr.GetArcData(ref arcData);
