@@ -463,7 +463,7 @@ namespace RalreBex
                         if (curColumnsCnt < referencedCount)
                             while (nLastColumn > nFirstColumn)
                             {
-                                sheetColumnWidths.Add(dblDefaultColumnWidth);
+                                sheetColumnWidths.Add(dblCurrentWidth);
                                 curColumnsCnt++;
                                 nLastColumn--;
                                 handledCnt++;
@@ -517,6 +517,12 @@ namespace RalreBex
 
                     foreach (Row row in rows)
                     {
+                        while (refRowsCnt < referencedRowsCnt && refRowsCnt + 1 < (uint)row.RowIndex)
+                        {
+                            sheetRowHeights.Add(dblDefaultRowHeight);
+                            refRowsCnt++;
+                        }
+
                         if (refRowsCnt == referencedRowsCnt)
                             break;
 
@@ -637,7 +643,8 @@ namespace RalreBex
                                         prop.strTxtColor = (String)TxtColor.Rgb;
                                     }
 
-                                    prop.nTxtHeight = (double)(double)font.FontSize.Val;
+                                    if (font.FontSize != null)
+                                        prop.nTxtHeight = (double)(double)font.FontSize.Val;
 
                                     prop.strCellFillColor = "";
                                     if (fill.PatternFill != null)
