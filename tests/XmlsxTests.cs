@@ -66,7 +66,10 @@ public class XmlsxTests
             st.Fonts.Append(new Font(new FontSize { Val = 9 }, new Color { Rgb = "FF1F497D", Tint = -0.5 }));
             st.CellFormats.Append(new CellFormat { FontId = (uint)st.Fonts.ChildElements.Count - 1, FillId = 0 });
             var part = wb.AddNewPart<WorksheetPart>();
-            part.Worksheet = new Worksheet(new SheetData(new Row(new Cell { CellReference = "B2", DataType = CellValues.SharedString, CellValue = new CellValue("0"), StyleIndex = (uint)st.CellFormats.ChildElements.Count - 1 }) { RowIndex = 2 }));
+            // Row 1 is not stored; one column definition spans A:B; A2 holds a string formula.
+            part.Worksheet = new Worksheet(new Columns(new Column { Min = 1, Max = 2, Width = 20, CustomWidth = true }), new SheetData(new Row(
+                new Cell { CellReference = "A2", DataType = CellValues.String, CellFormula = new CellFormula("\"a\"&\"b\""), CellValue = new CellValue("ab") },
+                new Cell { CellReference = "B2", DataType = CellValues.SharedString, CellValue = new CellValue("0"), StyleIndex = (uint)st.CellFormats.ChildElements.Count - 1 }) { RowIndex = 2, Height = 30, CustomHeight = true }));
             wb.Workbook.Sheets.Append(new Sheet { Id = wb.GetIdOfPart(part), SheetId = 2, Name = "Second" });
         }
 
@@ -107,6 +110,12 @@ public class XmlsxTests
         Assert.Equal(new[] { "", "shared" }, text);
         Assert.Equal(new[] { -1, -1 }, horz);
         Assert.Equal("FF0F243E", props[1].strTxtColor);
+        x.DocumentSheetColumnCells("Second", "A", out text, out horz, out vert, out rot, out props, out merge);
+        Assert.Equal(new[] { "", "ab" }, text);
+        x.DocumentSheetColumnWidths("Second", out widths);
+        Assert.Equal(new[] { 105.0, 105.0 }, widths);
+        x.DocumentSheetRowHeights("Second", out heights);
+        Assert.Equal(new[] { 15.0, 30.0 }, heights);
         Assert.True(x.DocumentClose());
     }
 

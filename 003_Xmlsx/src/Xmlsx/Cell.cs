@@ -110,7 +110,7 @@ namespace Xmlsx
                 // come back unformatted.
                 if (xmlsxcell.DataType != null)
                 {
-                    value = xmlsxcell.InnerText;
+                    value = xmlsxcell.CellValue != null ? xmlsxcell.CellValue.InnerText : (xmlsxcell.InlineString != null ? xmlsxcell.InlineString.InnerText : "");
                     switch (xmlsxcell.DataType.Value)
                     {
                         case CellValues.Boolean:
