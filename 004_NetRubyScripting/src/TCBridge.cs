@@ -52,11 +52,10 @@ namespace NetRubyScripting
                         m_ruby_console.rubyEngine.Runtime.IO.OutputWriter.WriteLine("TCRubyScriptPathBuilder.getPath: find valid path for {0}", path);
                         return path;
                     } else {
-                        string curath_ubi= Assembly.GetCallingAssembly().Location;
-                        // No separator is added between "RubyEngine" and the name, so a name like
-                        // "a.rb" becomes "...\RubyEngine" followed directly by "a.rb" unless the
-                        // name starts with a backslash.
-                        string pathCurr = curath_ubi.Remove(curath_ubi.LastIndexOf('\\')) + "\\RubyEngine" + strPath;
+                        string curath_ubi= Assembly.GetExecutingAssembly().Location;
+                        // A separator is added between "RubyEngine" and the name, so a name like
+                        // "a.rb" becomes "...\RubyEngine\a.rb".
+                        string pathCurr = curath_ubi.Remove(curath_ubi.LastIndexOf('\\')) + "\\RubyEngine\\" + strPath;
                         path = pathCurr;
                         if (File.Exists(path)) {
                             m_ruby_console.rubyEngine.Runtime.IO.OutputWriter.WriteLine("TCRubyScriptPathBuilder.getPath: find valid path for {0}", path);
@@ -77,6 +76,7 @@ namespace NetRubyScripting
         static private string section_name = "RubySettings";
         static private string console_key = "ShowConsole";
         static private int cnt_TCBridge = 0;
+        static private TCBridge owner = null;
         static private RubyConsole ruby = null;
         private TC_Module sketchup;
 
@@ -150,13 +150,12 @@ namespace NetRubyScripting
         /// <returns></returns>
         //Shows TurboCAD Scripting Console
         public bool Initialize(ZENVANIX.Tool Context) {
-            // The counter counts live TCBridge objects, not initializations; when more than one
-            // exists, only the first keeps the console setup, so a later instance skips it. It is
-            // decremented only by finalizers, so it can stay above one until garbage collection
-            // runs.
-            if(TCBridge.cnt_TCBridge>1) {
+            // Only the instance that owns the shared console sets it up, so a later instance skips
+            // it while the owner is still active; Terminate releases ownership.
+            if(TCBridge.owner != null && TCBridge.owner != this) {
                 return true;
             }
+            TCBridge.owner = this;
 
             TCBridge.ruby.initRuby();
             ZENVANIX.Application turbocad = Context.Application as ZENVANIX.Application;
@@ -232,11 +231,12 @@ namespace NetRubyScripting
         /// The TurboCAD tool object; its Application is the TurboCAD Application Object
         /// </param>
         public void Terminate(ZENVANIX.Tool Context) {
-            // Only the first instance writes the profile and tears down the shared console, which
+            // Only the owning instance writes the profile and tears down the shared console, which
             // mirrors the guard in Initialize.
-            if (TCBridge.cnt_TCBridge > 1) {
+            if (TCBridge.owner != this) {
                 return;
             }
+            TCBridge.owner = null;
             // get profile section and value
             if (TCBridge.ruby != null) {
                 // store console state in turbocad profile folder
