@@ -278,9 +278,8 @@ namespace RubyScripting.NetRubyConsole
         private byte[] consoleBuffer = new byte[1024];
         private Queue<Paragraph> consoleQueue = new Queue<Paragraph>();
         /// <summary>
-        /// Each pass moves at most one paragraph to the output pane, or sleeps 100 ms when the
-        /// queue is empty. Because the abort flag is checked after every pass, shutdown takes
-        /// roughly 100 ms at most once the queue is drained.
+        /// Each pass posts a drain of the queue to the UI thread and then sleeps 100 ms. Because
+        /// the abort flag is checked after every pass, shutdown takes roughly 100 ms at most.
         /// </summary>
         private void consoleListener()
         {
@@ -290,22 +289,19 @@ namespace RubyScripting.NetRubyConsole
             {
                 try
                 {
-                    if (consoleQueue.Count > 0)
+                    // consoleQueue is filled on the UI thread and Blocks may only be touched
+                    // there, so the whole drain is posted through the Dispatcher at Background
+                    // priority rather than done here.
+                    this.Dispatcher.BeginInvoke(DispatcherPriority.Background, (ThreadStart)(() =>
                     {
-                        Paragraph command = consoleQueue.Dequeue();
-                        // Blocks may only be touched on the UI thread, so the append is posted
-                        // through the Dispatcher at Background priority rather than done here.
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Background, (ThreadStart)(() =>
+                        while (consoleQueue.Count > 0)
                         {
+                            Paragraph command = consoleQueue.Dequeue();
                             console.Document.Blocks.Add(command);
                             console.ScrollToEnd();
-
-                        }));
-                    }
-                    else
-                    {
-                        Thread.Sleep(100);
-                    }
+                        }
+                    }));
+                    Thread.Sleep(100);
                 }
                 catch (ThreadAbortException)
                 {
@@ -356,9 +352,9 @@ namespace RubyScripting.NetRubyConsole
             {
                 if (e.KeyChar == '\r')
                 {
-                    // Undoes the Enter keystroke before the text is read, so the stored and
-                    // executed command holds only what was typed.
-                    editor.Undo();
+                    // Marks the Enter keystroke handled so no newline is inserted, and the stored
+                    // and executed command holds only what was typed.
+                    e.Handled = true;
                     WriteCommand(editor.Text);
                     history.Store(editor.Text);
                     RunScript();
