@@ -362,7 +362,12 @@ internal partial class Module1
 
 	internal static unsafe NarrowBlock39* FindKeyIterator(TreeContainer* tree, NarrowBlock39* result, ToolEventsRef** _Keyval)
 	{
-		InitIterator(result, LowerBoundNode(tree, _Keyval), GetHeadPtr((WideBlock21*)tree));
+		Block40Part39* node = LowerBoundNode(tree, _Keyval);
+		if (*GetIsNilPtr(node) == 0 && IsLessKeys(tree, _Keyval, GetNodeValuePtr(tree, node)))
+		{
+			node = *GetRootLinkPtrFromBase((WideBlock21*)tree);
+		}
+		InitIterator(result, node, GetHeadPtr((WideBlock21*)tree));
 		return result;
 	}
 
