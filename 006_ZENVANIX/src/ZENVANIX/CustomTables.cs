@@ -115,11 +115,12 @@ public partial class CustomTables : IEnumerable, IEnumerator, IDisposable
 	}
 
 	/// <summary>
-	/// Returns this same instance and does not reset the cursor, so a second foreach continues from
-	/// where the previous one stopped unless Reset is called first.
+	/// Returns this same instance after resetting the cursor, so each foreach starts from the first
+	/// element.
 	/// </summary>
 	public virtual IEnumerator GetEnumerator()
 	{
+		Reset();
 		IEnumerator oRetVal = this;
 		return oRetVal;
 	}
@@ -156,10 +157,9 @@ public partial class CustomTables : IEnumerable, IEnumerator, IDisposable
 	private ulong m_nMyID;
 
 	/// <summary>
-	/// A new instance starts with this field at 0, not -1. Without a Reset call, the first MoveNext
-	/// skips index 0.
+	/// A new instance starts with this field at -1, the position just before the first element.
 	/// </summary>
-	private int m_curIndex;
+	private int m_curIndex = -1;
 }
 
 }
