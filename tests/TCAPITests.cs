@@ -196,7 +196,7 @@ public class TCAPITests
         entities.add_cline(V(0, 0, 0), V(1, 1, 0));
         entities.add_cpoint(V(2, 2, 0));
         entities.add_ngon(V(0, 0, 0), V(0, 0, 1), 1, 4);
-        entities.add_polyline(new System.Collections.Generic.List<TC_Vector3d> { V(0, 0, 0), V(1, 0, 0), V(1, 1, 0) }, true);
+        Assert.Equal(4, entities.add_polyline(new System.Collections.Generic.List<TC_Vector3d> { V(0, 0, 0), V(1, 0, 0), V(1, 1, 0) }, true).get_graphic().Vertices.Count);
         Assert.Null(entities.add_ccircle_3pt(V(0, 0, 0), V(1, 1, 0), V(2, 2, 0)));
         Assert.NotNull(entities.add_ccircle_3pt(V(1, 0, 0), V(0, 1, 0), V(-1, 0, 0)));
         Assert.Equal(7, entities.count());

@@ -284,7 +284,11 @@ namespace TC_API
                 points[(pts.Count * 3)] = pts[0].x; points[(pts.Count * 3) + 1] = pts[0].y; points[(pts.Count * 3) + 2] = pts[0].z;
             }
 
-            tc_object.AddPolys(VelrilinPolyType.velrilinWire, points);
+            Graphic graphic = tc_object.AddPolys(VelrilinPolyType.velrilinWire, points);
+            if (graphic != null)
+            {
+                plines = new TC_Entity(graphic, tc_model);
+            }
             return plines;
         }
 
@@ -416,7 +420,15 @@ namespace TC_API
 
             // The x axis is passed explicitly instead of relying on the default of 1, 0, 0,
             // which makes RotateAbsolute fail when the z axis is parallel to it.
-            graphics.RotateAbsolute(zaxisx, zaxisy, zaxisz, 0, 0, 1, 0, 0, 0);
+            // A normal along the z axis takes 1, 0, 0 so the two axes are never parallel.
+            if (zaxisx == 0 && zaxisy == 0)
+            {
+                graphics.RotateAbsolute(zaxisx, zaxisy, zaxisz, 1, 0, 0, 0, 0, 0);
+            }
+            else
+            {
+                graphics.RotateAbsolute(zaxisx, zaxisy, zaxisz, 0, 0, 1, 0, 0, 0);
+            }
         }
     }
 }

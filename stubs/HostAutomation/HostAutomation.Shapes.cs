@@ -40,7 +40,7 @@ namespace HostAutomation
         IGraphic AddCross(double x, double y, double z);
         IGraphic AddGroup(string name);
         IGraphic AddBlockInsertion(IBlock block, int x, int y, int z, double xScale, double yScale, double zScale, int rotation);
-        void AddPolys(int type, double[] points);
+        IGraphic AddPolys(int type, double[] points);
         IGraphic AddCurveSpline(double x, double y, double z);
         IGraphic AddText(string text, double x, double y, double z, double height, double rotation, double slant, int justification);
         void Clear(int flags);
@@ -153,7 +153,7 @@ namespace HostAutomation
         /// <summary>
         /// One polyline through the points, three coordinates each.
         /// </summary>
-        public void AddPolys(int type, double[] points) { Add(Shape("GRAPHIC", points)); }
+        public IGraphic AddPolys(int type, double[] points) { return Add(Shape("GRAPHIC", points)); }
 
         public IGraphic AddCurveSpline(double x, double y, double z) { return Add(Shape("SPLINE", x, y, z)); }
 

@@ -237,7 +237,7 @@ namespace ZENVANIX
 
 		public Graphic AddBlockInsertion(Block block, int x, int y, int z, double xScale, double yScale, double zScale, int rotation) => Wrap(HostGraphics.AddBlockInsertion((IBlock)block.toObject(), x, y, z, xScale, yScale, zScale, rotation));
 
-		public void AddPolys(VelrilinPolyType type, double[] points) => HostGraphics.AddPolys((int)type, points);
+		public Graphic AddPolys(VelrilinPolyType type, double[] points) => Wrap(HostGraphics.AddPolys((int)type, points));
 
 		public Graphic AddCurveSpline(double x, double y, double z) => Wrap(HostGraphics.AddCurveSpline(x, y, z));
 
