@@ -66,6 +66,7 @@ public class TCAPITests
         model.set_attribute("job", "client", "ACME");
         model.set_attribute("job", "client", "Initech");
         Assert.Equal("Initech", model.get_attribute("job", "client", "none"));
+        Assert.Equal("none", model.get_attribute("job", "site", "none"));
         TC_Entity line = model.entities().add_line(V(0, 0, 0), V(1, 0, 0));
         line.set_attribute("survey", "height", "12");
         line.set_attribute("survey", "owner", "city");
@@ -83,6 +84,7 @@ public class TCAPITests
         dicts.delete_by_name("survey");
         Assert.Null(line.attribute_dictionary("survey"));
         Assert.Equal("x", line.get_attribute("notes", "text"));
+        Assert.Equal("-", line.get_attribute("notes", "colour", "-"));
     }
 
     [Fact]

@@ -117,12 +117,12 @@ public partial class TC_Entity
 	}
 
 	/// <summary>
-	/// default_value is not passed on; the result comes from PropertiesWrapper.GetAttribute alone.
+	/// default_value is returned when the key is missing.
 	/// </summary>
 	public string get_attribute(string dict_name, string key, string default_value = "")
 	{
 		PropertiesWrapper props = new PropertiesWrapper(tc_graphic.Properties);
-		return props.GetAttribute(dict_name, key);
+		return props.GetAttribute(dict_name, key) ?? default_value;
 	}
 
 	public TC_API.TC_Model model() {

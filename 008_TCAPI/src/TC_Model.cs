@@ -296,13 +296,13 @@ public class TC_Model
 
     public string get_attribute(string dict_name, string key, string defaultvalue)
     {
-        // Returns defaultvalue only when the drawing has no property list, not when the key is
-        // missing.
+        // Returns defaultvalue when the drawing has no property list or when the key is missing.
         ZENVANIX.Properties properties = tc_drawing.Properties;
         if (properties != null)
         {
             PropertiesWrapper props = new PropertiesWrapper(properties);
-            return props.GetAttribute(dict_name, key);
+            string value = props.GetAttribute(dict_name, key);
+            return value ?? defaultvalue;
         }
         else
         {
