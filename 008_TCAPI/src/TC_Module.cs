@@ -156,8 +156,10 @@ namespace TC_API
         {
             if (tc_app != null)
             {
-                // int.Parse throws FormatException on a dotted version string such as "1.2".
-                return int.Parse(version());
+                // A dotted version string such as "1.2" yields its leading (major) number.
+                string v = version();
+                int dot = v.IndexOf('.');
+                return int.Parse(dot >= 0 ? v.Substring(0, dot) : v);
             }
             return 0;
         }
