@@ -229,6 +229,10 @@ public class TCAPITests
         TC_Vector3d turned = new TC_Transformation(V(1, 0, 0), V(0, 0, 1), Math.PI).multiply(V(2, 0, 0));
         Assert.Equal(0.0, turned.x, 9);
         Assert.Equal(0.0, turned.y, 9);
+        turned = new TC_Transformation(V(0, 0, 0), V(0, 0, 1), Math.PI / 2).multiply(V(1, 0, 0));
+        Assert.Equal(1.0, turned.y, 9);
+        TC_Vector3d scaled = new TC_Transformation().scaling(2, 2, 2, V(1, 1, 1)).multiply(V(2, 1, 1));
+        Assert.Equal(new[] { 3.0, 1.0, 1.0 }, new[] { scaled.x, scaled.y, scaled.z });
     }
 
     [Fact]

@@ -284,34 +284,34 @@ namespace TC_API
             TC_Vector3d temp_axis = new TC_Vector3d(axis);
             temp_axis.set_normalised();
             double ang = angle;
-            // Rodrigues rotation terms. Example: axis (0,0,1) at π/2 gives rm[0,0]=0, rm[0,1]=-1,
-            // rm[1,0]=1.
+            // Rodrigues rotation terms. Example: axis (0,0,1) at π/2 gives rm[0,0]=0, rm[0,1]=1,
+            // rm[1,0]=-1.
             rm[0,0] = Math.Cos(ang)+Math.Pow(temp_axis.x, 2)*
                       (1-Math.Cos(ang));
 
             rm[0,1] = temp_axis.x*temp_axis.y*
-                      (1-Math.Cos(ang))-temp_axis.z*Math.Sin(ang);
+                      (1-Math.Cos(ang))+temp_axis.z*Math.Sin(ang);
 
-            rm[0,2] = temp_axis.x*temp_axis.z*(1-Math.Cos(ang))+
+            rm[0,2] = temp_axis.x*temp_axis.z*(1-Math.Cos(ang))-
                       temp_axis.y*Math.Sin(ang);
 
             rm[0,3] = 0;
 
-            rm[1,0] = temp_axis.x*temp_axis.y*(1-Math.Cos(ang))+
+            rm[1,0] = temp_axis.x*temp_axis.y*(1-Math.Cos(ang))-
                       temp_axis.z*Math.Sin(ang);
 
             rm[1,1] = Math.Cos(ang)+Math.Pow(temp_axis.y, 2)*
                       (1-Math.Cos(ang));
 
             rm[1,2] = temp_axis.y*temp_axis.z*
-                      (1-Math.Cos(ang))-temp_axis.x*Math.Sin(ang);
+                      (1-Math.Cos(ang))+temp_axis.x*Math.Sin(ang);
 
             rm[1,3] = 0;
 
-            rm[2,0] = temp_axis.z*temp_axis.x*(1-Math.Cos(ang))-
+            rm[2,0] = temp_axis.z*temp_axis.x*(1-Math.Cos(ang))+
                       temp_axis.y*Math.Sin(ang);
 
-            rm[2,1] = temp_axis.z*temp_axis.y*(1-Math.Cos(ang))+
+            rm[2,1] = temp_axis.z*temp_axis.y*(1-Math.Cos(ang))-
                       temp_axis.x*Math.Sin(ang);
 
             rm[2,2] = Math.Cos(ang)+Math.Pow(temp_axis.z, 2)*
@@ -559,13 +559,13 @@ namespace TC_API
                                          double zscale, 
                                          TC_Vector3d point)
         {
-            // The translation comes first in the product, so with row vectors points are
-            // translated before they are scaled.
-            TC_Transformation trans1 = new TC_Transformation(point);
+            // With row vectors points are shifted so point sits at the origin, scaled, then
+            // shifted back, which keeps point fixed.
+            TC_Transformation trans1 = new TC_Transformation(point*-1.0);
             TC_Transformation trans2 = new TC_Transformation(xscale,
                                                              yscale,
                                                              zscale);
-            return trans1*trans2;
+            return trans1*trans2*transMat(point);
         }
         public TC_Transformation set(TC_Transformation transform2)
         {
