@@ -352,7 +352,8 @@ namespace ObteRex
                 _CurrentSelectedGM = value;
                 // Every assignment raises the selection-changed notification, even when the node
                 // is unchanged or set to null, so clearing and stepping notify listeners too.
-                _GMSelectionChangedImpl();
+                EntitySelectionChangedHandler handler = _GMSelectionChangedImpl;
+                if (handler != null) handler();
             }
         }
 
