@@ -127,6 +127,10 @@ public class ObteRexTests
         Assert.Single(ui.Videos);
         Assert.Single(ui.Audios);
         ui.SelectedGMTextBox.Text = "pump";
+        Assert.Equal("Pump house", list.SelectedItem);
+        Assert.Equal("pump", ui.SelectedGMTextBox.Text);
+        Assert.Equal("North gate", app.CurrentDoc.CurrentSelectedGM.Value.Name);
+        ui.GMSelectionListItem_DoubleClick(list, EventArgs.Empty);
         Assert.Equal("Pump house", app.CurrentDoc.CurrentSelectedGM.Value.Name);
         Assert.NotNull(Find<TextBox>(ui.Panel, t => t.Text == "Check the valve."));
         Assert.Empty(ui.Photos);

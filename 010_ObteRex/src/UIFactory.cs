@@ -579,8 +579,7 @@ namespace ObteRex
             GMSelectionList.BackColor = Color.FromArgb(36, 36, 36);
             GMSelectionList.ItemHeight = 22;
             // SelectedIndexChanged is wired to the double-click handler too. Any change of list
-            // selection, whether by click, keys or the search below, therefore selects the
-            // matching entity on the map at once.
+            // selection by click or keys therefore selects the matching entity on the map at once.
             GMSelectionList.SelectedIndexChanged += new EventHandler(GMSelectionListItem_DoubleClick);
             GMSelectionList.DoubleClick += new EventHandler(GMSelectionListItem_DoubleClick);
             geoMarkManagerPanel.Controls.AddRange(new Control[] { 
@@ -609,6 +608,7 @@ namespace ObteRex
         private void SelectedGMTextBox_TextChanged(object sender, EventArgs e)
         {
             GMSelectionList.SelectedIndexChanged -= new EventHandler(GMSelectionList_SelectedIndexChanged);
+            GMSelectionList.SelectedIndexChanged -= new EventHandler(GMSelectionListItem_DoubleClick);
 
             if (SelectedGMTextBox.Text != "")
             {
@@ -622,14 +622,15 @@ namespace ObteRex
                 GMSelectionList.SelectedIndex = -1;
             }
 
+            GMSelectionList.SelectedIndexChanged += new EventHandler(GMSelectionListItem_DoubleClick);
             GMSelectionList.SelectedIndexChanged += new EventHandler(GMSelectionList_SelectedIndexChanged);
         }
 
         /// <summary>
         /// Case-insensitive substring match over the list text. The list uses the default
         /// single-selection mode, so each SetSelected replaces the previous one and the last
-        /// matching item ends up selected. Every such change also passes through the handler wired
-        /// at 521 and selects that entity.
+        /// matching item ends up selected. The entity-selecting handler is detached during the
+        /// search, so these changes do not select an entity.
         /// </summary>
         private void FindAllOfMyString(string searchString)
         {
