@@ -42,11 +42,11 @@ internal partial class Module1
 
     /// <summary>
     /// Reads the node pointer stored in the iterator's first 8 bytes and returns the address of
-    /// that node's key via aahs.
+    /// that node's key via NodeValueSlot.
     /// </summary>
     internal static unsafe TreeKeyValue** GetIteratorValuePtr(NarrowBlock45* iterator)
     {
-        TreeKeyValue** result = aahs(*(Block40Part45**)iterator);
+        TreeKeyValue** result = NodeValueSlot(*(Block40Part45**)iterator);
         return result;
     }
 
@@ -63,16 +63,16 @@ internal partial class Module1
         *GetLeftmostSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
         *GetParentSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
         *GetRightmostSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
-        *(long*)apsh((WideBlock27*)tree) = 0L;
+        *(long*)SizeSlot((WideBlock27*)tree) = 0L;
     }
 
     /// <summary>
     /// Reads the stored element count. It is kept as a signed 64-bit field and returned unsigned,
-    /// so a count of 3 comes back as 3ul. ClearTree sets the field it reaches through apsh to zero.
+    /// so a count of 3 comes back as 3ul. ClearTree sets the field it reaches through SizeSlot to zero.
     /// </summary>
     internal static unsafe ulong GetTreeSize(TreeContainer3* tree)
     {
-        ulong result = (ulong)(*(long*)aaht((WideBlock27*)tree));
+        ulong result = (ulong)(*(long*)SizeSlot((WideBlock27*)tree));
         return result;
     }
 
@@ -148,24 +148,24 @@ internal partial class Module1
     internal static unsafe EightByteRecord29* IncrementNode(EightByteRecord29* iterator)
     {
         Block40Part45** current = (Block40Part45**)iterator;
-        if (*aaip(*current) == 0)
+        if (*IsNilFlag(*current) == 0)
         {
-            // If the link read by aain leads to a real node, the next node is the extreme node of
+            // If the link read by RightLink leads to a real node, the next node is the extreme node of
             // that subtree, found by FindLeftmostNode.
-            if (*aaip(*aain(*current)) == 0)
+            if (*IsNilFlag(*RightLink(*current)) == 0)
             {
-                *current = FindLeftmostNode(*aain(*current));
+                *current = FindLeftmostNode(*RightLink(*current));
             }
             else
             {
                 Block40Part45* parent;
-                // Otherwise the loop climbs through aaio links while the current node is the aain
+                // Otherwise the loop climbs through ParentLink links while the current node is the RightLink
                 // child of its parent. It stops at the first ancestor reached from the other side,
                 // or at the nil head.
                 while (true)
                 {
-                    parent = *aaio(*current);
-                    if (*aaip(parent) != 0 || *current != *aain(parent))
+                    parent = *ParentLink(*current);
+                    if (*IsNilFlag(parent) != 0 || *current != *RightLink(parent))
                     {
                         break;
                     }
@@ -247,7 +247,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Frees a whole subtree. It recurses down the aain links and loops along the parent-link
+    /// Frees a whole subtree. It recurses down the RightLink links and loops along the parent-link
     /// slots, so the recursion depth follows only one side of the tree.
     /// </summary>
     internal static unsafe void EraseSubtree(TreeContainer3* tree, Block40Part45* _Rootnode)
@@ -328,7 +328,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part45* FindLeftmostNode(Block40Part45* _Pnode)
     {
-        while (*aaip(*GetNodeLinkBase(_Pnode)) == 0)
+        while (*IsNilFlag(*GetNodeLinkBase(_Pnode)) == 0)
         {
             _Pnode = *GetNodeLinkBase(_Pnode);
         }
@@ -375,19 +375,19 @@ internal partial class Module1
 
     internal static unsafe TreeKeyValue** GetNodeKey(Block40Part45* _Pnode)
     {
-        TreeKeyValue** result = aahs(_Pnode);
+        TreeKeyValue** result = NodeValueSlot(_Pnode);
         return result;
     }
 
     internal static unsafe Block40Part45** GetLeftChildSlot(Block40Part45* _Pnode)
     {
-        Block40Part45** result = aain(_Pnode);
+        Block40Part45** result = RightLink(_Pnode);
         return result;
     }
 
     internal static unsafe Block40Part45** GetRightChildSlot(Block40Part45* _Pnode)
     {
-        Block40Part45** result = aaio(_Pnode);
+        Block40Part45** result = ParentLink(_Pnode);
         return result;
     }
 
@@ -399,7 +399,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetIsNilFlag(Block40Part45* _Pnode)
     {
-        sbyte* result = aaip(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
 
@@ -461,7 +461,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetIsNilFlagAlt(Block40Part45* _Pnode)
     {
-        sbyte* result = aajl(_Pnode);
+        sbyte* result = ColorFlag(_Pnode);
         return result;
     }
 
@@ -472,14 +472,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Walks aain links until the next node has its nil flag set. This is the mirror of
+    /// Walks RightLink links until the next node has its nil flag set. This is the mirror of
     /// FindLeftmostNode, and DecrementNode uses it.
     /// </summary>
     internal static unsafe Block40Part45* FindRightmostNode(Block40Part45* _Pnode)
     {
-        while (*aaip(*aain(_Pnode)) == 0)
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
-            _Pnode = *aain(_Pnode);
+            _Pnode = *RightLink(_Pnode);
         }
 
         Block40Part45* result = _Pnode;
@@ -535,7 +535,7 @@ internal partial class Module1
         Block40Part45* bound = *GetHeadPointerSlot((WideBlock27*)tree);
         while (*GetIsNilFlag(node) == 0)
         {
-            // When the node's key is less, the search moves along the aain link. Otherwise the
+            // When the node's key is less, the search moves along the RightLink link. Otherwise the
             // node becomes the new candidate and the search continues through the parent-link
             // slot.
             if (KeyLess(tree, GetNodeKeyRef(tree, node), _Keyval))
@@ -660,24 +660,24 @@ internal partial class Module1
     {
         Block40Part45** current = (Block40Part45**)iterator;
         // From the head/end position (nil flag set), stepping back takes the node that the head's
-        // aain link holds.
-        if (*aaip(*current) != 0)
+        // RightLink link holds.
+        if (*IsNilFlag(*current) != 0)
         {
-            *current = *aain(*current);
+            *current = *RightLink(*current);
         }
-        else if (*aaip(*GetNodeLinkBase(*current)) == 0)
+        else if (*IsNilFlag(*GetNodeLinkBase(*current)) == 0)
         {
             *current = FindRightmostNode(*GetNodeLinkBase(*current));
         }
         else
         {
             Block40Part45* parent;
-            // Climbs through aaio links while the current node is the GetNodeLinkBase child of its
+            // Climbs through ParentLink links while the current node is the GetNodeLinkBase child of its
             // parent.
             while (true)
             {
-                parent = *aaio(*current);
-                if (*aaip(parent) != 0 || *current != *GetNodeLinkBase(parent))
+                parent = *ParentLink(*current);
+                if (*IsNilFlag(parent) != 0 || *current != *GetNodeLinkBase(parent))
                 {
                     break;
                 }
@@ -686,7 +686,7 @@ internal partial class Module1
             }
 
             // The parent is taken only if the climb did not stop on a nil node.
-            if (*aaip(*current) == 0)
+            if (*IsNilFlag(*current) == 0)
             {
                 *current = parent;
             }
@@ -843,17 +843,17 @@ internal partial class Module1
 
     /// <summary>
     /// Reads the iterator's first 8 bytes as the node pointer and returns the address of that
-    /// node's key via aamm.
+    /// node's key via NodeValueSlot.
     /// </summary>
     internal static unsafe LineTreeKeyValue** GetLineKeyPointer(NarrowBlock46* iterator)
     {
-        LineTreeKeyValue** result = aamm(*(Block40Part46**)iterator);
+        LineTreeKeyValue** result = NodeValueSlot(*(Block40Part46**)iterator);
         return result;
     }
 
     /// <summary>
     /// Line-style counterpart of ClearTree. Its nodes are freed before the head slots are reset,
-    /// and the count field reached through apsr is zeroed last.
+    /// and the count field reached through SizeSlot is zeroed last.
     /// </summary>
     internal static unsafe void ClearLineTree(LineTreeContainer* tree)
     {
@@ -861,12 +861,12 @@ internal partial class Module1
         *GetLineLeftmostSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
         *GetLineParentSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
         *GetLineRightmostSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
-        *(long*)apsr((WideBlock28*)tree) = 0L;
+        *(long*)SizeSlot((WideBlock28*)tree) = 0L;
     }
 
     internal static unsafe ulong GetLineTreeSize(LineTreeContainer* tree)
     {
-        ulong result = (ulong)(*(long*)aamn((WideBlock28*)tree));
+        ulong result = (ulong)(*(long*)SizeSlot((WideBlock28*)tree));
         return result;
     }
 
@@ -932,24 +932,24 @@ internal partial class Module1
 
     /// <summary>
     /// Forward step for line-style iterators, with the same rules as IncrementNode. Positions whose
-    /// aanj flag is set stay where they are.
+    /// IsNilFlag flag is set stay where they are.
     /// </summary>
     internal static unsafe EightByteRecord30* AdvanceLineIterator(EightByteRecord30* iterator)
     {
         Block40Part46** current = (Block40Part46**)iterator;
-        if (*aanj(*current) == 0)
+        if (*IsNilFlag(*current) == 0)
         {
-            if (*aanj(*aanh(*current)) == 0)
+            if (*IsNilFlag(*RightLink(*current)) == 0)
             {
-                *current = FindLineLeftmostNode(*aanh(*current));
+                *current = FindLineLeftmostNode(*RightLink(*current));
             }
             else
             {
                 Block40Part46* parent;
                 while (true)
                 {
-                    parent = *aani(*current);
-                    if (*aanj(parent) != 0 || *current != *aanh(parent))
+                    parent = *ParentLink(*current);
+                    if (*IsNilFlag(parent) != 0 || *current != *RightLink(parent))
                     {
                         break;
                     }
@@ -1027,7 +1027,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Frees a line-style subtree. It recurses on aanh links and loops along link-base slots, and
+    /// Frees a line-style subtree. It recurses on RightLink links and loops along link-base slots, and
     /// reads the next node before freeing the current one.
     /// </summary>
     internal static unsafe void EraseLineSubtree(LineTreeContainer* tree, Block40Part46* _Rootnode)
@@ -1102,7 +1102,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part46* FindLineLeftmostNode(Block40Part46* _Pnode)
     {
-        while (*aanj(*GetLineNodeLinkBase(_Pnode)) == 0)
+        while (*IsNilFlag(*GetLineNodeLinkBase(_Pnode)) == 0)
         {
             _Pnode = *GetLineNodeLinkBase(_Pnode);
         }
@@ -1147,19 +1147,19 @@ internal partial class Module1
 
     internal static unsafe LineTreeKeyValue** GetLineNodeKey(Block40Part46* _Pnode)
     {
-        LineTreeKeyValue** result = aamm(_Pnode);
+        LineTreeKeyValue** result = NodeValueSlot(_Pnode);
         return result;
     }
 
     internal static unsafe Block40Part46** GetLineLeftChildSlot(Block40Part46* _Pnode)
     {
-        Block40Part46** result = aanh(_Pnode);
+        Block40Part46** result = RightLink(_Pnode);
         return result;
     }
 
     internal static unsafe Block40Part46** GetLineFirstChildSlot(Block40Part46* _Pnode)
     {
-        Block40Part46** result = aani(_Pnode);
+        Block40Part46** result = ParentLink(_Pnode);
         return result;
     }
 
@@ -1171,7 +1171,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetLineIsNilFlag(Block40Part46* _Pnode)
     {
-        sbyte* result = aanj(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
 
@@ -1232,7 +1232,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetLineIsNilAlt(Block40Part46* _Pnode)
     {
-        sbyte* result = aaof(_Pnode);
+        sbyte* result = ColorFlag(_Pnode);
         return result;
     }
 
@@ -1243,13 +1243,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Walks aanh links until the next node is nil.
+    /// Walks RightLink links until the next node is nil.
     /// </summary>
     internal static unsafe Block40Part46* FindLineRightmostNode(Block40Part46* _Pnode)
     {
-        while (*aanj(*aanh(_Pnode)) == 0)
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
-            _Pnode = *aanh(_Pnode);
+            _Pnode = *RightLink(_Pnode);
         }
 
         Block40Part46* result = _Pnode;
@@ -1301,7 +1301,7 @@ internal partial class Module1
         Block40Part46* bound = *GetLineHeadPointerSlot((WideBlock28*)tree);
         while (*GetLineIsNilFlag(node) == 0)
         {
-            // A smaller key moves the search along aanh. Otherwise the node is kept as the
+            // A smaller key moves the search along RightLink. Otherwise the node is kept as the
             // candidate and the search continues along the link base.
             if (LineKeyLessCheck(tree, GetLineKeyRef(tree, node), _Keyval))
             {

@@ -18,11 +18,11 @@ internal partial class Module1
     }
     internal static unsafe void AssignRootSentinel(WideBlock31* self)
     {
-        *(long*)aawd(self) = (long)aaxv(self);
+        *(long*)HeadSlotAsLong(self) = (long)aaxv(self);
     }
     internal static unsafe Block40Part49* ResolveNodeHead(Block40Part49* _Pnode)
     {
-        Block40Part49* result = aawv(_Pnode);
+        Block40Part49* result = MinNode(_Pnode);
         return result;
     }
     internal static unsafe Block40Part49* ResolveLeftmost(Block40Part49* _Pnode)
@@ -32,7 +32,7 @@ internal partial class Module1
     }
     internal static unsafe sbyte* NodeAsBytePointer(Block40Part49* _Pnode)
     {
-        sbyte* result = aaxu(_Pnode);
+        sbyte* result = ColorFlag(_Pnode);
         return result;
     }
     internal static unsafe KeyType** KeyRefIdentity(KeyType** _Val)
@@ -42,12 +42,12 @@ internal partial class Module1
     }
     internal static unsafe Block40Part49* FindLeftmostNode(Block40Part49* _Pnode)
     {
-        // Follows the aaww link until the next node's aawy flag is nonzero, so the result is the
+        // Follows the RightLink link until the next node's IsNilFlag flag is nonzero, so the result is the
         // last node before a flagged one. _Pnode itself must not be flagged, and every path must
         // end in a flagged node, or the loop never stops.
-        while (*(sbyte*)aawy((Block40Part49*)*(long*)aaww(_Pnode)) == 0)
+        while (*(sbyte*)IsNilFlag((Block40Part49*)*(long*)RightLink(_Pnode)) == 0)
         {
-            _Pnode = (Block40Part49*)*(long*)aaww(_Pnode);
+            _Pnode = (Block40Part49*)*(long*)RightLink(_Pnode);
         }
 
         Block40Part49* result = _Pnode;
@@ -85,26 +85,26 @@ internal partial class Module1
     }
     internal static unsafe Block40Part49* FindLowerBoundNode(TreeMap* self, KeyType** _Keyval)
     {
-        Block40Part49* _Pleft = (Block40Part49*)*(long*)aawj(self);
-        Block40Part49* _Pright = (Block40Part49*)*(long*)aptm((WideBlock31*)self);
-        // Descends from the aawj link. A node whose key is less than _Keyval sends the walk along
-        // aaxe. Any other node becomes the candidate and the walk goes along aaxg.
-        while (*(sbyte*)aaxh(_Pleft) == 0)
+        Block40Part49* _Pleft = (Block40Part49*)*(long*)HeadParentLink(self);
+        Block40Part49* _Pright = (Block40Part49*)*(long*)HeadSlot((WideBlock31*)self);
+        // Descends from the HeadParentLink link. A node whose key is less than _Keyval sends the walk along
+        // RightLink. Any other node becomes the candidate and the walk goes along LeftLink.
+        while (*(sbyte*)IsNilFlag(_Pleft) == 0)
         {
-            if (KeyLessThan(self, aawh(self, _Pleft), _Keyval))
+            if (KeyLessThan(self, NodeValueSlot(self, _Pleft), _Keyval))
             {
-                _Pleft = (Block40Part49*)*(long*)aaxe(_Pleft);
+                _Pleft = (Block40Part49*)*(long*)RightLink(_Pleft);
             }
             else
             {
                 _Pright = _Pleft;
-                _Pleft = (Block40Part49*)*(long*)aaxg(_Pleft);
+                _Pleft = (Block40Part49*)*(long*)LeftLink(_Pleft);
             }
         }
 
-        // The result is the first node whose key is not less than _Keyval, or the aptm node if
+        // The result is the first node whose key is not less than _Keyval, or the HeadSlot node if
         // there is none. With keys 10, 20, 30, a search for 20 gives the node for 20, 25 gives 30,
-        // and 35 gives the aptm node.
+        // and 35 gives the HeadSlot node.
         Block40Part49* result = _Pright;
         return result;
     }
@@ -193,12 +193,12 @@ internal partial class Module1
     }
     internal static unsafe EightByteRecord33* NormalizeIteratorNode(EightByteRecord33* self)
     {
-        // A flagged current node moves to its aaww link.
-        if (*(sbyte*)aawy((Block40Part49*)*(long*)self) != 0)
+        // A flagged current node moves to its RightLink link.
+        if (*(sbyte*)IsNilFlag((Block40Part49*)*(long*)self) != 0)
         {
-            *(long*)self = *(long*)aaww((Block40Part49*)*(long*)self);
+            *(long*)self = *(long*)RightLink((Block40Part49*)*(long*)self);
         }
-        else if (*(sbyte*)aawy(*NodeAsLink((Block40Part49*)*(long*)self)) == 0)
+        else if (*(sbyte*)IsNilFlag(*NodeAsLink((Block40Part49*)*(long*)self)) == 0)
         {
             *(long*)self = (long)FindLeftmostNode(*NodeAsLink((Block40Part49*)*(long*)self));
         }
@@ -209,8 +209,8 @@ internal partial class Module1
             Block40Part49* parent = null;
             while (true)
             {
-                parent = (Block40Part49*)*(long*)aawx((Block40Part49*)*(long*)self);
-                if (*(sbyte*)aawy(parent) != 0 || *(long*)self != (long)*NodeAsLink(parent))
+                parent = (Block40Part49*)*(long*)ParentLink((Block40Part49*)*(long*)self);
+                if (*(sbyte*)IsNilFlag(parent) != 0 || *(long*)self != (long)*NodeAsLink(parent))
                 {
                     break;
                 }
@@ -220,7 +220,7 @@ internal partial class Module1
 
             // The move to the parent happens only when the current node is not flagged. A flagged
             // node reached during the climb is kept as the result.
-            if (*(sbyte*)aawy((Block40Part49*)*(long*)self) == 0)
+            if (*(sbyte*)IsNilFlag((Block40Part49*)*(long*)self) == 0)
             {
                 *(long*)self = (long)parent;
             }
@@ -305,9 +305,9 @@ internal partial class Module1
     {
         // The three link slots are destroyed as no-ops, then only this one node is freed with a
         // count of 1. Its key slot and its children are not touched.
-        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(aaxg(_Pnode)));
-        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(aaxf(_Pnode)));
-        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(aaxe(_Pnode)));
+        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(LeftLink(_Pnode)));
+        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(ParentLink(_Pnode)));
+        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(RightLink(_Pnode)));
         aawz(aaxa(self), _Pnode, 1UL);
     }
     internal static unsafe void ConstructKeyAt(AllocatorBase6* self, KeyType** _Ptr, KeyType** _Val)
@@ -367,7 +367,7 @@ internal partial class Module1
     }
     internal static unsafe MapKeyType** GetMapIteratorHead(NarrowBlock50* self)
     {
-        MapKeyType** result = abaw((Block40Part50*)*(long*)self);
+        MapKeyType** result = NodeValueSlot((Block40Part50*)*(long*)self);
         return result;
     }
     internal static unsafe void ClearMapStorage(MapStorage* self)
@@ -378,12 +378,12 @@ internal partial class Module1
         *GetLeftmostLink(self) = *GetMapHeadLink((WideBlock32*)self);
         *GetRootLink(self) = *GetMapHeadLink((WideBlock32*)self);
         *GetRightmostLink(self) = *GetMapHeadLink((WideBlock32*)self);
-        *(long*)aptv((WideBlock32*)self) = 0L;
+        *(long*)SizeSlot((WideBlock32*)self) = 0L;
     }
     internal static unsafe ulong GetMapSize(MapStorage* self)
     {
         // The count is stored as a signed 64-bit value and reinterpreted as unsigned.
-        ulong result = (ulong)(*(long*)abax((WideBlock32*)self));
+        ulong result = (ulong)(*(long*)SizeSlot((WideBlock32*)self));
         return result;
     }
     internal static unsafe NarrowBlock50* BeginIterator(MapStorage* self, NarrowBlock50* target)
@@ -438,22 +438,22 @@ internal partial class Module1
     internal static unsafe EightByteRecord34* AdvanceIteratorToNext(EightByteRecord34* self)
     {
         // A flagged current node is left as it is, so stepping from the end position does nothing.
-        if (*abbt((Block40Part50*)*(long*)self) != 0)
+        if (*IsNilFlag((Block40Part50*)*(long*)self) != 0)
         {
         }
-        else if (*abbt(*abbr((Block40Part50*)*(long*)self)) == 0)
+        else if (*IsNilFlag(*RightLink((Block40Part50*)*(long*)self)) == 0)
         {
-            *(long*)self = (long)FindLeftmostLinkNode(*abbr((Block40Part50*)*(long*)self));
+            *(long*)self = (long)FindLeftmostLinkNode(*RightLink((Block40Part50*)*(long*)self));
         }
         else
         {
             Block40Part50* parent = null;
             while (true)
             {
-                // The climb follows the abbs link while the current node is its parent's abbr
+                // The climb follows the ParentLink link while the current node is its parent's RightLink
                 // child.
-                parent = *abbs((Block40Part50*)*(long*)self);
-                if (*abbt(parent) != 0 || *(long*)self != (long)*abbr(parent))
+                parent = *ParentLink((Block40Part50*)*(long*)self);
+                if (*IsNilFlag(parent) != 0 || *(long*)self != (long)*RightLink(parent))
                 {
                     break;
                 }
@@ -617,7 +617,7 @@ internal partial class Module1
     }
     internal static unsafe Block40Part50* FindLeftmostLinkNode(Block40Part50* _Pnode)
     {
-        while (*abbt(*GetParentLinkPointer(_Pnode)) == 0)
+        while (*IsNilFlag(*GetParentLinkPointer(_Pnode)) == 0)
         {
             _Pnode = *GetParentLinkPointer(_Pnode);
         }
@@ -655,17 +655,17 @@ internal partial class Module1
     }
     internal static unsafe MapKeyType** GetNodeKeyRef(Block40Part50* _Pnode)
     {
-        MapKeyType** result = abaw(_Pnode);
+        MapKeyType** result = NodeValueSlot(_Pnode);
         return result;
     }
     internal static unsafe Block40Part50** GetRightLinkAddress(Block40Part50* _Pnode)
     {
-        Block40Part50** result = abbr(_Pnode);
+        Block40Part50** result = RightLink(_Pnode);
         return result;
     }
     internal static unsafe Block40Part50** GetLeftLinkAddress(Block40Part50* _Pnode)
     {
-        Block40Part50** result = abbs(_Pnode);
+        Block40Part50** result = ParentLink(_Pnode);
         return result;
     }
     internal static unsafe Block40Part50** GetParentLinkAddress(Block40Part50* _Pnode)
@@ -675,7 +675,7 @@ internal partial class Module1
     }
     internal static unsafe sbyte* GetIsNilFlag(Block40Part50* _Pnode)
     {
-        sbyte* result = abbt(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
     internal static unsafe MapKeyType** GetKeyValueRef(MapStorage* self, MapKeyType** _Val)
@@ -726,7 +726,7 @@ internal partial class Module1
     }
     internal static unsafe sbyte* GetNodeIsNilFlag(Block40Part50* _Pnode)
     {
-        sbyte* result = abcp(_Pnode);
+        sbyte* result = ColorFlag(_Pnode);
         return result;
     }
     internal static unsafe MapKeyType** KeyPassThroughMap(MapKeyType** _Val)
@@ -736,9 +736,9 @@ internal partial class Module1
     }
     internal static unsafe Block40Part50* FindRightmostNode(Block40Part50* _Pnode)
     {
-        while (*abbt(*abbr(_Pnode)) == 0)
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
-            _Pnode = *abbr(_Pnode);
+            _Pnode = *RightLink(_Pnode);
         }
 
         Block40Part50* result = _Pnode;
@@ -880,13 +880,13 @@ internal partial class Module1
     }
     internal static unsafe EightByteRecord34* NormalizeIteratorBase(EightByteRecord34* self)
     {
-        // The mirror of AdvanceIteratorToNext. A flagged node moves to its abbr link, and an
+        // The mirror of AdvanceIteratorToNext. A flagged node moves to its RightLink link, and an
         // unflagged offset-0 child leads to its rightmost node.
-        if (*abbt((Block40Part50*)*(long*)self) != 0)
+        if (*IsNilFlag((Block40Part50*)*(long*)self) != 0)
         {
-            *(long*)self = (long)*abbr((Block40Part50*)*(long*)self);
+            *(long*)self = (long)*RightLink((Block40Part50*)*(long*)self);
         }
-        else if (*abbt(*GetParentLinkPointer((Block40Part50*)*(long*)self)) == 0)
+        else if (*IsNilFlag(*GetParentLinkPointer((Block40Part50*)*(long*)self)) == 0)
         {
             *(long*)self = (long)FindRightmostNode(*GetParentLinkPointer((Block40Part50*)*(long*)self));
         }
@@ -895,8 +895,8 @@ internal partial class Module1
             Block40Part50* parent = null;
             while (true)
             {
-                parent = *abbs((Block40Part50*)*(long*)self);
-                if (*abbt(parent) != 0 || *(long*)self != (long)*GetParentLinkPointer(parent))
+                parent = *ParentLink((Block40Part50*)*(long*)self);
+                if (*IsNilFlag(parent) != 0 || *(long*)self != (long)*GetParentLinkPointer(parent))
                 {
                     break;
                 }
@@ -905,7 +905,7 @@ internal partial class Module1
             }
 
             // The move to the parent is skipped when the current node is flagged.
-            if (*abbt((Block40Part50*)*(long*)self) == 0)
+            if (*IsNilFlag((Block40Part50*)*(long*)self) == 0)
             {
                 *(long*)self = (long)parent;
             }
@@ -1041,7 +1041,7 @@ internal partial class Module1
     }
     internal static unsafe SetKeyType** GetSetHeadNode(NarrowBlock33* self)
     {
-        SetKeyType** result = abfr((Block40Part33*)*(long*)self);
+        SetKeyType** result = NodeValueSlot((Block40Part33*)*(long*)self);
         return result;
     }
     internal static unsafe void ClearSetStorage(SetStorage* self)
@@ -1052,12 +1052,12 @@ internal partial class Module1
         *GetSetLeftmostLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
         *GetSetRootLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
         *GetSetRightmostLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
-        *(long*)apuf((WideBlock15*)self) = 0L;
+        *(long*)SizeSlot((WideBlock15*)self) = 0L;
     }
     internal static unsafe ulong GetSetSize(SetStorage* self)
     {
         // Same reinterpretation as GetMapSize for the set count.
-        ulong result = (ulong)(*(long*)abfs((WideBlock15*)self));
+        ulong result = (ulong)(*(long*)SizeSlot((WideBlock15*)self));
         return result;
     }
     internal static unsafe NarrowBlock33* SetBeginIterator(SetStorage* self, NarrowBlock33* target)
@@ -1108,22 +1108,22 @@ internal partial class Module1
     }
     internal static unsafe EightByteRecord17* AdvanceSetNodeToNext(EightByteRecord17* self)
     {
-        // A flagged current node is left unchanged. Otherwise the step goes through abgm and abgl,
-        // or climbs through abgn while the node is the abgm child of its parent.
-        if (*(sbyte*)abgo((Block40Part33*)*(long*)self) != 0)
+        // A flagged current node is left unchanged. Otherwise the step goes through RightLink and MinNode,
+        // or climbs through ParentLink while the node is the RightLink child of its parent.
+        if (*(sbyte*)IsNilFlag((Block40Part33*)*(long*)self) != 0)
         {
         }
-        else if (*(sbyte*)abgo((Block40Part33*)*(long*)abgm((Block40Part33*)*(long*)self)) == 0)
+        else if (*(sbyte*)IsNilFlag((Block40Part33*)*(long*)RightLink((Block40Part33*)*(long*)self)) == 0)
         {
-            *(long*)self = (long)abgl((Block40Part33*)*(long*)abgm((Block40Part33*)*(long*)self));
+            *(long*)self = (long)MinNode((Block40Part33*)*(long*)RightLink((Block40Part33*)*(long*)self));
         }
         else
         {
             Block40Part33* parent = null;
             while (true)
             {
-                parent = (Block40Part33*)*(long*)abgn((Block40Part33*)*(long*)self);
-                if (*(sbyte*)abgo(parent) != 0 || *(long*)self != *(long*)abgm(parent))
+                parent = (Block40Part33*)*(long*)ParentLink((Block40Part33*)*(long*)self);
+                if (*(sbyte*)IsNilFlag(parent) != 0 || *(long*)self != *(long*)RightLink(parent))
                 {
                     break;
                 }
@@ -1180,24 +1180,24 @@ internal partial class Module1
     }
     internal static unsafe SetKeyType** GetSetKeyValueRef(SetStorage* self, Block40Part33* _Pnode)
     {
-        SetKeyType** result = abgy(self, abgt(_Pnode));
+        SetKeyType** result = abgy(self, NodeValueSlot(_Pnode));
         return result;
     }
     internal static unsafe Block40Part33** GetSetLeftmostLink(SetStorage* self)
     {
-        // The leftmost, rightmost and root links are all read from the node stored at apug,
-        // through abgv, abgu and abgw respectively.
-        Block40Part33** result = abgv((Block40Part33*)*(long*)apug((WideBlock15*)self));
+        // The leftmost, rightmost and root links are all read from the node stored at HeadSlot,
+        // through ParentLink, RightLink and LeftLink respectively.
+        Block40Part33** result = ParentLink((Block40Part33*)*(long*)HeadSlot((WideBlock15*)self));
         return result;
     }
     internal static unsafe Block40Part33** GetSetRightmostLink(SetStorage* self)
     {
-        Block40Part33** result = abgu((Block40Part33*)*(long*)apug((WideBlock15*)self));
+        Block40Part33** result = RightLink((Block40Part33*)*(long*)HeadSlot((WideBlock15*)self));
         return result;
     }
     internal static unsafe Block40Part33** GetSetRootLink(SetStorage* self)
     {
-        Block40Part33** result = abgw((Block40Part33*)*(long*)apug((WideBlock15*)self));
+        Block40Part33** result = LeftLink((Block40Part33*)*(long*)HeadSlot((WideBlock15*)self));
         return result;
     }
 }

@@ -103,20 +103,20 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// One step of an in-order walk over a threaded tree. A nonzero flag from adda marks a sentinel
-    /// node. From a sentinel the cursor moves to adcy of it. If the addm child is a real node, the
-    /// cursor moves to addv of that child. Otherwise it climbs while it is the addm child of a real
+    /// One step of an in-order walk over a threaded tree. A nonzero flag from IsNilFlag marks a sentinel
+    /// node. From a sentinel the cursor moves to LeftLink of it. If the RightLink child is a real node, the
+    /// cursor moves to MinNode of that child. Otherwise it climbs while it is the RightLink child of a real
     /// parent.
     /// </summary>
     internal static unsafe EightByteRecord51* IncrementCursor(EightByteRecord51* self)
     {
-        if (*adda((Block40Part67*)(*(long*)self)) != 0)
+        if (*IsNilFlag((Block40Part67*)(*(long*)self)) != 0)
         {
-            *(long*)self = *(long*)adcy((Block40Part67*)(*(long*)self));
+            *(long*)self = *(long*)LeftLink((Block40Part67*)(*(long*)self));
         }
-        else if (*adda((Block40Part67*)(*(long*)addm((Block40Part67*)(*(long*)self)))) == 0)
+        else if (*IsNilFlag((Block40Part67*)(*(long*)RightLink((Block40Part67*)(*(long*)self)))) == 0)
         {
-            *(long*)self = (long)addv((Block40Part67*)(*(long*)addm((Block40Part67*)(*(long*)self))));
+            *(long*)self = (long)MinNode((Block40Part67*)(*(long*)RightLink((Block40Part67*)(*(long*)self))));
         }
         else
         {
@@ -125,10 +125,10 @@ internal partial class Module1
             Block40Part67* parent;
             while (true)
             {
-                parent = (Block40Part67*)(*(long*)adcz((Block40Part67*)(*(long*)self)));
-                // The climb stops at a sentinel or when the cursor is not the parent's addm child.
+                parent = (Block40Part67*)(*(long*)ParentLink((Block40Part67*)(*(long*)self)));
+                // The climb stops at a sentinel or when the cursor is not the parent's RightLink child.
                 // Without the sentinel check the walk would run past the tree head.
-                if (*adda(parent) != 0 || *(long*)self != *(long*)addm(parent))
+                if (*IsNilFlag(parent) != 0 || *(long*)self != *(long*)RightLink(parent))
                 {
                     break;
                 }
@@ -136,7 +136,7 @@ internal partial class Module1
             }
             // If the climb ended on a sentinel node, the cursor stays there instead of taking the
             // parent, so a walk past the end remains on the sentinel.
-            if (*adda((Block40Part67*)(*(long*)self)) == 0)
+            if (*IsNilFlag((Block40Part67*)(*(long*)self)) == 0)
             {
                 *(long*)self = (long)parent;
             }
@@ -246,9 +246,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void UnlinkNodeAndFree(WideBlock49* self, Block40Part67* _Pnode)
     {
-        adeh(addc(self), adeg(addi(_Pnode)));
-        adeh(addc(self), adeg(addh(_Pnode)));
-        adeh(addc(self), adeg(addg(_Pnode)));
+        adeh(addc(self), adeg(LeftLink(_Pnode)));
+        adeh(addc(self), adeg(ParentLink(_Pnode)));
+        adeh(addc(self), adeg(RightLink(_Pnode)));
         addb(addc(self), _Pnode, 1ul);
     }
 
@@ -312,7 +312,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe KeyValueHandle2** GetKeySlot(Block8Part06* self)
     {
-        KeyValueHandle2** num = adgy((Block40Part68*)(*(long*)self));
+        KeyValueHandle2** num = NodeValueSlot((Block40Part68*)(*(long*)self));
         return num;
     }
 
@@ -327,7 +327,7 @@ internal partial class Module1
         *(long*)GetHeadLink(self) = *(long*)GetRootLink((WideBlock50*)self);
         *(long*)GetRightmostLink(self) = *(long*)GetRootLink((WideBlock50*)self);
         *(long*)GetLeftmostLink(self) = *(long*)GetRootLink((WideBlock50*)self);
-        *(long*)apyl((WideBlock50*)self) = 0L;
+        *(long*)SizeSlot((WideBlock50*)self) = 0L;
     }
 
     /// <summary>
@@ -336,7 +336,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ulong GetTreeSize(TreeHandle2* self)
     {
-        ulong num = (ulong)(*(long*)adgz((WideBlock50*)self));
+        ulong num = (ulong)(*(long*)SizeSlot((WideBlock50*)self));
         return num;
     }
 
@@ -404,28 +404,28 @@ internal partial class Module1
 
     /// <summary>
     /// Steps the cursor in place in the direction opposite to NormalizeCursor. Nodes flagged
-    /// nonzero by adhv are sentinels and are left unchanged here.
+    /// nonzero by IsNilFlag are sentinels and are left unchanged here.
     /// </summary>
     internal static unsafe EightByteRecord52* NormalizeHead(EightByteRecord52* self)
     {
-        if (*adhv((Block40Part68*)(*(long*)self)) == 0)
+        if (*IsNilFlag((Block40Part68*)(*(long*)self)) == 0)
         {
-            // If the adht child is a real node, the next position is the extreme node of that
+            // If the RightLink child is a real node, the next position is the extreme node of that
             // subtree found by FindMinimumNode.
-            if (*adhv(*adht((Block40Part68*)(*(long*)self))) == 0)
+            if (*IsNilFlag(*RightLink((Block40Part68*)(*(long*)self))) == 0)
             {
-                *(long*)self = (long)FindMinimumNode(*adht((Block40Part68*)(*(long*)self)));
+                *(long*)self = (long)FindMinimumNode(*RightLink((Block40Part68*)(*(long*)self)));
             }
             else
             {
                 Block40Part68* parent;
                 while (true)
                 {
-                    // Climbs through adhu parents while the cursor is the adht child of a real
+                    // Climbs through ParentLink parents while the cursor is the RightLink child of a real
                     // parent. The parent at which the climb stops becomes the new position, even
                     // when it is a sentinel.
-                    parent = *adhu((Block40Part68*)(*(long*)self));
-                    if (*adhv(parent) != 0 || *(long*)self != *(long*)adht(parent))
+                    parent = *ParentLink((Block40Part68*)(*(long*)self));
+                    if (*IsNilFlag(parent) != 0 || *(long*)self != *(long*)RightLink(parent))
                     {
                         break;
                     }
@@ -595,7 +595,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part68* FindMinimumNode(Block40Part68* _Pnode)
     {
-        while (*adhv(*GetNodeLink(_Pnode)) == 0)
+        while (*IsNilFlag(*GetNodeLink(_Pnode)) == 0)
         {
             _Pnode = *GetNodeLink(_Pnode);
         }
@@ -640,19 +640,19 @@ internal partial class Module1
 
     internal static unsafe KeyValueHandle2** GetNodeKeyRef(Block40Part68* _Pnode)
     {
-        KeyValueHandle2** num = adgy(_Pnode);
+        KeyValueHandle2** num = NodeValueSlot(_Pnode);
         return num;
     }
 
     internal static unsafe Block40Part68** GetLeftLink(Block40Part68* _Pnode)
     {
-        Block40Part68** num = adht(_Pnode);
+        Block40Part68** num = RightLink(_Pnode);
         return num;
     }
 
     internal static unsafe Block40Part68** GetRightLink(Block40Part68* _Pnode)
     {
-        Block40Part68** num = adhu(_Pnode);
+        Block40Part68** num = ParentLink(_Pnode);
         return num;
     }
 
@@ -664,7 +664,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* IsHeadNode(Block40Part68* _Pnode)
     {
-        sbyte* num = adhv(_Pnode);
+        sbyte* num = IsNilFlag(_Pnode);
         return num;
     }
 
@@ -726,7 +726,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetNodeValueStorage(Block40Part68* _Pnode)
     {
-        sbyte* num = adir(_Pnode);
+        sbyte* num = ColorFlag(_Pnode);
         return num;
     }
 
@@ -737,14 +737,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Mirror of FindMinimumNode, following the adht link instead. Stops at the last real node
+    /// Mirror of FindMinimumNode, following the RightLink link instead. Stops at the last real node
     /// before a sentinel.
     /// </summary>
     internal static unsafe Block40Part68* FindMaximumNode(Block40Part68* _Pnode)
     {
-        while (*adhv(*adht(_Pnode)) == 0)
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
-            _Pnode = *adht(_Pnode);
+            _Pnode = *RightLink(_Pnode);
         }
         Block40Part68* num = _Pnode;
         return num;
@@ -915,17 +915,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// One step of a walk that is the reverse of NormalizeHead. A sentinel cursor moves to its adht
+    /// One step of a walk that is the reverse of NormalizeHead. A sentinel cursor moves to its RightLink
     /// link. If the first-link child is real, the cursor moves to the maximum of that subtree.
-    /// Otherwise it climbs the adhu parents.
+    /// Otherwise it climbs the ParentLink parents.
     /// </summary>
     internal static unsafe EightByteRecord52* NormalizeCursor(EightByteRecord52* self)
     {
-        if (*adhv((Block40Part68*)(*(long*)self)) != 0)
+        if (*IsNilFlag((Block40Part68*)(*(long*)self)) != 0)
         {
-            *(long*)self = *(long*)adht((Block40Part68*)(*(long*)self));
+            *(long*)self = *(long*)RightLink((Block40Part68*)(*(long*)self));
         }
-        else if (*adhv(*GetNodeLink((Block40Part68*)(*(long*)self))) == 0)
+        else if (*IsNilFlag(*GetNodeLink((Block40Part68*)(*(long*)self))) == 0)
         {
             *(long*)self = (long)FindMaximumNode(*GetNodeLink((Block40Part68*)(*(long*)self)));
         }
@@ -934,8 +934,8 @@ internal partial class Module1
             Block40Part68* parent;
             while (true)
             {
-                parent = *adhu((Block40Part68*)(*(long*)self));
-                if (*adhv(parent) != 0 || *(long*)self != *(long*)GetNodeLink(parent))
+                parent = *ParentLink((Block40Part68*)(*(long*)self));
+                if (*IsNilFlag(parent) != 0 || *(long*)self != *(long*)GetNodeLink(parent))
                 {
                     break;
                 }
@@ -943,7 +943,7 @@ internal partial class Module1
             }
             // If the climb stopped on a sentinel, the cursor stays on it rather than moving to the
             // parent. This keeps a walk from leaving the tree through the head.
-            if (*adhv((Block40Part68*)(*(long*)self)) == 0)
+            if (*IsNilFlag((Block40Part68*)(*(long*)self)) == 0)
             {
                 *(long*)self = (long)parent;
             }
@@ -1094,7 +1094,7 @@ internal partial class Module1
 
     internal static unsafe SelectionHandle** GetSetKeySlot(Block8Part11* self)
     {
-        SelectionHandle** num = adlt((Block40Part73*)(*(long*)self));
+        SelectionHandle** num = NodeValueSlot((Block40Part73*)(*(long*)self));
         return num;
     }
 
@@ -1108,12 +1108,12 @@ internal partial class Module1
         *(long*)GetSetHeadLink(self) = *(long*)GetSetRootLink((WideBlock55*)self);
         *(long*)GetSetRightmostLink(self) = *(long*)GetSetRootLink((WideBlock55*)self);
         *(long*)GetSetLeftmostLink(self) = *(long*)GetSetRootLink((WideBlock55*)self);
-        *(long*)apyv((WideBlock55*)self) = 0L;
+        *(long*)SizeSlot((WideBlock55*)self) = 0L;
     }
 
     internal static unsafe ulong GetSetSize(MapBase* self)
     {
-        ulong num = (ulong)(*(long*)adlu((WideBlock55*)self));
+        ulong num = (ulong)(*(long*)SizeSlot((WideBlock55*)self));
         return num;
     }
 
@@ -1168,24 +1168,24 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Set version of NormalizeHead. admq marks sentinel nodes, admo is the link that is descended,
-    /// and admp is the parent link that is climbed.
+    /// Set version of NormalizeHead. IsNilFlag marks sentinel nodes, RightLink is the link that is descended,
+    /// and ParentLink is the parent link that is climbed.
     /// </summary>
     internal static unsafe EightByteRecord57* NormalizeSetHead(EightByteRecord57* self)
     {
-        if (*admq((Block40Part73*)(*(long*)self)) == 0)
+        if (*IsNilFlag((Block40Part73*)(*(long*)self)) == 0)
         {
-            if (*admq((Block40Part73*)(*(long*)admo((Block40Part73*)(*(long*)self)))) == 0)
+            if (*IsNilFlag((Block40Part73*)(*(long*)RightLink((Block40Part73*)(*(long*)self)))) == 0)
             {
-                *(long*)self = (long)LeftmostNode((Block40Part73*)(*(long*)admo((Block40Part73*)(*(long*)self))));
+                *(long*)self = (long)LeftmostNode((Block40Part73*)(*(long*)RightLink((Block40Part73*)(*(long*)self))));
             }
             else
             {
                 Block40Part73* parent;
                 while (true)
                 {
-                    parent = (Block40Part73*)(*(long*)admp((Block40Part73*)(*(long*)self)));
-                    if (*admq(parent) != 0 || *(long*)self != *(long*)admo(parent))
+                    parent = (Block40Part73*)(*(long*)ParentLink((Block40Part73*)(*(long*)self)));
+                    if (*IsNilFlag(parent) != 0 || *(long*)self != *(long*)RightLink(parent))
                     {
                         break;
                     }

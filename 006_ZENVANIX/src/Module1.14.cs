@@ -7,7 +7,7 @@ internal partial class Module1
 		// Walks left children until the left child's nil flag is set. The loop has no end test of
 		// its own, so the node passed in must not be the nil head, and every subtree must end in a
 		// flagged node.
-		while (*admq(*NodeAsLinks(_Pnode)) == 0)
+		while (*IsNilFlag(*NodeAsLinks(_Pnode)) == 0)
 		{
 			_Pnode = *NodeAsLinks(_Pnode);
 		}
@@ -56,19 +56,19 @@ internal partial class Module1
 
 	internal static unsafe SelectionHandle** GetNodeValueRef(Block40Part73* _Pnode)
 	{
-		SelectionHandle** result = adlt(_Pnode);
+		SelectionHandle** result = NodeValueSlot(_Pnode);
 		return result;
 	}
 
 	internal static unsafe Block40Part73** GetRightLink(Block40Part73* _Pnode)
 	{
-		Block40Part73** result = admo(_Pnode);
+		Block40Part73** result = RightLink(_Pnode);
 		return result;
 	}
 
 	internal static unsafe Block40Part73** GetParentLink(Block40Part73* _Pnode)
 	{
-		Block40Part73** result = admp(_Pnode);
+		Block40Part73** result = ParentLink(_Pnode);
 		return result;
 	}
 
@@ -80,7 +80,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetNodeNilFlag(Block40Part73* _Pnode)
 	{
-		sbyte* result = admq(_Pnode);
+		sbyte* result = IsNilFlag(_Pnode);
 		return result;
 	}
 
@@ -140,7 +140,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* NodeIsNilFlagPtr(Block40Part73* _Pnode)
 	{
-		sbyte* result = adnm(_Pnode);
+		sbyte* result = ColorFlag(_Pnode);
 		return result;
 	}
 
@@ -154,9 +154,9 @@ internal partial class Module1
 	{
 		// This is the mirror of LeftmostNode and follows right links instead. The same rule holds:
 		// the start node must not be the nil head.
-		while (*admq(*admo(_Pnode)) == 0)
+		while (*IsNilFlag(*RightLink(_Pnode)) == 0)
 		{
-			_Pnode = *admo(_Pnode);
+			_Pnode = *RightLink(_Pnode);
 		}
 		Block40Part73* result = _Pnode;
 		return result;
@@ -324,11 +324,11 @@ internal partial class Module1
 		Block40Part73* loopnode;
 		// A set nil flag means the iterator is at the head. The head's right link gives the
 		// largest node.
-		if (*admq(*current) != 0)
+		if (*IsNilFlag(*current) != 0)
 		{
-			*current = *admo(*current);
+			*current = *RightLink(*current);
 		}
-		else if (*admq(*NodeAsLinks(*current)) == 0)
+		else if (*IsNilFlag(*NodeAsLinks(*current)) == 0)
 		{
 			*current = RightmostNode(*NodeAsLinks(*current));
 		}
@@ -338,8 +338,8 @@ internal partial class Module1
 			// child. The loop climbs while the current node is its parent's left child.
 			while (true)
 			{
-				loopnode = *admp(*current);
-				if (*admq(loopnode) != 0 || *current != *NodeAsLinks(loopnode))
+				loopnode = *ParentLink(*current);
+				if (*IsNilFlag(loopnode) != 0 || *current != *NodeAsLinks(loopnode))
 				{
 					break;
 				}
@@ -347,7 +347,7 @@ internal partial class Module1
 			}
 			// The current node is left in place only when the climb ends on a nil node, which is
 			// the head. This happens when stepping back from the first element.
-			if (*admq(*current) == 0)
+			if (*IsNilFlag(*current) == 0)
 			{
 				*current = loopnode;
 			}
@@ -499,7 +499,7 @@ internal partial class Module1
 
 	internal static unsafe NodeValue** GetIteratorValue(Block8Part13* _This)
 	{
-		NodeValue** result = adqn(*(Block40Part75**)_This);
+		NodeValue** result = NodeValueSlot(*(Block40Part75**)_This);
 		return result;
 	}
 
@@ -515,12 +515,12 @@ internal partial class Module1
 		*GetLeftRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
 		*GetParentRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
 		*GetRightRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
-		*apzf((WideBlock57*)_This) = 0;
+		*SizeSlot((WideBlock57*)_This) = 0;
 	}
 
 	internal static unsafe ulong GetTreeSize(StyleTree* _This)
 	{
-		ulong result = (ulong)(*adqo((WideBlock57*)_This));
+		ulong result = (ulong)(*SizeSlot((WideBlock57*)_This));
 		return result;
 	}
 
@@ -587,12 +587,12 @@ internal partial class Module1
 		Block40Part75** current = (Block40Part75**)_This;
 		Block40Part75* loopnode;
 		// A set nil flag means the iterator is at the head, and it is left unchanged.
-		if (*adrk(*current) != 0)
+		if (*IsNilFlag(*current) != 0)
 		{
 		}
-		else if (*adrk(*adri(*current)) == 0)
+		else if (*IsNilFlag(*RightLink(*current)) == 0)
 		{
-			*current = LeftmostLinkNode(*adri(*current));
+			*current = LeftmostLinkNode(*RightLink(*current));
 		}
 		else
 		{
@@ -600,8 +600,8 @@ internal partial class Module1
 			// the parent where the climb stopped.
 			while (true)
 			{
-				loopnode = *adrj(*current);
-				if (*adrk(loopnode) != 0 || *current != *adri(loopnode))
+				loopnode = *ParentLink(*current);
+				if (*IsNilFlag(loopnode) != 0 || *current != *RightLink(loopnode))
 				{
 					break;
 				}
@@ -755,7 +755,7 @@ internal partial class Module1
 	internal static unsafe Block40Part75* LeftmostLinkNode(Block40Part75* _Pnode)
 	{
 		// Same walk as LeftmostNode, done over the style tree's node type.
-		while (*adrk(*NodeAsLinkPtr(_Pnode)) == 0)
+		while (*IsNilFlag(*NodeAsLinkPtr(_Pnode)) == 0)
 		{
 			_Pnode = *NodeAsLinkPtr(_Pnode);
 		}
@@ -796,19 +796,19 @@ internal partial class Module1
 
 	internal static unsafe NodeValue** GetNodeValueOf(Block40Part75* _Pnode)
 	{
-		NodeValue** result = adqn(_Pnode);
+		NodeValue** result = NodeValueSlot(_Pnode);
 		return result;
 	}
 
 	internal static unsafe Block40Part75** GetRightNodeLink(Block40Part75* _Pnode)
 	{
-		Block40Part75** result = adri(_Pnode);
+		Block40Part75** result = RightLink(_Pnode);
 		return result;
 	}
 
 	internal static unsafe Block40Part75** GetParentNodeLink(Block40Part75* _Pnode)
 	{
-		Block40Part75** result = adrj(_Pnode);
+		Block40Part75** result = ParentLink(_Pnode);
 		return result;
 	}
 
@@ -820,7 +820,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* GetNodeNilFlag(Block40Part75* _Pnode)
 	{
-		sbyte* result = adrk(_Pnode);
+		sbyte* result = IsNilFlag(_Pnode);
 		return result;
 	}
 
@@ -879,7 +879,7 @@ internal partial class Module1
 
 	internal static unsafe sbyte* NodeNilFlagPtr(Block40Part75* _Pnode)
 	{
-		sbyte* result = adsg(_Pnode);
+		sbyte* result = ColorFlag(_Pnode);
 		return result;
 	}
 
@@ -893,9 +893,9 @@ internal partial class Module1
 	{
 		// Follows right links until the right child is flagged nil. The start node must not be the
 		// head.
-		while (*adrk(*adri(_Pnode)) == 0)
+		while (*IsNilFlag(*RightLink(_Pnode)) == 0)
 		{
-			_Pnode = *adri(_Pnode);
+			_Pnode = *RightLink(_Pnode);
 		}
 		Block40Part75* result = _Pnode;
 		return result;
@@ -1058,11 +1058,11 @@ internal partial class Module1
 	{
 		Block40Part75** current = (Block40Part75**)_This;
 		Block40Part75* loopnode;
-		if (*adrk(*current) != 0)
+		if (*IsNilFlag(*current) != 0)
 		{
-			*current = *adri(*current);
+			*current = *RightLink(*current);
 		}
-		else if (*adrk(*NodeAsLinkPtr(*current)) == 0)
+		else if (*IsNilFlag(*NodeAsLinkPtr(*current)) == 0)
 		{
 			*current = FindRightmostNode(*NodeAsLinkPtr(*current));
 		}
@@ -1070,15 +1070,15 @@ internal partial class Module1
 		{
 			while (true)
 			{
-				loopnode = *adrj(*current);
-				if (*adrk(loopnode) != 0 || *current != *NodeAsLinkPtr(loopnode))
+				loopnode = *ParentLink(*current);
+				if (*IsNilFlag(loopnode) != 0 || *current != *NodeAsLinkPtr(loopnode))
 				{
 					break;
 				}
 				*current = loopnode;
 			}
 			// The iterator stays put only when the climb reaches the head.
-			if (*adrk(*current) == 0)
+			if (*IsNilFlag(*current) == 0)
 			{
 				*current = loopnode;
 			}
@@ -1231,7 +1231,7 @@ internal partial class Module1
 
 	internal static unsafe StylesHolder** GetStylesNodeRef(Block8Part14* _This)
 	{
-		StylesHolder** result = advi(*(Block40Part76**)_This);
+		StylesHolder** result = NodeValueSlot(*(Block40Part76**)_This);
 		return result;
 	}
 
@@ -1241,22 +1241,22 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearStylesTree(StylesContainer* _This)
 	{
-		advt(_This, *advq(_This));
-		*advq(_This) = *advk((WideBlock58*)_This);
-		*advs(_This) = *advk((WideBlock58*)_This);
-		*advr(_This) = *advk((WideBlock58*)_This);
-		*apzp((WideBlock58*)_This) = 0;
+		advt(_This, *HeadParentLink(_This));
+		*HeadParentLink(_This) = *HeadSlot((WideBlock58*)_This);
+		*HeadLeftLink(_This) = *HeadSlot((WideBlock58*)_This);
+		*HeadRightLink(_This) = *HeadSlot((WideBlock58*)_This);
+		*SizeSlot((WideBlock58*)_This) = 0;
 	}
 
 	internal static unsafe ulong GetStylesTreeSize(StylesContainer* _This)
 	{
-		ulong result = (ulong)(*advj((WideBlock58*)_This));
+		ulong result = (ulong)(*SizeSlot((WideBlock58*)_This));
 		return result;
 	}
 
 	internal static unsafe Block8Part14* BeginStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
-		advh(_Result, *advk((WideBlock58*)_This), advl((WideBlock58*)_This));
+		advh(_Result, *HeadSlot((WideBlock58*)_This), advl((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}
@@ -1264,7 +1264,7 @@ internal partial class Module1
 	internal static unsafe Block8Part14* EndStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
 		// The end position is taken from the link written in ClearStylesTree.
-		advh(_Result, *advs(_This), advl((WideBlock58*)_This));
+		advh(_Result, *HeadLeftLink(_This), advl((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}

@@ -12,13 +12,13 @@ internal unsafe partial class Module1
     internal static unsafe NativeBuffer32G **ForwardValuePtr(NativeBuffer32G **_Val) => _Val;
 
     /// <summary>
-    /// Follows the link returned by wgz until the next node is a nil node, as reported by a nonzero
-    /// whb flag. The caller must pass a non-nil node, or the loop would read links of the sentinel.
+    /// Follows the link returned by RightLink until the next node is a nil node, as reported by a nonzero
+    /// IsNilFlag flag. The caller must pass a non-nil node, or the loop would read links of the sentinel.
     /// </summary>
     internal static unsafe Block40Part05 *FindMinNode(Block40Part05 *_Pnode)
     {
-        while (*whb(*(Block40Part05**)wgz(_Pnode)) == 0)
-            _Pnode = *(Block40Part05**)wgz(_Pnode);
+        while (*IsNilFlag(*(Block40Part05**)RightLink(_Pnode)) == 0)
+            _Pnode = *(Block40Part05**)RightLink(_Pnode);
         return _Pnode;
     }
 
@@ -131,33 +131,33 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Moves the iterator stored at _Pnode one step in place. If the current node is nil, it takes
-    /// the wgz link. Otherwise it goes to the extreme node of the subtree in the parent-link slot
+    /// the RightLink link. Otherwise it goes to the extreme node of the subtree in the parent-link slot
     /// if that is not nil. Failing that, it climbs while the node is the one stored in its parent's
     /// parent-link slot.
     /// </summary>
     internal static unsafe Block8Part33 *NormalizeTreeLink(Block8Part33 *_Pnode)
     {
         var node = (Block40Part05**)_Pnode;
-        if (*whb(*node) != 0)
-            *node = *(Block40Part05**)wgz(*node);
-        else if (*whb(*(Block40Part05**)GetListParentLinkSlot(*node)) == 0)
+        if (*IsNilFlag(*node) != 0)
+            *node = *(Block40Part05**)RightLink(*node);
+        else if (*IsNilFlag(*(Block40Part05**)GetListParentLinkSlot(*node)) == 0)
             *node = FindMinNode(*(Block40Part05**)GetListParentLinkSlot(*node));
         else
         {
             Block40Part05 *_Parentptr;
             while (true)
             {
-                _Parentptr = *(Block40Part05**)wha(*node);
+                _Parentptr = *(Block40Part05**)ParentLink(*node);
                 // The climb stops at the first ancestor reached from the other side, or at the
                 // head node, which has a nonzero nil flag.
-                if (*whb(_Parentptr) != 0 || *node != *(Block40Part05**)GetListParentLinkSlot(_Parentptr))
+                if (*IsNilFlag(_Parentptr) != 0 || *node != *(Block40Part05**)GetListParentLinkSlot(_Parentptr))
                     break;
                 *node = _Parentptr;
             }
 
             // If the climb ended on the head, *node stays at the head, which serves as the end
             // position. Otherwise it moves to the ancestor found.
-            if (*whb(*node) == 0)
+            if (*IsNilFlag(*node) == 0)
                 *node = _Parentptr;
         }
 
@@ -245,7 +245,7 @@ internal unsafe partial class Module1
         return d;
     }
 
-    internal static unsafe ValueHandle **GetSetIteratorValue(NarrowBlock22 *d) => wky(*(Block40Part22**)d);
+    internal static unsafe ValueHandle **GetSetIteratorValue(NarrowBlock22 *d) => NodeValueSlot(*(Block40Part22**)d);
 
     /// <summary>
     /// Frees every node, then points the leftmost, header and rightmost links back at the root link
@@ -258,14 +258,14 @@ internal unsafe partial class Module1
         *GetLeftmostLink(d) = *GetRootLinkPtr((WideBlock04*)d);
         *GetHeaderLink(d) = *GetRootLinkPtr((WideBlock04*)d);
         *GetRightmostLink(d) = *GetRootLinkPtr((WideBlock04*)d);
-        *(long*)apkf((WideBlock04*)d) = 0L;
+        *(long*)SizeSlot((WideBlock04*)d) = 0L;
     }
 
     /// <summary>
     /// The stored count is read as a signed 64-bit value and reinterpreted as unsigned. It is never
     /// negative here, because clearing writes 0.
     /// </summary>
-    internal static unsafe ulong GetSetSize(SetBase *d) => (ulong)*(long*)wkz((WideBlock04*)d);
+    internal static unsafe ulong GetSetSize(SetBase *d) => (ulong)*(long*)SizeSlot((WideBlock04*)d);
 
     internal static unsafe NarrowBlock22 *BeginSetIterator(SetBase *d, NarrowBlock22 *e)
     {
@@ -317,22 +317,22 @@ internal unsafe partial class Module1
     internal static unsafe EightByteRecord06 *AdvanceToNextSetNode(EightByteRecord06 *d)
     {
         var node = (Block40Part22**)d;
-        if (*wlv(*node) == 0)
+        if (*IsNilFlag(*node) == 0)
         {
-            // If the subtree in the wlt link is not nil, the next node is the extreme node of that
-            // subtree. Otherwise the walk climbs through wlu parents.
-            if (*wlv(*wlt(*node)) == 0)
-                *node = FindSubtreeMin(*wlt(*node));
+            // If the subtree in the RightLink link is not nil, the next node is the extreme node of that
+            // subtree. Otherwise the walk climbs through ParentLink parents.
+            if (*IsNilFlag(*RightLink(*node)) == 0)
+                *node = FindSubtreeMin(*RightLink(*node));
             else
             {
                 Block40Part22 *copy;
                 while (true)
                 {
-                    copy = *wlu(*node);
-                    // The climb ends at a nil node (the head) or at a parent whose wlt slot does
+                    copy = *ParentLink(*node);
+                    // The climb ends at a nil node (the head) or at a parent whose RightLink slot does
                     // not hold the current node. That parent, or the head at the end of the walk,
                     // becomes the new position.
-                    if (*wlv(copy) != 0 || *node != *wlt(copy))
+                    if (*IsNilFlag(copy) != 0 || *node != *RightLink(copy))
                         break;
                     *node = copy;
                 }
@@ -433,7 +433,7 @@ internal unsafe partial class Module1
 
     internal static unsafe Block40Part22 *FindSubtreeMin(Block40Part22 *_Pnode)
     {
-        while (*wlv(*GetParentPtr(_Pnode)) == 0)
+        while (*IsNilFlag(*GetParentPtr(_Pnode)) == 0)
             _Pnode = *GetParentPtr(_Pnode);
         return _Pnode;
     }
@@ -458,15 +458,15 @@ internal unsafe partial class Module1
         DeallocateSetNodes(GetSetAllocator(d), _Pnode, 1uL);
     }
 
-    internal static unsafe ValueHandle **GetNodeKey(Block40Part22 *_Pnode) => wky(_Pnode);
+    internal static unsafe ValueHandle **GetNodeKey(Block40Part22 *_Pnode) => NodeValueSlot(_Pnode);
 
-    internal static unsafe Block40Part22 **GetLeftLink(Block40Part22 *_Pnode) => wlt(_Pnode);
+    internal static unsafe Block40Part22 **GetLeftLink(Block40Part22 *_Pnode) => RightLink(_Pnode);
 
-    internal static unsafe Block40Part22 **GetRightLink(Block40Part22 *_Pnode) => wlu(_Pnode);
+    internal static unsafe Block40Part22 **GetRightLink(Block40Part22 *_Pnode) => ParentLink(_Pnode);
 
     internal static unsafe Block40Part22 **GetParentLink(Block40Part22 *_Pnode) => GetParentPtr(_Pnode);
 
-    internal static unsafe sbyte *IsNodeNil(Block40Part22 *_Pnode) => wlv(_Pnode);
+    internal static unsafe sbyte *IsNodeNil(Block40Part22 *_Pnode) => IsNilFlag(_Pnode);
 
     internal static unsafe ValueHandle **GetSetNodeKey(SetBase *d, ValueHandle **_Val) => ForwardKeyPtr(_Val);
 
@@ -486,14 +486,14 @@ internal unsafe partial class Module1
 
     internal static unsafe Block40Part22 *ForwardSubtreeMax(Block40Part22 *_Pnode) => FindSubtreeMax(_Pnode);
 
-    internal static unsafe sbyte *GetNodeColorPtr(Block40Part22 *_Pnode) => wmr(_Pnode);
+    internal static unsafe sbyte *GetNodeColorPtr(Block40Part22 *_Pnode) => ColorFlag(_Pnode);
 
     internal static unsafe ValueHandle **ForwardKeyPtr(ValueHandle **_Val) => _Val;
 
     internal static unsafe Block40Part22 *FindSubtreeMax(Block40Part22 *_Pnode)
     {
-        while (*wlv(*wlt(_Pnode)) == 0)
-            _Pnode = *wlt(_Pnode);
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
+            _Pnode = *RightLink(_Pnode);
         return _Pnode;
     }
 
@@ -589,30 +589,30 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Steps the iterator in place, in the direction opposite to AdvanceToNextSetNode. From a nil
-    /// node it takes the wlt link. Otherwise it goes to the FindSubtreeMax end of the
-    /// parent-pointer subtree if that is not nil, or climbs through wlu parents.
+    /// node it takes the RightLink link. Otherwise it goes to the FindSubtreeMax end of the
+    /// parent-pointer subtree if that is not nil, or climbs through ParentLink parents.
     /// </summary>
     internal static unsafe EightByteRecord06 *NormalizeSetIterator(EightByteRecord06 *d)
     {
         var node = (Block40Part22**)d;
-        if (*wlv(*node) != 0)
-            *node = *wlt(*node);
-        else if (*wlv(*GetParentPtr(*node)) == 0)
+        if (*IsNilFlag(*node) != 0)
+            *node = *RightLink(*node);
+        else if (*IsNilFlag(*GetParentPtr(*node)) == 0)
             *node = FindSubtreeMax(*GetParentPtr(*node));
         else
         {
             Block40Part22 *copy;
             while (true)
             {
-                copy = *wlu(*node);
-                if (*wlv(copy) != 0 || *node != *GetParentPtr(copy))
+                copy = *ParentLink(*node);
+                if (*IsNilFlag(copy) != 0 || *node != *GetParentPtr(copy))
                     break;
                 *node = copy;
             }
 
             // It moves to the ancestor only when the climb did not end on a nil node. Otherwise it
             // stays at the nil node.
-            if (*wlv(*node) == 0)
+            if (*IsNilFlag(*node) == 0)
                 *node = copy;
         }
 
@@ -694,7 +694,7 @@ internal unsafe partial class Module1
     /// Reads the value slot of the node the iterator points at. Calling it on the end iterator
     /// reads the head node.
     /// </summary>
-    internal static unsafe NativeBuffer32H **GetMapIteratorValue(NarrowBlock06 *d) => wps(*(Block40Part06**)d);
+    internal static unsafe NativeBuffer32H **GetMapIteratorValue(NarrowBlock06 *d) => NodeValueSlot(*(Block40Part06**)d);
 
     /// <summary>
     /// Same teardown as ClearSetTree, for the command bar map. The links are reset after the
@@ -706,10 +706,10 @@ internal unsafe partial class Module1
         *GetMapLeftmostLink(d) = *GetMapRootLink((MapHead2*)d);
         *GetMapHeaderLink(d) = *GetMapRootLink((MapHead2*)d);
         *GetMapRightmostLink(d) = *GetMapRootLink((MapHead2*)d);
-        *(long*)apkp((MapHead2*)d) = 0L;
+        *(long*)SizeSlot((MapHead2*)d) = 0L;
     }
 
-    internal static unsafe ulong GetMapSize(MapContainer *d) => (ulong)*(long*)wpt((MapHead2*)d);
+    internal static unsafe ulong GetMapSize(MapContainer *d) => (ulong)*(long*)SizeSlot((MapHead2*)d);
 
     internal static unsafe NarrowBlock06 *BeginMapIterator(MapContainer *d, NarrowBlock06 *e)
     {
@@ -753,22 +753,22 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// In-place step for map iterators. It has the same shape as AdvanceToNextSetNode, using the
-    /// wqp nil flag and the wqn and wqo links. A nil current node is left unchanged.
+    /// IsNilFlag nil flag and the RightLink and ParentLink links. A nil current node is left unchanged.
     /// </summary>
     internal static unsafe Block8Part34 *AdvanceToNextMapNode(Block8Part34 *d)
     {
         var node = (Block40Part06**)d;
-        if (*wqp(*node) == 0)
+        if (*IsNilFlag(*node) == 0)
         {
-            if (*wqp(*wqn(*node)) == 0)
-                *node = wqm(*wqn(*node));
+            if (*IsNilFlag(*RightLink(*node)) == 0)
+                *node = MinNode(*RightLink(*node));
             else
             {
                 Block40Part06 *copy;
                 while (true)
                 {
-                    copy = *wqo(*node);
-                    if (*wqp(copy) != 0 || *node != *wqn(copy))
+                    copy = *ParentLink(*node);
+                    if (*IsNilFlag(copy) != 0 || *node != *RightLink(copy))
                         break;
                     *node = copy;
                 }
@@ -797,26 +797,26 @@ internal unsafe partial class Module1
 
     internal static unsafe void ClearMapNodes(MapHead2 *d) => wqs(d, *GetMapRootLink(d));
 
-    internal static unsafe NativeBuffer32H **GetMapNodeValue(MapContainer *d, Block40Part06 *_Pnode) => wqz(d, wqu(_Pnode));
+    internal static unsafe NativeBuffer32H **GetMapNodeValue(MapContainer *d, Block40Part06 *_Pnode) => wqz(d, NodeValueSlot(_Pnode));
 
-    internal static unsafe Block40Part06 **GetMapLeftmostLink(MapContainer *d) => wqw(*apkq((MapHead2*)d));
+    internal static unsafe Block40Part06 **GetMapLeftmostLink(MapContainer *d) => ParentLink(*HeadSlot((MapHead2*)d));
 
-    internal static unsafe Block40Part06 **GetMapRightmostLink(MapContainer *d) => wqv(*apkq((MapHead2*)d));
+    internal static unsafe Block40Part06 **GetMapRightmostLink(MapContainer *d) => RightLink(*HeadSlot((MapHead2*)d));
 
-    internal static unsafe Block40Part06 **GetMapHeaderLink(MapContainer *d) => wqx(*apkq((MapHead2*)d));
+    internal static unsafe Block40Part06 **GetMapHeaderLink(MapContainer *d) => LeftLink(*HeadSlot((MapHead2*)d));
 
     /// <summary>
-    /// Recursion follows the wqv side and the loop follows the wqx side. The value is destroyed
+    /// Recursion follows the RightLink side and the loop follows the LeftLink side. The value is destroyed
     /// before the node's block is freed.
     /// </summary>
     internal static unsafe void DestroyMapSubtree(MapContainer *d, Block40Part06 *_Rootnode)
     {
         var copy = _Rootnode;
-        while (*wqy(copy) == 0)
+        while (*IsNilFlag(copy) == 0)
         {
-            DestroyMapSubtree(d, *wqv(copy));
-            copy = *wqx(copy);
-            wrs(wqr((MapHead2*)d), wrr(wqu(_Rootnode)));
+            DestroyMapSubtree(d, *RightLink(copy));
+            copy = *LeftLink(copy);
+            wrs(wqr((MapHead2*)d), wrr(NodeValueSlot(_Rootnode)));
             wqq(wqr((MapHead2*)d), _Rootnode, 1uL);
             _Rootnode = copy;
         }

@@ -85,35 +85,35 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// Advances the iterator in place along its node's links and returns the same record. A nonzero
-	/// byte from zfv marks a node the walk does not descend through. From such a node the iterator
-	/// moves to zft's node. Otherwise it either descends from zgh's node with zgq, or climbs while
-	/// it sits in its parent's zgh link.
+	/// byte from IsNilFlag marks a node the walk does not descend through. From such a node the iterator
+	/// moves to LeftLink's node. Otherwise it either descends from RightLink's node with MinNode, or climbs while
+	/// it sits in its parent's RightLink link.
 	/// </summary>
 	internal unsafe static NativeInterop.EightByteRecord14* IncrementIterator(NativeInterop.EightByteRecord14* _this)
 	{
 		NativeInterop.Block40Part30* _S;
-		if (*zfv(*(NativeInterop.Block40Part30**)_this) != 0)
-			*(NativeInterop.Block40Part30**)_this = *zft(*(NativeInterop.Block40Part30**)_this);
+		if (*IsNilFlag(*(NativeInterop.Block40Part30**)_this) != 0)
+			*(NativeInterop.Block40Part30**)_this = *LeftLink(*(NativeInterop.Block40Part30**)_this);
 		else
 		{
-			if (*zfv(*zgh(*(NativeInterop.Block40Part30**)_this)) == 0)
-				*(NativeInterop.Block40Part30**)_this = zgq(*zgh(*(NativeInterop.Block40Part30**)_this));
+			if (*IsNilFlag(*RightLink(*(NativeInterop.Block40Part30**)_this)) == 0)
+				*(NativeInterop.Block40Part30**)_this = MinNode(*RightLink(*(NativeInterop.Block40Part30**)_this));
 			else
 			{
 				// The loop body always runs at least once, so _S is set before it is read after
 				// the loop.
 				while (true)
 				{
-					_S = *zfu(*(NativeInterop.Block40Part30**)_this);
-					// Stops at the first ancestor that is flagged, or whose zgh link is not the
+					_S = *ParentLink(*(NativeInterop.Block40Part30**)_this);
+					// Stops at the first ancestor that is flagged, or whose RightLink link is not the
 					// current node.
-					if (*zfv(_S) != 0 || *(NativeInterop.Block40Part30**)_this != *zgh(_S))
+					if (*IsNilFlag(_S) != 0 || *(NativeInterop.Block40Part30**)_this != *RightLink(_S))
 						break;
 					*(NativeInterop.Block40Part30**)_this = _S;
 				}
 				// The ancestor is taken only when the node the climb stopped on is unflagged. A
 				// flagged stopping node leaves the iterator there.
-				if (*zfv(*(NativeInterop.Block40Part30**)_this) == 0)
+				if (*IsNilFlag(*(NativeInterop.Block40Part30**)_this) == 0)
 					*(NativeInterop.Block40Part30**)_this = _S;
 			}
 		}
@@ -209,9 +209,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DestroySubtree(NativeInterop.WideBlock12* _this, NativeInterop.Block40Part30* _Pnode)
 	{
-		DeallocateNode(zfx(_this), ForwardNodeRef(zgd(_Pnode)));
-		DeallocateNode(zfx(_this), ForwardNodeRef(zgc(_Pnode)));
-		DeallocateNode(zfx(_this), ForwardNodeRef(zgb(_Pnode)));
+		DeallocateNode(zfx(_this), ForwardNodeRef(LeftLink(_Pnode)));
+		DeallocateNode(zfx(_this), ForwardNodeRef(ParentLink(_Pnode)));
+		DeallocateNode(zfx(_this), ForwardNodeRef(RightLink(_Pnode)));
 		zfw(zfx(_this), _Pnode, 1UL);
 	}
 	internal unsafe static void ConstructNodeValue(NativeInterop.tz* _this, tn** _Ptr, tn** _Rx)
@@ -271,14 +271,14 @@ internal partial class Module1
 	}
 	internal unsafe static su** GetRootPointer(NativeInterop.NarrowBlock38* _this)
 	{
-		su** _Result = zjs(*(NativeInterop.Block40Part38**)_this);
+		su** _Result = NodeValueSlot(*(NativeInterop.Block40Part38**)_this);
 		return _Result;
 	}
 	/// <summary>
 	/// Empties the tree and returns the head to its empty shape. The erase has to run first,
 	/// because it starts from the node in GetHeadLeftSlot, which the next lines overwrite.
 	/// Afterwards all three head links hold the value of the container's first slot, and the 8-byte
-	/// field at apqj is zero.
+	/// field at SizeSlot is zero.
 	/// </summary>
 	internal unsafe static void ResetTreeHeader(NativeInterop.ug* _this)
 	{
@@ -286,13 +286,13 @@ internal partial class Module1
 		*GetHeadLeftSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
 		*GetHeadParentSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
 		*GetHeadRightSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
-		*(long*)apqj((NativeInterop.WideBlock20*)_this) = 0;
+		*(long*)SizeSlot((NativeInterop.WideBlock20*)_this) = 0;
 	}
 	internal unsafe static ulong GetTreeSize(NativeInterop.ug* _this)
 	{
 		// The count field is read as a raw signed 64-bit value and returned unsigned, with no
 		// check.
-		ulong _Result = (ulong)(*(long*)zjt((NativeInterop.WideBlock20*)_this));
+		ulong _Result = (ulong)(*(long*)SizeSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock38* LowerBoundFromRoot(NativeInterop.ug* _this, NativeInterop.NarrowBlock38* _S)
@@ -349,27 +349,27 @@ internal partial class Module1
 		return _Result;
 	}
 	/// <summary>
-	/// Same in-place walk as IncrementIterator, but over zkp, zkn and zko. A flagged node is left
+	/// Same in-place walk as IncrementIterator, but over IsNilFlag, RightLink and ParentLink. A flagged node is left
 	/// where it is, which is why the first branch is empty.
 	/// </summary>
 	internal unsafe static NativeInterop.EightByteRecord22* NormalizeHeadPointer(NativeInterop.EightByteRecord22* _this)
 	{
 		NativeInterop.Block40Part38* _S;
-		if (*zkp(*(NativeInterop.Block40Part38**)_this) != 0)
+		if (*IsNilFlag(*(NativeInterop.Block40Part38**)_this) != 0)
 		{
 
 		}
-		else if (*zkp(*zkn(*(NativeInterop.Block40Part38**)_this)) == 0)
-			*(NativeInterop.Block40Part38**)_this = FindLeftmostNode(*zkn(*(NativeInterop.Block40Part38**)_this));
+		else if (*IsNilFlag(*RightLink(*(NativeInterop.Block40Part38**)_this)) == 0)
+			*(NativeInterop.Block40Part38**)_this = FindLeftmostNode(*RightLink(*(NativeInterop.Block40Part38**)_this));
 		else
 		{
-			// Climbs while the current node is its parent's zkn link. The ancestor where the climb
+			// Climbs while the current node is its parent's RightLink link. The ancestor where the climb
 			// ends is then always taken. NormalizeHeadPointerAlt checks the stopping node first;
 			// this one does not.
 			while (true)
 			{
-				_S = *zko(*(NativeInterop.Block40Part38**)_this);
-				if (*zkp(_S) != 0 || *(NativeInterop.Block40Part38**)_this != *zkn(_S))
+				_S = *ParentLink(*(NativeInterop.Block40Part38**)_this);
+				if (*IsNilFlag(_S) != 0 || *(NativeInterop.Block40Part38**)_this != *RightLink(_S))
 					break;
 				*(NativeInterop.Block40Part38**)_this = _S;
 			}
@@ -428,13 +428,13 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetHeadLeftSlot(NativeInterop.ug* _this)
 	{
-		// Reads the zko link of the head node, which is the value at the container's first slot.
+		// Reads the ParentLink link of the head node, which is the value at the container's first slot.
 		NativeInterop.Block40Part38** _Result = GetRightChildSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetHeadRightSlot(NativeInterop.ug* _this)
 	{
-		// Reads the zkn link of the head node.
+		// Reads the RightLink link of the head node.
 		NativeInterop.Block40Part38** _Result = GetLeftChildSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
@@ -520,10 +520,10 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part38* FindLeftmostNode(NativeInterop.Block40Part38* _Pnode)
 	{
-		// Follows the offset-0 link from GetParentPtr while the node it leads to has a zero zkp
+		// Follows the offset-0 link from GetParentPtr while the node it leads to has a zero IsNilFlag
 		// byte, and returns the last unflagged node. A flagged node must be reachable along that
 		// chain, or the loop does not end.
-		while (*zkp(*GetParentPtr(_Pnode)) == 0)
+		while (*IsNilFlag(*GetParentPtr(_Pnode)) == 0)
 			_Pnode = *GetParentPtr(_Pnode);
 		NativeInterop.Block40Part38* _Result = _Pnode;
 		return _Result;
@@ -565,17 +565,17 @@ internal partial class Module1
 	}
 	internal unsafe static su** GetNodeValueSlot(NativeInterop.Block40Part38* _Pnode)
 	{
-		su** _Result = zjs(_Pnode);
+		su** _Result = NodeValueSlot(_Pnode);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetLeftChildSlot(NativeInterop.Block40Part38* _Pnode)
 	{
-		NativeInterop.Block40Part38** _Result = zkn(_Pnode);
+		NativeInterop.Block40Part38** _Result = RightLink(_Pnode);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetRightChildSlot(NativeInterop.Block40Part38* _Pnode)
 	{
-		NativeInterop.Block40Part38** _Result = zko(_Pnode);
+		NativeInterop.Block40Part38** _Result = ParentLink(_Pnode);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetParentSlot(NativeInterop.Block40Part38* _Pnode)
@@ -585,7 +585,7 @@ internal partial class Module1
 	}
 	internal unsafe static sbyte* IsNodeNil(NativeInterop.Block40Part38* _Pnode)
 	{
-		sbyte* _Result = zkp(_Pnode);
+		sbyte* _Result = IsNilFlag(_Pnode);
 		return _Result;
 	}
 	internal unsafe static su** GetKeyValueSlot(NativeInterop.ug* _this, su** _Val)
@@ -624,7 +624,7 @@ internal partial class Module1
 		*GetRootSlot(_this) = zlm(_this);
 	}
 	/// <summary>
-	/// FindSubtreeMin follows the offset-0 link and FindSubtreeMinAlt follows zkn, so they can
+	/// FindSubtreeMin follows the offset-0 link and FindSubtreeMinAlt follows RightLink, so they can
 	/// return different nodes for the same input.
 	/// </summary>
 	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMin(NativeInterop.Block40Part38* _Pnode)
@@ -639,7 +639,7 @@ internal partial class Module1
 	}
 	internal unsafe static sbyte* GetNilFlag(NativeInterop.Block40Part38* _Pnode)
 	{
-		sbyte* _Result = zll(_Pnode);
+		sbyte* _Result = ColorFlag(_Pnode);
 		return _Result;
 	}
 	internal unsafe static su** ForwardKeyValue(su** _Val)
@@ -649,9 +649,9 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMinNode(NativeInterop.Block40Part38* _Pnode)
 	{
-		// Same descent, but following zkn instead of the offset-0 link.
-		while (*zkp(*zkn(_Pnode)) == 0)
-			_Pnode = *zkn(_Pnode);
+		// Same descent, but following RightLink instead of the offset-0 link.
+		while (*IsNilFlag(*RightLink(_Pnode)) == 0)
+			_Pnode = *RightLink(_Pnode);
 		NativeInterop.Block40Part38* _Result = _Pnode;
 		return _Result;
 	}
@@ -791,30 +791,30 @@ internal partial class Module1
 
 	}
 	/// <summary>
-	/// From a flagged node this steps to that node's zkn link. From an unflagged node whose
-	/// offset-0 link is unflagged, it goes to the leftmost zkn descent of that link. Otherwise it
-	/// climbs through zko.
+	/// From a flagged node this steps to that node's RightLink link. From an unflagged node whose
+	/// offset-0 link is unflagged, it goes to the leftmost RightLink descent of that link. Otherwise it
+	/// climbs through ParentLink.
 	/// </summary>
 	internal unsafe static NativeInterop.EightByteRecord22* NormalizeHeadPointerAlt(NativeInterop.EightByteRecord22* _this)
 	{
 		NativeInterop.Block40Part38* _S;
-		if (*zkp(*(NativeInterop.Block40Part38**)_this) != 0)
-			*(NativeInterop.Block40Part38**)_this = *zkn(*(NativeInterop.Block40Part38**)_this);
+		if (*IsNilFlag(*(NativeInterop.Block40Part38**)_this) != 0)
+			*(NativeInterop.Block40Part38**)_this = *RightLink(*(NativeInterop.Block40Part38**)_this);
 		else
 		{
-			if (*zkp(*GetParentPtr(*(NativeInterop.Block40Part38**)_this)) == 0)
+			if (*IsNilFlag(*GetParentPtr(*(NativeInterop.Block40Part38**)_this)) == 0)
 				*(NativeInterop.Block40Part38**)_this = FindSubtreeMinNode(*GetParentPtr(*(NativeInterop.Block40Part38**)_this));
 			else
 			{
 				while (true)
 				{
-					_S = *zko(*(NativeInterop.Block40Part38**)_this);
-					if (*zkp(_S) != 0 || *(NativeInterop.Block40Part38**)_this != *GetParentPtr(_S))
+					_S = *ParentLink(*(NativeInterop.Block40Part38**)_this);
+					if (*IsNilFlag(_S) != 0 || *(NativeInterop.Block40Part38**)_this != *GetParentPtr(_S))
 						break;
 					*(NativeInterop.Block40Part38**)_this = _S;
 				}
 				// Only an unflagged stopping node is replaced by the ancestor _S.
-				if (*zkp(*(NativeInterop.Block40Part38**)_this) == 0)
+				if (*IsNilFlag(*(NativeInterop.Block40Part38**)_this) == 0)
 					*(NativeInterop.Block40Part38**)_this = _S;
 			}
 		}
@@ -969,13 +969,13 @@ internal partial class Module1
 	}
 	internal unsafe static uu** GetUndoRootSlot(NativeInterop.NarrowBlock40* _this)
 	{
-		uu** _Result = zom(*(NativeInterop.Block40Part40**)_this);
+		uu** _Result = NodeValueSlot(*(NativeInterop.Block40Part40**)_this);
 		return _Result;
 	}
 	/// <summary>
 	/// Same sequence for the undo tree. It frees from the node in GetUndoRootPointer before that
 	/// slot is overwritten, then points the three head links at the value of the first slot, then
-	/// zeroes the field at apqt.
+	/// zeroes the field at SizeSlot.
 	/// </summary>
 	internal unsafe static void ClearUndoTree(NativeInterop.uy* _this)
 	{
@@ -983,12 +983,12 @@ internal partial class Module1
 		*GetUndoRootPointer(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
 		*GetUndoRightSlot(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
 		*GetUndoLeftSlot(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
-		*(long*)apqt((NativeInterop.WideBlock22*)_this) = 0;
+		*(long*)SizeSlot((NativeInterop.WideBlock22*)_this) = 0;
 	}
 	internal unsafe static ulong GetUndoSize(NativeInterop.uy* _this)
 	{
 		// Undo count, read the same way with no check.
-		ulong _Result = (ulong)(*(long*)zon((NativeInterop.WideBlock22*)_this));
+		ulong _Result = (ulong)(*(long*)SizeSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock40* FindUndoLowerBound(NativeInterop.uy* _this, NativeInterop.NarrowBlock40* _S)
@@ -1042,25 +1042,25 @@ internal partial class Module1
 		return _Result;
 	}
 	/// <summary>
-	/// Undo-tree form of NormalizeHeadPointer, using zpj, zph and zpi. A flagged node stays where
+	/// Undo-tree form of NormalizeHeadPointer, using IsNilFlag, RightLink and ParentLink. A flagged node stays where
 	/// it is.
 	/// </summary>
 	internal unsafe static NativeInterop.EightByteRecord24* NormalizeUndoNodeHead(NativeInterop.EightByteRecord24* _this)
 	{
 		NativeInterop.Block40Part40* _S;
-		if (*zpj(*(NativeInterop.Block40Part40**)_this) != 0)
+		if (*IsNilFlag(*(NativeInterop.Block40Part40**)_this) != 0)
 		{
 
 		}
-		else if (*zpj(*zph(*(NativeInterop.Block40Part40**)_this)) == 0)
-			*(NativeInterop.Block40Part40**)_this = FindUndoLeftmostNode(*zph(*(NativeInterop.Block40Part40**)_this));
+		else if (*IsNilFlag(*RightLink(*(NativeInterop.Block40Part40**)_this)) == 0)
+			*(NativeInterop.Block40Part40**)_this = FindUndoLeftmostNode(*RightLink(*(NativeInterop.Block40Part40**)_this));
 		else
 		{
 			// After the climb the ancestor is always taken, with no check on the stopping node.
 			while (true)
 			{
-				_S = *zpi(*(NativeInterop.Block40Part40**)_this);
-				if (*zpj(_S) != 0 || *(NativeInterop.Block40Part40**)_this != *zph(_S))
+				_S = *ParentLink(*(NativeInterop.Block40Part40**)_this);
+				if (*IsNilFlag(_S) != 0 || *(NativeInterop.Block40Part40**)_this != *RightLink(_S))
 					break;
 				*(NativeInterop.Block40Part40**)_this = _S;
 			}
@@ -1110,37 +1110,37 @@ internal partial class Module1
 	}
 	internal unsafe static uu** FindUndoNodeKey(NativeInterop.uy* _this, NativeInterop.Block40Part40* _Pnode)
 	{
-		uu** _Result = zpt(_this, zpo(_Pnode));
+		uu** _Result = zpt(_this, NodeValueSlot(_Pnode));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part40** GetUndoRootPointer(NativeInterop.uy* _this)
 	{
-		NativeInterop.Block40Part40** _Result = zpq(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
+		NativeInterop.Block40Part40** _Result = ParentLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part40** GetUndoLeftSlot(NativeInterop.uy* _this)
 	{
-		NativeInterop.Block40Part40** _Result = zpp(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
+		NativeInterop.Block40Part40** _Result = RightLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part40** GetUndoRightSlot(NativeInterop.uy* _this)
 	{
-		NativeInterop.Block40Part40** _Result = zpr(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
+		NativeInterop.Block40Part40** _Result = LeftLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
 	/// <summary>
-	/// Undo-tree form of EraseSubtreeRecursive. It recurses on zpp, continues along zpr, and stops
-	/// at a node whose zps byte is nonzero.
+	/// Undo-tree form of EraseSubtreeRecursive. It recurses on RightLink, continues along LeftLink, and stops
+	/// at a node whose IsNilFlag byte is nonzero.
 	/// </summary>
 	internal unsafe static void FreeUndoSubtree(NativeInterop.uy* _this, NativeInterop.Block40Part40* _Rootnode)
 	{
 		NativeInterop.Block40Part40* _Pnode = _Rootnode;
-		while (*zps(_Pnode) == 0)
+		while (*IsNilFlag(_Pnode) == 0)
 		{
-			FreeUndoSubtree(_this, *zpp(_Pnode));
+			FreeUndoSubtree(_this, *RightLink(_Pnode));
 			// Read before _Rootnode is released by the two calls that follow.
-			_Pnode = *zpr(_Pnode);
-			zqm(GetUndoNodeStorage((NativeInterop.WideBlock22*)_this), zql(zpo(_Rootnode)));
+			_Pnode = *LeftLink(_Pnode);
+			zqm(GetUndoNodeStorage((NativeInterop.WideBlock22*)_this), zql(NodeValueSlot(_Rootnode)));
 			FreeUndoNodes(GetUndoNodeStorage((NativeInterop.WideBlock22*)_this), _Rootnode, 1UL);
 			_Rootnode = _Pnode;
 		}
@@ -1199,9 +1199,9 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part40* FindUndoLeftmostNode(NativeInterop.Block40Part40* _Pnode)
 	{
-		// Undo counterpart of FindLeftmostNode, following zpv.
-		while (*zpj(*zpv(_Pnode)) == 0)
-			_Pnode = *zpv(_Pnode);
+		// Undo counterpart of FindLeftmostNode, following LeftLink.
+		while (*IsNilFlag(*LeftLink(_Pnode)) == 0)
+			_Pnode = *LeftLink(_Pnode);
 		NativeInterop.Block40Part40* _Result = _Pnode;
 		return _Result;
 	}
@@ -1229,9 +1229,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ClearUndoNodeChildren(NativeInterop.WideBlock22* _this, NativeInterop.Block40Part40* _Pnode)
 	{
-		zqq(GetUndoNodeStorage(_this), zqp(zpr(_Pnode)));
-		zqq(GetUndoNodeStorage(_this), zqp(zpq(_Pnode)));
-		zqq(GetUndoNodeStorage(_this), zqp(zpp(_Pnode)));
+		zqq(GetUndoNodeStorage(_this), zqp(LeftLink(_Pnode)));
+		zqq(GetUndoNodeStorage(_this), zqp(ParentLink(_Pnode)));
+		zqq(GetUndoNodeStorage(_this), zqp(RightLink(_Pnode)));
 		FreeUndoNodes(GetUndoNodeStorage(_this), _Pnode, 1UL);
 	}
 	#endregion

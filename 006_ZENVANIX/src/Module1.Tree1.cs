@@ -9,11 +9,10 @@ using NativeInterop;
 internal unsafe partial class Module1
 {
     // Program.cs: the view handle set (ViewContainer, nodes Block40Part86).
-    internal static ViewHandle** afcu(Block40Part86* n) => RbValue<ViewHandle>(n);
-    internal static Block40Part86** afdp(Block40Part86* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part86** afdq(Block40Part86* n) => RbSlot(n, RbParentOff);
-    internal static sbyte* afdr(Block40Part86* n) => RbFlag(n, RbNilOff);
-    internal static sbyte* afen(Block40Part86* n) => RbFlag(n, RbNilOff);
+    internal static ViewHandle** NodeValueSlot(Block40Part86* n) => RbValue<ViewHandle>(n);
+    internal static Block40Part86** RightLink(Block40Part86* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part86** ParentLink(Block40Part86* n) => RbSlot(n, RbParentOff);
+    internal static sbyte* IsNilFlag(Block40Part86* n) => RbFlag(n, RbNilOff);
     internal static void afdv(WideBlock68* d, KeyComparer3* _Parg) => RbInitTree(d);
     internal static Block40Part86* afeo(WideBlock68* d) => (Block40Part86*)RbBuyHead();
     internal static void afev(ViewContainer* d, RecordBlock081* e, ViewHandle** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => CompareKeysInMap(d, (ViewHandle**)a, (ViewHandle**)b));
@@ -23,13 +22,11 @@ internal unsafe partial class Module1
 
     // Program.cs: the views map (ViewMap, nodes Block40Part87).
     internal static void afhi(ViewRef* d) => RbReleaseSlot(d);
-    internal static ViewRef** afhp(Block40Part87* n) => RbValue<ViewRef>(n);
-    internal static long* afhq(WideBlock69* d) => RbSize(d);
-    internal static long* aqcr(WideBlock69* d) => RbSize(d);
-    internal static Block40Part87** afik(Block40Part87* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part87** afil(Block40Part87* n) => RbSlot(n, RbParentOff);
-    internal static sbyte* afim(Block40Part87* n) => RbFlag(n, RbNilOff);
-    internal static sbyte* afji(Block40Part87* n) => RbFlag(n, RbNilOff);
+    internal static ViewRef** NodeValueSlot(Block40Part87* n) => RbValue<ViewRef>(n);
+    internal static long* SizeSlot(WideBlock69* d) => RbSize(d);
+    internal static Block40Part87** RightLink(Block40Part87* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part87** ParentLink(Block40Part87* n) => RbSlot(n, RbParentOff);
+    internal static sbyte* IsNilFlag(Block40Part87* n) => RbFlag(n, RbNilOff);
     internal static void afiq(WideBlock69* d, ViewComparer* _Parg) => RbInitTree(d);
     internal static Block40Part87* afjj(WideBlock69* d) => (Block40Part87*)RbBuyHead();
     internal static void afjq(ViewMap* d, RecordBlock083* e, ViewRef** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => CompareViewKeysInMap(d, (ViewRef**)a, (ViewRef**)b));
@@ -114,7 +111,7 @@ internal unsafe partial class Module1
     internal static void SetComparer(StyleSetValue* self, StyleLess* comparer) => RbInitTree(self);
 
     // Module1.3.cs and Module1.4.cs: the string map (MapBase2/MapHead, nodes Block40Part05).
-    // NormalizeTreeLink steps to smaller keys: from the head it takes wgz, the largest node.
+    // NormalizeTreeLink steps to smaller keys: from the head it takes RightLink, the largest node.
     internal static Block40Part05* FindListTreeMin(MapHead* self) => (Block40Part05*)RbBuyHead();
     internal static sbyte* GetListNodeColorRaw(Block40Part05* n) => RbFlag(n, RbColorOff);
     internal static sbyte* GetListNodeIsNil(Block40Part05* n) => RbFlag(n, RbNilOff);
@@ -125,22 +122,21 @@ internal unsafe partial class Module1
     internal static long* GetListSizeSlot(MapHead* self) => RbSize(self);
     internal static void InsertListKeyCore(MapBase2* self, ListInsertResult* e, NativeBuffer32G** keyval) => RbEqualRange(self, e, keyval, (a, b) => KeyLess(self, (NativeBuffer32G**)a, (NativeBuffer32G**)b));
     internal static void SetListComparer(MapHead* self, PairFirst* comparer) => RbInitTree(self);
-    internal static Block40Part05** wgz(Block40Part05* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part05** wha(Block40Part05* n) => RbSlot(n, RbParentOff);
-    internal static sbyte* whb(Block40Part05* n) => RbFlag(n, RbNilOff);
+    internal static Block40Part05** RightLink(Block40Part05* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part05** ParentLink(Block40Part05* n) => RbSlot(n, RbParentOff);
+    internal static sbyte* IsNilFlag(Block40Part05* n) => RbFlag(n, RbNilOff);
     internal static void wim(MapBase2* d, InsertResult3* e, bool _Leftish, NativeBuffer32G** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => KeyLess(d, (NativeBuffer32G**)a, (NativeBuffer32G**)b));
     internal static void wiw(SixteenByteRecord05* d) => RbZero(d);
     internal static Block40Part05* wjp(MapHead* d, NativeBuffer32G** _Val) => (Block40Part05*)RbBuyNode(d, _Val);
 
     // Module1.4.cs: the camera set (SetBase, nodes Block40Part22).
-    internal static long* apkf(WideBlock04* d) => RbSize(d);
-    internal static long* wkz(WideBlock04* d) => RbSize(d);
+    internal static long* SizeSlot(WideBlock04* d) => RbSize(d);
     internal static void wkr(ValueHandle* d) => RbReleaseSlot(d);
-    internal static ValueHandle** wky(Block40Part22* n) => RbValue<ValueHandle>(n);
-    internal static Block40Part22** wlt(Block40Part22* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part22** wlu(Block40Part22* n) => RbSlot(n, RbParentOff);
-    internal static sbyte* wlv(Block40Part22* n) => RbFlag(n, RbNilOff);
-    internal static sbyte* wmr(Block40Part22* n) => RbFlag(n, RbColorOff);
+    internal static ValueHandle** NodeValueSlot(Block40Part22* n) => RbValue<ValueHandle>(n);
+    internal static Block40Part22** RightLink(Block40Part22* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part22** ParentLink(Block40Part22* n) => RbSlot(n, RbParentOff);
+    internal static sbyte* IsNilFlag(Block40Part22* n) => RbFlag(n, RbNilOff);
+    internal static sbyte* ColorFlag(Block40Part22* n) => RbFlag(n, RbColorOff);
     internal static void wlz(WideBlock04* d, SetComparer2* _Parg) => RbInitTree(d);
     internal static Block40Part22* wms(WideBlock04* d) => (Block40Part22*)RbBuyHead();
     internal static void wmz(SetBase* d, SetInsertTarget* e, ValueHandle** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => SetKeyLess(d, (ValueHandle**)a, (ValueHandle**)b));
@@ -149,23 +145,18 @@ internal unsafe partial class Module1
     internal static Block40Part22* woj(WideBlock04* d, ValueHandle** _Val) => (Block40Part22*)RbBuyNode(d, _Val);
 
     // Module1.4.cs: the command bar map (MapContainer/MapHead2, nodes Block40Part06).
-    // DestroyMapSubtree recurses on wqv and loops on wqx; ClearMapTree erases from wqw, the root.
-    internal static long* apkp(MapHead2* d) => RbSize(d);
-    internal static long* wpt(MapHead2* d) => RbSize(d);
-    internal static Block40Part06** apkq(MapHead2* d) => RbHeadOf<Block40Part06>(d);
+    // DestroyMapSubtree recurses on RightLink and loops on LeftLink; ClearMapTree erases from ParentLink, the root.
+    internal static long* SizeSlot(MapHead2* d) => RbSize(d);
+    internal static Block40Part06** HeadSlot(MapHead2* d) => RbHeadOf<Block40Part06>(d);
     internal static void wpl(NativeBuffer32H* d) => RbReleaseSlot(d);
-    internal static NativeBuffer32H** wps(Block40Part06* n) => RbValue<NativeBuffer32H>(n);
-    internal static NativeBuffer32H** wqu(Block40Part06* n) => RbValue<NativeBuffer32H>(n);
+    internal static NativeBuffer32H** NodeValueSlot(Block40Part06* n) => RbValue<NativeBuffer32H>(n);
     internal static MapComparer* wqk(NativeBlock068* d) => (MapComparer*)d;
     internal static SixteenByteRecord06* wql(NativeRecord06* d) => (SixteenByteRecord06*)d;
-    internal static Block40Part06* wqm(Block40Part06* n) => (Block40Part06*)RbMin((byte*)n);
-    internal static Block40Part06** wqn(Block40Part06* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part06** wqo(Block40Part06* n) => RbSlot(n, RbParentOff);
-    internal static sbyte* wqp(Block40Part06* n) => RbFlag(n, RbNilOff);
-    internal static sbyte* wqy(Block40Part06* n) => RbFlag(n, RbNilOff);
-    internal static Block40Part06** wqv(Block40Part06* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part06** wqw(Block40Part06* n) => RbSlot(n, RbParentOff);
-    internal static Block40Part06** wqx(Block40Part06* n) => RbSlot(n, RbLeftOff);
+    internal static Block40Part06* MinNode(Block40Part06* n) => (Block40Part06*)RbMin((byte*)n);
+    internal static Block40Part06** RightLink(Block40Part06* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part06** ParentLink(Block40Part06* n) => RbSlot(n, RbParentOff);
+    internal static sbyte* IsNilFlag(Block40Part06* n) => RbFlag(n, RbNilOff);
+    internal static Block40Part06** LeftLink(Block40Part06* n) => RbSlot(n, RbLeftOff);
     internal static MapHead2* wqr(MapHead2* d) => d;
     internal static void wqq(MapHead2* _Al, Block40Part06* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
     internal static void wqs(MapHead2* d, Block40Part06* head) => RbEraseHead((byte*)head);

@@ -1,32 +1,31 @@
 using System.Runtime.InteropServices;
 
 // Module1.10.cs trees: Block40Part45 (LayersSets values) and Block40Part46 (LineStyle values).
-// Both walk forward down aain/aanh (right), climb aaio/aani (parent); offset 0 is the left link.
+// Both walk forward down RightLink (right), climb ParentLink (parent); offset 0 is the left link.
 internal partial class Module1
 {
 	internal static unsafe void aahl(TreeKeyValue* slot) => RbReleaseSlot(slot);
-	internal static unsafe TreeKeyValue** aahs(Block40Part45* _Pnode) => RbValue<TreeKeyValue>(_Pnode);
-	internal static unsafe long* aaht(WideBlock27* head) => RbSize(head);
-	internal static unsafe Block40Part45** aain(Block40Part45* _Pnode) => RbSlot(_Pnode, RbRightOff);
-	internal static unsafe Block40Part45** aaio(Block40Part45* _Pnode) => RbSlot(_Pnode, RbParentOff);
-	internal static unsafe sbyte* aaip(Block40Part45* _Pnode) => RbFlag(_Pnode, RbNilOff);
+	internal static unsafe TreeKeyValue** NodeValueSlot(Block40Part45* _Pnode) => RbValue<TreeKeyValue>(_Pnode);
+	internal static unsafe long* SizeSlot(WideBlock27* head) => RbSize(head);
+	internal static unsafe Block40Part45** RightLink(Block40Part45* _Pnode) => RbSlot(_Pnode, RbRightOff);
+	internal static unsafe Block40Part45** ParentLink(Block40Part45* _Pnode) => RbSlot(_Pnode, RbParentOff);
+	internal static unsafe sbyte* IsNilFlag(Block40Part45* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe void aait(WideBlock27* head, TreeComparator* _Parg) => RbInitTree(head);
-	internal static unsafe sbyte* aajl(Block40Part45* _Pnode) => RbFlag(_Pnode, RbColorOff);
+	internal static unsafe sbyte* ColorFlag(Block40Part45* _Pnode) => RbFlag(_Pnode, RbColorOff);
 	internal static unsafe Block40Part45* aajm(WideBlock27* head) => (Block40Part45*)RbBuyHead();
 	internal static unsafe void aajt(TreeContainer3* tree, TreeInsertResult2* insertResult, TreeKeyValue** _Keyval) => RbInsert(tree, insertResult, false, _Keyval, null);
 	internal static unsafe void aaka(TreeContainer3* tree, TreeEmplaceResult* insertResult, [MarshalAs(UnmanagedType.U1)] bool _Leftish, TreeKeyValue** _Val, NilTag tag) => RbInsert(tree, insertResult, false, _Val, null);
 	internal static unsafe void aakk(SixteenByteRecord45* pair) => RbZero(pair);
 	internal static unsafe Block40Part45* aald(WideBlock27* head, TreeKeyValue** _Val) => (Block40Part45*)RbBuyNode(head, _Val);
-	internal static unsafe long* apsh(WideBlock27* head) => RbSize(head);
 
 	internal static unsafe void aamf(LineTreeKeyValue* slot) => RbReleaseSlot(slot);
-	internal static unsafe LineTreeKeyValue** aamm(Block40Part46* _Pnode) => RbValue<LineTreeKeyValue>(_Pnode);
-	internal static unsafe long* aamn(WideBlock28* head) => RbSize(head);
-	internal static unsafe Block40Part46** aanh(Block40Part46* _Pnode) => RbSlot(_Pnode, RbRightOff);
-	internal static unsafe Block40Part46** aani(Block40Part46* _Pnode) => RbSlot(_Pnode, RbParentOff);
-	internal static unsafe sbyte* aanj(Block40Part46* _Pnode) => RbFlag(_Pnode, RbNilOff);
+	internal static unsafe LineTreeKeyValue** NodeValueSlot(Block40Part46* _Pnode) => RbValue<LineTreeKeyValue>(_Pnode);
+	internal static unsafe long* SizeSlot(WideBlock28* head) => RbSize(head);
+	internal static unsafe Block40Part46** RightLink(Block40Part46* _Pnode) => RbSlot(_Pnode, RbRightOff);
+	internal static unsafe Block40Part46** ParentLink(Block40Part46* _Pnode) => RbSlot(_Pnode, RbParentOff);
+	internal static unsafe sbyte* IsNilFlag(Block40Part46* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe void aann(WideBlock28* head, LineTreeComparator* _Parg) => RbInitTree(head);
-	internal static unsafe sbyte* aaof(Block40Part46* _Pnode) => RbFlag(_Pnode, RbColorOff);
+	internal static unsafe sbyte* ColorFlag(Block40Part46* _Pnode) => RbFlag(_Pnode, RbColorOff);
 	internal static unsafe Block40Part46* aaog(WideBlock28* head) => (Block40Part46*)RbBuyHead();
 	internal static unsafe void aaon(LineTreeContainer* tree, RecordBlock001* insertResult, LineTreeKeyValue** _Keyval) => RbInsert(tree, insertResult, false, _Keyval, null);
 	internal static unsafe void aaou(LineTreeContainer* tree, LineTreeEmplaceResult* insertResult, [MarshalAs(UnmanagedType.U1)] bool _Leftish, LineTreeKeyValue** _Val, NilTag tag) => RbInsert(tree, insertResult, false, _Val, null);
@@ -39,5 +38,4 @@ internal partial class Module1
 	internal static unsafe void aapn(LineTreeAllocatorTraits* _Al, LineTreeKeyValue** _Ptr) { }
 	/// <summary>A link slot holds a plain pointer: nothing to destroy.</summary>
 	internal static unsafe void aapp(LineTreeAllocatorTraits* _Al, Block40Part46** _Ptr) { }
-	internal static unsafe long* apsr(WideBlock28* head) => RbSize(head);
 }

@@ -187,7 +187,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static Block40Part86* FindSubtreeMinimum(Block40Part86* _Pnode)
     {
-        while (*afdr(*GetNodeLinkSlot(_Pnode)) == 0)
+        while (*IsNilFlag(*GetNodeLinkSlot(_Pnode)) == 0)
         {
             _Pnode = *GetNodeLinkSlot(_Pnode);
         }
@@ -233,19 +233,19 @@ internal partial class Module1
 
     internal unsafe static ViewHandle** GetNodeValueSlot(Block40Part86* _Pnode)
     {
-        ViewHandle** result = afcu(_Pnode);
+        ViewHandle** result = NodeValueSlot(_Pnode);
         return result;
     }
 
     internal unsafe static Block40Part86** GetRightSlot(Block40Part86* _Pnode)
     {
-        Block40Part86** result = afdp(_Pnode);
+        Block40Part86** result = RightLink(_Pnode);
         return result;
     }
 
     internal unsafe static Block40Part86** GetLeftSlot(Block40Part86* _Pnode)
     {
-        Block40Part86** result = afdq(_Pnode);
+        Block40Part86** result = ParentLink(_Pnode);
         return result;
     }
 
@@ -257,7 +257,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetIsNilFlag(Block40Part86* _Pnode)
     {
-        sbyte* result = afdr(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
 
@@ -319,7 +319,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetNodeIsNilFlag(Block40Part86* _Pnode)
     {
-        sbyte* result = afen(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
 
@@ -335,9 +335,9 @@ internal partial class Module1
     /// </summary>
     internal unsafe static Block40Part86* FindLeftmostSubtreeNode(Block40Part86* _Pnode)
     {
-        while (*afdr(*afdp(_Pnode)) == 0)
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
-            _Pnode = *afdp(_Pnode);
+            _Pnode = *RightLink(_Pnode);
         }
         Block40Part86* result = _Pnode;
         return result;
@@ -511,11 +511,11 @@ internal partial class Module1
     /// </summary>
     internal unsafe static EightByteRecord70* AdvanceNodeIterator(EightByteRecord70* d)
     {
-        if (*afdr(*(Block40Part86**)d) != 0)
+        if (*IsNilFlag(*(Block40Part86**)d) != 0)
         {
-            *(Block40Part86**)d = *afdp(*(Block40Part86**)d);
+            *(Block40Part86**)d = *RightLink(*(Block40Part86**)d);
         }
-        else if (*afdr(*GetNodeLinkSlot(*(Block40Part86**)d)) == 0)
+        else if (*IsNilFlag(*GetNodeLinkSlot(*(Block40Part86**)d)) == 0)
         {
             *(Block40Part86**)d = FindLeftmostSubtreeNode(*GetNodeLinkSlot(*(Block40Part86**)d));
         }
@@ -528,14 +528,14 @@ internal partial class Module1
             Block40Part86* ptr;
             while (true)
             {
-                ptr = *afdq(*(Block40Part86**)d);
-                if (*afdr(ptr) != 0 || *(Block40Part86**)d != *GetNodeLinkSlot(ptr))
+                ptr = *ParentLink(*(Block40Part86**)d);
+                if (*IsNilFlag(ptr) != 0 || *(Block40Part86**)d != *GetNodeLinkSlot(ptr))
                 {
                     break;
                 }
                 *(Block40Part86**)d = ptr;
             }
-            if (*afdr(*(Block40Part86**)d) == 0)
+            if (*IsNilFlag(*(Block40Part86**)d) == 0)
             {
                 *(Block40Part86**)d = ptr;
             }
@@ -715,13 +715,13 @@ internal partial class Module1
 
     internal unsafe static ViewRef** GetCursorValueSlot(Block8Part25* d)
     {
-        ViewRef** result = afhp(*(Block40Part87**)d);
+        ViewRef** result = NodeValueSlot(*(Block40Part87**)d);
         return result;
     }
 
     /// <summary>
-    /// Frees every node reachable from the head's afil link. Then it points all three head links
-    /// back at the head and zeroes the 64-bit value at aqcr. Freeing must come first, because the
+    /// Frees every node reachable from the head's ParentLink link. Then it points all three head links
+    /// back at the head and zeroes the 64-bit value at SizeSlot. Freeing must come first, because the
     /// walk starts from a link that the next lines overwrite. Afterwards CursorAtBegin and
     /// CursorAtEnd both land on the head and compare equal.
     /// </summary>
@@ -731,15 +731,15 @@ internal partial class Module1
         *GetViewsHeadNodeSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
         *GetViewsLeftmostSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
         *GetViewsRightmostSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
-        *((long*)aqcr((WideBlock69*)d)) = 0L;
+        *((long*)SizeSlot((WideBlock69*)d)) = 0L;
     }
 
     /// <summary>
-    /// Reads the 64-bit value at afhq as an unsigned count.
+    /// Reads the 64-bit value at SizeSlot as an unsigned count.
     /// </summary>
     internal unsafe static ulong GetViewCount(ViewMap* d)
     {
-        ulong result = (ulong)(*((long*)afhq((WideBlock69*)d)));
+        ulong result = (ulong)(*((long*)SizeSlot((WideBlock69*)d)));
         return result;
     }
 
@@ -811,29 +811,29 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Moves to the next larger key. The direction follows FindViewsLowerBound, where the afik link
+    /// Moves to the next larger key. The direction follows FindViewsLowerBound, where the RightLink link
     /// (GetViewsRightSlot) leads to larger keys. A cursor on the head, whose nil flag is set, is
     /// left unchanged.
     /// </summary>
     internal unsafe static EightByteRecord71* AdvanceCursorNode(EightByteRecord71* d)
     {
-        if (*afim(*(Block40Part87**)d) == 0)
+        if (*IsNilFlag(*(Block40Part87**)d) == 0)
         {
             // When a larger-side child exists, the successor is the smallest node in that subtree.
-            if (*afim(*afik(*(Block40Part87**)d)) == 0)
+            if (*IsNilFlag(*RightLink(*(Block40Part87**)d)) == 0)
             {
-                *(Block40Part87**)d = FindViewsSubtreeMinimum(*afik(*(Block40Part87**)d));
+                *(Block40Part87**)d = FindViewsSubtreeMinimum(*RightLink(*(Block40Part87**)d));
             }
             else
             {
-                // Otherwise the loop climbs through the afil link while the cursor is the afik
+                // Otherwise the loop climbs through the ParentLink link while the cursor is the RightLink
                 // child of that node. Stepping from the largest key reaches the nil head, and the
                 // cursor then holds the head.
                 Block40Part87* ptr;
                 while (true)
                 {
-                    ptr = *afil(*(Block40Part87**)d);
-                    if (*afim(ptr) != 0 || *(Block40Part87**)d != *afik(ptr))
+                    ptr = *ParentLink(*(Block40Part87**)d);
+                    if (*IsNilFlag(ptr) != 0 || *(Block40Part87**)d != *RightLink(ptr))
                     {
                         break;
                     }
@@ -1012,7 +1012,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static Block40Part87* FindViewsSubtreeMinimum(Block40Part87* _Pnode)
     {
-        while (*afim(*GetViewsLinkSlot(_Pnode)) == 0)
+        while (*IsNilFlag(*GetViewsLinkSlot(_Pnode)) == 0)
         {
             _Pnode = *GetViewsLinkSlot(_Pnode);
         }
@@ -1057,19 +1057,19 @@ internal partial class Module1
 
     internal unsafe static ViewRef** GetViewValueSlot(Block40Part87* _Pnode)
     {
-        ViewRef** result = afhp(_Pnode);
+        ViewRef** result = NodeValueSlot(_Pnode);
         return result;
     }
 
     internal unsafe static Block40Part87** GetViewsRightSlot(Block40Part87* _Pnode)
     {
-        Block40Part87** result = afik(_Pnode);
+        Block40Part87** result = RightLink(_Pnode);
         return result;
     }
 
     internal unsafe static Block40Part87** GetViewsLeftSlot(Block40Part87* _Pnode)
     {
-        Block40Part87** result = afil(_Pnode);
+        Block40Part87** result = ParentLink(_Pnode);
         return result;
     }
 
@@ -1081,7 +1081,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetViewsIsNilFlag(Block40Part87* _Pnode)
     {
-        sbyte* result = afim(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
 
@@ -1142,7 +1142,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetViewsNodeIsNil(Block40Part87* _Pnode)
     {
-        sbyte* result = afji(_Pnode);
+        sbyte* result = IsNilFlag(_Pnode);
         return result;
     }
 
@@ -1153,13 +1153,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Descends afik links to the largest key under _Pnode.
+    /// Descends RightLink links to the largest key under _Pnode.
     /// </summary>
     internal unsafe static Block40Part87* FindViewsLeftmostNode(Block40Part87* _Pnode)
     {
-        while (*afim(*afik(_Pnode)) == 0)
+        while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
-            _Pnode = *afik(_Pnode);
+            _Pnode = *RightLink(_Pnode);
         }
         Block40Part87* result = _Pnode;
         return result;
@@ -1316,34 +1316,34 @@ internal partial class Module1
 
     /// <summary>
     /// Moves to the next smaller key, which is the reverse of AdvanceCursorNode. From the head it
-    /// goes to the node in the head's afik link. AdvanceViewCursor uses this method, while
+    /// goes to the node in the head's RightLink link. AdvanceViewCursor uses this method, while
     /// IncrementCursor uses AdvanceCursorNode.
     /// </summary>
     internal unsafe static EightByteRecord71* AdvanceViewCursorNode(EightByteRecord71* d)
     {
-        if (*afim(*(Block40Part87**)d) != 0)
+        if (*IsNilFlag(*(Block40Part87**)d) != 0)
         {
-            *(Block40Part87**)d = *afik(*(Block40Part87**)d);
+            *(Block40Part87**)d = *RightLink(*(Block40Part87**)d);
         }
-        else if (*afim(*GetViewsLinkSlot(*(Block40Part87**)d)) == 0)
+        else if (*IsNilFlag(*GetViewsLinkSlot(*(Block40Part87**)d)) == 0)
         {
             *(Block40Part87**)d = FindViewsLeftmostNode(*GetViewsLinkSlot(*(Block40Part87**)d));
         }
         else
         {
-            // The loop climbs through the afil link while the cursor is the offset-0 child of that
+            // The loop climbs through the ParentLink link while the cursor is the offset-0 child of that
             // node. Leaving the smallest key ends on the nil head.
             Block40Part87* ptr;
             while (true)
             {
-                ptr = *afil(*(Block40Part87**)d);
-                if (*afim(ptr) != 0 || *(Block40Part87**)d != *GetViewsLinkSlot(ptr))
+                ptr = *ParentLink(*(Block40Part87**)d);
+                if (*IsNilFlag(ptr) != 0 || *(Block40Part87**)d != *GetViewsLinkSlot(ptr))
                 {
                     break;
                 }
                 *(Block40Part87**)d = ptr;
             }
-            if (*afim(*(Block40Part87**)d) == 0)
+            if (*IsNilFlag(*(Block40Part87**)d) == 0)
             {
                 *(Block40Part87**)d = ptr;
             }
