@@ -111,11 +111,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// After aahl runs, the slot is zeroed, so it never keeps a stale object pointer.
+    /// After ReleaseComSlot runs, the slot is zeroed, so it never keeps a stale object pointer.
     /// </summary>
     internal static unsafe void ReleaseNodeSlot(TreeKeyValue* slot)
     {
-        aahl(slot);
+        ReleaseComSlot(slot);
         *(long*)slot = 0L;
     }
 
@@ -269,7 +269,7 @@ internal partial class Module1
 
     internal static unsafe TreeInsertResult2* EmplaceTreeNode(TreeContainer3* tree, TreeInsertResult2* insertResult, TreeKeyValue** _Keyval)
     {
-        aajt(tree, insertResult, _Keyval);
+        InsertKeyCore(tree, insertResult, _Keyval);
         TreeInsertResult2* result = insertResult;
         return result;
     }
@@ -283,7 +283,7 @@ internal partial class Module1
 
     internal static unsafe TreeContainer3* BindTreeComparator(TreeContainer3* tree, TreeComparator* _Parg)
     {
-        aait((WideBlock27*)tree, _Parg);
+        InitTree((WideBlock27*)tree, _Parg);
         return tree;
     }
 
@@ -444,7 +444,7 @@ internal partial class Module1
 
     internal static unsafe void ResetHeadSentinel(WideBlock27* head)
     {
-        *GetHeadSlot(head) = aajm(head);
+        *GetHeadSlot(head) = BuyHeadNode(head);
     }
 
     internal static unsafe Block40Part45* LocateMinimum(Block40Part45* _Pnode)
@@ -503,13 +503,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Passes false and a default NilTag to aaka. The result is written into insertResult, which is
+    /// Passes false and a default NilTag to InsertNodeAt. The result is written into insertResult, which is
     /// also returned.
     /// </summary>
     internal static unsafe TreeEmplaceResult* InsertValueHint(TreeContainer3* tree, TreeEmplaceResult* insertResult, TreeKeyValue** _Val)
     {
         NilTag tag = new NilTag();
-        aaka(tree, insertResult, false, _Val, tag);
+        InsertNodeAt(tree, insertResult, false, _Val, tag);
         TreeEmplaceResult* result = insertResult;
         return result;
     }
@@ -616,12 +616,12 @@ internal partial class Module1
 
     /// <summary>
     /// Same two-step head setup as the line-style version. The allocator view is handled first,
-    /// then aakk runs on the list view of the same address.
+    /// then InitTreeData runs on the list view of the same address.
     /// </summary>
     internal static unsafe NativeBlock017* InitHeadSentinel(NativeBlock017* baseView, _Zero_then_variadic_args_t zeroTag)
     {
         ReleaseAllocatorBase((TreeNodeAllocator2*)baseView);
-        aakk((SixteenByteRecord45*)baseView);
+        InitTreeData((SixteenByteRecord45*)baseView);
         return baseView;
     }
 
@@ -777,7 +777,7 @@ internal partial class Module1
 
     internal static unsafe Block40Part45* CreateNodeWithKey(TreeContainer3* tree, NilTag tag, TreeKeyValue** _Val)
     {
-        Block40Part45* result = aald((WideBlock27*)tree, ForwardKeySlot(_Val));
+        Block40Part45* result = BuyNode((WideBlock27*)tree, ForwardKeySlot(_Val));
         return result;
     }
 
@@ -901,11 +901,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The slot is zeroed after aamf, so it never keeps a released object pointer.
+    /// The slot is zeroed after ReleaseComSlot, so it never keeps a released object pointer.
     /// </summary>
     internal static unsafe void ReleaseLineNodeSlot(LineTreeKeyValue* slot)
     {
-        aamf(slot);
+        ReleaseComSlot(slot);
         *(long*)slot = 0L;
     }
 
@@ -1045,7 +1045,7 @@ internal partial class Module1
 
     internal static unsafe RecordBlock001* EmplaceLineNode(LineTreeContainer* tree, RecordBlock001* insertResult, LineTreeKeyValue** _Keyval)
     {
-        aaon(tree, insertResult, _Keyval);
+        InsertKeyCore(tree, insertResult, _Keyval);
         RecordBlock001* result = insertResult;
         return result;
     }
@@ -1059,7 +1059,7 @@ internal partial class Module1
 
     internal static unsafe LineTreeContainer* BindLineComparator(LineTreeContainer* tree, LineTreeComparator* _Parg)
     {
-        aann((WideBlock28*)tree, _Parg);
+        InitTree((WideBlock28*)tree, _Parg);
         return tree;
     }
 
@@ -1215,7 +1215,7 @@ internal partial class Module1
 
     internal static unsafe void ResetLineHeadValue(WideBlock28* head)
     {
-        *GetLineHeadSlot(head) = aaog(head);
+        *GetLineHeadSlot(head) = BuyHeadNode(head);
     }
 
     internal static unsafe Block40Part46* FindLineMinNodeAlt(Block40Part46* _Pnode)
@@ -1269,13 +1269,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Passes false and a default NilTag to aaou. The result is written into insertResult, which is
+    /// Passes false and a default NilTag to InsertNodeAt. The result is written into insertResult, which is
     /// also returned.
     /// </summary>
     internal static unsafe LineTreeEmplaceResult* InsertLineValueHint(LineTreeContainer* tree, LineTreeEmplaceResult* insertResult, LineTreeKeyValue** _Val)
     {
         NilTag tag = new NilTag();
-        aaou(tree, insertResult, false, _Val, tag);
+        InsertNodeAt(tree, insertResult, false, _Val, tag);
         LineTreeEmplaceResult* result = insertResult;
         return result;
     }
@@ -1377,13 +1377,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Prepares the line-style head by running aapf on the allocator view and then aape on the list
+    /// Prepares the line-style head by running aapf on the allocator view and then InitTreeData on the list
     /// view of the same memory, in that order.
     /// </summary>
     internal static unsafe NativeBlock018* InitLineHeadSentinel(NativeBlock018* baseView, _Zero_then_variadic_args_t zeroTag)
     {
         aapf((LineTreeNodeAllocator*)baseView);
-        aape((SixteenByteRecord46*)baseView);
+        InitTreeData((SixteenByteRecord46*)baseView);
         return baseView;
     }
 }

@@ -18,7 +18,7 @@ internal partial class Module1
     }
     internal static unsafe void AssignRootSentinel(WideBlock31* self)
     {
-        *(long*)HeadSlotAsLong(self) = (long)aaxv(self);
+        *(long*)HeadSlotAsLong(self) = (long)BuyHeadNode(self);
     }
     internal static unsafe Block40Part49* ResolveNodeHead(Block40Part49* _Pnode)
     {
@@ -68,9 +68,9 @@ internal partial class Module1
     internal static unsafe RecordBlock006* InsertKeyAtIterator(TreeMap* self, RecordBlock006* target, KeyType** _Val)
     {
         NilTag nil = default(NilTag);
-        // The false flag and the empty NilTag are passed unchanged to aayj. target is filled in
+        // The false flag and the empty NilTag are passed unchanged to InsertNodeAt. target is filled in
         // there and returned to the caller.
-        aayj(self, target, false, _Val, nil);
+        InsertNodeAt(self, target, false, _Val, nil);
         RecordBlock006* result = target;
         return result;
     }
@@ -132,9 +132,9 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool KeyLessThan(TreeMap* self, KeyType** _Left, KeyType** _Right)
     {
-        // The ordering comes from aawq applied to the comparison object, which sits at the start
+        // The ordering comes from IsKeyLess applied to the comparison object, which sits at the start
         // of the tree.
-        bool result = aawq(GetCompareFromTree((WideBlock31*)self), _Left, _Right);
+        bool result = IsKeyLess(GetCompareFromTree((WideBlock31*)self), _Left, _Right);
         return result;
     }
     internal static unsafe ValuePair* GetCompareFromTree(WideBlock31* self)
@@ -164,7 +164,7 @@ internal partial class Module1
     internal static unsafe NativeBlock021* InitializeCompressedPair(NativeBlock021* self, _Zero_then_variadic_args_t tag)
     {
         CastToAllocatorBase((AllocatorBase6*)self);
-        aayt((SixteenByteRecord49*)self);
+        InitTreeData((SixteenByteRecord49*)self);
         return self;
     }
     internal static unsafe Block40Part49** LinkPassThrough(Block40Part49** _Arg)
@@ -293,7 +293,7 @@ internal partial class Module1
     }
     internal static unsafe Block40Part49* CreateKeyNode(TreeMap* self, NilTag tag, KeyType** _Val)
     {
-        Block40Part49* result = aazm((WideBlock31*)self, KeyPassThrough(_Val));
+        Block40Part49* result = BuyNode((WideBlock31*)self, KeyPassThrough(_Val));
         return result;
     }
     internal static unsafe NarrowBlock49* IteratorIdentity(NarrowBlock49* _Arg)
@@ -308,7 +308,7 @@ internal partial class Module1
         DestroyNodeLink(aaxa(self), NodeLinkPassThrough(LeftLink(_Pnode)));
         DestroyNodeLink(aaxa(self), NodeLinkPassThrough(ParentLink(_Pnode)));
         DestroyNodeLink(aaxa(self), NodeLinkPassThrough(RightLink(_Pnode)));
-        aawz(aaxa(self), _Pnode, 1UL);
+        FreeNodes(aaxa(self), _Pnode, 1UL);
     }
     internal static unsafe void ConstructKeyAt(AllocatorBase6* self, KeyType** _Ptr, KeyType** _Val)
     {
@@ -413,9 +413,9 @@ internal partial class Module1
     }
     internal static unsafe void ReleaseMacros(MapKeyType* self)
     {
-        // abap runs while the pointer is still in the slot. Zeroing afterwards leaves the holder
+        // ReleaseComSlot runs while the pointer is still in the slot. Zeroing afterwards leaves the holder
         // empty.
-        abap(self);
+        ReleaseComSlot(self);
         *(long*)self = 0L;
     }
     internal static unsafe void AssignMacrosIfNotNull(MapKeyType* self, PRILENOR.Macros* IP)
@@ -557,8 +557,8 @@ internal partial class Module1
     }
     internal static unsafe RecordBlock009* InsertIntoNodeIterator(MapStorage* self, RecordBlock009* target, MapKeyType** _Keyval)
     {
-        // abcx fills target. This method only returns it.
-        abcx(self, target, _Keyval);
+        // InsertKeyCore fills target. This method only returns it.
+        InsertKeyCore(self, target, _Keyval);
         RecordBlock009* result = target;
         return result;
     }
@@ -570,7 +570,7 @@ internal partial class Module1
     }
     internal static unsafe MapStorage* SetMapComparer(MapStorage* self, NodeKeyCompare* _Parg)
     {
-        abbx((WideBlock32*)self, _Parg);
+        InitTree((WideBlock32*)self, _Parg);
         return self;
     }
 
@@ -712,7 +712,7 @@ internal partial class Module1
     }
     internal static unsafe void ResetMapRoot(WideBlock32* self)
     {
-        *(long*)GetMapHeadLink(self) = (long)abcq(self);
+        *(long*)GetMapHeadLink(self) = (long)BuyHeadNode(self);
     }
     internal static unsafe Block40Part50* FindLeftmostFromNode(Block40Part50* _Pnode)
     {
@@ -759,8 +759,8 @@ internal partial class Module1
     internal static unsafe RecordBlock008* InsertAtNodeFromSet(MapStorage* self, RecordBlock008* target, MapKeyType** _Val)
     {
         NilTag nil = default(NilTag);
-        // Same pattern for the map, with the result written into target by abde.
-        abde(self, target, false, _Val, nil);
+        // Same pattern for the map, with the result written into target by InsertNodeAt.
+        InsertNodeAt(self, target, false, _Val, nil);
         RecordBlock008* result = target;
         return result;
     }
@@ -851,7 +851,7 @@ internal partial class Module1
     internal static unsafe NativeBlock022* InitializeNodeList(NativeBlock022* self, _Zero_then_variadic_args_t tag)
     {
         DeallocateMapAllocator((MapAllocator*)self);
-        abdo((SixteenByteRecord50*)self);
+        InitTreeData((SixteenByteRecord50*)self);
         return self;
     }
     internal static unsafe Block40Part50** LinkIdentity(Block40Part50** _Arg)
@@ -975,7 +975,7 @@ internal partial class Module1
     }
     internal static unsafe Block40Part50* CreateMapNode(MapStorage* self, NilTag tag, MapKeyType** _Val)
     {
-        Block40Part50* result = abeh((WideBlock32*)self, KeyIdentity(_Val));
+        Block40Part50* result = BuyNode((WideBlock32*)self, KeyIdentity(_Val));
         return result;
     }
     internal static unsafe NarrowBlock50* MapIteratorPassThrough(NarrowBlock50* _Arg)
@@ -1046,9 +1046,9 @@ internal partial class Module1
     }
     internal static unsafe void ClearSetStorage(SetStorage* self)
     {
-        // The set counterpart of ClearMapStorage: abgc runs first from the current leftmost link,
+        // The set counterpart of ClearMapStorage: EraseSubtree runs first from the current leftmost link,
         // then the links are reset to the head node and the count goes to zero.
-        abgc(self, *GetSetLeftmostLink(self));
+        EraseSubtree(self, *GetSetLeftmostLink(self));
         *GetSetLeftmostLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
         *GetSetRootLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
         *GetSetRightmostLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
@@ -1086,8 +1086,8 @@ internal partial class Module1
     }
     internal static unsafe void ReleaseMatrix(SetKeyType* self)
     {
-        // Same order as ReleaseMacros: abfk first, then the slot is zeroed.
-        abfk(self);
+        // Same order as ReleaseMacros: ReleaseComSlot first, then the slot is zeroed.
+        ReleaseComSlot(self);
         *(long*)self = 0L;
     }
     internal static unsafe void AssignMatrixIfNotNull(SetKeyType* self, PRILENOR.IMatrix* IP)
@@ -1156,7 +1156,7 @@ internal partial class Module1
     }
     internal static unsafe NarrowBlock33* SetIteratorInitNodeList(NarrowBlock33* self, Block40Part33* _Pnode, SixteenByteRecord33* _Plist)
     {
-        abgh((EightByteRecord17*)self, _Pnode, _Plist);
+        InitIterator((EightByteRecord17*)self, _Pnode, _Plist);
         return self;
     }
     internal static unsafe Block40Part33** GetSetRootLinkPointer(WideBlock15* self)
@@ -1176,7 +1176,7 @@ internal partial class Module1
     }
     internal static unsafe void ResetSetHead(WideBlock15* self)
     {
-        abgr(self, *GetSetRootLinkPointer(self));
+        FreeNode(self, *GetSetRootLinkPointer(self));
     }
     internal static unsafe SetKeyType** GetSetKeyValueRef(SetStorage* self, Block40Part33* _Pnode)
     {

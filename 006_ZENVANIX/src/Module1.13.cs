@@ -28,7 +28,7 @@ internal partial class Module1
     {
         // Iterators compare equal by node pointer only. The container is reached through its
         // value-handle view, which is the same address as self.
-        bool num = adcs(AsValueHandle((WideBlock49*)self), _Left, _Right);
+        bool num = IsKeyLess(AsValueHandle((WideBlock49*)self), _Left, _Right);
         return num;
     }
 
@@ -61,13 +61,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The allocator base is set up before adev so that adev sees an initialized allocator at the
+    /// The allocator base is set up before InitTreeData so that InitTreeData sees an initialized allocator at the
     /// same address.
     /// </summary>
     internal static unsafe NativeBlock039* InitializeHeadNode(NativeBlock039* self, _Zero_then_variadic_args_t tag)
     {
         InitializeAllocatorBase((AllocatorBase*)self);
-        adev((agv*)self);
+        InitTreeData((agv*)self);
         return self;
     }
 
@@ -230,7 +230,7 @@ internal partial class Module1
 
     internal static unsafe Block40Part67* EmplaceKey(ContainerHandle* self, NilTag __unnamed000, KeyHandle** _Val)
     {
-        Block40Part67* num = adfo((WideBlock49*)self, PassThroughKey(_Val));
+        Block40Part67* num = BuyNode((WideBlock49*)self, PassThroughKey(_Val));
         return num;
     }
 
@@ -249,7 +249,7 @@ internal partial class Module1
         adeh(addc(self), adeg(LeftLink(_Pnode)));
         adeh(addc(self), adeg(ParentLink(_Pnode)));
         adeh(addc(self), adeg(RightLink(_Pnode)));
-        addb(addc(self), _Pnode, 1ul);
+        FreeNodes(addc(self), _Pnode, 1ul);
     }
 
     internal static unsafe void AllocateKeySlot(AllocatorBase* self, KeyHandle** _Ptr, KeyHandle** source)
@@ -371,12 +371,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// adgr runs before the pointer is zeroed, so it still sees the old interface pointer. Zeroing
+    /// ReleaseComSlot runs before the pointer is zeroed, so it still sees the old interface pointer. Zeroing
     /// afterwards keeps a second reset from acting on a stale pointer.
     /// </summary>
     internal static unsafe void ResetHandle(KeyValueHandle2* self)
     {
-        adgr(self);
+        ReleaseComSlot(self);
         *(long*)self = 0L;
     }
 
@@ -528,7 +528,7 @@ internal partial class Module1
 
     internal static unsafe RecordBlock045* InsertKeyValueResult(TreeHandle2* self, RecordBlock045* result, KeyValueHandle2** _Keyval)
     {
-        adiz(self, result, _Keyval);
+        InsertKeyCore(self, result, _Keyval);
         RecordBlock045* num = result;
         return num;
     }
@@ -546,7 +546,7 @@ internal partial class Module1
 
     internal static unsafe TreeHandle2* SetComparator(TreeHandle2* self, Comparator* _Parg)
     {
-        adhz((WideBlock50*)self, _Parg);
+        InitTree((WideBlock50*)self, _Parg);
         return self;
     }
 
@@ -709,7 +709,7 @@ internal partial class Module1
 
     internal static unsafe void ResetRootLink(WideBlock50* self)
     {
-        *(long*)GetRootLink(self) = (long)adis(self);
+        *(long*)GetRootLink(self) = (long)BuyHeadNode(self);
     }
 
     internal static unsafe Block40Part68* FindMinimumOf(Block40Part68* _Pnode)
@@ -773,7 +773,7 @@ internal partial class Module1
     internal static unsafe RecordBlock044* InsertValue(TreeHandle2* self, RecordBlock044* result, KeyValueHandle2** _Val)
     {
         NilTag tag = default(NilTag);
-        adjg(self, result, false, _Val, tag);
+        InsertNodeAt(self, result, false, _Val, tag);
         RecordBlock044* num = result;
         return num;
     }
@@ -877,12 +877,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The allocator view is prepared before adjq builds the list at the same address.
+    /// The allocator view is prepared before InitTreeData builds the list at the same address.
     /// </summary>
     internal static unsafe NativeBlock040* InitializeListBase(NativeBlock040* self, _Zero_then_variadic_args_t tag)
     {
         ResetNodeAllocator((NodeAllocatorBase*)self);
-        adjq((NodeList*)self);
+        InitTreeData((NodeList*)self);
         return self;
     }
 
@@ -1025,7 +1025,7 @@ internal partial class Module1
 
     internal static unsafe Block40Part68* EmplaceKeyValue(TreeHandle2* self, NilTag __unnamed000, KeyValueHandle2** _Val)
     {
-        Block40Part68* num = adkj((WideBlock50*)self, PassThroughKeyHandle(_Val));
+        Block40Part68* num = BuyNode((WideBlock50*)self, PassThroughKeyHandle(_Val));
         return num;
     }
 
@@ -1145,7 +1145,7 @@ internal partial class Module1
 
     internal static unsafe void ResetSelectionHandle(SelectionHandle* self)
     {
-        adlm(self);
+        ReleaseComSlot(self);
         *(long*)self = 0L;
     }
 
@@ -1279,7 +1279,7 @@ internal partial class Module1
 
     internal static unsafe RecordBlock055* InsertSetValueResult(MapBase* self, RecordBlock055* result, SelectionHandle** _Keyval)
     {
-        adnu(self, result, _Keyval);
+        InsertKeyCore(self, result, _Keyval);
         RecordBlock055* num = result;
         return num;
     }
@@ -1293,7 +1293,7 @@ internal partial class Module1
 
     internal static unsafe MapBase* SetSetComparator(MapBase* self, KeyComparator* _Parg)
     {
-        admu((WideBlock55*)self, _Parg);
+        InitTree((WideBlock55*)self, _Parg);
         return self;
     }
 

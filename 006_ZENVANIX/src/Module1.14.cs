@@ -123,7 +123,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeHead(WideBlock55* _This)
 	{
-		*GetSetRootLink(_This) = adnn(_This);
+		*GetSetRootLink(_This) = BuyHeadNode(_This);
 	}
 
 	internal static unsafe Block40Part73* FirstNode(Block40Part73* _Pnode)
@@ -178,7 +178,7 @@ internal partial class Module1
 	internal static unsafe RecordBlock054* EmplaceAt(MapBase* _This, RecordBlock054* _Result, SelectionHandle** _Val)
 	{
 		NilTag nil = default(NilTag);
-		adob(_This, _Result, false, _Val, nil);
+		InsertNodeAt(_This, _Result, false, _Val, nil);
 		RecordBlock054* result = _Result;
 		return result;
 	}
@@ -282,7 +282,7 @@ internal partial class Module1
 	internal static unsafe NativeBlock045* InitializeBase(NativeBlock045* _This, _Zero_then_variadic_args_t zeroTag)
 	{
 		ValidateAllocator((NodeAllocatorBase2*)_This);
-		adol((SetNodeList*)_This);
+		InitTreeData((SetNodeList*)_This);
 		return _This;
 	}
 
@@ -432,7 +432,7 @@ internal partial class Module1
 
 	internal static unsafe Block40Part73* CreateNodeForValue(MapBase* _This, NilTag nil, SelectionHandle** _Val)
 	{
-		Block40Part73* result = adpe((WideBlock55*)_This, ValueCopy(_Val));
+		Block40Part73* result = BuyNode((WideBlock55*)_This, ValueCopy(_Val));
 		return result;
 	}
 
@@ -557,7 +557,7 @@ internal partial class Module1
 	{
 		// The native release runs before the slot is nulled. A later reset or destroy then cannot
 		// release the same pointer twice.
-		adqg(_This);
+		ReleaseComSlot(_This);
 		*(PRILENOR.Style**)_This = null;
 	}
 
@@ -700,7 +700,7 @@ internal partial class Module1
 
 	internal static unsafe RecordBlock059* InsertInto(StyleTree* _This, RecordBlock059* _Result, NodeValue** _Keyval)
 	{
-		adso(_This, _Result, _Keyval);
+		InsertKeyCore(_This, _Result, _Keyval);
 		RecordBlock059* result = _Result;
 		return result;
 	}
@@ -714,7 +714,7 @@ internal partial class Module1
 
 	internal static unsafe StyleTree* SetComparator(StyleTree* _This, KeyComparatorBase* _Parg)
 	{
-		adro((WideBlock57*)_This, _Parg);
+		InitTree((WideBlock57*)_This, _Parg);
 		return _This;
 	}
 
@@ -862,7 +862,7 @@ internal partial class Module1
 
 	internal static unsafe void ResetHeadNode(WideBlock57* _This)
 	{
-		*GetHeadNodeRef(_This) = adsh(_This);
+		*GetHeadNodeRef(_This) = BuyHeadNode(_This);
 	}
 
 	internal static unsafe Block40Part75* LeftmostOfNode(Block40Part75* _Pnode)
@@ -916,7 +916,7 @@ internal partial class Module1
 	internal static unsafe RecordBlock058* EmplaceHinted(StyleTree* _This, RecordBlock058* _Result, NodeValue** _Val)
 	{
 		NilTag nil = default(NilTag);
-		adsv(_This, _Result, false, _Val, nil);
+		InsertNodeAt(_This, _Result, false, _Val, nil);
 		RecordBlock058* result = _Result;
 		return result;
 	}
@@ -1018,7 +1018,7 @@ internal partial class Module1
 	internal static unsafe NativeBlock047* InitializeRootBase(NativeBlock047* _This, _Zero_then_variadic_args_t zeroTag)
 	{
 		InitializeAllocatorBase((TreeAllocator*)_This);
-		adtf((TreeListBase*)_This);
+		InitTreeData((TreeListBase*)_This);
 		return _This;
 	}
 
@@ -1162,7 +1162,7 @@ internal partial class Module1
 
 	internal static unsafe Block40Part75* CreateNodeForKey(StyleTree* _This, NilTag nil, NodeValue** _Val)
 	{
-		Block40Part75* result = adty((WideBlock57*)_This, ValueRefCopy(_Val));
+		Block40Part75* result = BuyNode((WideBlock57*)_This, ValueRefCopy(_Val));
 		return result;
 	}
 
@@ -1217,14 +1217,14 @@ internal partial class Module1
 
 	internal static unsafe bool StylesIteratorNotEquals(Block8Part14* _This, Block8Part14* _Right)
 	{
-		int v = (!advg(_This, _Right)) ? 1 : 0;
+		int v = (!IteratorEquals(_This, _Right)) ? 1 : 0;
 		bool result = v != 0;
 		return result;
 	}
 
 	internal static unsafe Block8Part14* NormalizeStylesIterator(Block8Part14* _This)
 	{
-		advf((EightByteRecord60*)_This);
+		StepNext((EightByteRecord60*)_This);
 		Block8Part14* result = _This;
 		return result;
 	}
@@ -1241,7 +1241,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearStylesTree(StylesContainer* _This)
 	{
-		advt(_This, *HeadParentLink(_This));
+		EraseSubtree(_This, *HeadParentLink(_This));
 		*HeadParentLink(_This) = *HeadSlot((WideBlock58*)_This);
 		*HeadLeftLink(_This) = *HeadSlot((WideBlock58*)_This);
 		*HeadRightLink(_This) = *HeadSlot((WideBlock58*)_This);
@@ -1256,7 +1256,7 @@ internal partial class Module1
 
 	internal static unsafe Block8Part14* BeginStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
-		advh(_Result, *HeadSlot((WideBlock58*)_This), advl((WideBlock58*)_This));
+		InitIterator(_Result, *HeadSlot((WideBlock58*)_This), advl((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}
@@ -1264,7 +1264,7 @@ internal partial class Module1
 	internal static unsafe Block8Part14* EndStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
 		// The end position is taken from the link written in ClearStylesTree.
-		advh(_Result, *HeadLeftLink(_This), advl((WideBlock58*)_This));
+		InitIterator(_Result, *HeadLeftLink(_This), advl((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}
@@ -1284,7 +1284,7 @@ internal partial class Module1
 	internal static unsafe void ResetStyles(StylesHolder* _This)
 	{
 		// The native release runs before nulling, so the same pointer is not released twice.
-		advb(_This);
+		ReleaseComSlot(_This);
 		*(PRILENOR.Styles**)_This = null;
 	}
 

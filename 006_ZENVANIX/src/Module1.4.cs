@@ -31,13 +31,13 @@ internal unsafe partial class Module1
     internal static unsafe Block40Part05 *AllocateNodeStorage(NodeAllocator6 *d, ulong _Count) => (Block40Part05*)veb(_Count, 40uL, true);
 
     /// <summary>
-    /// Inserts through wim with the flag set to false and returns the result record e that the
+    /// Inserts through InsertNodeAt with the flag set to false and returns the result record e that the
     /// caller supplied, so the caller owns its storage.
     /// </summary>
     internal static unsafe InsertResult3 *InsertHinted(MapBase2 *d, InsertResult3 *e, NativeBuffer32G **_Val)
     {
         NilTag _Voidtypetag = default(NilTag);
-        wim(d, e, false, _Val, _Voidtypetag);
+        InsertNodeAt(d, e, false, _Val, _Voidtypetag);
         return e;
     }
 
@@ -105,7 +105,7 @@ internal unsafe partial class Module1
     internal static unsafe NativeRecord052 *InitPairSecond(NativeRecord052 *d, _Zero_then_variadic_args_t A_0)
     {
         GetAllocatorBase((AllocatorBase4*)d);
-        wiw((SixteenByteRecord05*)d);
+        InitTreeData((SixteenByteRecord05*)d);
         return d;
     }
 
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong ReturnMaxNodeCount(NodeAllocator6 *d) => 461168601842738790uL;
 
-    internal static unsafe Block40Part05 *CreateNodeForValue(MapBase2 *d, NilTag _Param_1, NativeBuffer32G **_Val) => wjp((MapHead*)d, PassValueRef(_Val));
+    internal static unsafe Block40Part05 *CreateNodeForValue(MapBase2 *d, NilTag _Param_1, NativeBuffer32G **_Val) => BuyNode((MapHead*)d, PassValueRef(_Val));
 
     internal static unsafe NarrowBlock05 *PassIteratorLink(NarrowBlock05 *_Arg) => _Arg;
 
@@ -286,12 +286,12 @@ internal unsafe partial class Module1
     internal static unsafe PRILENOR.ICamera *GetCameraHandle(ValueHandle *d) => *(PRILENOR.ICamera**)d;
 
     /// <summary>
-    /// wkr is called first, while the slot still holds the pointer. The slot is then zeroed so that
+    /// ReleaseComSlot is called first, while the slot still holds the pointer. The slot is then zeroed so that
     /// a second release or a read sees null instead of a stale pointer.
     /// </summary>
     internal static unsafe void ReleaseCamera(ValueHandle *d)
     {
-        wkr(d);
+        ReleaseComSlot(d);
         *(long*)d = 0L;
     }
 
@@ -395,7 +395,7 @@ internal unsafe partial class Module1
 
     internal static unsafe SetInsertTarget *InsertIntoSet(SetBase *d, SetInsertTarget *pLeftnode, ValueHandle **_Keyval)
     {
-        wmz(d, pLeftnode, _Keyval);
+        EqualRange(d, pLeftnode, _Keyval);
         return pLeftnode;
     }
 
@@ -407,7 +407,7 @@ internal unsafe partial class Module1
 
     internal static unsafe SetBase *AssignSetComparer(SetBase *d, SetComparer2 *_Parg)
     {
-        wlz((WideBlock04*)d, _Parg);
+        InitTree((WideBlock04*)d, _Parg);
         return d;
     }
 
@@ -480,7 +480,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void DeallocateSetNodeBlock(SetNodeAllocator *d, Block40Part22 *_Ptr, ulong _Count) => vec(_Ptr, _Count, 40uL);
 
-    internal static unsafe void ResetSetRoot(WideBlock04 *d) => *GetRootLinkPtr(d) = wms(d);
+    internal static unsafe void ResetSetRoot(WideBlock04 *d) => *GetRootLinkPtr(d) = BuyHeadNode(d);
 
     internal static unsafe Block40Part22 *ForwardSubtreeMin(Block40Part22 *_Pnode) => FindSubtreeMin(_Pnode);
 
@@ -504,7 +504,7 @@ internal unsafe partial class Module1
     internal static unsafe SetInsertResult *InsertSetHinted(SetBase *d, SetInsertResult *e, ValueHandle **_Val)
     {
         NilTag _Voidtypetag = default(NilTag);
-        wng(d, e, false, _Val, _Voidtypetag);
+        InsertNodeAt(d, e, false, _Val, _Voidtypetag);
         return e;
     }
 
@@ -563,7 +563,7 @@ internal unsafe partial class Module1
     internal static unsafe NativeRecord222 *InitListHead(NativeRecord222 *d, _Zero_then_variadic_args_t A_0)
     {
         InitSetAllocatorHead((SetAllocatorBase*)d);
-        wnq((SixteenByteRecord22*)d);
+        InitTreeData((SixteenByteRecord22*)d);
         return d;
     }
 
@@ -656,7 +656,7 @@ internal unsafe partial class Module1
 
     internal static unsafe ulong ReturnMaxSetNodeCount(SetNodeAllocator *d) => 461168601842738790uL;
 
-    internal static unsafe Block40Part22 *CreateSetNodeForKey(SetBase *d, NilTag _Param_1, ValueHandle **_Val) => woj((WideBlock04*)d, ForwardKeyHandle(_Val));
+    internal static unsafe Block40Part22 *CreateSetNodeForKey(SetBase *d, NilTag _Param_1, ValueHandle **_Val) => BuyNode((WideBlock04*)d, ForwardKeyHandle(_Val));
 
     internal static unsafe NarrowBlock22 *PassSetIterator(NarrowBlock22 *_Arg) => _Arg;
 
@@ -728,12 +728,12 @@ internal unsafe partial class Module1
     internal static unsafe PRILENOR.CommandBar *GetCommandBarHandle(NativeBuffer32H *d) => *(PRILENOR.CommandBar**)d;
 
     /// <summary>
-    /// Calls wpl while the pointer is still stored, then zeroes the slot so the bar cannot be
+    /// Calls ReleaseComSlot while the pointer is still stored, then zeroes the slot so the bar cannot be
     /// released twice through it.
     /// </summary>
     internal static unsafe void ReleaseCommandBar(NativeBuffer32H *d)
     {
-        wpl(d);
+        ReleaseComSlot(d);
         *(long*)d = 0L;
     }
 
@@ -795,7 +795,7 @@ internal unsafe partial class Module1
 
     internal static unsafe MapComparer *GetMapNodeAllocator(MapHead2 *d) => wqk((NativeBlock068*)d);
 
-    internal static unsafe void ClearMapNodes(MapHead2 *d) => wqs(d, *GetMapRootLink(d));
+    internal static unsafe void ClearMapNodes(MapHead2 *d) => EraseTreeAndHead(d, *GetMapRootLink(d));
 
     internal static unsafe NativeBuffer32H **GetMapNodeValue(MapContainer *d, Block40Part06 *_Pnode) => wqz(d, NodeValueSlot(_Pnode));
 
@@ -817,26 +817,26 @@ internal unsafe partial class Module1
             DestroyMapSubtree(d, *RightLink(copy));
             copy = *LeftLink(copy);
             wrs(wqr((MapHead2*)d), wrr(NodeValueSlot(_Rootnode)));
-            wqq(wqr((MapHead2*)d), _Rootnode, 1uL);
+            FreeNodes(wqr((MapHead2*)d), _Rootnode, 1uL);
             _Rootnode = copy;
         }
     }
 
     internal static unsafe MapInsertResult *InsertIntoMap(MapContainer *d, MapInsertResult *pLeftnode, NativeBuffer32H **_Keyval)
     {
-        wrt(d, pLeftnode, _Keyval);
+        EqualRange(d, pLeftnode, _Keyval);
         return pLeftnode;
     }
 
     internal static unsafe NarrowBlock06 *FindMapIterator(MapContainer *d, NarrowBlock06 *e, NativeBuffer32H **_Keyval)
     {
-        InitMapIterator(e, wru(d, _Keyval), GetMapHeadBase((MapHead2*)d));
+        InitMapIterator(e, FindNode(d, _Keyval), GetMapHeadBase((MapHead2*)d));
         return e;
     }
 
     internal static unsafe MapContainer *AssignMapComparer(MapContainer *d, MapComparer *_Parg)
     {
-        wqt((MapHead2*)d, _Parg);
+        InitTree((MapHead2*)d, _Parg);
         return d;
     }
 

@@ -24,7 +24,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CompareKeys(NativeInterop.tq* _this, tn** _Left, tn** _Right)
 	{
-		bool _Result = zfn(AsValueHead((NativeInterop.WideBlock12*)_this), _Left, _Right);
+		bool _Result = IsKeyLess(AsValueHead((NativeInterop.WideBlock12*)_this), _Left, _Right);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.tv* AsValueHead(NativeInterop.WideBlock12* _this)
@@ -53,7 +53,7 @@ internal partial class Module1
 	internal unsafe static NativeInterop.NativeBlock002* ResetHeadState(NativeInterop.NativeBlock002* _Result, NativeInterop._Zero_then_variadic_args_t __unnamed000)
 	{
 		ClearNodeHead((NativeInterop.tz*)_Result);
-		zhq((NativeInterop.SixteenByteRecord30*)_Result);
+		InitTreeData((NativeInterop.SixteenByteRecord30*)_Result);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part30** ForwardConstNodeRef(NativeInterop.Block40Part30** _Arg)
@@ -195,7 +195,7 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part30* EmplaceNodeValue(NativeInterop.tq* _this, NativeInterop.NilTag __unnamed000, tn** _Val)
 	{
-		NativeInterop.Block40Part30* _Result = zij((NativeInterop.WideBlock12*)_this, ForwardTnSlot(_Val));
+		NativeInterop.Block40Part30* _Result = BuyNode((NativeInterop.WideBlock12*)_this, ForwardTnSlot(_Val));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock30* ForwardIteratorPtr(NativeInterop.NarrowBlock30* _Arg)
@@ -205,14 +205,14 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// Same pattern for the other node type. The three link slots go through DeallocateNode, whose
-	/// release step is empty, and then zfw frees one node.
+	/// release step is empty, and then FreeNodes frees one node.
 	/// </summary>
 	internal unsafe static void DestroySubtree(NativeInterop.WideBlock12* _this, NativeInterop.Block40Part30* _Pnode)
 	{
 		DeallocateNode(zfx(_this), ForwardNodeRef(LeftLink(_Pnode)));
 		DeallocateNode(zfx(_this), ForwardNodeRef(ParentLink(_Pnode)));
 		DeallocateNode(zfx(_this), ForwardNodeRef(RightLink(_Pnode)));
-		zfw(zfx(_this), _Pnode, 1UL);
+		FreeNodes(zfx(_this), _Pnode, 1UL);
 	}
 	internal unsafe static void ConstructNodeValue(NativeInterop.tz* _this, tn** _Ptr, tn** _Rx)
 	{
@@ -325,9 +325,9 @@ internal partial class Module1
 	}
 	internal unsafe static void ResetIterator(su* _this)
 	{
-		// zjl runs while the slot still holds the old pointer. The slot is zeroed afterwards, so
+		// ReleaseComSlot runs while the slot still holds the old pointer. The slot is zeroed afterwards, so
 		// later reads through GetIteratorPointer return null.
-		zjl(_this);
+		ReleaseComSlot(_this);
 		*(long*)_this = 0;
 	}
 	internal unsafe static void SetIteratorIfNonNull(su* _this, PRILENOR.ITableEntryIterator* IP)
@@ -467,7 +467,7 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.um* InsertKeyValue(NativeInterop.ug* _this, NativeInterop.um* _S, su** _Keyval)
 	{
-		zlt(_this, _S, _Keyval);
+		InsertKeyCore(_this, _S, _Keyval);
 		NativeInterop.um* _Result = _S;
 		return _Result;
 	}
@@ -479,7 +479,7 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.ug* AssignAllocator(NativeInterop.ug* _this, NativeInterop.ul* _Parg)
 	{
-		zkt((NativeInterop.WideBlock20*)_this, _Parg);
+		InitTree((NativeInterop.WideBlock20*)_this, _Parg);
 		return _this;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -621,7 +621,7 @@ internal partial class Module1
 	}
 	internal unsafe static void SetRootFromHead(NativeInterop.WideBlock20* _this)
 	{
-		*GetRootSlot(_this) = zlm(_this);
+		*GetRootSlot(_this) = BuyHeadNode(_this);
 	}
 	/// <summary>
 	/// FindSubtreeMin follows the offset-0 link and FindSubtreeMinAlt follows RightLink, so they can
@@ -668,13 +668,13 @@ internal partial class Module1
 		return _Result;
 	}
 	/// <summary>
-	/// Passes false and a default tag to zma, which fills _S; the same _S is returned.
+	/// Passes false and a default tag to InsertNodeAt, which fills _S; the same _S is returned.
 	/// </summary>
 	internal unsafe static NativeInterop.us* InsertUniqueKey(NativeInterop.ug* _this, NativeInterop.us* _S, su** _Val)
 	{
 		NativeInterop.us* _Result;
 		NativeInterop.NilTag _Tag = default;
-		zma(_this, _S, false, _Val, _Tag);
+		InsertNodeAt(_this, _S, false, _Val, _Tag);
 		_Result = _S;
 		return _Result;
 	}
@@ -763,7 +763,7 @@ internal partial class Module1
 	internal unsafe static NativeInterop.NativeBlock010* ResetListHead(NativeInterop.NativeBlock010* _Result, NativeInterop._Zero_then_variadic_args_t __unnamed000)
 	{
 		ResetListState((NativeInterop.up*)_Result);
-		zmk((NativeInterop.SixteenByteRecord38*)_Result);
+		InitTreeData((NativeInterop.SixteenByteRecord38*)_Result);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** ForwardSlotArg(NativeInterop.Block40Part38** _Arg)
@@ -894,7 +894,7 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part38* EmplaceKeyValue(NativeInterop.ug* _this, NativeInterop.NilTag __unnamed000, su** _Val)
 	{
-		NativeInterop.Block40Part38* _Result = znd((NativeInterop.WideBlock20*)_this, ForwardKeyArg(_Val));
+		NativeInterop.Block40Part38* _Result = BuyNode((NativeInterop.WideBlock20*)_this, ForwardKeyArg(_Val));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock38* ForwardListNodeAlt(NativeInterop.NarrowBlock38* _Arg)
@@ -1018,8 +1018,8 @@ internal partial class Module1
 	}
 	internal unsafe static void ResetUndoIterator(uu* _this)
 	{
-		// Same order for undo sink slots: zof sees the old pointer, then the slot is cleared.
-		zof(_this);
+		// Same order for undo sink slots: ReleaseComSlot sees the old pointer, then the slot is cleared.
+		ReleaseComSlot(_this);
 		*(long*)_this = 0;
 	}
 	internal unsafe static void SetUndoIteratorIfNonNull(uu* _this, PRILENOR.IUndoNotifySink* IP)
@@ -1147,19 +1147,19 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.ve* InsertUndoKeyValue(NativeInterop.uy* _this, NativeInterop.ve* _S, uu** _Keyval)
 	{
-		zqn(_this, _S, _Keyval);
+		InsertKeyCore(_this, _S, _Keyval);
 		NativeInterop.ve* _Result = _S;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock40* FindUndoKeyNode(NativeInterop.uy* _this, NativeInterop.NarrowBlock40* _S, uu** _Keyval)
 	{
-		InitUndoNodeIterator(_S, zqo(_this, _Keyval), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
+		InitUndoNodeIterator(_S, FindNode(_this, _Keyval), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
 		NativeInterop.NarrowBlock40* _Result = _S;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.uy* AssignUndoAllocator(NativeInterop.uy* _this, NativeInterop.vd* _Parg)
 	{
-		zpn((NativeInterop.WideBlock22*)_this, _Parg);
+		InitTree((NativeInterop.WideBlock22*)_this, _Parg);
 		return _this;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1207,7 +1207,7 @@ internal partial class Module1
 	}
 	internal unsafe static void FreeUndoNodes(NativeInterop.vh* _this, NativeInterop.Block40Part40* _Ptr, ulong _Count)
 	{
-		zpw((NativeInterop.vi*)_this, _Ptr, _Count);
+		FreeNodes((NativeInterop.vi*)_this, _Ptr, _Count);
 	}
 	internal unsafe static NativeInterop.Block40Part40** AsUndoRootSlot(NativeInterop.WideBlock22* _this)
 	{

@@ -13,26 +13,26 @@ internal unsafe partial class Module1
     internal static Block40Part86** RightLink(Block40Part86* n) => RbSlot(n, RbRightOff);
     internal static Block40Part86** ParentLink(Block40Part86* n) => RbSlot(n, RbParentOff);
     internal static sbyte* IsNilFlag(Block40Part86* n) => RbFlag(n, RbNilOff);
-    internal static void afdv(WideBlock68* d, KeyComparer3* _Parg) => RbInitTree(d);
-    internal static Block40Part86* afeo(WideBlock68* d) => (Block40Part86*)RbBuyHead();
-    internal static void afev(ViewContainer* d, RecordBlock081* e, ViewHandle** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => CompareKeysInMap(d, (ViewHandle**)a, (ViewHandle**)b));
-    internal static void affc(ViewContainer* d, RecordBlock080* e, bool _Leftish, ViewHandle** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => CompareKeysInMap(d, (ViewHandle**)a, (ViewHandle**)b));
-    internal static void affm(TreeHead2* d) => RbZero(d);
-    internal static Block40Part86* afgf(WideBlock68* d, ViewHandle** _Val) => (Block40Part86*)RbBuyNode(d, _Val);
+    internal static void InitTree(WideBlock68* d, KeyComparer3* _Parg) => RbInitTree(d);
+    internal static Block40Part86* BuyHeadNode(WideBlock68* d) => (Block40Part86*)RbBuyHead();
+    internal static void EqualRange(ViewContainer* d, RecordBlock081* e, ViewHandle** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => CompareKeysInMap(d, (ViewHandle**)a, (ViewHandle**)b));
+    internal static void InsertNodeAt(ViewContainer* d, RecordBlock080* e, bool _Leftish, ViewHandle** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => CompareKeysInMap(d, (ViewHandle**)a, (ViewHandle**)b));
+    internal static void InitTreeData(TreeHead2* d) => RbZero(d);
+    internal static Block40Part86* BuyNode(WideBlock68* d, ViewHandle** _Val) => (Block40Part86*)RbBuyNode(d, _Val);
 
     // Program.cs: the views map (ViewMap, nodes Block40Part87).
-    internal static void afhi(ViewRef* d) => RbReleaseSlot(d);
+    internal static void ReleaseComSlot(ViewRef* d) => RbReleaseSlot(d);
     internal static ViewRef** NodeValueSlot(Block40Part87* n) => RbValue<ViewRef>(n);
     internal static long* SizeSlot(WideBlock69* d) => RbSize(d);
     internal static Block40Part87** RightLink(Block40Part87* n) => RbSlot(n, RbRightOff);
     internal static Block40Part87** ParentLink(Block40Part87* n) => RbSlot(n, RbParentOff);
     internal static sbyte* IsNilFlag(Block40Part87* n) => RbFlag(n, RbNilOff);
-    internal static void afiq(WideBlock69* d, ViewComparer* _Parg) => RbInitTree(d);
-    internal static Block40Part87* afjj(WideBlock69* d) => (Block40Part87*)RbBuyHead();
-    internal static void afjq(ViewMap* d, RecordBlock083* e, ViewRef** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => CompareViewKeysInMap(d, (ViewRef**)a, (ViewRef**)b));
-    internal static void afjx(ViewMap* d, RecordBlock082* e, bool _Leftish, ViewRef** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => CompareViewKeysInMap(d, (ViewRef**)a, (ViewRef**)b));
-    internal static void afkh(ViewHead* d) => RbZero(d);
-    internal static Block40Part87* afla(WideBlock69* d, ViewRef** _Val) => (Block40Part87*)RbBuyNode(d, _Val);
+    internal static void InitTree(WideBlock69* d, ViewComparer* _Parg) => RbInitTree(d);
+    internal static Block40Part87* BuyHeadNode(WideBlock69* d) => (Block40Part87*)RbBuyHead();
+    internal static void EqualRange(ViewMap* d, RecordBlock083* e, ViewRef** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => CompareViewKeysInMap(d, (ViewRef**)a, (ViewRef**)b));
+    internal static void InsertNodeAt(ViewMap* d, RecordBlock082* e, bool _Leftish, ViewRef** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => CompareViewKeysInMap(d, (ViewRef**)a, (ViewRef**)b));
+    internal static void InitTreeData(ViewHead* d) => RbZero(d);
+    internal static Block40Part87* BuyNode(WideBlock69* d, ViewRef** _Val) => (Block40Part87*)RbBuyNode(d, _Val);
 
     // Node storage: count blocks of size bytes.
     internal static void* AllocateElements(ulong _Count, ulong _Size, bool _Try) => veb(_Count, _Size, _Try);
@@ -125,30 +125,30 @@ internal unsafe partial class Module1
     internal static Block40Part05** RightLink(Block40Part05* n) => RbSlot(n, RbRightOff);
     internal static Block40Part05** ParentLink(Block40Part05* n) => RbSlot(n, RbParentOff);
     internal static sbyte* IsNilFlag(Block40Part05* n) => RbFlag(n, RbNilOff);
-    internal static void wim(MapBase2* d, InsertResult3* e, bool _Leftish, NativeBuffer32G** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => KeyLess(d, (NativeBuffer32G**)a, (NativeBuffer32G**)b));
-    internal static void wiw(SixteenByteRecord05* d) => RbZero(d);
-    internal static Block40Part05* wjp(MapHead* d, NativeBuffer32G** _Val) => (Block40Part05*)RbBuyNode(d, _Val);
+    internal static void InsertNodeAt(MapBase2* d, InsertResult3* e, bool _Leftish, NativeBuffer32G** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => KeyLess(d, (NativeBuffer32G**)a, (NativeBuffer32G**)b));
+    internal static void InitTreeData(SixteenByteRecord05* d) => RbZero(d);
+    internal static Block40Part05* BuyNode(MapHead* d, NativeBuffer32G** _Val) => (Block40Part05*)RbBuyNode(d, _Val);
 
     // Module1.4.cs: the camera set (SetBase, nodes Block40Part22).
     internal static long* SizeSlot(WideBlock04* d) => RbSize(d);
-    internal static void wkr(ValueHandle* d) => RbReleaseSlot(d);
+    internal static void ReleaseComSlot(ValueHandle* d) => RbReleaseSlot(d);
     internal static ValueHandle** NodeValueSlot(Block40Part22* n) => RbValue<ValueHandle>(n);
     internal static Block40Part22** RightLink(Block40Part22* n) => RbSlot(n, RbRightOff);
     internal static Block40Part22** ParentLink(Block40Part22* n) => RbSlot(n, RbParentOff);
     internal static sbyte* IsNilFlag(Block40Part22* n) => RbFlag(n, RbNilOff);
     internal static sbyte* ColorFlag(Block40Part22* n) => RbFlag(n, RbColorOff);
-    internal static void wlz(WideBlock04* d, SetComparer2* _Parg) => RbInitTree(d);
-    internal static Block40Part22* wms(WideBlock04* d) => (Block40Part22*)RbBuyHead();
-    internal static void wmz(SetBase* d, SetInsertTarget* e, ValueHandle** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => SetKeyLess(d, (ValueHandle**)a, (ValueHandle**)b));
-    internal static void wng(SetBase* d, SetInsertResult* e, bool _Leftish, ValueHandle** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => SetKeyLess(d, (ValueHandle**)a, (ValueHandle**)b));
-    internal static void wnq(SixteenByteRecord22* d) => RbZero(d);
-    internal static Block40Part22* woj(WideBlock04* d, ValueHandle** _Val) => (Block40Part22*)RbBuyNode(d, _Val);
+    internal static void InitTree(WideBlock04* d, SetComparer2* _Parg) => RbInitTree(d);
+    internal static Block40Part22* BuyHeadNode(WideBlock04* d) => (Block40Part22*)RbBuyHead();
+    internal static void EqualRange(SetBase* d, SetInsertTarget* e, ValueHandle** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => SetKeyLess(d, (ValueHandle**)a, (ValueHandle**)b));
+    internal static void InsertNodeAt(SetBase* d, SetInsertResult* e, bool _Leftish, ValueHandle** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => SetKeyLess(d, (ValueHandle**)a, (ValueHandle**)b));
+    internal static void InitTreeData(SixteenByteRecord22* d) => RbZero(d);
+    internal static Block40Part22* BuyNode(WideBlock04* d, ValueHandle** _Val) => (Block40Part22*)RbBuyNode(d, _Val);
 
     // Module1.4.cs: the command bar map (MapContainer/MapHead2, nodes Block40Part06).
     // DestroyMapSubtree recurses on RightLink and loops on LeftLink; ClearMapTree erases from ParentLink, the root.
     internal static long* SizeSlot(MapHead2* d) => RbSize(d);
     internal static Block40Part06** HeadSlot(MapHead2* d) => RbHeadOf<Block40Part06>(d);
-    internal static void wpl(NativeBuffer32H* d) => RbReleaseSlot(d);
+    internal static void ReleaseComSlot(NativeBuffer32H* d) => RbReleaseSlot(d);
     internal static NativeBuffer32H** NodeValueSlot(Block40Part06* n) => RbValue<NativeBuffer32H>(n);
     internal static MapComparer* wqk(NativeBlock068* d) => (MapComparer*)d;
     internal static SixteenByteRecord06* wql(NativeRecord06* d) => (SixteenByteRecord06*)d;
@@ -158,14 +158,14 @@ internal unsafe partial class Module1
     internal static sbyte* IsNilFlag(Block40Part06* n) => RbFlag(n, RbNilOff);
     internal static Block40Part06** LeftLink(Block40Part06* n) => RbSlot(n, RbLeftOff);
     internal static MapHead2* wqr(MapHead2* d) => d;
-    internal static void wqq(MapHead2* _Al, Block40Part06* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
-    internal static void wqs(MapHead2* d, Block40Part06* head) => RbEraseHead((byte*)head);
-    internal static void wqt(MapHead2* d, MapComparer* _Parg) => RbInitTree(d);
+    internal static void FreeNodes(MapHead2* _Al, Block40Part06* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
+    internal static void EraseTreeAndHead(MapHead2* d, Block40Part06* head) => RbEraseHead((byte*)head);
+    internal static void InitTree(MapHead2* d, MapComparer* _Parg) => RbInitTree(d);
     internal static NativeBuffer32H** wqz(MapContainer* d, NativeBuffer32H** _Val) => _Val;
     internal static NativeBuffer32H** wrr(NativeBuffer32H** _Val) => _Val;
     internal static void wrs(MapHead2* _Al, NativeBuffer32H** _Ptr) { }
-    internal static void wrt(MapContainer* d, MapInsertResult* e, NativeBuffer32H** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
-    internal static Block40Part06* wru(MapContainer* d, NativeBuffer32H** _Keyval) => (Block40Part06*)RbFind(d, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
+    internal static void EqualRange(MapContainer* d, MapInsertResult* e, NativeBuffer32H** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
+    internal static Block40Part06* FindNode(MapContainer* d, NativeBuffer32H** _Keyval) => (Block40Part06*)RbFind(d, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
 
     // Module1.5.cs: the drawing set (DrawingTree, nodes Block40Part26).
     internal static Block40Part26* BuyNode(WideBlock08* d, DrawingHandle** _Val) => (Block40Part26*)RbBuyNode(d, _Val);

@@ -5,50 +5,50 @@ internal partial class Module1
 {
 	// Block40Part30: the walk descends RightLink (right), takes MinNode (leftmost), climbs ParentLink (parent).
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool zfn(tv* _this, tn** _Left, tn** _Right) => RbIsLess(null, _Left, _Right);
+	internal static unsafe bool IsKeyLess(tv* _this, tn** _Left, tn** _Right) => RbIsLess(null, _Left, _Right);
 	internal static unsafe Block40Part30** LeftLink(Block40Part30* _Pnode) => RbSlot(_Pnode, RbLeftOff);
 	internal static unsafe Block40Part30** ParentLink(Block40Part30* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* IsNilFlag(Block40Part30* _Pnode) => RbFlag(_Pnode, RbNilOff);
-	internal static unsafe void zfw(tz* _Al, Block40Part30* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
+	internal static unsafe void FreeNodes(tz* _Al, Block40Part30* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
 	internal static unsafe tz* zfx(WideBlock12* _this) => (tz*)_this;
 	internal static unsafe Block40Part30** RightLink(Block40Part30* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part30* MinNode(Block40Part30* _Pnode) => (Block40Part30*)RbMin((byte*)_Pnode);
-	internal static unsafe void zhq(SixteenByteRecord30* _this) => RbZero(_this);
-	internal static unsafe Block40Part30* zij(WideBlock12* _this, tn** _Val) => (Block40Part30*)RbBuyNode(_this, _Val);
+	internal static unsafe void InitTreeData(SixteenByteRecord30* _this) => RbZero(_this);
+	internal static unsafe Block40Part30* BuyNode(WideBlock12* _this, tn** _Val) => (Block40Part30*)RbBuyNode(_this, _Val);
 
 	// Block40Part38: RightLink is the right link, ParentLink the parent, offset 0 the left.
-	internal static unsafe void zjl(su* _this) => RbReleaseSlot(_this);
+	internal static unsafe void ReleaseComSlot(su* _this) => RbReleaseSlot(_this);
 	internal static unsafe su** NodeValueSlot(Block40Part38* _Pnode) => RbValue<su>(_Pnode);
 	internal static unsafe long* SizeSlot(WideBlock20* _this) => RbSize(_this);
 	internal static unsafe Block40Part38** RightLink(Block40Part38* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part38** ParentLink(Block40Part38* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* IsNilFlag(Block40Part38* _Pnode) => RbFlag(_Pnode, RbNilOff);
-	internal static unsafe void zkt(WideBlock20* _this, ul* _Parg) => RbInitTree(_this);
+	internal static unsafe void InitTree(WideBlock20* _this, ul* _Parg) => RbInitTree(_this);
 	internal static unsafe sbyte* ColorFlag(Block40Part38* _Pnode) => RbFlag(_Pnode, RbColorOff);
-	internal static unsafe Block40Part38* zlm(WideBlock20* _this) => (Block40Part38*)RbBuyHead();
-	internal static unsafe void zlt(ug* _this, um* _S, su** _Keyval) => RbInsert(_this, _S, false, _Keyval, null);
-	internal static unsafe void zma(ug* _this, us* _S, [MarshalAs(UnmanagedType.U1)] bool _Leftish, su** _Val, NilTag _Tag) => RbInsert(_this, _S, false, _Val, null);
-	internal static unsafe void zmk(SixteenByteRecord38* _this) => RbZero(_this);
-	internal static unsafe Block40Part38* znd(WideBlock20* _this, su** _Val) => (Block40Part38*)RbBuyNode(_this, _Val);
+	internal static unsafe Block40Part38* BuyHeadNode(WideBlock20* _this) => (Block40Part38*)RbBuyHead();
+	internal static unsafe void InsertKeyCore(ug* _this, um* _S, su** _Keyval) => RbInsert(_this, _S, false, _Keyval, null);
+	internal static unsafe void InsertNodeAt(ug* _this, us* _S, [MarshalAs(UnmanagedType.U1)] bool _Leftish, su** _Val, NilTag _Tag) => RbInsert(_this, _S, false, _Val, null);
+	internal static unsafe void InitTreeData(SixteenByteRecord38* _this) => RbZero(_this);
+	internal static unsafe Block40Part38* BuyNode(WideBlock20* _this, su** _Val) => (Block40Part38*)RbBuyNode(_this, _Val);
 	internal static unsafe NativeBlock002* apqd(NativeBlock092* _this) => (NativeBlock002*)_this;
 
 	// Block40Part40 (undo sinks): RightLink right, ParentLink parent, LeftLink left.
-	internal static unsafe void zof(uu* _this) => RbReleaseSlot(_this);
+	internal static unsafe void ReleaseComSlot(uu* _this) => RbReleaseSlot(_this);
 	internal static unsafe uu** NodeValueSlot(Block40Part40* _Pnode) => RbValue<uu>(_Pnode);
 	internal static unsafe long* SizeSlot(WideBlock22* _this) => RbSize(_this);
 	internal static unsafe Block40Part40** RightLink(Block40Part40* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part40** ParentLink(Block40Part40* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* IsNilFlag(Block40Part40* _Pnode) => RbFlag(_Pnode, RbNilOff);
-	internal static unsafe void zpn(WideBlock22* _this, vd* _Parg) => RbInitTree(_this);
+	internal static unsafe void InitTree(WideBlock22* _this, vd* _Parg) => RbInitTree(_this);
 	internal static unsafe Block40Part40** LeftLink(Block40Part40* _Pnode) => RbSlot(_Pnode, RbLeftOff);
 	internal static unsafe uu** zpt(uy* _this, uu** _Val) => _Val;
 	internal static unsafe vh* zpu(NativeBlock012* _this) => (vh*)_this;
-	internal static unsafe void zpw(vi* _Al, Block40Part40* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
+	internal static unsafe void FreeNodes(vi* _Al, Block40Part40* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
 	internal static unsafe uu** zql(uu** _Val) => _Val;
 	/// <summary>The stored sink pointer is a raw copy, so destroying it releases nothing.</summary>
 	internal static unsafe void zqm(vh* _Al, uu** _Ptr) { }
-	internal static unsafe void zqn(uy* _this, ve* _S, uu** _Keyval) => RbInsert(_this, _S, false, _Keyval, null);
-	internal static unsafe Block40Part40* zqo(uy* _this, uu** _Keyval) => (Block40Part40*)RbFind(_this, _Keyval, null);
+	internal static unsafe void InsertKeyCore(uy* _this, ve* _S, uu** _Keyval) => RbInsert(_this, _S, false, _Keyval, null);
+	internal static unsafe Block40Part40* FindNode(uy* _this, uu** _Keyval) => (Block40Part40*)RbFind(_this, _Keyval, null);
 	internal static unsafe Block40Part40** zqp(Block40Part40** _Val) => _Val;
 	/// <summary>A link slot holds a plain pointer: nothing to destroy.</summary>
 	internal static unsafe void zqq(vh* _Al, Block40Part40** _Ptr) { }

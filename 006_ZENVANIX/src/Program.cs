@@ -111,7 +111,7 @@ internal partial class Module1
 
     internal unsafe static RecordBlock081* InsertKeyValue(ViewContainer* d, RecordBlock081* e, ViewHandle** _Keyval)
     {
-        afev(d, e, _Keyval);
+        EqualRange(d, e, _Keyval);
         RecordBlock081* result = e;
         return result;
     }
@@ -125,7 +125,7 @@ internal partial class Module1
 
     internal unsafe static ViewContainer* SetKeyComparer(ViewContainer* d, KeyComparer3* _Parg)
     {
-        afdv((WideBlock68*)d, _Parg);
+        InitTree((WideBlock68*)d, _Parg);
         return d;
     }
 
@@ -302,7 +302,7 @@ internal partial class Module1
 
     internal unsafe static void ResetHeadSentinel(WideBlock68* d)
     {
-        *GetHeadNodeSlot(d) = afeo(d);
+        *GetHeadNodeSlot(d) = BuyHeadNode(d);
     }
 
     internal unsafe static Block40Part86* FindMinimumNode(Block40Part86* _Pnode)
@@ -362,7 +362,7 @@ internal partial class Module1
     internal unsafe static RecordBlock080* InsertNodeAt(ViewContainer* d, RecordBlock080* e, ViewHandle** _Val)
     {
         NilTag nil = default(NilTag);
-        affc(d, e, false, _Val, nil);
+        InsertNodeAt(d, e, false, _Val, nil);
         RecordBlock080* result = e;
         return result;
     }
@@ -471,7 +471,7 @@ internal partial class Module1
     internal unsafe static NativeBlock058* InitializeHeadSentinel(NativeBlock058* d, _Zero_then_variadic_args_t _Unnamed_0)
     {
         ResetAllocatorState((NodeAllocator13*)d);
-        affm((TreeHead2*)d);
+        InitTreeData((TreeHead2*)d);
         return d;
     }
 
@@ -626,7 +626,7 @@ internal partial class Module1
 
     internal unsafe static Block40Part86* InsertNodeForKey(ViewContainer* d, NilTag _Unnamed_0, ViewHandle** _Val)
     {
-        Block40Part86* result = afgf((WideBlock68*)d, ForwardKeyValueRaw(_Val));
+        Block40Part86* result = BuyNode((WideBlock68*)d, ForwardKeyValueRaw(_Val));
         return result;
     }
 
@@ -781,11 +781,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The slot is zeroed after afhi runs, so later reads through GetViewsPointer return null.
+    /// The slot is zeroed after ReleaseComSlot runs, so later reads through GetViewsPointer return null.
     /// </summary>
     internal unsafe static void ReleaseViews(ViewRef* d)
     {
-        afhi(d);
+        ReleaseComSlot(d);
         *((long*)d) = 0L;
     }
 
@@ -941,7 +941,7 @@ internal partial class Module1
 
     internal unsafe static RecordBlock083* InsertViewResult(ViewMap* d, RecordBlock083* e, ViewRef** _Keyval)
     {
-        afjq(d, e, _Keyval);
+        EqualRange(d, e, _Keyval);
         RecordBlock083* result = e;
         return result;
     }
@@ -955,7 +955,7 @@ internal partial class Module1
 
     internal unsafe static ViewMap* SetViewsComparer(ViewMap* d, ViewComparer* _Parg)
     {
-        afiq((WideBlock69*)d, _Parg);
+        InitTree((WideBlock69*)d, _Parg);
         return d;
     }
 
@@ -1125,7 +1125,7 @@ internal partial class Module1
 
     internal unsafe static void ResetViewsHeadSlot(WideBlock69* d)
     {
-        *GetViewsHeadSlot(d) = afjj(d);
+        *GetViewsHeadSlot(d) = BuyHeadNode(d);
     }
 
     internal unsafe static Block40Part87* FindViewsMinimum(Block40Part87* _Pnode)
@@ -1180,7 +1180,7 @@ internal partial class Module1
     internal unsafe static RecordBlock082* InsertViewsAtLowerBound(ViewMap* d, RecordBlock082* e, ViewRef** _Val)
     {
         NilTag nil = default(NilTag);
-        afjx(d, e, false, _Val, nil);
+        InsertNodeAt(d, e, false, _Val, nil);
         RecordBlock082* result = e;
         return result;
     }
@@ -1282,7 +1282,7 @@ internal partial class Module1
     internal unsafe static NativeBlock059* InitializeViewsSentinel(NativeBlock059* d, _Zero_then_variadic_args_t _Unnamed_0)
     {
         ResetViewsAllocator((ViewAllocator*)d);
-        afkh((ViewHead*)d);
+        InitTreeData((ViewHead*)d);
         return d;
     }
 
@@ -1428,7 +1428,7 @@ internal partial class Module1
 
     internal unsafe static Block40Part87* InsertViewNodeForKey(ViewMap* d, NilTag _Unnamed_0, ViewRef** _Val)
     {
-        Block40Part87* result = afla((WideBlock69*)d, ForwardViewRefRaw(_Val));
+        Block40Part87* result = BuyNode((WideBlock69*)d, ForwardViewRefRaw(_Val));
         return result;
     }
 
