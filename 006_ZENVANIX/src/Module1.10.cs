@@ -1135,7 +1135,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Releases the three link slots of the line head through aapp before the 40-byte node block.
+    /// Releases the three link slots of the line head through DestroyLink before the 40-byte node block.
     /// </summary>
     internal static unsafe void FreeLineSubtreeNode(WideBlock28* head, Block40Part46* _Pnode)
     {
@@ -1338,7 +1338,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructLineNodeAt(LineTreeNodeAllocator* allocator, Block40Part46** _Ptr, Block40Part46** source)
     {
-        aapc((LineTreeAllocatorTraits*)allocator, _Ptr, aapb(source));
+        ConstructLink((LineTreeAllocatorTraits*)allocator, _Ptr, PassLink(source));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1362,12 +1362,12 @@ internal partial class Module1
 
     internal static unsafe void DeallocateLineKeyPtr(LineTreeAllocatorTraits* _Al, LineTreeKeyValue** _Ptr)
     {
-        aapn(_Al, _Ptr);
+        DestroyValue(_Al, _Ptr);
     }
 
     internal static unsafe void DeallocateLineNodePtr(LineTreeAllocatorTraits* _Al, Block40Part46** _Ptr)
     {
-        aapp(_Al, _Ptr);
+        DestroyLink(_Al, _Ptr);
     }
 
     internal static unsafe LineTreeComparator* ForwardLineArg(LineTreeComparator* _Arg)
@@ -1377,12 +1377,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Prepares the line-style head by running aapf on the allocator view and then InitTreeData on the list
+    /// Prepares the line-style head by running ConstructAllocator on the allocator view and then InitTreeData on the list
     /// view of the same memory, in that order.
     /// </summary>
     internal static unsafe NativeBlock018* InitLineHeadSentinel(NativeBlock018* baseView, _Zero_then_variadic_args_t zeroTag)
     {
-        aapf((LineTreeNodeAllocator*)baseView);
+        ConstructAllocator((LineTreeNodeAllocator*)baseView);
         InitTreeData((SixteenByteRecord46*)baseView);
         return baseView;
     }

@@ -273,7 +273,7 @@ internal partial class Module1
     }
     internal static unsafe AllocatorBase6* GetAllocatorFromTree(WideBlock31* self)
     {
-        AllocatorBase6* result = CastToAllocator(aptp((NativeBlock111*)self));
+        AllocatorBase6* result = CastToAllocator(AsNativeBlock021((NativeBlock111*)self));
         return result;
     }
     internal static unsafe AllocatorBase6* CastToAllocator(NativeBlock021* self)
@@ -305,10 +305,10 @@ internal partial class Module1
     {
         // The three link slots are destroyed as no-ops, then only this one node is freed with a
         // count of 1. Its key slot and its children are not touched.
-        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(LeftLink(_Pnode)));
-        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(ParentLink(_Pnode)));
-        DestroyNodeLink(aaxa(self), NodeLinkPassThrough(RightLink(_Pnode)));
-        FreeNodes(aaxa(self), _Pnode, 1UL);
+        DestroyNodeLink(AsAllocatorBase6(self), NodeLinkPassThrough(LeftLink(_Pnode)));
+        DestroyNodeLink(AsAllocatorBase6(self), NodeLinkPassThrough(ParentLink(_Pnode)));
+        DestroyNodeLink(AsAllocatorBase6(self), NodeLinkPassThrough(RightLink(_Pnode)));
+        FreeNodes(AsAllocatorBase6(self), _Pnode, 1UL);
     }
     internal static unsafe void ConstructKeyAt(AllocatorBase6* self, KeyType** _Ptr, KeyType** _Val)
     {
@@ -1166,12 +1166,12 @@ internal partial class Module1
     }
     internal static unsafe SixteenByteRecord33* GetSetNodeListFromAllocator(WideBlock15* self)
     {
-        SixteenByteRecord33* result = abgk(abgi((NativeBlock095*)self));
+        SixteenByteRecord33* result = AsSixteenByteRecord33(AsVoidPointer((NativeBlock095*)self));
         return result;
     }
     internal static unsafe SetComparer* GetSetComparerFromAllocator(WideBlock15* self)
     {
-        SetComparer* result = abgj((NativeBlock095*)self);
+        SetComparer* result = AsSetComparer((NativeBlock095*)self);
         return result;
     }
     internal static unsafe void ResetSetHead(WideBlock15* self)
@@ -1180,7 +1180,7 @@ internal partial class Module1
     }
     internal static unsafe SetKeyType** GetSetKeyValueRef(SetStorage* self, Block40Part33* _Pnode)
     {
-        SetKeyType** result = abgy(self, NodeValueSlot(_Pnode));
+        SetKeyType** result = PassValue(self, NodeValueSlot(_Pnode));
         return result;
     }
     internal static unsafe Block40Part33** GetSetLeftmostLink(SetStorage* self)

@@ -202,7 +202,7 @@ internal partial class Module1
 
     internal static unsafe AllocatorBase* GetAllocatorBase(WideBlock49* self)
     {
-        AllocatorBase* num = AsAllocatorBase(apyf((NativeBlock129*)self));
+        AllocatorBase* num = AsAllocatorBase(AsNativeBlock039((NativeBlock129*)self));
         return num;
     }
 
@@ -246,10 +246,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void UnlinkNodeAndFree(WideBlock49* self, Block40Part67* _Pnode)
     {
-        adeh(addc(self), adeg(LeftLink(_Pnode)));
-        adeh(addc(self), adeg(ParentLink(_Pnode)));
-        adeh(addc(self), adeg(RightLink(_Pnode)));
-        FreeNodes(addc(self), _Pnode, 1ul);
+        DestroyLink(AsAllocator(self), PassLink(LeftLink(_Pnode)));
+        DestroyLink(AsAllocator(self), PassLink(ParentLink(_Pnode)));
+        DestroyLink(AsAllocator(self), PassLink(RightLink(_Pnode)));
+        FreeNodes(AsAllocator(self), _Pnode, 1ul);
     }
 
     internal static unsafe void AllocateKeySlot(AllocatorBase* self, KeyHandle** _Ptr, KeyHandle** source)

@@ -1256,7 +1256,7 @@ internal partial class Module1
 
 	internal static unsafe Block8Part14* BeginStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
-		InitIterator(_Result, *HeadSlot((WideBlock58*)_This), advl((WideBlock58*)_This));
+		InitIterator(_Result, *HeadSlot((WideBlock58*)_This), AsVoidPointer((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}
@@ -1264,7 +1264,7 @@ internal partial class Module1
 	internal static unsafe Block8Part14* EndStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
 		// The end position is taken from the link written in ClearStylesTree.
-		InitIterator(_Result, *HeadLeftLink(_This), advl((WideBlock58*)_This));
+		InitIterator(_Result, *HeadLeftLink(_This), AsVoidPointer((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}

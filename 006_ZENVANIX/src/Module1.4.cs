@@ -791,13 +791,13 @@ internal unsafe partial class Module1
 
     internal static unsafe Block40Part06 **GetMapRootLink(MapHead2 *d) => (Block40Part06**)GetMapHeadBase(d);
 
-    internal static unsafe SixteenByteRecord06 *GetMapHeadBase(MapHead2 *d) => wql(CastToMapNodeBase((NativeBlock068*)d));
+    internal static unsafe SixteenByteRecord06 *GetMapHeadBase(MapHead2 *d) => AsSixteenByteRecord06(CastToMapNodeBase((NativeBlock068*)d));
 
-    internal static unsafe MapComparer *GetMapNodeAllocator(MapHead2 *d) => wqk((NativeBlock068*)d);
+    internal static unsafe MapComparer *GetMapNodeAllocator(MapHead2 *d) => AsMapComparer((NativeBlock068*)d);
 
     internal static unsafe void ClearMapNodes(MapHead2 *d) => EraseTreeAndHead(d, *GetMapRootLink(d));
 
-    internal static unsafe NativeBuffer32H **GetMapNodeValue(MapContainer *d, Block40Part06 *_Pnode) => wqz(d, NodeValueSlot(_Pnode));
+    internal static unsafe NativeBuffer32H **GetMapNodeValue(MapContainer *d, Block40Part06 *_Pnode) => PassValue(d, NodeValueSlot(_Pnode));
 
     internal static unsafe Block40Part06 **GetMapLeftmostLink(MapContainer *d) => ParentLink(*HeadSlot((MapHead2*)d));
 
@@ -816,8 +816,8 @@ internal unsafe partial class Module1
         {
             DestroyMapSubtree(d, *RightLink(copy));
             copy = *LeftLink(copy);
-            wrs(wqr((MapHead2*)d), wrr(NodeValueSlot(_Rootnode)));
-            FreeNodes(wqr((MapHead2*)d), _Rootnode, 1uL);
+            DestroyValue(AllocatorOf((MapHead2*)d), PassValue(NodeValueSlot(_Rootnode)));
+            FreeNodes(AllocatorOf((MapHead2*)d), _Rootnode, 1uL);
             _Rootnode = copy;
         }
     }

@@ -174,7 +174,7 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.tz* AsAllocatorHead(NativeInterop.WideBlock12* _this)
 	{
-		NativeInterop.tz* _Result = AsAllocatorHeadCast(apqd((NativeInterop.NativeBlock092*)_this));
+		NativeInterop.tz* _Result = AsAllocatorHeadCast(AsNativeBlock002((NativeInterop.NativeBlock092*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.tz* AsAllocatorHeadCast(NativeInterop.NativeBlock002* _this)
@@ -209,10 +209,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DestroySubtree(NativeInterop.WideBlock12* _this, NativeInterop.Block40Part30* _Pnode)
 	{
-		DeallocateNode(zfx(_this), ForwardNodeRef(LeftLink(_Pnode)));
-		DeallocateNode(zfx(_this), ForwardNodeRef(ParentLink(_Pnode)));
-		DeallocateNode(zfx(_this), ForwardNodeRef(RightLink(_Pnode)));
-		FreeNodes(zfx(_this), _Pnode, 1UL);
+		DeallocateNode(AsNodeAllocator(_this), ForwardNodeRef(LeftLink(_Pnode)));
+		DeallocateNode(AsNodeAllocator(_this), ForwardNodeRef(ParentLink(_Pnode)));
+		DeallocateNode(AsNodeAllocator(_this), ForwardNodeRef(RightLink(_Pnode)));
+		FreeNodes(AsNodeAllocator(_this), _Pnode, 1UL);
 	}
 	internal unsafe static void ConstructNodeValue(NativeInterop.tz* _this, tn** _Ptr, tn** _Rx)
 	{
@@ -1110,7 +1110,7 @@ internal partial class Module1
 	}
 	internal unsafe static uu** FindUndoNodeKey(NativeInterop.uy* _this, NativeInterop.Block40Part40* _Pnode)
 	{
-		uu** _Result = zpt(_this, NodeValueSlot(_Pnode));
+		uu** _Result = PassValue(_this, NodeValueSlot(_Pnode));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part40** GetUndoRootPointer(NativeInterop.uy* _this)
@@ -1140,7 +1140,7 @@ internal partial class Module1
 			FreeUndoSubtree(_this, *RightLink(_Pnode));
 			// Read before _Rootnode is released by the two calls that follow.
 			_Pnode = *LeftLink(_Pnode);
-			zqm(GetUndoNodeStorage((NativeInterop.WideBlock22*)_this), zql(NodeValueSlot(_Rootnode)));
+			DestroyValue(GetUndoNodeStorage((NativeInterop.WideBlock22*)_this), PassValue(NodeValueSlot(_Rootnode)));
 			FreeUndoNodes(GetUndoNodeStorage((NativeInterop.WideBlock22*)_this), _Rootnode, 1UL);
 			_Rootnode = _Pnode;
 		}
@@ -1216,22 +1216,22 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.SixteenByteRecord40* AsUndoListBase(NativeInterop.WideBlock22* _this)
 	{
-		NativeInterop.SixteenByteRecord40* _Result = apqz(apqx((NativeInterop.NativeBlock102*)_this));
+		NativeInterop.SixteenByteRecord40* _Result = AsSixteenByteRecord40(AsNativeBlock012((NativeInterop.NativeBlock102*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.vh* GetUndoNodeStorage(NativeInterop.WideBlock22* _this)
 	{
-		NativeInterop.vh* _Result = zpu(AsUndoNodeBase((NativeInterop.NativeBlock102*)_this));
+		NativeInterop.vh* _Result = AsNodeAllocator(AsUndoNodeBase((NativeInterop.NativeBlock102*)_this));
 		return _Result;
 	}
 	/// <summary>
-	/// Undo counterpart: three link slots through zqq, then one node through FreeUndoNodes.
+	/// Undo counterpart: three link slots through DestroyLink, then one node through FreeUndoNodes.
 	/// </summary>
 	internal unsafe static void ClearUndoNodeChildren(NativeInterop.WideBlock22* _this, NativeInterop.Block40Part40* _Pnode)
 	{
-		zqq(GetUndoNodeStorage(_this), zqp(LeftLink(_Pnode)));
-		zqq(GetUndoNodeStorage(_this), zqp(ParentLink(_Pnode)));
-		zqq(GetUndoNodeStorage(_this), zqp(RightLink(_Pnode)));
+		DestroyLink(GetUndoNodeStorage(_this), PassLink(LeftLink(_Pnode)));
+		DestroyLink(GetUndoNodeStorage(_this), PassLink(ParentLink(_Pnode)));
+		DestroyLink(GetUndoNodeStorage(_this), PassLink(RightLink(_Pnode)));
 		FreeUndoNodes(GetUndoNodeStorage(_this), _Pnode, 1UL);
 	}
 	#endregion

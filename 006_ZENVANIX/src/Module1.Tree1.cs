@@ -150,20 +150,20 @@ internal unsafe partial class Module1
     internal static Block40Part06** HeadSlot(MapHead2* d) => RbHeadOf<Block40Part06>(d);
     internal static void ReleaseComSlot(NativeBuffer32H* d) => RbReleaseSlot(d);
     internal static NativeBuffer32H** NodeValueSlot(Block40Part06* n) => RbValue<NativeBuffer32H>(n);
-    internal static MapComparer* wqk(NativeBlock068* d) => (MapComparer*)d;
-    internal static SixteenByteRecord06* wql(NativeRecord06* d) => (SixteenByteRecord06*)d;
+    internal static MapComparer* AsMapComparer(NativeBlock068* d) => (MapComparer*)d;
+    internal static SixteenByteRecord06* AsSixteenByteRecord06(NativeRecord06* d) => (SixteenByteRecord06*)d;
     internal static Block40Part06* MinNode(Block40Part06* n) => (Block40Part06*)RbMin((byte*)n);
     internal static Block40Part06** RightLink(Block40Part06* n) => RbSlot(n, RbRightOff);
     internal static Block40Part06** ParentLink(Block40Part06* n) => RbSlot(n, RbParentOff);
     internal static sbyte* IsNilFlag(Block40Part06* n) => RbFlag(n, RbNilOff);
     internal static Block40Part06** LeftLink(Block40Part06* n) => RbSlot(n, RbLeftOff);
-    internal static MapHead2* wqr(MapHead2* d) => d;
+    internal static MapHead2* AllocatorOf(MapHead2* d) => d;
     internal static void FreeNodes(MapHead2* _Al, Block40Part06* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
     internal static void EraseTreeAndHead(MapHead2* d, Block40Part06* head) => RbEraseHead((byte*)head);
     internal static void InitTree(MapHead2* d, MapComparer* _Parg) => RbInitTree(d);
-    internal static NativeBuffer32H** wqz(MapContainer* d, NativeBuffer32H** _Val) => _Val;
-    internal static NativeBuffer32H** wrr(NativeBuffer32H** _Val) => _Val;
-    internal static void wrs(MapHead2* _Al, NativeBuffer32H** _Ptr) { }
+    internal static NativeBuffer32H** PassValue(MapContainer* d, NativeBuffer32H** _Val) => _Val;
+    internal static NativeBuffer32H** PassValue(NativeBuffer32H** _Val) => _Val;
+    internal static void DestroyValue(MapHead2* _Al, NativeBuffer32H** _Ptr) { }
     internal static void EqualRange(MapContainer* d, MapInsertResult* e, NativeBuffer32H** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
     internal static Block40Part06* FindNode(MapContainer* d, NativeBuffer32H** _Keyval) => (Block40Part06*)RbFind(d, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
 

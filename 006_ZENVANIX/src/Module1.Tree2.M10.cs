@@ -29,13 +29,13 @@ internal partial class Module1
 	internal static unsafe Block40Part46* BuyHeadNode(WideBlock28* head) => (Block40Part46*)RbBuyHead();
 	internal static unsafe void InsertKeyCore(LineTreeContainer* tree, RecordBlock001* insertResult, LineTreeKeyValue** _Keyval) => RbInsert(tree, insertResult, false, _Keyval, null);
 	internal static unsafe void InsertNodeAt(LineTreeContainer* tree, LineTreeEmplaceResult* insertResult, [MarshalAs(UnmanagedType.U1)] bool _Leftish, LineTreeKeyValue** _Val, NilTag tag) => RbInsert(tree, insertResult, false, _Val, null);
-	internal static unsafe Block40Part46** aapb(Block40Part46** source) => source;
-	internal static unsafe void aapc(LineTreeAllocatorTraits* _Al, Block40Part46** _Ptr, Block40Part46** source) => *_Ptr = *source;
+	internal static unsafe Block40Part46** PassLink(Block40Part46** source) => source;
+	internal static unsafe void ConstructLink(LineTreeAllocatorTraits* _Al, Block40Part46** _Ptr, Block40Part46** source) => *_Ptr = *source;
 	internal static unsafe void InitTreeData(SixteenByteRecord46* pair) => RbZero(pair);
 	/// <summary>The node allocator is stateless: constructing it sets nothing.</summary>
-	internal static unsafe void aapf(LineTreeNodeAllocator* allocator) { }
+	internal static unsafe void ConstructAllocator(LineTreeNodeAllocator* allocator) { }
 	/// <summary>The stored LineStyle pointer is a raw copy: destroying it releases nothing.</summary>
-	internal static unsafe void aapn(LineTreeAllocatorTraits* _Al, LineTreeKeyValue** _Ptr) { }
+	internal static unsafe void DestroyValue(LineTreeAllocatorTraits* _Al, LineTreeKeyValue** _Ptr) { }
 	/// <summary>A link slot holds a plain pointer: nothing to destroy.</summary>
-	internal static unsafe void aapp(LineTreeAllocatorTraits* _Al, Block40Part46** _Ptr) { }
+	internal static unsafe void DestroyLink(LineTreeAllocatorTraits* _Al, Block40Part46** _Ptr) { }
 }

@@ -15,7 +15,7 @@ internal partial class Module1
 	internal static unsafe Block40Part49** ParentLink(Block40Part49* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* IsNilFlag(Block40Part49* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe void FreeNodes(AllocatorBase6* self, Block40Part49* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
-	internal static unsafe AllocatorBase6* aaxa(WideBlock31* self) => (AllocatorBase6*)self;
+	internal static unsafe AllocatorBase6* AsAllocatorBase6(WideBlock31* self) => (AllocatorBase6*)self;
 	internal static unsafe Block40Part49** LeftLink(Block40Part49* _Pnode) => RbSlot(_Pnode, RbLeftOff);
 	internal static unsafe sbyte* ColorFlag(Block40Part49* _Pnode) => RbFlag(_Pnode, RbColorOff);
 	internal static unsafe Block40Part49* BuyHeadNode(WideBlock31* self) => (Block40Part49*)RbBuyHead();
@@ -23,7 +23,7 @@ internal partial class Module1
 	internal static unsafe void InitTreeData(SixteenByteRecord49* self) => RbZero(self);
 	internal static unsafe Block40Part49* BuyNode(WideBlock31* self, KeyType** _Val) => (Block40Part49*)RbBuyNode(self, _Val);
 	internal static unsafe Block40Part49** HeadSlot(WideBlock31* self) => RbHeadOf<Block40Part49>(self);
-	internal static unsafe NativeBlock021* aptp(NativeBlock111* self) => (NativeBlock021*)self;
+	internal static unsafe NativeBlock021* AsNativeBlock021(NativeBlock111* self) => (NativeBlock021*)self;
 
 	internal static unsafe void ReleaseComSlot(MapKeyType* self) => RbReleaseSlot(self);
 	internal static unsafe MapKeyType** NodeValueSlot(Block40Part50* _Pnode) => RbValue<MapKeyType>(_Pnode);
@@ -48,9 +48,9 @@ internal partial class Module1
 		*(Block40Part33**)self = _Pnode;
 		InitIteratorBase((_Iterator_base0*)self, _Plist);
 	}
-	internal static unsafe void* abgi(NativeBlock095* self) => self;
-	internal static unsafe SetComparer* abgj(NativeBlock095* self) => (SetComparer*)self;
-	internal static unsafe SixteenByteRecord33* abgk(void* self) => (SixteenByteRecord33*)self;
+	internal static unsafe void* AsVoidPointer(NativeBlock095* self) => self;
+	internal static unsafe SetComparer* AsSetComparer(NativeBlock095* self) => (SetComparer*)self;
+	internal static unsafe SixteenByteRecord33* AsSixteenByteRecord33(void* self) => (SixteenByteRecord33*)self;
 	internal static unsafe Block40Part33* MinNode(Block40Part33* _Pnode) => (Block40Part33*)RbMin((byte*)_Pnode);
 	internal static unsafe Block40Part33** RightLink(Block40Part33* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part33** ParentLink(Block40Part33* _Pnode) => RbSlot(_Pnode, RbParentOff);
@@ -58,6 +58,6 @@ internal partial class Module1
 	/// <summary>Frees one node (the head when the set is destroyed); its links are plain pointers.</summary>
 	internal static unsafe void FreeNode(WideBlock15* self, Block40Part33* _Pnode) => RbFree(_Pnode, 1UL);
 	internal static unsafe Block40Part33** LeftLink(Block40Part33* _Pnode) => RbSlot(_Pnode, RbLeftOff);
-	internal static unsafe SetKeyType** abgy(SetStorage* self, SetKeyType** _Val) => _Val;
+	internal static unsafe SetKeyType** PassValue(SetStorage* self, SetKeyType** _Val) => _Val;
 	internal static unsafe Block40Part33** HeadSlot(WideBlock15* self) => RbHeadOf<Block40Part33>(self);
 }

@@ -11,15 +11,15 @@ internal partial class Module1
 	internal static unsafe Block40Part67** ParentLink(Block40Part67* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* IsNilFlag(Block40Part67* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe void FreeNodes(Allocator* _Al, Block40Part67* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
-	internal static unsafe Allocator* addc(WideBlock49* self) => (Allocator*)self;
+	internal static unsafe Allocator* AsAllocator(WideBlock49* self) => (Allocator*)self;
 	internal static unsafe Block40Part67** RightLink(Block40Part67* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part67* MinNode(Block40Part67* _Pnode) => (Block40Part67*)RbMin((byte*)_Pnode);
-	internal static unsafe Block40Part67** adeg(Block40Part67** _Val) => _Val;
+	internal static unsafe Block40Part67** PassLink(Block40Part67** _Val) => _Val;
 	/// <summary>A link slot holds a plain pointer: nothing to destroy.</summary>
-	internal static unsafe void adeh(Allocator* _Al, Block40Part67** _Ptr) { }
+	internal static unsafe void DestroyLink(Allocator* _Al, Block40Part67** _Ptr) { }
 	internal static unsafe void InitTreeData(agv* self) => RbZero(self);
 	internal static unsafe Block40Part67* BuyNode(WideBlock49* self, KeyHandle** _Val) => (Block40Part67*)RbBuyNode(self, _Val);
-	internal static unsafe NativeBlock039* apyf(NativeBlock129* self) => (NativeBlock039*)self;
+	internal static unsafe NativeBlock039* AsNativeBlock039(NativeBlock129* self) => (NativeBlock039*)self;
 
 	internal static unsafe void ReleaseComSlot(KeyValueHandle2* self) => RbReleaseSlot(self);
 	internal static unsafe KeyValueHandle2** NodeValueSlot(Block40Part68* _Pnode) => RbValue<KeyValueHandle2>(_Pnode);
@@ -77,7 +77,7 @@ internal partial class Module1
 	internal static unsafe StylesHolder** NodeValueSlot(Block40Part76* _Pnode) => RbValue<StylesHolder>(_Pnode);
 	internal static unsafe long* SizeSlot(WideBlock58* self) => RbSize(self);
 	internal static unsafe Block40Part76** HeadSlot(WideBlock58* self) => RbHeadOf<Block40Part76>(self);
-	internal static unsafe void* advl(WideBlock58* self) => self;
+	internal static unsafe void* AsVoidPointer(WideBlock58* self) => self;
 	internal static unsafe Block40Part76** HeadParentLink(StylesContainer* self) => RbHeadLink<Block40Part76>(self, RbParentOff);
 	internal static unsafe Block40Part76** HeadRightLink(StylesContainer* self) => RbHeadLink<Block40Part76>(self, RbRightOff);
 	internal static unsafe Block40Part76** HeadLeftLink(StylesContainer* self) => RbHeadLink<Block40Part76>(self, RbLeftOff);

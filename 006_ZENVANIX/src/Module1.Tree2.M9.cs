@@ -10,7 +10,7 @@ internal partial class Module1
 	internal static unsafe Block40Part30** ParentLink(Block40Part30* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* IsNilFlag(Block40Part30* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe void FreeNodes(tz* _Al, Block40Part30* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
-	internal static unsafe tz* zfx(WideBlock12* _this) => (tz*)_this;
+	internal static unsafe tz* AsNodeAllocator(WideBlock12* _this) => (tz*)_this;
 	internal static unsafe Block40Part30** RightLink(Block40Part30* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part30* MinNode(Block40Part30* _Pnode) => (Block40Part30*)RbMin((byte*)_Pnode);
 	internal static unsafe void InitTreeData(SixteenByteRecord30* _this) => RbZero(_this);
@@ -30,7 +30,7 @@ internal partial class Module1
 	internal static unsafe void InsertNodeAt(ug* _this, us* _S, [MarshalAs(UnmanagedType.U1)] bool _Leftish, su** _Val, NilTag _Tag) => RbInsert(_this, _S, false, _Val, null);
 	internal static unsafe void InitTreeData(SixteenByteRecord38* _this) => RbZero(_this);
 	internal static unsafe Block40Part38* BuyNode(WideBlock20* _this, su** _Val) => (Block40Part38*)RbBuyNode(_this, _Val);
-	internal static unsafe NativeBlock002* apqd(NativeBlock092* _this) => (NativeBlock002*)_this;
+	internal static unsafe NativeBlock002* AsNativeBlock002(NativeBlock092* _this) => (NativeBlock002*)_this;
 
 	// Block40Part40 (undo sinks): RightLink right, ParentLink parent, LeftLink left.
 	internal static unsafe void ReleaseComSlot(uu* _this) => RbReleaseSlot(_this);
@@ -41,17 +41,17 @@ internal partial class Module1
 	internal static unsafe sbyte* IsNilFlag(Block40Part40* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe void InitTree(WideBlock22* _this, vd* _Parg) => RbInitTree(_this);
 	internal static unsafe Block40Part40** LeftLink(Block40Part40* _Pnode) => RbSlot(_Pnode, RbLeftOff);
-	internal static unsafe uu** zpt(uy* _this, uu** _Val) => _Val;
-	internal static unsafe vh* zpu(NativeBlock012* _this) => (vh*)_this;
+	internal static unsafe uu** PassValue(uy* _this, uu** _Val) => _Val;
+	internal static unsafe vh* AsNodeAllocator(NativeBlock012* _this) => (vh*)_this;
 	internal static unsafe void FreeNodes(vi* _Al, Block40Part40* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
-	internal static unsafe uu** zql(uu** _Val) => _Val;
+	internal static unsafe uu** PassValue(uu** _Val) => _Val;
 	/// <summary>The stored sink pointer is a raw copy, so destroying it releases nothing.</summary>
-	internal static unsafe void zqm(vh* _Al, uu** _Ptr) { }
+	internal static unsafe void DestroyValue(vh* _Al, uu** _Ptr) { }
 	internal static unsafe void InsertKeyCore(uy* _this, ve* _S, uu** _Keyval) => RbInsert(_this, _S, false, _Keyval, null);
 	internal static unsafe Block40Part40* FindNode(uy* _this, uu** _Keyval) => (Block40Part40*)RbFind(_this, _Keyval, null);
-	internal static unsafe Block40Part40** zqp(Block40Part40** _Val) => _Val;
+	internal static unsafe Block40Part40** PassLink(Block40Part40** _Val) => _Val;
 	/// <summary>A link slot holds a plain pointer: nothing to destroy.</summary>
-	internal static unsafe void zqq(vh* _Al, Block40Part40** _Ptr) { }
-	internal static unsafe NativeBlock012* apqx(NativeBlock102* _this) => (NativeBlock012*)_this;
-	internal static unsafe SixteenByteRecord40* apqz(NativeBlock012* _this) => (SixteenByteRecord40*)_this;
+	internal static unsafe void DestroyLink(vh* _Al, Block40Part40** _Ptr) { }
+	internal static unsafe NativeBlock012* AsNativeBlock012(NativeBlock102* _this) => (NativeBlock012*)_this;
+	internal static unsafe SixteenByteRecord40* AsSixteenByteRecord40(NativeBlock012* _this) => (SixteenByteRecord40*)_this;
 }
