@@ -434,12 +434,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns _Count blocks of 40 bytes each. One node gives vec(p, 1, 40), which is 40 bytes. The
-    /// count and size must match those given to veb.
+    /// Returns _Count blocks of 40 bytes each. One node gives DeallocateCounted(p, 1, 40), which is 40 bytes. The
+    /// count and size must match those given to AllocateCounted.
     /// </summary>
     internal static unsafe void DeallocateNodeBlock(TreeAllocatorTraits* allocator, Block40Part45* _Ptr, ulong _Count)
     {
-        vec((void*)_Ptr, _Count, 40ul);
+        DeallocateCounted((void*)_Ptr, _Count, 40ul);
     }
 
     internal static unsafe void ResetHeadSentinel(WideBlock27* head)
@@ -498,7 +498,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part45* AllocateNodeBlock(TreeAllocatorTraits* allocator, ulong _Count)
     {
-        Block40Part45* result = (Block40Part45*)veb(_Count, 40ul, true);
+        Block40Part45* result = (Block40Part45*)AllocateCounted(_Count, 40ul, true);
         return result;
     }
 
@@ -1210,7 +1210,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateLineNodeBlock(LineTreeAllocatorTraits* allocator, Block40Part46* _Ptr, ulong _Count)
     {
-        vec((void*)_Ptr, _Count, 40ul);
+        DeallocateCounted((void*)_Ptr, _Count, 40ul);
     }
 
     internal static unsafe void ResetLineHeadValue(WideBlock28* head)
@@ -1264,7 +1264,7 @@ internal partial class Module1
 
     internal static unsafe Block40Part46* AllocateLineBlock(LineTreeAllocatorTraits* allocator, ulong _Count)
     {
-        Block40Part46* result = (Block40Part46*)veb(_Count, 40ul, true);
+        Block40Part46* result = (Block40Part46*)AllocateCounted(_Count, 40ul, true);
         return result;
     }
 

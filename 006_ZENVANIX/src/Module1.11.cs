@@ -12,9 +12,9 @@ internal partial class Module1
     }
     internal static unsafe void DeallocateNodes(NodeAllocator10* self, Block40Part49* _Ptr, ulong _Count)
     {
-        // The element size of 40 must match the size that AllocateRawNodes passes to veb, or the
+        // The element size of 40 must match the size that AllocateRawNodes passes to AllocateCounted, or the
         // block is freed with the wrong size.
-        vec((void*)_Ptr, _Count, 40UL);
+        DeallocateCounted((void*)_Ptr, _Count, 40UL);
     }
     internal static unsafe void AssignRootSentinel(WideBlock31* self)
     {
@@ -62,7 +62,7 @@ internal partial class Module1
     {
         // Raw storage for _Count nodes of 40 bytes each, so 3 nodes ask for 120 bytes. Nothing
         // inside the nodes is constructed here.
-        Block40Part49* result = (Block40Part49*)veb(_Count, 40UL, true);
+        Block40Part49* result = (Block40Part49*)AllocateCounted(_Count, 40UL, true);
         return result;
     }
     internal static unsafe RecordBlock006* InsertKeyAtIterator(TreeMap* self, RecordBlock006* target, KeyType** _Val)
@@ -708,7 +708,7 @@ internal partial class Module1
     internal static unsafe void DeallocateNodeBlock(MapAllocatorBase* self, Block40Part50* _Ptr, ulong _Count)
     {
         // The 40-byte element size must match AllocateMapRawNodes.
-        vec((void*)_Ptr, _Count, 40UL);
+        DeallocateCounted((void*)_Ptr, _Count, 40UL);
     }
     internal static unsafe void ResetMapRoot(WideBlock32* self)
     {
@@ -753,7 +753,7 @@ internal partial class Module1
     {
         // Same 40-byte element size as DeallocateNodeBlock, which must free blocks from here with
         // that size.
-        Block40Part50* result = (Block40Part50*)veb(_Count, 40UL, true);
+        Block40Part50* result = (Block40Part50*)AllocateCounted(_Count, 40UL, true);
         return result;
     }
     internal static unsafe RecordBlock008* InsertAtNodeFromSet(MapStorage* self, RecordBlock008* target, MapKeyType** _Val)

@@ -704,7 +704,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateNodes(NodeAllocator* self, Block40Part68* _Ptr, ulong _Count)
     {
-        vec((void*)_Ptr, _Count, 40ul);
+        DeallocateCounted((void*)_Ptr, _Count, 40ul);
     }
 
     internal static unsafe void ResetRootLink(WideBlock50* self)
@@ -757,12 +757,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Each node is 40 bytes. The count is passed to veb, so the size product is formed there
+    /// Each node is 40 bytes. The count is passed to AllocateCounted, so the size product is formed there
     /// rather than here.
     /// </summary>
     internal static unsafe Block40Part68* AllocateNodeStorage(NodeAllocator* self, ulong _Count)
     {
-        Block40Part68* num = (Block40Part68*)veb(_Count, 40ul, true);
+        Block40Part68* num = (Block40Part68*)AllocateCounted(_Count, 40ul, true);
         return num;
     }
 

@@ -118,7 +118,7 @@ internal partial class Module1
 	{
 		// Each node is 40 bytes. The count and size must match the earlier allocation in
 		// AllocateRaw.
-		vec((void*)_Ptr, _Count, 40ul);
+		DeallocateCounted((void*)_Ptr, _Count, 40ul);
 	}
 
 	internal static unsafe void InitializeHead(WideBlock55* _This)
@@ -171,7 +171,7 @@ internal partial class Module1
 	internal static unsafe Block40Part73* AllocateRaw(NodeAllocator2* _Al, ulong _Count)
 	{
 		// Allocates count times 40 bytes. For example, one node takes 40 bytes.
-		Block40Part73* result = (Block40Part73*)veb(_Count, 40ul, true);
+		Block40Part73* result = (Block40Part73*)AllocateCounted(_Count, 40ul, true);
 		return result;
 	}
 
@@ -857,7 +857,7 @@ internal partial class Module1
 	internal static unsafe void DeallocateNode(TreeAllocatorBase* _Al, Block40Part75* _Ptr, ulong _Count)
 	{
 		// Releases count times 40 bytes and must match AllocateTreeRaw.
-		vec((void*)_Ptr, _Count, 40ul);
+		DeallocateCounted((void*)_Ptr, _Count, 40ul);
 	}
 
 	internal static unsafe void ResetHeadNode(WideBlock57* _This)
@@ -909,7 +909,7 @@ internal partial class Module1
 
 	internal static unsafe Block40Part75* AllocateTreeRaw(TreeAllocatorBase* _Al, ulong _Count)
 	{
-		Block40Part75* result = (Block40Part75*)veb(_Count, 40ul, true);
+		Block40Part75* result = (Block40Part75*)AllocateCounted(_Count, 40ul, true);
 		return result;
 	}
 

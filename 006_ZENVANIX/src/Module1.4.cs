@@ -25,10 +25,10 @@ internal unsafe partial class Module1
     internal static unsafe Block40Part05 *AllocateNodeBlock(AllocatorBase4 *d, ulong _Count) => AllocateNodeStorage((NodeAllocator6*)d, _Count);
 
     /// <summary>
-    /// Asks veb for _Count blocks of 40 bytes each, the node size used throughout. For example, 3
+    /// Asks AllocateCounted for _Count blocks of 40 bytes each, the node size used throughout. For example, 3
     /// nodes need 120 bytes. DeallocateSetNodeBlock must free with the same 40-byte size.
     /// </summary>
-    internal static unsafe Block40Part05 *AllocateNodeStorage(NodeAllocator6 *d, ulong _Count) => (Block40Part05*)veb(_Count, 40uL, true);
+    internal static unsafe Block40Part05 *AllocateNodeStorage(NodeAllocator6 *d, ulong _Count) => (Block40Part05*)AllocateCounted(_Count, 40uL, true);
 
     /// <summary>
     /// Inserts through InsertNodeAt with the flag set to false and returns the result record e that the
@@ -478,7 +478,7 @@ internal unsafe partial class Module1
 
     internal static unsafe Block40Part22 **GetParentPtr(Block40Part22 *_Pnode) => (Block40Part22**)_Pnode;
 
-    internal static unsafe void DeallocateSetNodeBlock(SetNodeAllocator *d, Block40Part22 *_Ptr, ulong _Count) => vec(_Ptr, _Count, 40uL);
+    internal static unsafe void DeallocateSetNodeBlock(SetNodeAllocator *d, Block40Part22 *_Ptr, ulong _Count) => DeallocateCounted(_Ptr, _Count, 40uL);
 
     internal static unsafe void ResetSetRoot(WideBlock04 *d) => *GetRootLinkPtr(d) = BuyHeadNode(d);
 
@@ -499,7 +499,7 @@ internal unsafe partial class Module1
 
     internal static unsafe Block40Part22 *AllocateSetNodes(SetAllocatorBase *d, ulong _Count) => AllocateSetNodeStorage((SetNodeAllocator*)d, _Count);
 
-    internal static unsafe Block40Part22 *AllocateSetNodeStorage(SetNodeAllocator *d, ulong _Count) => (Block40Part22*)veb(_Count, 40uL, true);
+    internal static unsafe Block40Part22 *AllocateSetNodeStorage(SetNodeAllocator *d, ulong _Count) => (Block40Part22*)AllocateCounted(_Count, 40uL, true);
 
     internal static unsafe SetInsertResult *InsertSetHinted(SetBase *d, SetInsertResult *e, ValueHandle **_Val)
     {

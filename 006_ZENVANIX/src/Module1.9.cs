@@ -617,7 +617,7 @@ internal partial class Module1
 	{
 		// Each node is 40 bytes, so a _Count of 1 releases 40 bytes and a _Count of 3 releases
 		// 120. This size must match the one in AllocateRawNodes.
-		vec((void*)_Ptr, _Count, 40UL);
+		DeallocateCounted((void*)_Ptr, _Count, 40UL);
 	}
 	internal unsafe static void SetRootFromHead(NativeInterop.WideBlock20* _this)
 	{
@@ -664,7 +664,7 @@ internal partial class Module1
 	{
 		// Uses 40 bytes per node, the same size FreeNodeArray releases. Changing one without the
 		// other makes allocation and release disagree.
-		NativeInterop.Block40Part38* _Result = (NativeInterop.Block40Part38*)veb(_Count, 40UL, true);
+		NativeInterop.Block40Part38* _Result = (NativeInterop.Block40Part38*)AllocateCounted(_Count, 40UL, true);
 		return _Result;
 	}
 	/// <summary>

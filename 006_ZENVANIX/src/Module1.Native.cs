@@ -28,13 +28,13 @@ internal partial class Module1
 
 	internal static unsafe void delete(void* p, ulong size) => delete(p);
 
-	internal static unsafe void* veb(ulong count, ulong size, [MarshalAs(UnmanagedType.U1)] bool tryAligned) => @new(checked(count * size));
+	internal static unsafe void* AllocateCounted(ulong count, ulong size, [MarshalAs(UnmanagedType.U1)] bool tryAligned) => @new(checked(count * size));
 
-	internal static unsafe void vec(void* p, ulong count, ulong size) => delete(p);
+	internal static unsafe void DeallocateCounted(void* p, ulong count, ulong size) => delete(p);
 
-	internal static unsafe void* AllocateMemory(ulong count, ulong size, [MarshalAs(UnmanagedType.U1)] bool tryAligned) => veb(count, size, tryAligned);
+	internal static unsafe void* AllocateMemory(ulong count, ulong size, [MarshalAs(UnmanagedType.U1)] bool tryAligned) => AllocateCounted(count, size, tryAligned);
 
-	internal static unsafe void DeallocateMemory(void* p, ulong count, ulong size) => vec(p, count, size);
+	internal static unsafe void DeallocateMemory(void* p, ulong count, ulong size) => DeallocateCounted(p, count, size);
 
 	internal static unsafe int memcmp(void* left, void* right, ulong count)
 	{

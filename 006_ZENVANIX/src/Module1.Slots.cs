@@ -162,7 +162,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool ShouldDeleteTools(ToolsHandle* slot) => slot != null;
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool amaj(NativeLayersHandle* slot) => slot != null;
+	internal static unsafe bool ShouldDeleteLayers(NativeLayersHandle* slot) => slot != null;
 
 	// Release, Destroy, Clear, Reset and Detach of the held pointer, and the Release*Interface/Pointer helpers.
 	internal static unsafe void ClearCommandBarControlsSlot(NativeBuffer32J* slot) => ReleaseHeld(slot);
@@ -284,8 +284,7 @@ internal unsafe partial class Module1
 	internal static unsafe void ResetTieSet(TieSetHandle* slot) => ReleaseHeld(slot);
 	internal static unsafe void ResetTieSets(NodeValue2* slot) => ReleaseHeld(slot);
 	internal static unsafe void ResetTools(ToolsHandle* slot) => ReleaseHeld(slot);
-	internal static unsafe void zxu(NativeLayersHandle* slot) => ReleaseHeld(slot);
-	internal static unsafe void zxw(NativeLayersHandle* slot) => ReleaseHeld(slot);
+	internal static unsafe void ReleaseLayers(NativeLayersHandle* slot) => ReleaseHeld(slot);
 
 	// Delete*(slot, 1u): release, then free the slot.
 	internal static unsafe void* DeleteApplication(ApplicationRef* slot, uint flags) => DeleteSlot(slot, flags);
@@ -342,7 +341,7 @@ internal unsafe partial class Module1
 	internal static unsafe void* DeleteViewHandle(ViewHandle* slot, uint flags) => DeleteSlot(slot, flags);
 	internal static unsafe void* DeleteWindow(WindowHandle* slot, uint flags) => DeleteSlot(slot, flags);
 	internal static unsafe void* DeleteWindows(BlockHandle* slot, uint flags) => DeleteSlot(slot, flags);
-	internal static unsafe void* amak(NativeLayersHandle* slot, uint flags) => DeleteSlot(slot, flags);
+	internal static unsafe void* DeleteLayersHandle(NativeLayersHandle* slot, uint flags) => DeleteSlot(slot, flags);
 
 	// The held pointer, without AddRef.
 	internal static unsafe PRILENOR.Block* GetBlock(NativeBuffer32C* slot) => (PRILENOR.Block*)HeldPointer(slot);
@@ -361,7 +360,7 @@ internal unsafe partial class Module1
 	internal static unsafe PRILENOR.ISurface* GetSurfaceHandle(NativeSurface* slot) => (PRILENOR.ISurface*)HeldPointer(slot);
 	internal static unsafe PRILENOR.IVertex* GetVertex(TreeValue* slot) => (PRILENOR.IVertex*)HeldPointer(slot);
 	internal static unsafe PRILENOR.Layer* GetLayerAt(LayerSlot* slot) => (PRILENOR.Layer*)HeldPointer(slot);
-	internal static unsafe PRILENOR.Layers* zxs(NativeLayersHandle* slot) => (PRILENOR.Layers*)HeldPointer(slot);
+	internal static unsafe PRILENOR.Layers* GetLayersPointer(NativeLayersHandle* slot) => (PRILENOR.Layers*)HeldPointer(slot);
 	internal static unsafe PRILENOR.NamedColor* GetNamedColorPointer(NamedColorHandle* slot) => (PRILENOR.NamedColor*)HeldPointer(slot);
 	internal static unsafe PRILENOR.NamedColors* GetNamedColorsPointer(NamedColorsHandle* slot) => (PRILENOR.NamedColors*)HeldPointer(slot);
 	internal static unsafe PRILENOR.Nodes* GetNodesHandle(NativeNodes* slot) => (PRILENOR.Nodes*)HeldPointer(slot);
@@ -383,16 +382,16 @@ internal unsafe partial class Module1
 	internal static unsafe GXEXT.Boolean3D CreateBoolean3D(PRILENOR.IBoolean3D* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXEXT.Boolean3D(pObj, bXApp);
 	internal static unsafe GXEXT.DwgEx CreateDwgEx(PRILENOR.IDwgEx* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXEXT.DwgEx(pObj, bXApp);
 	internal static unsafe GXEXT.GraphicG3Op CreateGraphicG3Op(PRILENOR.IGraphicG3Op* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXEXT.GraphicG3Op(pObj, bXApp);
-	internal static unsafe GXLWSHADERS.Environments ahqw(PRILENOR.Environments* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Environments(pObj, bXApp);
-	internal static unsafe GXLWSHADERS.Luminances ahvq(PRILENOR.Luminances* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Luminances(pObj, bXApp);
-	internal static unsafe GXLWSHADERS.Materials aiak(PRILENOR.Materials* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Materials(pObj, bXApp);
-	internal static unsafe GXLWSHADERS.RenderStyles aife(PRILENOR.RenderStyles* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.RenderStyles(pObj, bXApp);
-	internal static unsafe GXLWSHADERS.Shader aijy(PRILENOR.IShader* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Shader(pObj, bXApp);
-	internal static unsafe GXLWSHADERS.ShaderSet aiot(PRILENOR.ShaderSet* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.ShaderSet(pObj, bXApp);
+	internal static unsafe GXLWSHADERS.Environments CreateEnvironments(PRILENOR.Environments* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Environments(pObj, bXApp);
+	internal static unsafe GXLWSHADERS.Luminances CreateLuminances(PRILENOR.Luminances* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Luminances(pObj, bXApp);
+	internal static unsafe GXLWSHADERS.Materials CreateMaterials(PRILENOR.Materials* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Materials(pObj, bXApp);
+	internal static unsafe GXLWSHADERS.RenderStyles CreateRenderStyles(PRILENOR.RenderStyles* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.RenderStyles(pObj, bXApp);
+	internal static unsafe GXLWSHADERS.Shader WrapShader(PRILENOR.IShader* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.Shader(pObj, bXApp);
+	internal static unsafe GXLWSHADERS.ShaderSet WrapShaderSet(PRILENOR.ShaderSet* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXLWSHADERS.ShaderSet(pObj, bXApp);
 	internal static unsafe GXNAMEDUCS.NamedUCS CreateNamedUCS(PRILENOR.NamedUCS* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXNAMEDUCS.NamedUCS(pObj, bXApp);
 	internal static unsafe GXNAMEDUCS.NamedUCSs CreateNamedUCSs(PRILENOR.NamedUCSs* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXNAMEDUCS.NamedUCSs(pObj, bXApp);
-	internal static unsafe GXRENDERS.RenderView ahmc(PRILENOR.RenderView* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXRENDERS.RenderView(pObj, bXApp);
-	internal static unsafe GXRENDERS.Renders ahhi(PRILENOR.Renders* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXRENDERS.Renders(pObj, bXApp);
+	internal static unsafe GXRENDERS.RenderView CreateRenderView(PRILENOR.RenderView* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXRENDERS.RenderView(pObj, bXApp);
+	internal static unsafe GXRENDERS.Renders WrapRenders(PRILENOR.Renders* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXRENDERS.Renders(pObj, bXApp);
 	internal static unsafe GXSURFACE.Edge WrapEdge(PRILENOR.IEdge* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXSURFACE.Edge(pObj, bXApp);
 	internal static unsafe GXSURFACE.Edges WrapEdges(PRILENOR.Edges* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXSURFACE.Edges(pObj, bXApp);
 	internal static unsafe GXSURFACE.Facet CreateFacet(PRILENOR.IFacet* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXSURFACE.Facet(pObj, bXApp);
@@ -402,8 +401,8 @@ internal unsafe partial class Module1
 	internal static unsafe GXSURFACE.Normal WrapNormal(PRILENOR.INormal* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXSURFACE.Normal(pObj, bXApp);
 	internal static unsafe GXSURFACE.Normals WrapNormals(PRILENOR.Normals* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXSURFACE.Normals(pObj, bXApp);
 	internal static unsafe GXSURFACE.Surface WrapSurface(PRILENOR.ISurface* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXSURFACE.Surface(pObj, bXApp);
-	internal static unsafe GXTIES.Tie aitn(PRILENOR.Tie* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.Tie(pObj, bXApp);
-	internal static unsafe GXTIES.TieMethod aiyh(PRILENOR.TieMethod* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.TieMethod(pObj, bXApp);
+	internal static unsafe GXTIES.Tie WrapTie(PRILENOR.Tie* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.Tie(pObj, bXApp);
+	internal static unsafe GXTIES.TieMethod WrapTieMethod(PRILENOR.TieMethod* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.TieMethod(pObj, bXApp);
 	internal static unsafe GXTIES.TieMethods WrapTieMethods(PRILENOR.TieMethods* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.TieMethods(pObj, bXApp);
 	internal static unsafe GXTIES.TieSet WrapTieSet(PRILENOR.TieSet* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.TieSet(pObj, bXApp);
 	internal static unsafe GXTIES.TieSets WrapTieSets(PRILENOR.TieSets* pObj, [MarshalAs(UnmanagedType.U1)] bool bXApp) => new GXTIES.TieSets(pObj, bXApp);

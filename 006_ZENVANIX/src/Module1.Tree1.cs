@@ -35,8 +35,8 @@ internal unsafe partial class Module1
     internal static Block40Part87* BuyNode(WideBlock69* d, ViewRef** _Val) => (Block40Part87*)RbBuyNode(d, _Val);
 
     // Node storage: count blocks of size bytes.
-    internal static void* AllocateElements(ulong _Count, ulong _Size, bool _Try) => veb(_Count, _Size, _Try);
-    internal static void DeallocateElements(void* _Ptr, ulong _Count, ulong _Size) => vec(_Ptr, _Count, _Size);
+    internal static void* AllocateElements(ulong _Count, ulong _Size, bool _Try) => AllocateCounted(_Count, _Size, _Try);
+    internal static void DeallocateElements(void* _Ptr, ulong _Count, ulong _Size) => DeallocateCounted(_Ptr, _Count, _Size);
 
     // Module1.cs: the tool events tree (TreeContainer, nodes Block40Part39).
     internal static Block40Part39* BuyNode(WideBlock21* tree, ToolEventsRef** _Val) => (Block40Part39*)RbBuyNode(tree, _Val);

@@ -8,10 +8,10 @@ using System.Runtime.InteropServices;
 // Block40Part41: MapRightLinkPtr right, MapParentLinkPtr and RightLinkPtr parent.
 internal partial class Module1
 {
-	internal static unsafe void* AllocateArray(ulong _Count, ulong _Size, [MarshalAs(UnmanagedType.U1)] bool _Try) => veb(_Count, _Size, _Try);
-	internal static unsafe void* AllocateBytes(ulong _Count, ulong _Size, [MarshalAs(UnmanagedType.U1)] bool _Try) => veb(_Count, _Size, _Try);
-	internal static unsafe void DeallocateArray(void* _Ptr, ulong _Count, ulong _Size) => vec(_Ptr, _Count, _Size);
-	internal static unsafe void DeallocateBytes(void* _Ptr, ulong _Count, ulong _Size) => vec(_Ptr, _Count, _Size);
+	internal static unsafe void* AllocateArray(ulong _Count, ulong _Size, [MarshalAs(UnmanagedType.U1)] bool _Try) => AllocateCounted(_Count, _Size, _Try);
+	internal static unsafe void* AllocateBytes(ulong _Count, ulong _Size, [MarshalAs(UnmanagedType.U1)] bool _Try) => AllocateCounted(_Count, _Size, _Try);
+	internal static unsafe void DeallocateArray(void* _Ptr, ulong _Count, ulong _Size) => DeallocateCounted(_Ptr, _Count, _Size);
+	internal static unsafe void DeallocateBytes(void* _Ptr, ulong _Count, ulong _Size) => DeallocateCounted(_Ptr, _Count, _Size);
 
 	internal static unsafe Block40Part15* BuyHeadNode(TreeHeadLinks* tree) => (Block40Part15*)RbBuyHead();
 	internal static unsafe Block40Part61* BuyHeadNode(WideBlock43* tree) => (Block40Part61*)RbBuyHead();

@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     /// <summary>Allocates the head node: all three links point at itself, black, _Isnil set.</summary>
     static byte* RbBuyHead()
     {
-        byte* n = (byte*)veb(1ul, 40ul, true);
+        byte* n = (byte*)AllocateCounted(1ul, 40ul, true);
         *(byte**)(n + RbLeftOff) = n;
         *(byte**)(n + RbParentOff) = n;
         *(byte**)(n + RbRightOff) = n;
@@ -42,7 +42,7 @@ internal unsafe partial class Module1
     static byte* RbBuyNode(void* tree, void* value)
     {
         byte* head = *(byte**)tree;
-        byte* n = (byte*)veb(1ul, 40ul, true);
+        byte* n = (byte*)AllocateCounted(1ul, 40ul, true);
         *(byte**)(n + RbLeftOff) = head;
         *(byte**)(n + RbParentOff) = head;
         *(byte**)(n + RbRightOff) = head;
@@ -52,7 +52,7 @@ internal unsafe partial class Module1
         return n;
     }
 
-    static void RbFree(void* node, ulong count) => vec(node, count, 40ul);
+    static void RbFree(void* node, ulong count) => DeallocateCounted(node, count, 40ul);
 
     /// <summary>The _Tree_val part: no head yet, size zero.</summary>
     static void RbZero(void* tree)

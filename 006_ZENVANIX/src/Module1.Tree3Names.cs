@@ -5,11 +5,11 @@ using NativeInterop;
 internal unsafe partial class Module1
 {
     // ---- allocation of 40-byte node blocks
-    internal static void* AllocateBlock(ulong count, ulong size, bool flag) => veb(count, size, flag);
-    internal static void* AllocateRaw(ulong count, ulong size, bool flag) => veb(count, size, flag);
-    internal static void DeallocateRaw(void* ptr, ulong count, ulong size) => vec(ptr, count, size);
-    internal static void FreeBlock(void* ptr, ulong count, ulong size) => vec(ptr, count, size);
-    internal static void FreeArray(void* ptr, ulong count, ulong size) => vec(ptr, count, size);
+    internal static void* AllocateBlock(ulong count, ulong size, bool flag) => AllocateCounted(count, size, flag);
+    internal static void* AllocateRaw(ulong count, ulong size, bool flag) => AllocateCounted(count, size, flag);
+    internal static void DeallocateRaw(void* ptr, ulong count, ulong size) => DeallocateCounted(ptr, count, size);
+    internal static void FreeBlock(void* ptr, ulong count, ulong size) => DeallocateCounted(ptr, count, size);
+    internal static void FreeArray(void* ptr, ulong count, ulong size) => DeallocateCounted(ptr, count, size);
     internal static void FreeNodes(NodeAllocatorCoreB* allocator, Block40Part72* ptr, ulong count) => RbFree(ptr, count);
     internal static void FreeKeyNodes(KeyNodeAllocator* allocator, Block40Part70* ptr, ulong count) => RbFree(ptr, count);
     internal static void DeallocateBlockNodes(void* allocator, Block40Part89* ptr, ulong count) => RbFree(ptr, count);

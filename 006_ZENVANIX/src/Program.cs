@@ -297,7 +297,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ReleaseNodeBlock(Allocator2* d, Block40Part86* _Ptr, ulong _Count)
     {
-        vec(_Ptr, _Count, 40uL);
+        DeallocateCounted(_Ptr, _Count, 40uL);
     }
 
     internal unsafe static void ResetHeadSentinel(WideBlock68* d)
@@ -355,7 +355,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static Block40Part86* AllocateNodeBlock(Allocator2* d, ulong _Count)
     {
-        Block40Part86* result = (Block40Part86*)veb(_Count, 40uL, true);
+        Block40Part86* result = (Block40Part86*)AllocateCounted(_Count, 40uL, true);
         return result;
     }
 
@@ -1120,7 +1120,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ReleaseViewBlock(ViewAllocatorBase* d, Block40Part87* _Ptr, ulong _Count)
     {
-        vec(_Ptr, _Count, 40uL);
+        DeallocateCounted(_Ptr, _Count, 40uL);
     }
 
     internal unsafe static void ResetViewsHeadSlot(WideBlock69* d)
@@ -1173,7 +1173,7 @@ internal partial class Module1
 
     internal unsafe static Block40Part87* AllocateViewNodeBlock(ViewAllocatorBase* d, ulong _Count)
     {
-        Block40Part87* result = (Block40Part87*)veb(_Count, 40uL, true);
+        Block40Part87* result = (Block40Part87*)AllocateCounted(_Count, 40uL, true);
         return result;
     }
 

@@ -27,7 +27,7 @@ namespace GXLWSHADERS
 		{
 			Environments environment = null;
 			PRILENOR.Environments* intPtr = (PRILENOR.Environments*)(void*)intptrDispObj;
-			environment = Module1.ahqw(intPtr, bXApp);
+			environment = Module1.CreateEnvironments(intPtr, bXApp);
 			return environment;
 		}
 

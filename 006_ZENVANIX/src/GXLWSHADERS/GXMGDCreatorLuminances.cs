@@ -27,7 +27,7 @@ namespace GXLWSHADERS
 		{
 			Luminances luminance = null;
 			PRILENOR.Luminances* intPtr = (PRILENOR.Luminances*)(void*)intptrDispObj;
-			luminance = Module1.ahvq(intPtr, bXApp);
+			luminance = Module1.CreateLuminances(intPtr, bXApp);
 			return luminance;
 		}
 

@@ -26,7 +26,7 @@ namespace GXLWSHADERS
 		{
 			Materials material = null;
 			PRILENOR.Materials* intPtr = (PRILENOR.Materials*)(void*)intptrDispObj;
-			material = Module1.aiak(intPtr, bXApp);
+			material = Module1.CreateMaterials(intPtr, bXApp);
 			return material;
 		}
 

@@ -26,7 +26,7 @@ namespace GXLWSHADERS
 		{
 			RenderStyles renderStyle = null;
 			PRILENOR.RenderStyles* intPtr = (PRILENOR.RenderStyles*)(void*)intptrDispObj;
-			renderStyle = Module1.aife(intPtr,bXApp);
+			renderStyle = Module1.CreateRenderStyles(intPtr,bXApp);
 			return renderStyle;
 		}
 

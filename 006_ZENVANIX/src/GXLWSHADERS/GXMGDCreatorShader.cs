@@ -28,7 +28,7 @@ namespace GXLWSHADERS
 		{
 			Shader shader = null;
 			PRILENOR.IShader* intPtr = (PRILENOR.IShader*)(void*)intptrDispObj;
-			shader = Module1.aijy(intPtr, bXApp);
+			shader = Module1.WrapShader(intPtr, bXApp);
 			return shader;
 		}
 

@@ -27,7 +27,7 @@ namespace GXLWSHADERS
 		{
 			ShaderSet shaderSet = null;
 			PRILENOR.ShaderSet* intPtr = (PRILENOR.ShaderSet*)(void*)intptrDispObj;
-			shaderSet = Module1.aiot(intPtr, bXApp);
+			shaderSet = Module1.WrapShaderSet(intPtr, bXApp);
 			return shaderSet;
 		}
 

@@ -9,7 +9,7 @@ namespace GXLWSHADERS
 	public partial class ShaderSetEnum : IDisposable, IEnumerator
 	{
 		/// <summary>
-		/// Unmanaged enumeration state, released by aosa on either disposal path.
+		/// Unmanaged enumeration state, released by ReleaseEnumerator on either disposal path.
 		/// </summary>
 		private unsafe NativeBuffer32B* m_pUnMngdObject;
 
@@ -21,7 +21,7 @@ namespace GXLWSHADERS
 
 		private void Destruct()
 		{
-			aosa();
+			ReleaseEnumerator();
 		}
 
 	
@@ -40,7 +40,7 @@ namespace GXLWSHADERS
 		{
 			if (!disposing)
 			{
-				aosa();
+				ReleaseEnumerator();
 			}
 			else
 			{

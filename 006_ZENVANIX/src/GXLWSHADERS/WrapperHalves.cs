@@ -19,7 +19,7 @@ namespace GXLWSHADERS
 			Dispose(false);
 		}
 
-		private unsafe void aosa()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{

@@ -26,7 +26,7 @@ namespace GXRENDERS
 		{
 			RenderView renderView = null;
 			PRILENOR.RenderView* intPtr = (PRILENOR.RenderView*)(void*)intptrDispObj;
-			renderView = Module1.ahmc(intPtr, bXApp);
+			renderView = Module1.CreateRenderView(intPtr, bXApp);
 			return renderView;
 		}
 

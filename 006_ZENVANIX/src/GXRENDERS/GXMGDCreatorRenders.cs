@@ -28,7 +28,7 @@ namespace GXRENDERS
 		{
 			Renders renders = null;
 			PRILENOR.Renders* intPtr = (PRILENOR.Renders*)(void*)intptrDispObj;
-			renders = Module1.ahhi(intPtr, bXApp);
+			renders = Module1.WrapRenders(intPtr, bXApp);
 			return renders;
 		}
 

@@ -26,7 +26,7 @@ namespace GXTIES
 		{
 			Tie tie = null;
 			PRILENOR.Tie* intPtr = (PRILENOR.Tie*)(void*)intptrDispObj;
-			tie = Module1.aitn(intPtr, bXApp);
+			tie = Module1.WrapTie(intPtr, bXApp);
 			return tie;
 		}
 

@@ -27,7 +27,7 @@ namespace GXTIES
 		{
 			TieMethod tieMethod = null;
 			PRILENOR.TieMethod* intPtr = (PRILENOR.TieMethod*)(void*)intptrDispObj;
-			tieMethod = Module1.aiyh(intPtr,bXApp);
+			tieMethod = Module1.WrapTieMethod(intPtr,bXApp);
 			return tieMethod;
 		}
 

@@ -8,7 +8,7 @@ namespace GXTIES
 	public partial class TieMethodsEnum : IDisposable, IEnumerator
 	{
 		/// <summary>
-		/// Unmanaged enumeration state, released by aoxd on either disposal path.
+		/// Unmanaged enumeration state, released by ReleaseEnumerator on either disposal path.
 		/// </summary>
 		private unsafe NativeBuffer32B* m_pUnMngdObject;
 
@@ -18,7 +18,7 @@ namespace GXTIES
 
 		private void Destruct()
 		{
-			aoxd();
+			ReleaseEnumerator();
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -33,7 +33,7 @@ namespace GXTIES
 		{
 			if (!disposing)
 			{
-				aoxd();
+				ReleaseEnumerator();
 			}
 			else
 			{

@@ -29,7 +29,7 @@ namespace GXTIES
 			Dispose(false);
 		}
 
-		private unsafe void aoxd()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{

@@ -5,7 +5,7 @@ namespace NativeInterop {
 
 /// <summary>
 /// Opaque native blocks whose byte count their names state: Block40Part is a 40-byte tree node
-/// (allocated as veb(n, 40)), Block8Part and EightByteRecord hold one 8-byte link or iterator,
+/// (allocated as AllocateCounted(n, 40)), Block8Part and EightByteRecord hold one 8-byte link or iterator,
 /// SixteenByteRecord a pair of them.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size=40)] [NativeCppClass] internal struct Block40Part02 { private long data; }

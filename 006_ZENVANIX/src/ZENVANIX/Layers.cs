@@ -18,7 +18,7 @@ namespace ZENVANIX {
         internal unsafe void Detach() {
             // Detach is a no-op once the handle is gone, so calling it after Dispose is harmless.
             if (this.m_pUnMngdObject != null) {
-                Module1.zxu(this.m_pUnMngdObject);
+                Module1.ReleaseLayers(this.m_pUnMngdObject);
             }
         }
 
@@ -28,7 +28,7 @@ namespace ZENVANIX {
         internal unsafe PRILENOR.Layers* GetInternalObject() {
             PRILENOR.Layers* layersPtr;
             if (this.m_pUnMngdObject != null) {
-                layersPtr = Module1.zxs(this.m_pUnMngdObject);
+                layersPtr = Module1.GetLayersPointer(this.m_pUnMngdObject);
             } else {
                 layersPtr = null;
             }
@@ -51,21 +51,21 @@ namespace ZENVANIX {
         /// </summary>
         private unsafe void ReleaseUnmanaged() {
             if (this.m_pUnMngdObject != null) {
-                // amaj gates native teardown; when it returns false the handle is only forgotten,
+                // ShouldDeleteLayers gates native teardown; when it returns false the handle is only forgotten,
                 // not freed here.
-                if (Module1.amaj(this.m_pUnMngdObject)) {
-                    Module1.zxw(this.m_pUnMngdObject);
+                if (Module1.ShouldDeleteLayers(this.m_pUnMngdObject)) {
+                    Module1.ReleaseLayers(this.m_pUnMngdObject);
                     NativeLayersHandle* m_pUnMngdObject = this.m_pUnMngdObject;
                     void* voidPtr;
                     if (m_pUnMngdObject != null) {
-                        // The result of amak is never read; the call matters only for its side
+                        // The result of DeleteLayersHandle is never read; the call matters only for its side
                         // effect.
-                        voidPtr = Module1.amak(m_pUnMngdObject, 1);
+                        voidPtr = Module1.DeleteLayersHandle(m_pUnMngdObject, 1);
                     } else {
                         voidPtr = null;
                     }
                 }
-                // Cleared whether or not amaj allowed teardown, so later calls see a released
+                // Cleared whether or not ShouldDeleteLayers allowed teardown, so later calls see a released
                 // object.
                 this.m_pUnMngdObject = null;
             }

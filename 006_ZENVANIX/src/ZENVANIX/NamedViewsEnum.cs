@@ -7,7 +7,7 @@ namespace ZENVANIX {
 
     public partial class NamedViewsEnum : IDisposable, IEnumerator {
         /// <summary>
-        /// Native enumerator handle owned by this wrapper; both dispose paths hand it to anld.
+        /// Native enumerator handle owned by this wrapper; both dispose paths hand it to ReleaseEnumerator.
         /// </summary>
         private unsafe NativeEnumHandle* m_pUnMngdObject;
         private unsafe PRILENOR.NamedView* pCurrent;
@@ -24,17 +24,17 @@ namespace ZENVANIX {
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([In, MarshalAs(UnmanagedType.U1)] bool disposing) {
-            // Explicit Dispose and the finalizer path both end in anld, so cleanup does not depend
+            // Explicit Dispose and the finalizer path both end in ReleaseEnumerator, so cleanup does not depend
             // on who triggers it.
             if (disposing) {
                 this.OnDispose();
             } else {
-                this.anld();
+                this.ReleaseEnumerator();
             }
         }
 
         private void OnDispose() {
-            this.anld();
+            this.ReleaseEnumerator();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

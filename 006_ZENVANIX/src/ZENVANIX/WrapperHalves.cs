@@ -727,7 +727,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void ankf()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
@@ -768,7 +768,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void ankl()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
@@ -809,7 +809,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void ankr()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
@@ -850,7 +850,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void ankx()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
@@ -955,7 +955,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void anld()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
@@ -1257,7 +1257,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void anlj()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
@@ -1443,7 +1443,7 @@ namespace ZENVANIX
 			Dispose(false);
 		}
 
-		private unsafe void anlp()
+		private unsafe void ReleaseEnumerator()
 		{
 			if (m_pUnMngdObject != null)
 			{
