@@ -269,9 +269,9 @@ internal partial class Module1
 		NativeInterop.NarrowBlock38* _Result = _this;
 		return _Result;
 	}
-	internal unsafe static su** GetRootPointer(NativeInterop.NarrowBlock38* _this)
+	internal unsafe static TableEntryIteratorSlot** GetRootPointer(NativeInterop.NarrowBlock38* _this)
 	{
-		su** _Result = NodeValueSlot(*(NativeInterop.Block40Part38**)_this);
+		TableEntryIteratorSlot** _Result = NodeValueSlot(*(NativeInterop.Block40Part38**)_this);
 		return _Result;
 	}
 	/// <summary>
@@ -280,7 +280,7 @@ internal partial class Module1
 	/// Afterwards all three head links hold the value of the container's first slot, and the 8-byte
 	/// field at SizeSlot is zero.
 	/// </summary>
-	internal unsafe static void ResetTreeHeader(NativeInterop.ug* _this)
+	internal unsafe static void ResetTreeHeader(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		EraseSubtreeRecursive(_this, *GetHeadLeftSlot(_this));
 		*GetHeadLeftSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
@@ -288,14 +288,14 @@ internal partial class Module1
 		*GetHeadRightSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
 		*(long*)SizeSlot((NativeInterop.WideBlock20*)_this) = 0;
 	}
-	internal unsafe static ulong GetTreeSize(NativeInterop.ug* _this)
+	internal unsafe static ulong GetTreeSize(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// The count field is read as a raw signed 64-bit value and returned unsigned, with no
 		// check.
 		ulong _Result = (ulong)(*(long*)SizeSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.NarrowBlock38* LowerBoundFromRoot(NativeInterop.ug* _this, NativeInterop.NarrowBlock38* _S)
+	internal unsafe static NativeInterop.NarrowBlock38* LowerBoundFromRoot(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.NarrowBlock38* _S)
 	{
 		// Places _S on the value of the container's first slot, with the container recorded as its
 		// list.
@@ -303,7 +303,7 @@ internal partial class Module1
 		NativeInterop.NarrowBlock38* _Result = _S;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.NarrowBlock38* UpperBoundFromRoot(NativeInterop.ug* _this, NativeInterop.NarrowBlock38* _S)
+	internal unsafe static NativeInterop.NarrowBlock38* UpperBoundFromRoot(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.NarrowBlock38* _S)
 	{
 		// Places _S on the node held in GetHeadParentSlot.
 		InitNodeIterator(_S, *GetHeadParentSlot(_this), GetListAllocator((NativeInterop.WideBlock20*)_this));
@@ -313,24 +313,24 @@ internal partial class Module1
 	/// <summary>
 	/// GetIteratorTarget reads the same first 8 bytes, so the two return the same value.
 	/// </summary>
-	internal unsafe static PRILENOR.ITableEntryIterator* GetIteratorPointer(su* _this)
+	internal unsafe static PRILENOR.ITableEntryIterator* GetIteratorPointer(TableEntryIteratorSlot* _this)
 	{
 		PRILENOR.ITableEntryIterator* _Result = *(PRILENOR.ITableEntryIterator**)_this;
 		return _Result;
 	}
-	internal unsafe static PRILENOR.ITableEntryIterator* GetIteratorTarget(su* _this)
+	internal unsafe static PRILENOR.ITableEntryIterator* GetIteratorTarget(TableEntryIteratorSlot* _this)
 	{
 		PRILENOR.ITableEntryIterator* _Result = *(PRILENOR.ITableEntryIterator**)_this;
 		return _Result;
 	}
-	internal unsafe static void ResetIterator(su* _this)
+	internal unsafe static void ResetIterator(TableEntryIteratorSlot* _this)
 	{
 		// ReleaseComSlot runs while the slot still holds the old pointer. The slot is zeroed afterwards, so
 		// later reads through GetIteratorPointer return null.
 		ReleaseComSlot(_this);
 		*(long*)_this = 0;
 	}
-	internal unsafe static void SetIteratorIfNonNull(su* _this, PRILENOR.ITableEntryIterator* IP)
+	internal unsafe static void SetIteratorIfNonNull(TableEntryIteratorSlot* _this, PRILENOR.ITableEntryIterator* IP)
 	{
 		// A null IP leaves the current pointer in place. To empty a slot, use ResetIterator.
 		if (IP != null)
@@ -339,7 +339,7 @@ internal partial class Module1
 	/// <summary>
 	/// Empty body: the slot keeps its pointer and nothing is released.
 	/// </summary>
-	internal unsafe static void NoOpRelease(su* _this)
+	internal unsafe static void NoOpRelease(TableEntryIteratorSlot* _this)
 	{
 
 	}
@@ -412,33 +412,33 @@ internal partial class Module1
 		NativeInterop.SixteenByteRecord38* _Result = AsListNode(AsNodeBase((NativeInterop.NativeBlock100*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.ul* GetAllocatorBase(NativeInterop.WideBlock20* _this)
+	internal unsafe static NativeInterop.TableEntryIteratorLess* GetAllocatorBase(NativeInterop.WideBlock20* _this)
 	{
-		NativeInterop.ul* _Result = AsNodeAllocator((NativeInterop.NativeBlock100*)_this);
+		NativeInterop.TableEntryIteratorLess* _Result = AsNodeAllocator((NativeInterop.NativeBlock100*)_this);
 		return _Result;
 	}
 	internal unsafe static void DestroyTreeNodes(NativeInterop.WideBlock20* _this)
 	{
 		FreeNodeAndChildren(_this, *GetRootSlot(_this));
 	}
-	internal unsafe static su** GetNodeKeyPointer(NativeInterop.ug* _this, NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static TableEntryIteratorSlot** GetNodeKeyPointer(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.Block40Part38* _Pnode)
 	{
-		su** _Result = GetKeyValueSlot(_this, GetNodeValueSlot(_Pnode));
+		TableEntryIteratorSlot** _Result = GetKeyValueSlot(_this, GetNodeValueSlot(_Pnode));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetHeadLeftSlot(NativeInterop.ug* _this)
+	internal unsafe static NativeInterop.Block40Part38** GetHeadLeftSlot(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// Reads the ParentLink link of the head node, which is the value at the container's first slot.
 		NativeInterop.Block40Part38** _Result = GetRightChildSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetHeadRightSlot(NativeInterop.ug* _this)
+	internal unsafe static NativeInterop.Block40Part38** GetHeadRightSlot(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// Reads the RightLink link of the head node.
 		NativeInterop.Block40Part38** _Result = GetLeftChildSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetHeadParentSlot(NativeInterop.ug* _this)
+	internal unsafe static NativeInterop.Block40Part38** GetHeadParentSlot(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// Reads the head node's first 8 bytes.
 		NativeInterop.Block40Part38** _Result = GetParentSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
@@ -449,7 +449,7 @@ internal partial class Module1
 	/// nonzero. Recursion goes down GetLeftChildSlot only. The loop handles the GetParentSlot
 	/// direction, so stack depth grows only with the GetLeftChildSlot chain.
 	/// </summary>
-	internal unsafe static void EraseSubtreeRecursive(NativeInterop.ug* _this, NativeInterop.Block40Part38* _Rootnode)
+	internal unsafe static void EraseSubtreeRecursive(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.Block40Part38* _Rootnode)
 	{
 		NativeInterop.Block40Part38* _Pnode = _Rootnode;
 		while (*IsNodeNil(_Pnode) == 0)
@@ -465,25 +465,25 @@ internal partial class Module1
 			_Rootnode = _Pnode;
 		}
 	}
-	internal unsafe static NativeInterop.um* InsertKeyValue(NativeInterop.ug* _this, NativeInterop.um* _S, su** _Keyval)
+	internal unsafe static NativeInterop.TableEntryInsertResult* InsertKeyValue(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.TableEntryInsertResult* _S, TableEntryIteratorSlot** _Keyval)
 	{
 		InsertKeyCore(_this, _S, _Keyval);
-		NativeInterop.um* _Result = _S;
+		NativeInterop.TableEntryInsertResult* _Result = _S;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.NarrowBlock38* FindKeyNode(NativeInterop.ug* _this, NativeInterop.NarrowBlock38* _S, su** _Keyval)
+	internal unsafe static NativeInterop.NarrowBlock38* FindKeyNode(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.NarrowBlock38* _S, TableEntryIteratorSlot** _Keyval)
 	{
 		InitNodeIterator(_S, FindNodeByKey(_this, _Keyval), GetListAllocator((NativeInterop.WideBlock20*)_this));
 		NativeInterop.NarrowBlock38* _Result = _S;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.ug* AssignAllocator(NativeInterop.ug* _this, NativeInterop.ul* _Parg)
+	internal unsafe static NativeInterop.TableEntryIteratorTree* AssignAllocator(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.TableEntryIteratorLess* _Parg)
 	{
 		InitTree((NativeInterop.WideBlock20*)_this, _Parg);
 		return _this;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsNodeLessThan(NativeInterop.ul* _this, su** _Left, su** _Right)
+	internal unsafe static bool IsNodeLessThan(NativeInterop.TableEntryIteratorLess* _this, TableEntryIteratorSlot** _Left, TableEntryIteratorSlot** _Right)
 	{
 		short _StaticCast3;
 		if ((ulong)(*(long*)_Left) < (ulong)(*(long*)_Right))
@@ -508,9 +508,9 @@ internal partial class Module1
 		NativeInterop.NativeBlock010* _Result = (NativeInterop.NativeBlock010*)_this;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.ul* AsNodeAllocator(NativeInterop.NativeBlock100* _this)
+	internal unsafe static NativeInterop.TableEntryIteratorLess* AsNodeAllocator(NativeInterop.NativeBlock100* _this)
 	{
-		NativeInterop.ul* _Result = (NativeInterop.ul*)_this;
+		NativeInterop.TableEntryIteratorLess* _Result = (NativeInterop.TableEntryIteratorLess*)_this;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.SixteenByteRecord38* AsListNode(NativeInterop.NativeBlock010* _this)
@@ -528,9 +528,9 @@ internal partial class Module1
 		NativeInterop.Block40Part38* _Result = _Pnode;
 		return _Result;
 	}
-	internal unsafe static void DeallocateNodes(NativeInterop.up* _this, NativeInterop.Block40Part38* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateNodes(NativeInterop.TableEntryNodeStorage* _this, NativeInterop.Block40Part38* _Ptr, ulong _Count)
 	{
-		FreeNodeArray((NativeInterop.uq*)_this, _Ptr, _Count);
+		FreeNodeArray((NativeInterop.TableEntryNodeAllocator*)_this, _Ptr, _Count);
 	}
 	internal unsafe static NativeInterop.Block40Part38** AsRootSlot(NativeInterop.WideBlock20* _this)
 	{
@@ -546,9 +546,9 @@ internal partial class Module1
 	/// Also a plain cast of _this. Node storage, AsStorageHead, AsListCompare and the root slot all
 	/// share the container's base address.
 	/// </summary>
-	internal unsafe static NativeInterop.up* GetNodeStorage(NativeInterop.WideBlock20* _this)
+	internal unsafe static NativeInterop.TableEntryNodeStorage* GetNodeStorage(NativeInterop.WideBlock20* _this)
 	{
-		NativeInterop.up* _Result = AsStorageBase(AsNodeBase((NativeInterop.NativeBlock100*)_this));
+		NativeInterop.TableEntryNodeStorage* _Result = AsStorageBase(AsNodeBase((NativeInterop.NativeBlock100*)_this));
 		return _Result;
 	}
 	/// <summary>
@@ -563,9 +563,9 @@ internal partial class Module1
 		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetLeftChildSlot(_Pnode)));
 		DeallocateNodes(GetNodeStorage(_this), _Pnode, 1UL);
 	}
-	internal unsafe static su** GetNodeValueSlot(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static TableEntryIteratorSlot** GetNodeValueSlot(NativeInterop.Block40Part38* _Pnode)
 	{
-		su** _Result = NodeValueSlot(_Pnode);
+		TableEntryIteratorSlot** _Result = NodeValueSlot(_Pnode);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetLeftChildSlot(NativeInterop.Block40Part38* _Pnode)
@@ -588,9 +588,9 @@ internal partial class Module1
 		sbyte* _Result = IsNilFlag(_Pnode);
 		return _Result;
 	}
-	internal unsafe static su** GetKeyValueSlot(NativeInterop.ug* _this, su** _Val)
+	internal unsafe static TableEntryIteratorSlot** GetKeyValueSlot(NativeInterop.TableEntryIteratorTree* _this, TableEntryIteratorSlot** _Val)
 	{
-		su** _Result = ForwardKeyValue(_Val);
+		TableEntryIteratorSlot** _Result = ForwardKeyValue(_Val);
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NativeBlock010* AsNodeBaseCast(NativeInterop.NativeBlock100* _this)
@@ -603,9 +603,9 @@ internal partial class Module1
 		NativeInterop.SixteenByteRecord38* _Result = (NativeInterop.SixteenByteRecord38*)_this;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.up* AsStorageBase(NativeInterop.NativeBlock010* _this)
+	internal unsafe static NativeInterop.TableEntryNodeStorage* AsStorageBase(NativeInterop.NativeBlock010* _this)
 	{
-		NativeInterop.up* _Result = (NativeInterop.up*)_this;
+		NativeInterop.TableEntryNodeStorage* _Result = (NativeInterop.TableEntryNodeStorage*)_this;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetParentPtr(NativeInterop.Block40Part38* _Pnode)
@@ -613,7 +613,7 @@ internal partial class Module1
 		NativeInterop.Block40Part38** _Result = (NativeInterop.Block40Part38**)_Pnode;
 		return _Result;
 	}
-	internal unsafe static void FreeNodeArray(NativeInterop.uq* _this, NativeInterop.Block40Part38* _Ptr, ulong _Count)
+	internal unsafe static void FreeNodeArray(NativeInterop.TableEntryNodeAllocator* _this, NativeInterop.Block40Part38* _Ptr, ulong _Count)
 	{
 		// Each node is 40 bytes, so a _Count of 1 releases 40 bytes and a _Count of 3 releases
 		// 120. This size must match the one in AllocateRawNodes.
@@ -642,9 +642,9 @@ internal partial class Module1
 		sbyte* _Result = ColorFlag(_Pnode);
 		return _Result;
 	}
-	internal unsafe static su** ForwardKeyValue(su** _Val)
+	internal unsafe static TableEntryIteratorSlot** ForwardKeyValue(TableEntryIteratorSlot** _Val)
 	{
-		su** _Result = _Val;
+		TableEntryIteratorSlot** _Result = _Val;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMinNode(NativeInterop.Block40Part38* _Pnode)
@@ -655,12 +655,12 @@ internal partial class Module1
 		NativeInterop.Block40Part38* _Result = _Pnode;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38* AllocateNodeArray(NativeInterop.up* _this, ulong _Count)
+	internal unsafe static NativeInterop.Block40Part38* AllocateNodeArray(NativeInterop.TableEntryNodeStorage* _this, ulong _Count)
 	{
-		NativeInterop.Block40Part38* _Result = AllocateRawNodes((NativeInterop.uq*)_this, _Count);
+		NativeInterop.Block40Part38* _Result = AllocateRawNodes((NativeInterop.TableEntryNodeAllocator*)_this, _Count);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38* AllocateRawNodes(NativeInterop.uq* _this, ulong _Count)
+	internal unsafe static NativeInterop.Block40Part38* AllocateRawNodes(NativeInterop.TableEntryNodeAllocator* _this, ulong _Count)
 	{
 		// Uses 40 bytes per node, the same size FreeNodeArray releases. Changing one without the
 		// other makes allocation and release disagree.
@@ -670,29 +670,29 @@ internal partial class Module1
 	/// <summary>
 	/// Passes false and a default tag to InsertNodeAt, which fills _S; the same _S is returned.
 	/// </summary>
-	internal unsafe static NativeInterop.us* InsertUniqueKey(NativeInterop.ug* _this, NativeInterop.us* _S, su** _Val)
+	internal unsafe static NativeInterop.TableEntryEmplaceResult* InsertUniqueKey(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.TableEntryEmplaceResult* _S, TableEntryIteratorSlot** _Val)
 	{
-		NativeInterop.us* _Result;
+		NativeInterop.TableEntryEmplaceResult* _Result;
 		NativeInterop.NilTag _Tag = default;
 		InsertNodeAt(_this, _S, false, _Val, _Tag);
 		_Result = _S;
 		return _Result;
 	}
-	internal unsafe static su** ForwardSlotValue(su** _Val)
+	internal unsafe static TableEntryIteratorSlot** ForwardSlotValue(TableEntryIteratorSlot** _Val)
 	{
-		su** _Result = _Val;
+		TableEntryIteratorSlot** _Result = _Val;
 		return _Result;
 	}
-	internal unsafe static void FreeNodeRecord(NativeInterop.up* _this, su** _Ptr)
+	internal unsafe static void FreeNodeRecord(NativeInterop.TableEntryNodeStorage* _this, TableEntryIteratorSlot** _Ptr)
 	{
-		FreeNodeKey((NativeInterop.uq*)_this, _Ptr);
+		FreeNodeKey((NativeInterop.TableEntryNodeAllocator*)_this, _Ptr);
 	}
 	/// <summary>
 	/// Lower-bound search, using CompareNodeKeys, which is an unsigned comparison of the stored
 	/// pointer values. A node whose key is below _Keyval is passed over through GetLeftChildSlot.
 	/// Any other node becomes the candidate, and the search goes on through GetParentSlot.
 	/// </summary>
-	internal unsafe static NativeInterop.Block40Part38* FindNodeByKey(NativeInterop.ug* _this, su** _Keyval)
+	internal unsafe static NativeInterop.Block40Part38* FindNodeByKey(NativeInterop.TableEntryIteratorTree* _this, TableEntryIteratorSlot** _Keyval)
 	{
 		NativeInterop.Block40Part38* _X = *GetHeadLeftSlot(_this);
 		// Returned unchanged when no visited node has a key at or above _Keyval. Callers then get
@@ -717,52 +717,52 @@ internal partial class Module1
 		NativeInterop.Block40Part38** _Result = _Val;
 		return _Result;
 	}
-	internal unsafe static void FreeNodeSlotPtr(NativeInterop.up* _this, NativeInterop.Block40Part38** _Ptr)
+	internal unsafe static void FreeNodeSlotPtr(NativeInterop.TableEntryNodeStorage* _this, NativeInterop.Block40Part38** _Ptr)
 	{
-		FreeNodeSlotRef((NativeInterop.uq*)_this, _Ptr);
+		FreeNodeSlotRef((NativeInterop.TableEntryNodeAllocator*)_this, _Ptr);
 	}
-	internal unsafe static NativeInterop.NativeBlock100* ConstructListHead(NativeInterop.NativeBlock100* _Result, NativeInterop._One_then_variadic_args_t __unnamed000, NativeInterop.ul* _Val1, NativeInterop._Zero_then_variadic_args_t* _Rest)
+	internal unsafe static NativeInterop.NativeBlock100* ConstructListHead(NativeInterop.NativeBlock100* _Result, NativeInterop._One_then_variadic_args_t __unnamed000, NativeInterop.TableEntryIteratorLess* _Val1, NativeInterop._Zero_then_variadic_args_t* _Rest)
 	{
 		ForwardListHead(_Val1);
 		ResetListHead((NativeInterop.NativeBlock010*)_Result, *IdentityZeroTag(_Rest));
 		return _Result;
 	}
-	internal unsafe static void ConstructNodeSlot(NativeInterop.up* _this, NativeInterop.Block40Part38** _Ptr, NativeInterop.Block40Part38** _Rx)
+	internal unsafe static void ConstructNodeSlot(NativeInterop.TableEntryNodeStorage* _this, NativeInterop.Block40Part38** _Ptr, NativeInterop.Block40Part38** _Rx)
 	{
-		ConstructNodeSlotRef((NativeInterop.uq*)_this, _Ptr, ForwardSlotArg(_Rx));
+		ConstructNodeSlotRef((NativeInterop.TableEntryNodeAllocator*)_this, _Ptr, ForwardSlotArg(_Rx));
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool CompareNodeKeys(NativeInterop.ug* _this, su** _Left, su** _Right)
+	internal unsafe static bool CompareNodeKeys(NativeInterop.TableEntryIteratorTree* _this, TableEntryIteratorSlot** _Left, TableEntryIteratorSlot** _Right)
 	{
 		bool _Result = IsNodeLessThan(AsListCompare((NativeInterop.WideBlock20*)_this), _Left, _Right);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.ul* AsListCompare(NativeInterop.WideBlock20* _this)
+	internal unsafe static NativeInterop.TableEntryIteratorLess* AsListCompare(NativeInterop.WideBlock20* _this)
 	{
-		NativeInterop.ul* _Result = AsListCast((NativeInterop.NativeBlock100*)_this);
+		NativeInterop.TableEntryIteratorLess* _Result = AsListCast((NativeInterop.NativeBlock100*)_this);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.ul* AsListCast(NativeInterop.NativeBlock100* _this)
+	internal unsafe static NativeInterop.TableEntryIteratorLess* AsListCast(NativeInterop.NativeBlock100* _this)
 	{
-		NativeInterop.ul* _Result = (NativeInterop.ul*)_this;
+		NativeInterop.TableEntryIteratorLess* _Result = (NativeInterop.TableEntryIteratorLess*)_this;
 		return _Result;
 	}
-	internal unsafe static void FreeNodeKey(NativeInterop.uq* _Al, su** _Ptr)
+	internal unsafe static void FreeNodeKey(NativeInterop.TableEntryNodeAllocator* _Al, TableEntryIteratorSlot** _Ptr)
 	{
 		FreeNodeKeyRaw(_Al, _Ptr);
 	}
-	internal unsafe static void FreeNodeSlotRef(NativeInterop.uq* _Al, NativeInterop.Block40Part38** _Ptr)
+	internal unsafe static void FreeNodeSlotRef(NativeInterop.TableEntryNodeAllocator* _Al, NativeInterop.Block40Part38** _Ptr)
 	{
 		FreeNodeSlotRaw(_Al, _Ptr);
 	}
-	internal unsafe static NativeInterop.ul* ForwardListHead(NativeInterop.ul* _Arg)
+	internal unsafe static NativeInterop.TableEntryIteratorLess* ForwardListHead(NativeInterop.TableEntryIteratorLess* _Arg)
 	{
-		NativeInterop.ul* _Result = _Arg;
+		NativeInterop.TableEntryIteratorLess* _Result = _Arg;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NativeBlock010* ResetListHead(NativeInterop.NativeBlock010* _Result, NativeInterop._Zero_then_variadic_args_t __unnamed000)
 	{
-		ResetListState((NativeInterop.up*)_Result);
+		ResetListState((NativeInterop.TableEntryNodeStorage*)_Result);
 		InitTreeData((NativeInterop.SixteenByteRecord38*)_Result);
 		return _Result;
 	}
@@ -771,7 +771,7 @@ internal partial class Module1
 		NativeInterop.Block40Part38** _Result = _Arg;
 		return _Result;
 	}
-	internal unsafe static void ConstructNodeSlotRef(NativeInterop.uq* _Al, NativeInterop.Block40Part38** _Ptr, NativeInterop.Block40Part38** _Val)
+	internal unsafe static void ConstructNodeSlotRef(NativeInterop.TableEntryNodeAllocator* _Al, NativeInterop.Block40Part38** _Ptr, NativeInterop.Block40Part38** _Val)
 	{
 		ConstructNodeSlotAlloc(_Al, _Ptr, ForwardSlotArg(_Val));
 	}
@@ -781,12 +781,12 @@ internal partial class Module1
 		NativeInterop.NarrowBlock38* _Result = _this;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.up* ResetListState(NativeInterop.up* _this)
+	internal unsafe static NativeInterop.TableEntryNodeStorage* ResetListState(NativeInterop.TableEntryNodeStorage* _this)
 	{
-		IdentityListStorage((NativeInterop.uq*)_this);
+		IdentityListStorage((NativeInterop.TableEntryNodeAllocator*)_this);
 		return _this;
 	}
-	internal unsafe static void NoOpListDestroy(NativeInterop.ug* _this, NativeInterop.NilTag __unnamed000)
+	internal unsafe static void NoOpListDestroy(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.NilTag __unnamed000)
 	{
 
 	}
@@ -821,19 +821,19 @@ internal partial class Module1
 		NativeInterop.EightByteRecord22* _Result = _this;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.uq* IdentityListStorage(NativeInterop.uq* _this)
+	internal unsafe static NativeInterop.TableEntryNodeAllocator* IdentityListStorage(NativeInterop.TableEntryNodeAllocator* _this)
 	{
 		return _this;
 	}
-	internal unsafe static su** ForwardKeyArg(su** _Arg)
+	internal unsafe static TableEntryIteratorSlot** ForwardKeyArg(TableEntryIteratorSlot** _Arg)
 	{
-		su** _Result = _Arg;
+		TableEntryIteratorSlot** _Result = _Arg;
 		return _Result;
 	}
 	/// <summary>
 	/// Empty body, so FreeNodeRecord leaves the stored key pointer as it is.
 	/// </summary>
-	internal unsafe static void FreeNodeKeyRaw(NativeInterop.uq* _Al, su** _Ptr)
+	internal unsafe static void FreeNodeKeyRaw(NativeInterop.TableEntryNodeAllocator* _Al, TableEntryIteratorSlot** _Ptr)
 	{
 	}
 	internal unsafe static NativeInterop.NarrowBlock38* ForwardListNode(NativeInterop.NarrowBlock38* _Arg)
@@ -844,10 +844,10 @@ internal partial class Module1
 	/// <summary>
 	/// Empty body; FreeNodeSlotPtr has no effect on the slot.
 	/// </summary>
-	internal unsafe static void FreeNodeSlotRaw(NativeInterop.uq* _Al, NativeInterop.Block40Part38** _Ptr)
+	internal unsafe static void FreeNodeSlotRaw(NativeInterop.TableEntryNodeAllocator* _Al, NativeInterop.Block40Part38** _Ptr)
 	{
 	}
-	internal unsafe static void ConstructNodeSlotAlloc(NativeInterop.uq* _Al, NativeInterop.Block40Part38** _Ptr, NativeInterop.Block40Part38** _Val)
+	internal unsafe static void ConstructNodeSlotAlloc(NativeInterop.TableEntryNodeAllocator* _Al, NativeInterop.Block40Part38** _Ptr, NativeInterop.Block40Part38** _Val)
 	{
 		// Same raw 8-byte copy, for node link slots.
 		NativeInterop.Block40Part38** _StaticCast5 = (NativeInterop.Block40Part38**)PlacementNew(8UL, (void*)_Ptr);
@@ -860,39 +860,39 @@ internal partial class Module1
 		else
 			_Result = (NativeInterop.Block40Part38**)0L;
 	}
-	internal unsafe static ulong GetListMaxSize(NativeInterop.ug* _this)
+	internal unsafe static ulong GetListMaxSize(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		ulong _Result;
 		NativeInterop.NilTag _Val = default;
 		_Result = GetListMaxSizeFromAllocator(AsStorageHead((NativeInterop.WideBlock20*)_this), _Val);
 		return _Result;
 	}
-	internal unsafe static ulong GetListMaxSizeFromAllocator(NativeInterop.up* _this, NativeInterop.NilTag __unnamed000)
+	internal unsafe static ulong GetListMaxSizeFromAllocator(NativeInterop.TableEntryNodeStorage* _this, NativeInterop.NilTag __unnamed000)
 	{
-		ulong _Result = GetStorageMaxSize((NativeInterop.uq*)_this);
+		ulong _Result = GetStorageMaxSize((NativeInterop.TableEntryNodeAllocator*)_this);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.up* AsStorageHead(NativeInterop.WideBlock20* _this)
+	internal unsafe static NativeInterop.TableEntryNodeStorage* AsStorageHead(NativeInterop.WideBlock20* _this)
 	{
-		NativeInterop.up* _Result = AsStorageHeadCast(AsNodeBaseCast((NativeInterop.NativeBlock100*)_this));
+		NativeInterop.TableEntryNodeStorage* _Result = AsStorageHeadCast(AsNodeBaseCast((NativeInterop.NativeBlock100*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.up* AsStorageHeadCast(NativeInterop.NativeBlock010* _this)
+	internal unsafe static NativeInterop.TableEntryNodeStorage* AsStorageHeadCast(NativeInterop.NativeBlock010* _this)
 	{
-		NativeInterop.up* _Result = (NativeInterop.up*)_this;
+		NativeInterop.TableEntryNodeStorage* _Result = (NativeInterop.TableEntryNodeStorage*)_this;
 		return _Result;
 	}
-	internal unsafe static ulong GetStorageMaxSize(NativeInterop.uq* _Al)
+	internal unsafe static ulong GetStorageMaxSize(NativeInterop.TableEntryNodeAllocator* _Al)
 	{
 		ulong _Result = ComputeStorageMaxCount(_Al);
 		return _Result;
 	}
-	internal unsafe static ulong ComputeStorageMaxCount(NativeInterop.uq* _Al)
+	internal unsafe static ulong ComputeStorageMaxCount(NativeInterop.TableEntryNodeAllocator* _Al)
 	{
 		// Same fixed value as ComputeMaxNodeCount; it does not depend on _Al.
 		return 461168601842738790uL;
 	}
-	internal unsafe static NativeInterop.Block40Part38* EmplaceKeyValue(NativeInterop.ug* _this, NativeInterop.NilTag __unnamed000, su** _Val)
+	internal unsafe static NativeInterop.Block40Part38* EmplaceKeyValue(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.NilTag __unnamed000, TableEntryIteratorSlot** _Val)
 	{
 		NativeInterop.Block40Part38* _Result = BuyNode((NativeInterop.WideBlock20*)_this, ForwardKeyArg(_Val));
 		return _Result;
@@ -912,27 +912,27 @@ internal partial class Module1
 		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetLeftChildSlot(_Pnode)));
 		DeallocateNodes(GetNodeStorage(_this), _Pnode, 1UL);
 	}
-	internal unsafe static void AllocateSlotRef(NativeInterop.up* _this, su** _Ptr, su** _Rx)
+	internal unsafe static void AllocateSlotRef(NativeInterop.TableEntryNodeStorage* _this, TableEntryIteratorSlot** _Ptr, TableEntryIteratorSlot** _Rx)
 	{
-		AllocateSlotCopy((NativeInterop.uq*)_this, _Ptr, ForwardKeyArg(_Rx));
+		AllocateSlotCopy((NativeInterop.TableEntryNodeAllocator*)_this, _Ptr, ForwardKeyArg(_Rx));
 	}
-	internal unsafe static void AllocateSlotCopy(NativeInterop.uq* _Al, su** _Ptr, su** _Rx)
+	internal unsafe static void AllocateSlotCopy(NativeInterop.TableEntryNodeAllocator* _Al, TableEntryIteratorSlot** _Ptr, TableEntryIteratorSlot** _Rx)
 	{
 		ConstructSlotValue(_Al, _Ptr, ForwardKeyArg(_Rx));
 	}
-	internal unsafe static void ConstructSlotValue(NativeInterop.uq* _Al, su** _Ptr, su** _Val)
+	internal unsafe static void ConstructSlotValue(NativeInterop.TableEntryNodeAllocator* _Al, TableEntryIteratorSlot** _Ptr, TableEntryIteratorSlot** _Val)
 	{
-		// Same raw copy, for su slots, which hold an ITableEntryIterator pointer in their first 8
+		// Same raw copy, for TableEntryIteratorSlot slots, which hold an ITableEntryIterator pointer in their first 8
 		// bytes.
-		su** _StaticCast5 = (su**)PlacementNew(8UL, (void*)_Ptr);
-		su** _Result;
+		TableEntryIteratorSlot** _StaticCast5 = (TableEntryIteratorSlot**)PlacementNew(8UL, (void*)_Ptr);
+		TableEntryIteratorSlot** _Result;
 		if (_StaticCast5 != null)
 		{
 			*(long*)_StaticCast5 = *(long*)ForwardKeyArg(_Val);
 			_Result = _StaticCast5;
 		}
 		else
-			_Result = (su**)0L;
+			_Result = (TableEntryIteratorSlot**)0L;
 	}
 	#endregion
 	#region "Cluster 5"
@@ -967,9 +967,9 @@ internal partial class Module1
 		NativeInterop.NarrowBlock40* _Result = _this;
 		return _Result;
 	}
-	internal unsafe static uu** GetUndoRootSlot(NativeInterop.NarrowBlock40* _this)
+	internal unsafe static UndoNotifySinkSlot** GetUndoRootSlot(NativeInterop.NarrowBlock40* _this)
 	{
-		uu** _Result = NodeValueSlot(*(NativeInterop.Block40Part40**)_this);
+		UndoNotifySinkSlot** _Result = NodeValueSlot(*(NativeInterop.Block40Part40**)_this);
 		return _Result;
 	}
 	/// <summary>
@@ -977,7 +977,7 @@ internal partial class Module1
 	/// slot is overwritten, then points the three head links at the value of the first slot, then
 	/// zeroes the field at SizeSlot.
 	/// </summary>
-	internal unsafe static void ClearUndoTree(NativeInterop.uy* _this)
+	internal unsafe static void ClearUndoTree(NativeInterop.UndoNotifySinkTree* _this)
 	{
 		FreeUndoSubtree(_this, *GetUndoRootPointer(_this));
 		*GetUndoRootPointer(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
@@ -985,19 +985,19 @@ internal partial class Module1
 		*GetUndoLeftSlot(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
 		*(long*)SizeSlot((NativeInterop.WideBlock22*)_this) = 0;
 	}
-	internal unsafe static ulong GetUndoSize(NativeInterop.uy* _this)
+	internal unsafe static ulong GetUndoSize(NativeInterop.UndoNotifySinkTree* _this)
 	{
 		// Undo count, read the same way with no check.
 		ulong _Result = (ulong)(*(long*)SizeSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.NarrowBlock40* FindUndoLowerBound(NativeInterop.uy* _this, NativeInterop.NarrowBlock40* _S)
+	internal unsafe static NativeInterop.NarrowBlock40* FindUndoLowerBound(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.NarrowBlock40* _S)
 	{
 		InitUndoNodeIterator(_S, *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
 		NativeInterop.NarrowBlock40* _Result = _S;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.NarrowBlock40* FindUndoUpperBound(NativeInterop.uy* _this, NativeInterop.NarrowBlock40* _S)
+	internal unsafe static NativeInterop.NarrowBlock40* FindUndoUpperBound(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.NarrowBlock40* _S)
 	{
 		InitUndoNodeIterator(_S, *GetUndoRightSlot(_this), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
 		NativeInterop.NarrowBlock40* _Result = _S;
@@ -1006,23 +1006,23 @@ internal partial class Module1
 	/// <summary>
 	/// Same value as GetUndoIteratorTarget; both read the slot's first 8 bytes.
 	/// </summary>
-	internal unsafe static PRILENOR.IUndoNotifySink* GetUndoIteratorPtr(uu* _this)
+	internal unsafe static PRILENOR.IUndoNotifySink* GetUndoIteratorPtr(UndoNotifySinkSlot* _this)
 	{
 		PRILENOR.IUndoNotifySink* _Result = *(PRILENOR.IUndoNotifySink**)_this;
 		return _Result;
 	}
-	internal unsafe static PRILENOR.IUndoNotifySink* GetUndoIteratorTarget(uu* _this)
+	internal unsafe static PRILENOR.IUndoNotifySink* GetUndoIteratorTarget(UndoNotifySinkSlot* _this)
 	{
 		PRILENOR.IUndoNotifySink* _Result = *(PRILENOR.IUndoNotifySink**)_this;
 		return _Result;
 	}
-	internal unsafe static void ResetUndoIterator(uu* _this)
+	internal unsafe static void ResetUndoIterator(UndoNotifySinkSlot* _this)
 	{
 		// Same order for undo sink slots: ReleaseComSlot sees the old pointer, then the slot is cleared.
 		ReleaseComSlot(_this);
 		*(long*)_this = 0;
 	}
-	internal unsafe static void SetUndoIteratorIfNonNull(uu* _this, PRILENOR.IUndoNotifySink* IP)
+	internal unsafe static void SetUndoIteratorIfNonNull(UndoNotifySinkSlot* _this, PRILENOR.IUndoNotifySink* IP)
 	{
 		// A null IP leaves the current sink pointer in place. ResetUndoIterator is what clears the
 		// slot.
@@ -1032,7 +1032,7 @@ internal partial class Module1
 	/// <summary>
 	/// Empty body: the sink pointer stays in the slot and nothing is released.
 	/// </summary>
-	internal unsafe static void NoOpUndoRelease(uu* _this)
+	internal unsafe static void NoOpUndoRelease(UndoNotifySinkSlot* _this)
 	{
 
 	}
@@ -1099,31 +1099,31 @@ internal partial class Module1
 		NativeInterop.SixteenByteRecord40* _Result = AsUndoListNode(AsUndoNodeBase((NativeInterop.NativeBlock102*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.vd* GetUndoStorage(NativeInterop.WideBlock22* _this)
+	internal unsafe static NativeInterop.UndoNotifySinkLess* GetUndoStorage(NativeInterop.WideBlock22* _this)
 	{
-		NativeInterop.vd* _Result = AsUndoNodeAllocator((NativeInterop.NativeBlock102*)_this);
+		NativeInterop.UndoNotifySinkLess* _Result = AsUndoNodeAllocator((NativeInterop.NativeBlock102*)_this);
 		return _Result;
 	}
 	internal unsafe static void ClearUndoStorage(NativeInterop.WideBlock22* _this)
 	{
 		ClearUndoNodeChildren(_this, *GetUndoRootSlotPtr(_this));
 	}
-	internal unsafe static uu** FindUndoNodeKey(NativeInterop.uy* _this, NativeInterop.Block40Part40* _Pnode)
+	internal unsafe static UndoNotifySinkSlot** FindUndoNodeKey(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.Block40Part40* _Pnode)
 	{
-		uu** _Result = PassValue(_this, NodeValueSlot(_Pnode));
+		UndoNotifySinkSlot** _Result = PassValue(_this, NodeValueSlot(_Pnode));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part40** GetUndoRootPointer(NativeInterop.uy* _this)
+	internal unsafe static NativeInterop.Block40Part40** GetUndoRootPointer(NativeInterop.UndoNotifySinkTree* _this)
 	{
 		NativeInterop.Block40Part40** _Result = ParentLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part40** GetUndoLeftSlot(NativeInterop.uy* _this)
+	internal unsafe static NativeInterop.Block40Part40** GetUndoLeftSlot(NativeInterop.UndoNotifySinkTree* _this)
 	{
 		NativeInterop.Block40Part40** _Result = RightLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part40** GetUndoRightSlot(NativeInterop.uy* _this)
+	internal unsafe static NativeInterop.Block40Part40** GetUndoRightSlot(NativeInterop.UndoNotifySinkTree* _this)
 	{
 		NativeInterop.Block40Part40** _Result = LeftLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
@@ -1132,7 +1132,7 @@ internal partial class Module1
 	/// Undo-tree form of EraseSubtreeRecursive. It recurses on RightLink, continues along LeftLink, and stops
 	/// at a node whose IsNilFlag byte is nonzero.
 	/// </summary>
-	internal unsafe static void FreeUndoSubtree(NativeInterop.uy* _this, NativeInterop.Block40Part40* _Rootnode)
+	internal unsafe static void FreeUndoSubtree(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.Block40Part40* _Rootnode)
 	{
 		NativeInterop.Block40Part40* _Pnode = _Rootnode;
 		while (*IsNilFlag(_Pnode) == 0)
@@ -1145,25 +1145,25 @@ internal partial class Module1
 			_Rootnode = _Pnode;
 		}
 	}
-	internal unsafe static NativeInterop.ve* InsertUndoKeyValue(NativeInterop.uy* _this, NativeInterop.ve* _S, uu** _Keyval)
+	internal unsafe static NativeInterop.UndoNotifySinkInsertResult* InsertUndoKeyValue(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.UndoNotifySinkInsertResult* _S, UndoNotifySinkSlot** _Keyval)
 	{
 		InsertKeyCore(_this, _S, _Keyval);
-		NativeInterop.ve* _Result = _S;
+		NativeInterop.UndoNotifySinkInsertResult* _Result = _S;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.NarrowBlock40* FindUndoKeyNode(NativeInterop.uy* _this, NativeInterop.NarrowBlock40* _S, uu** _Keyval)
+	internal unsafe static NativeInterop.NarrowBlock40* FindUndoKeyNode(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.NarrowBlock40* _S, UndoNotifySinkSlot** _Keyval)
 	{
 		InitUndoNodeIterator(_S, FindNode(_this, _Keyval), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
 		NativeInterop.NarrowBlock40* _Result = _S;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.uy* AssignUndoAllocator(NativeInterop.uy* _this, NativeInterop.vd* _Parg)
+	internal unsafe static NativeInterop.UndoNotifySinkTree* AssignUndoAllocator(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.UndoNotifySinkLess* _Parg)
 	{
 		InitTree((NativeInterop.WideBlock22*)_this, _Parg);
 		return _this;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool UndoKeysLess(NativeInterop.vd* _this, uu** _Left, uu** _Right)
+	internal unsafe static bool UndoKeysLess(NativeInterop.UndoNotifySinkLess* _this, UndoNotifySinkSlot** _Left, UndoNotifySinkSlot** _Right)
 	{
 		short _StaticCast12;
 		if ((ulong)(*(long*)_Left) < (ulong)(*(long*)_Right))
@@ -1187,9 +1187,9 @@ internal partial class Module1
 		NativeInterop.NativeBlock012* _Result = (NativeInterop.NativeBlock012*)_this;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.vd* AsUndoNodeAllocator(NativeInterop.NativeBlock102* _this)
+	internal unsafe static NativeInterop.UndoNotifySinkLess* AsUndoNodeAllocator(NativeInterop.NativeBlock102* _this)
 	{
-		NativeInterop.vd* _Result = (NativeInterop.vd*)_this;
+		NativeInterop.UndoNotifySinkLess* _Result = (NativeInterop.UndoNotifySinkLess*)_this;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.SixteenByteRecord40* AsUndoListNode(NativeInterop.NativeBlock012* _this)
@@ -1205,9 +1205,9 @@ internal partial class Module1
 		NativeInterop.Block40Part40* _Result = _Pnode;
 		return _Result;
 	}
-	internal unsafe static void FreeUndoNodes(NativeInterop.vh* _this, NativeInterop.Block40Part40* _Ptr, ulong _Count)
+	internal unsafe static void FreeUndoNodes(NativeInterop.UndoNotifySinkNodeStorage* _this, NativeInterop.Block40Part40* _Ptr, ulong _Count)
 	{
-		FreeNodes((NativeInterop.vi*)_this, _Ptr, _Count);
+		FreeNodes((NativeInterop.UndoNotifySinkNodeAllocator*)_this, _Ptr, _Count);
 	}
 	internal unsafe static NativeInterop.Block40Part40** AsUndoRootSlot(NativeInterop.WideBlock22* _this)
 	{
@@ -1219,9 +1219,9 @@ internal partial class Module1
 		NativeInterop.SixteenByteRecord40* _Result = AsSixteenByteRecord40(AsNativeBlock012((NativeInterop.NativeBlock102*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.vh* GetUndoNodeStorage(NativeInterop.WideBlock22* _this)
+	internal unsafe static NativeInterop.UndoNotifySinkNodeStorage* GetUndoNodeStorage(NativeInterop.WideBlock22* _this)
 	{
-		NativeInterop.vh* _Result = AsNodeAllocator(AsUndoNodeBase((NativeInterop.NativeBlock102*)_this));
+		NativeInterop.UndoNotifySinkNodeStorage* _Result = AsNodeAllocator(AsUndoNodeBase((NativeInterop.NativeBlock102*)_this));
 		return _Result;
 	}
 	/// <summary>
