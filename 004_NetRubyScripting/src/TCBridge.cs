@@ -52,10 +52,10 @@ namespace NetRubyScripting
                         m_ruby_console.rubyEngine.Runtime.IO.OutputWriter.WriteLine("TCRubyScriptPathBuilder.getPath: find valid path for {0}", path);
                         return path;
                     } else {
-                        string curath_ubi= Assembly.GetExecutingAssembly().Location;
+                        string assemblyPath = Assembly.GetExecutingAssembly().Location;
                         // A separator is added between "RubyEngine" and the name, so a name like
                         // "a.rb" becomes "...\RubyEngine\a.rb".
-                        string pathCurr = curath_ubi.Remove(curath_ubi.LastIndexOf('\\')) + "\\RubyEngine\\" + strPath;
+                        string pathCurr = assemblyPath.Remove(assemblyPath.LastIndexOf('\\')) + "\\RubyEngine\\" + strPath;
                         path = pathCurr;
                         if (File.Exists(path)) {
                             m_ruby_console.rubyEngine.Runtime.IO.OutputWriter.WriteLine("TCRubyScriptPathBuilder.getPath: find valid path for {0}", path);
@@ -171,8 +171,8 @@ namespace NetRubyScripting
             ruby.setVariable("Application", turbocad);
             ruby.setVariable("TCApplication", turbocad);
             // paths fixup according to standard installation and options dialog settings
-            string curath_ubi = Assembly.GetCallingAssembly().Location;
-            string path = curath_ubi.Remove(curath_ubi.LastIndexOf('\\'));
+            string assemblyPath = Assembly.GetCallingAssembly().Location;
+            string path = assemblyPath.Remove(assemblyPath.LastIndexOf('\\'));
             string pathDoc = Marshal.PtrToStringBSTR(TCBridge.tcGetMyDocsPathEx());
             ruby.setVariable("TCRubyScriptsLastFolder", pathDoc + "\\RubyScripts"); 
             TCRubyScriptPathBuilder rubyPsb = new TCRubyScriptPathBuilder(ruby);
