@@ -240,8 +240,7 @@ namespace RubyScripting.NetRubyConsole
                 }
                 else
                 {
-                    Object responce = this.rubyEngine.Execute(script, this.scope);
-                    Object answer = responce;
+                    Object answer = this.rubyEngine.Execute(script, this.scope);
                     // silent hides only the result value. Errors are still written to the output
                     // pane.
                     if (answer != null && !silent)
@@ -532,7 +531,7 @@ namespace RubyScripting.NetRubyConsole
         {
             // Choosing an entry runs it at once, and a cleanup follows. The name is quoted here,
             // unlike in runMenu.
-            string scriptName = (string)(preloadedScripts.SelectedItem.ToString());
+            string scriptName = preloadedScripts.SelectedItem.ToString();
             RunScript("MenuHandlers::run (\"" + scriptName + "\")", false, true);
         } // preloadedScripts_SelectionChanged
     }
