@@ -394,7 +394,7 @@ namespace RalreBex
                 {
                     rowIndex = (uint)row.RowIndex;
 
-                    IEnumerable<Spreadsheet.Cell> cells = worksheet.CellsByRow((uint)rowIndex);
+                    IEnumerable<Spreadsheet.Cell> cells = worksheet.CellsByRow(rowIndex);
                     foreach (Cell cell in cells)
                     {
                         if (cell.CellValueText != "")
@@ -441,14 +441,14 @@ namespace RalreBex
 
                 {
                     double dblDefaultColumnWidth = 0d;
-                    dblDefaultColumnWidth = (double)(double)Worksheet(sheet).DefaultColumnWidth / XmlsxMath.scaleCloumnWidth;
+                    dblDefaultColumnWidth = (double)Worksheet(sheet).DefaultColumnWidth / XmlsxMath.scaleCloumnWidth;
 
                     foreach (Column column in columns)
                     {
                         if (handledCnt == referencedCount)
                             break;
 
-                        dblCurrentWidth  = (double)(double)column.Width / XmlsxMath.scaleCloumnWidth;
+                        dblCurrentWidth  = (double)column.Width / XmlsxMath.scaleCloumnWidth;
                         sheetColumnWidths.Add(dblCurrentWidth );
                         
                         nFirstColumn = column.Min;
@@ -485,8 +485,7 @@ namespace RalreBex
             length = 0;
             foreach (double dblColumnWidth in sheetColumnWidths)
             {
-                dblCurrentWidth = (double)dblColumnWidth;
-                dblSheetSheetColumnWidths[length] = dblCurrentWidth ;
+                dblSheetSheetColumnWidths[length] = dblColumnWidth;
                 length++;
             }
 
@@ -513,7 +512,7 @@ namespace RalreBex
 
                 {
                     double dblDefaultRowHeight  = 0;
-                    dblDefaultRowHeight = (double)(double)Worksheet(sheet).DefaultRowHeight / XmlsxMath.scaleRowHeight;
+                    dblDefaultRowHeight = (double)Worksheet(sheet).DefaultRowHeight / XmlsxMath.scaleRowHeight;
 
                     foreach (Row row in rows)
                     {
@@ -526,7 +525,7 @@ namespace RalreBex
                         if (refRowsCnt == referencedRowsCnt)
                             break;
 
-                        height = (double)(double)row.Height;
+                        height = (double)row.Height;
                         if (height == -1)
                         {
                             height = dblDefaultRowHeight;
@@ -551,8 +550,7 @@ namespace RalreBex
             length = 0;
             foreach (double dblRowHeigth in sheetRowHeights)
             {
-                height = (double)dblRowHeigth;
-                dblSheetSheetRowHeights[length] = height;
+                dblSheetSheetRowHeights[length] = dblRowHeigth;
                 length++;
             }
 
@@ -644,7 +642,7 @@ namespace RalreBex
                                     }
 
                                     if (font.FontSize != null)
-                                        prop.nTxtHeight = (double)(double)font.FontSize.Val;
+                                        prop.nTxtHeight = (double)font.FontSize.Val;
 
                                     prop.strCellFillColor = "";
                                     if (fill.PatternFill != null)
@@ -679,7 +677,7 @@ namespace RalreBex
                                     nCounted++;
                                 }
 
-                                sheetColumnCells.Add((String)cell.CellValueText);
+                                sheetColumnCells.Add(cell.CellValueText);
 
                                 CellFormat cf = cellFormatsSheet.CellFormat(cell);
                                 Alignment alignment = (Alignment)cf.Alignment;
@@ -722,7 +720,7 @@ namespace RalreBex
                                     }
 
                                     if (font.FontSize != null)
-                                        prop.nTxtHeight = (double)(double)font.FontSize.Val;
+                                        prop.nTxtHeight = (double)font.FontSize.Val;
 
                                     prop.strCellFillColor = "";
                                     if (fill.PatternFill != null)
@@ -764,24 +762,21 @@ namespace RalreBex
                         length = 0;
                         foreach (int nHorzAlign in columnCellsHorzAligns)
                         {
-                            int nVal = (int)nHorzAlign;
-                            nAlignHorz[length] = nVal;
+                            nAlignHorz[length] = nHorzAlign;
                             length++;
                         }
 
                         length = 0;
                         foreach (int nVertAlign in columnCellsVertAligns)
                         {
-                            int nVal = (int)nVertAlign;
-                            nAlignVert[length] = nVal;
+                            nAlignVert[length] = nVertAlign;
                             length++;
                         }
 
                         length = 0;
                         foreach (int nRotation in columnCellRotations)
                         {
-                            int nVal = (int)nRotation;
-                            nRot[length] = nVal;
+                            nRot[length] = nRotation;
                             length++;
                         }
 
