@@ -68,10 +68,10 @@ namespace Xmlsx
                 }
 
                 // Takes the first run of letters in the reference, for example "AB12" gives "AB".
-                Regex sparker = new Regex("[A-Za-z]+");
-                Match mathch = sparker.Match(this.CellReference);
+                Regex letters = new Regex("[A-Za-z]+");
+                Match match = letters.Match(this.CellReference);
 
-                return mathch.Value;
+                return match.Value;
             }
         }
 
@@ -87,12 +87,12 @@ namespace Xmlsx
                     return 0;
                 }
 
-                Regex sparker = new Regex("\\d+");
-                Match mathch = sparker.Match(this.CellReference);
+                Regex digits = new Regex("\\d+");
+                Match match = digits.Match(this.CellReference);
 
                 // Parses the first run of digits; a reference without digits makes uint.Parse
                 // throw.
-                return UInt32.Parse(mathch.Value);
+                return UInt32.Parse(match.Value);
             }
         }
 
@@ -164,18 +164,18 @@ namespace Xmlsx
 
         static public string GetColumnName(DocumentFormat.OpenXml.Spreadsheet.Cell xmlsxcell)
         {
-            Regex sparker = new Regex("[A-Za-z]+");
-            Match mathch = sparker.Match(xmlsxcell.CellReference);
+            Regex letters = new Regex("[A-Za-z]+");
+            Match match = letters.Match(xmlsxcell.CellReference);
 
-            return mathch.Value;
+            return match.Value;
         }
 
         static public string GetColumnName(string strReference)
         {
-            Regex sparker = new Regex("[A-Za-z]+");
-            Match mathch = sparker.Match(strReference);
+            Regex letters = new Regex("[A-Za-z]+");
+            Match match = letters.Match(strReference);
 
-            return mathch.Value;
+            return match.Value;
         }
 
         /// <summary>
@@ -183,10 +183,10 @@ namespace Xmlsx
         /// </summary>
         static public uint GetRowIndex(string strReference)
         {
-            Regex sparker = new Regex("\\d+");
-            Match mathch = sparker.Match(strReference);
+            Regex digits = new Regex("\\d+");
+            Match match = digits.Match(strReference);
 
-            return uint.Parse(mathch.Value);
+            return uint.Parse(match.Value);
         }
     }
 }

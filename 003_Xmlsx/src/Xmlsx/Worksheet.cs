@@ -75,10 +75,10 @@ namespace Xmlsx
         /// <returns></returns>
         public IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Cell> CellsByRow(uint nRowIndex)
         {
-            IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Cell> cjc = this.m_implobj.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>();
-            IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Cell> jgjh =
-                cjc.Where(c => Cell.GetRowIndex((string)c.CellReference) == nRowIndex);
-            return jgjh;
+            IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Cell> cells = this.m_implobj.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>();
+            IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Cell> rowCells =
+                cells.Where(c => Cell.GetRowIndex((string)c.CellReference) == nRowIndex);
+            return rowCells;
         }
     
         /// <summary>
@@ -295,10 +295,10 @@ namespace Xmlsx
                 return row;
             }
 
-            IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Row> cjr = data.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>();            
+            IEnumerable<DocumentFormat.OpenXml.Spreadsheet.Row> rows = data.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>();            
             // A missing row is created and appended at the end of sheetData, so asking for an
             // unknown index changes the document and may break ascending row order.
-            if (cjr.Where(r=>r.RowIndex == rowIndex).Count() > 0)
+            if (rows.Where(r=>r.RowIndex == rowIndex).Count() > 0)
             {
                 row = data.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>().Where(r=>r.RowIndex == rowIndex).First<DocumentFormat.OpenXml.Spreadsheet.Row>();
             }
