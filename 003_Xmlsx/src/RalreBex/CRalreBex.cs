@@ -457,8 +457,8 @@ namespace RalreBex
                         curColumnsCnt++;    
                         handledCnt++;
 
-                        string strFirstCess = XmlsxMath.itoAZ((uint)nFirstColumn - 1);
-                        string strCurCess = XmlsxMath.itoAZ((uint)nLastColumn - 1);
+                        string strFirstColumnName = XmlsxMath.itoAZ((uint)nFirstColumn - 1);
+                        string strLastColumnName = XmlsxMath.itoAZ((uint)nLastColumn - 1);
 
                         if (curColumnsCnt < referencedCount)
                             while (nLastColumn > nFirstColumn)

@@ -452,13 +452,13 @@ namespace Xmlsx
                             // This branch runs only when LastColor is present, but the colour
                             // returned is the current system colour for Val, not the stored
                             // LastColor. Tint is not applied on this path.
-                            var systemColorHex = item.SystemColor.Val;
+                            var systemColorValue = item.SystemColor.Val;
                             // The enum value of Val is passed as the GetSysColor index, so the
                             // order of its members must match the Win32 colour indexes.
-                            var syscHex = (int)systemColorHex.Value;
+                            var sysColorIndex = (int)systemColorValue.Value;
                             // GetSysColor returns a COLORREF laid out as 0x00BBGGRR, so
                             // HexFromARGB receives the red byte lowest.
-                            var systemcolor = User32.SysColor(syscHex);
+                            var systemcolor = User32.SysColor(sysColorIndex);
                             var systemhex = XmlsxColorHelper.HexFromARGB(systemcolor);
                             return systemhex;
                         }
