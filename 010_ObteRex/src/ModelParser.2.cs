@@ -82,15 +82,15 @@ namespace ObteRex
 
         private static  void LoadType(CMarkupEntityData markUpEntity, XmlElement markUpEntityNode)
         {
-            XmlNodeList Text = markUpEntityNode.GetElementsByTagName("Type");
-            if (Text.Count > 0)
+            XmlNodeList typeNodes = markUpEntityNode.GetElementsByTagName("Type");
+            if (typeNodes.Count > 0)
             {
                 try
                 {
                     // Enum.Parse is case-sensitive and accepts numeric strings even without a
                     // matching member. Unknown names fall back to BPLine, and a missing Type
                     // leaves the default.
-                    markUpEntity.Type = (CMarkupEntityData.MarkupEntityType)Enum.Parse(typeof(CMarkupEntityData.MarkupEntityType), Text[0].InnerText);
+                    markUpEntity.Type = (CMarkupEntityData.MarkupEntityType)Enum.Parse(typeof(CMarkupEntityData.MarkupEntityType), typeNodes[0].InnerText);
                 }
                 catch (ArgumentException)
                 {

@@ -268,8 +268,8 @@ namespace ObteRex
             // returned. The result is "" when there is none.
             foreach (DirectoryInfo di in dircol)
             {
-                DirectoryInfo[] comfile = di.GetDirectories();
-                foreach (DirectoryInfo df in comfile)
+                DirectoryInfo[] subDirs = di.GetDirectories();
+                foreach (DirectoryInfo df in subDirs)
                 {
                     FileInfo[] fi = df.GetFiles();
                     foreach (FileInfo f in fi)

@@ -71,9 +71,9 @@ namespace ObteRex
         
         public void LoadTAPFile(object sender, FileSelectedEventArgs arg)
         {
-            bool isInvalidTapFile = true; String XMLFilePath; String OriginDrawingFilePath;
+            bool hasTapExtension = true; String XMLFilePath; String OriginDrawingFilePath;
             String tapFilePath = arg.TapFilePath;
-            isInvalidTapFile = tapFilePath.EndsWith(".tap", true, null);
+            hasTapExtension = tapFilePath.EndsWith(".tap", true, null);
             // The archive is tested before the folder prompt or any copy, so a damaged package
             // never shows the dialog.
             if (ValidateZipFile(tapFilePath) == true)
