@@ -486,7 +486,7 @@ namespace TC_API
             {
                 for( int k = 0; k < 4; k++ )
                 {
-                    trans[i,k] = (double)matrix[k,i];
+                    trans[i,k] = matrix[k,i];
                 }
             }
 

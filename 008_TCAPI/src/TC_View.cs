@@ -61,18 +61,18 @@ namespace TC_API
             }
             else if( 1 == index)
             {
-                screen_coords.Add((int)tc_view.ScreenWidth);
+                screen_coords.Add(tc_view.ScreenWidth);
                 screen_coords.Add(0);
             }
             else if( 2 == index)
             { 
                 screen_coords.Add(0);
-                screen_coords.Add((int)tc_view.ScreenHeight);
+                screen_coords.Add(tc_view.ScreenHeight);
             }
             else if( 3 == index)
             {
-                screen_coords.Add((int)tc_view.ScreenWidth);
-                screen_coords.Add((int)tc_view.ScreenHeight);
+                screen_coords.Add(tc_view.ScreenWidth);
+                screen_coords.Add(tc_view.ScreenHeight);
             }
 
             return screen_coords;
