@@ -116,35 +116,35 @@ namespace TC_API
 
         public TC_Entity add_ccircle_centerandpoint(TC_Vector3d center, TC_Vector3d point)
         {
-            TC_Entity cline = null;
-            Graphic line = tc_object.AddConstructionCenterAndPointCircle(center.x, center.y, center.z, point.x, point.y, point.z);
-            if (line != null)
+            TC_Entity ccircle = null;
+            Graphic circle = tc_object.AddConstructionCenterAndPointCircle(center.x, center.y, center.z, point.x, point.y, point.z);
+            if (circle != null)
             {
-                cline = new TC_Entity(line, tc_model);
+                ccircle = new TC_Entity(circle, tc_model);
             }
-            return cline;
+            return ccircle;
         }
 
         public TC_Entity add_ccircle_2pt(TC_Vector3d center, TC_Vector3d point)
         {
-            TC_Entity cline = null;
-            Graphic line = tc_object.AddConstructionDoublePointCircle(center.x, center.y, center.z, point.x, point.y, point.z);
-            if (line != null)
+            TC_Entity ccircle = null;
+            Graphic circle = tc_object.AddConstructionDoublePointCircle(center.x, center.y, center.z, point.x, point.y, point.z);
+            if (circle != null)
             {
-                cline = new TC_Entity(line, tc_model);
+                ccircle = new TC_Entity(circle, tc_model);
             }
-            return cline;
+            return ccircle;
         }
 
         public TC_Entity add_ccircle_3pt(TC_Vector3d pt1, TC_Vector3d pt2, TC_Vector3d pt3)
         {
-            TC_Entity cline = null;
-            Graphic line = tc_object.AddConstructionTriplePointCircle(pt1.x, pt1.y, pt1.z, pt2.x, pt2.y, pt2.z, pt3.x, pt3.y, pt3.z);
-            if (line != null)
+            TC_Entity ccircle = null;
+            Graphic circle = tc_object.AddConstructionTriplePointCircle(pt1.x, pt1.y, pt1.z, pt2.x, pt2.y, pt2.z, pt3.x, pt3.y, pt3.z);
+            if (circle != null)
             {
-                cline = new TC_Entity(line, tc_model);
+                ccircle = new TC_Entity(circle, tc_model);
             }
-            return cline;
+            return ccircle;
         }
 
         public TC_ConstructionPoint add_cpoint(TC_Vector3d pt1)

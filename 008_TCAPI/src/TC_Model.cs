@@ -66,8 +66,8 @@ public class TC_Model
     {
         if (tc_drawing != null)
         {
-            TC_View edges = new TC_View(tc_drawing.ActiveView);
-            return edges;
+            TC_View view = new TC_View(tc_drawing.ActiveView);
+            return view;
         }
         return null;
     }
@@ -431,8 +431,8 @@ public class TC_Model
     /// </summary>
     public TC_Vector3d latlong_to_point(double lat, double lon)
     {
-        TC_Vector3d edges = new TC_Vector3d(lat, lon, 0.0);
-        return edges;
+        TC_Vector3d point = new TC_Vector3d(lat, lon, 0.0);
+        return point;
     }
 
     public string list_datums()
@@ -442,20 +442,20 @@ public class TC_Model
 
     public TC_Vector3d point_to_latlong(TC_Vector3d point)
     {
-        TC_Vector3d edges = new TC_Vector3d(0.0, 0.0, 0.0);
-        return edges;
+        TC_Vector3d latlong = new TC_Vector3d(0.0, 0.0, 0.0);
+        return latlong;
     }
 
     public TC_UTM point_to_utm(TC_Vector3d point)
     {
-        TC_UTM edges = new TC_UTM();
-        return edges;
+        TC_UTM utm = new TC_UTM();
+        return utm;
     }
 
     public TC_RenderingOptions rendering_options()
     {
-        TC_RenderingOptions edges = new TC_RenderingOptions();
-        return edges;
+        TC_RenderingOptions options = new TC_RenderingOptions();
+        return options;
     }
 
     /// <summary>
@@ -561,14 +561,14 @@ public class TC_Model
 
     public TC_ShadowInfo shadow_info()
     {
-        TC_ShadowInfo edges = new TC_ShadowInfo();
-        return edges;
+        TC_ShadowInfo shadow_info = new TC_ShadowInfo();
+        return shadow_info;
     }
 
     public TC_Styles styles()
     {
-        TC_Styles edges = new TC_Styles();
-        return edges;
+        TC_Styles styles = new TC_Styles();
+        return styles;
     }
 
     public string tags()

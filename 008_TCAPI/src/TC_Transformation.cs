@@ -102,13 +102,13 @@ namespace TC_API
             // With row vectors the product applies left to right: shift pt to the origin, rotate,
             // then shift back. Reversing the order would rotate about the world origin instead.
             TC_Vector3d neg_pt = pt*-1.0;
-            TC_Transformation __temp1 = 
+            TC_Transformation combined = 
                 transMat(neg_pt)*
                 rotMat(axis, angleRadians)*
                 transMat(pt);
 
             // Cloned so this instance does not share its array with the temporary.
-            elements = (double[,])__temp1.elements.Clone();
+            elements = (double[,])combined.elements.Clone();
         }
 
         /// <summary>
