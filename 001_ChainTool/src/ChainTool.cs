@@ -434,7 +434,7 @@ namespace ChainTool
 			l = Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0));
 			double cosB;
 			double sinB;
-			if (Math.Abs(l) < 1E-06)
+			if (Math.Abs(l) < Module1.Eps)
 			{
 				l = 0.0;
 				Alp = 0.0;
@@ -504,7 +504,7 @@ namespace ChainTool
 		private double Sign(ref double y)
 		{
 			double result = 0.0;
-			if (Math.Abs(y) < 1E-06)
+			if (Math.Abs(y) < Module1.Eps)
 			{
 				result = 0.0;
 			}
@@ -598,7 +598,7 @@ namespace ChainTool
 		private short ArcDictinct(ref double xB, ref double yB, ref double xE, ref double yE, ref double xj, ref double yj, ref short Rot)
 		{
 			double length = Math.Sqrt((xE - xB) * (xE - xB) + (yE - yB) * (yE - yB));
-			if (Math.Abs(length) < 1E-06)
+			if (Math.Abs(length) < Module1.Eps)
 			{
 				return 1;
 			}
@@ -628,7 +628,7 @@ namespace ChainTool
 		/// </summary>
 		private void ArcMiddlePoint(ref double xc, ref double yc, ref double xB, ref double yB, ref double xE, ref double yE, ref double R, ref short Rot, ref double xMid, ref double yMid)
 		{
-			if (Math.Abs(R) < 1E-06)
+			if (Math.Abs(R) < Module1.Eps)
 			{
 				xMid = xc;
 				yMid = yc;
@@ -835,7 +835,7 @@ namespace ChainTool
 			yEnd = segment.xyEnd.v1;
 			// The picked point falls on the end of the hit segment, so the new chain starts with
 			// the segment after it and nothing has to be cut.
-			if (Math.Abs(xInt - xEnd) < 1E-06 && Math.Abs(yInt - yEnd) < 1E-06)
+			if (Math.Abs(xInt - xEnd) < Module1.Eps && Math.Abs(yInt - yEnd) < Module1.Eps)
 			{
 				// On a closed chain whose last segment ends at the point, the chain already starts
 				// at the point and keeps its order.
@@ -869,7 +869,7 @@ namespace ChainTool
 					iCurSeg = 0;
 				}
 			}
-			else if (Math.Abs(xInt - xEnd) > 1E-06 || Math.Abs(yInt - yEnd) > 1E-06)
+			else if (Math.Abs(xInt - xEnd) > Module1.Eps || Math.Abs(yInt - yEnd) > Module1.Eps)
 			{
 				// The point lies inside the hit segment, or at its start.
 				if (ContCur.Closed)
@@ -883,7 +883,7 @@ namespace ChainTool
 					contCopy = ContCur;
 					// A point at the segment's start needs no split, because the rotated chain
 					// already starts there.
-					if (Math.Abs(xInt - xBeg) < 1E-06 && Math.Abs(yInt - yBeg) < 1E-06)
+					if (Math.Abs(xInt - xBeg) < Module1.Eps && Math.Abs(yInt - yBeg) < Module1.Eps)
 					{
 						iCurSeg = 0;
 					}
@@ -1066,7 +1066,7 @@ namespace ChainTool
 					{
 						xBeg = contCopy.Segm[j].xyBeg.v0;
 						yBeg = contCopy.Segm[j].xyBeg.v1;
-						if (Math.Abs(xBeg - xUp) < 1E-06 && Math.Abs(yBeg - yUp) < 1E-06 && contCopy.Segm[j].UpDown == 1)
+						if (Math.Abs(xBeg - xUp) < Module1.Eps && Math.Abs(yBeg - yUp) < Module1.Eps && contCopy.Segm[j].UpDown == 1)
 						{
 							for (int k = j; k <= contCopy.NumSegm - 1; k++)
 							{
@@ -1187,7 +1187,7 @@ namespace ChainTool
 			double yLastVertex = Gr.Vertices[checked(Gr.Vertices.Count - 1)].Y;
 			// When the first and last vertices agree within 1E-6, the last vertex is snapped onto
 			// the first and the graphic is marked Closed.
-			if (Math.Abs(xFirst - xLastVertex) < 1E-06 && Math.Abs(yFirst - yLastVertex) < 1E-06)
+			if (Math.Abs(xFirst - xLastVertex) < Module1.Eps && Math.Abs(yFirst - yLastVertex) < Module1.Eps)
 			{
 				Gr.Vertices[checked(Gr.Vertices.Count - 1)].X = xFirst;
 				Gr.Vertices[checked(Gr.Vertices.Count - 1)].Y = yFirst;
@@ -1256,7 +1256,7 @@ namespace ChainTool
 						// Only the directions are compared, not the shared point, so the chain
 						// must already be continuous for the merged line to be correct. The
 						// lengths add, for example 3+2 giving 5.
-						if (Math.Abs(alpBeg1 - alpBeg2) < 1E-06)
+						if (Math.Abs(alpBeg1 - alpBeg2) < Module1.Eps)
 						{
 							Cont.Segm[i].xyEnd.v0 = xEnd2;
 							Cont.Segm[i].xyEnd.v1 = yEnd2;
@@ -1275,12 +1275,12 @@ namespace ChainTool
 					}
 					if (Operators.CompareString(type1, "Arc", false) == 0 && Operators.CompareString(type2, "Arc", false) == 0)
 					{
-						if (Math.Abs(xBeg1 - xEnd2) > 1E-06 || Math.Abs(yBeg1 - yEnd2) > 1E-06)
+						if (Math.Abs(xBeg1 - xEnd2) > Module1.Eps || Math.Abs(yBeg1 - yEnd2) > Module1.Eps)
 						{
 							// The arc merge is taken only when the first arc's begin point differs
 							// from the second arc's end point. Merging two arcs that close a full
 							// loop would give a zero-length arc.
-							if (Math.Abs(xCent1 - xCent2) < 1E-06 && Math.Abs(yCent1 - yCent2) < 1E-06 && Math.Abs(r1 - r2) < 1E-06 && rot1 == rot2)
+							if (Math.Abs(xCent1 - xCent2) < Module1.Eps && Math.Abs(yCent1 - yCent2) < Module1.Eps && Math.Abs(r1 - r2) < Module1.Eps && rot1 == rot2)
 							{
 								Cont.Segm[i].xyEnd.v0 = xEnd2;
 								Cont.Segm[i].xyEnd.v1 = yEnd2;
@@ -1302,9 +1302,9 @@ namespace ChainTool
 								break;
 							}
 						}
-						if (Math.Abs(xBeg1 - xEnd2) < 1E-06 || Math.Abs(yBeg1 - yEnd2) > 1E-06)
+						if (Math.Abs(xBeg1 - xEnd2) < Module1.Eps || Math.Abs(yBeg1 - yEnd2) > Module1.Eps)
 						{
-							if (Math.Abs(xCent1 - xCent2) < 1E-06 && Math.Abs(yCent1 - yCent2) < 1E-06 && Math.Abs(r1 - r2) < 1E-06 && rot1 == rot2)
+							if (Math.Abs(xCent1 - xCent2) < Module1.Eps && Math.Abs(yCent1 - yCent2) < Module1.Eps && Math.Abs(r1 - r2) < Module1.Eps && rot1 == rot2)
 							{
 								// The begin point is reflected through the centre, so the first
 								// arc ends at the diametrically opposite point and the second arc
@@ -1359,7 +1359,7 @@ namespace ChainTool
 				yCent2 = Cont.Segm[1].xyCent.v1;
 				r2 = Cont.Segm[1].R;
 				rot2 = Cont.Segm[1].Rot;
-				if (Math.Abs(xBeg1 - xEnd2) < 1E-06 && Math.Abs(yBeg1 - yEnd2) < 1E-06 && Math.Abs(xCent1 - xCent2) < 1E-06 && Math.Abs(yCent1 - yCent2) < 1E-06 && Math.Abs(r1 - r2) < 1E-06 && rot1 == rot2)
+				if (Math.Abs(xBeg1 - xEnd2) < Module1.Eps && Math.Abs(yBeg1 - yEnd2) < Module1.Eps && Math.Abs(xCent1 - xCent2) < Module1.Eps && Math.Abs(yCent1 - yCent2) < Module1.Eps && Math.Abs(r1 - r2) < Module1.Eps && rot1 == rot2)
 				{
 					Cont.NumSegm = 1;
 					Cont.Segm[0].SegType = "Circle";
@@ -1602,7 +1602,7 @@ namespace ChainTool
 			double yFirst = Gr.Vertices[0].Y;
 			double xLastVertex = Gr.Vertices[checked(Gr.Vertices.Count - 1)].X;
 			double yLastVertex = Gr.Vertices[checked(Gr.Vertices.Count - 1)].Y;
-			if (Math.Abs(xFirst - xLastVertex) < 1E-06 && Math.Abs(yFirst - yLastVertex) < 1E-06)
+			if (Math.Abs(xFirst - xLastVertex) < Module1.Eps && Math.Abs(yFirst - yLastVertex) < Module1.Eps)
 			{
 				Gr.Vertices[checked(Gr.Vertices.Count - 1)].X = xFirst;
 				Gr.Vertices[checked(Gr.Vertices.Count - 1)].Y = yFirst;

@@ -206,7 +206,7 @@ namespace ChainTool
 				ahead.CopyFrom(cont);
 				CreateContFromPointToDirection(ref ahead, ref x00, ref y00, ref dir);
 				double along = ahead.NumSegm == 0 ? -1.0 : (xcWorld - x00) * Math.Cos(ahead.Segm[0].Alp.v0) + (ycWorld - y00) * Math.Sin(ahead.Segm[0].Alp.v0);
-				if (along < -1E-06)
+				if (along < -Module1.Eps)
 				{
 					dir = -1;
 				}
@@ -352,7 +352,7 @@ namespace ChainTool
 				for (int k = 0; k < inter[i].NumInt; k++)
 				{
 					double key = PositionAlong(ref ContCur, inter[i].IndInt1[k], inter[i].xInt[k], inter[i].yInt[k]);
-					if (key > 1E-06 && key < bestKey)
+					if (key > Module1.Eps && key < bestKey)
 					{
 						bestKey = key;
 						xIntCur = inter[i].xInt[k];

@@ -210,19 +210,19 @@ namespace ChainTool
                     // line's box, widened by 1e-6.
                     if (Operators.CompareString(SegType, "Line", false) == 0 & Operators.CompareString(SegType2, "Line", false) == 0)
                     {
-                        if (xBeg2 > Xmax + 1e-06 & xEnd2 > Xmax + 1e-06)
+                        if (xBeg2 > Xmax + Module1.Eps & xEnd2 > Xmax + Module1.Eps)
                         {
                             continue;
                         }
-                        if (xBeg2 < xmin - 1e-06 & xEnd2 < xmin - 1e-06)
+                        if (xBeg2 < xmin - Module1.Eps & xEnd2 < xmin - Module1.Eps)
                         {
                             continue;
                         }
-                        if (yBeg2 > ymax + 1e-06 & yEnd2 > ymax + 1e-06)
+                        if (yBeg2 > ymax + Module1.Eps & yEnd2 > ymax + Module1.Eps)
                         {
                             continue;
                         }
-                        if (yBeg2 < ymin - 1e-06 & yEnd2 < ymin - 1e-06)
+                        if (yBeg2 < ymin - Module1.Eps & yEnd2 < ymin - Module1.Eps)
                         {
                             continue;
                         }
@@ -237,7 +237,7 @@ namespace ChainTool
                     {
                         dis = Math.Sqrt(Math.Pow(xBeg2 - xCent1, 2.0) + Math.Pow(yBeg2 - yCent1, 2.0));
                         dis2 = Math.Sqrt(Math.Pow(xEnd2 - xCent1, 2.0) + Math.Pow(yEnd2 - yCent1, 2.0));
-                        if (dis < Rad1 - 1e-06 & dis2 < Rad1 - 1e-06)
+                        if (dis < Rad1 - Module1.Eps & dis2 < Rad1 - Module1.Eps)
                         {
                             continue;
                         }
@@ -247,7 +247,7 @@ namespace ChainTool
                         cosi = (yEnd2 - yBeg2) / Len2;
                         cos = (xEnd2 - xBeg2) / Len2;
                         dis = (yCent1 - yBeg2) * cos - (xCent1 - xBeg2) * cosi;
-                        if (dis > Rad1 + 1e-06)
+                        if (dis > Rad1 + Module1.Eps)
                         {
                             continue;
                         }
@@ -257,14 +257,14 @@ namespace ChainTool
                     {
                         dis = Math.Sqrt(Math.Pow(xB1 - xCent2, 2.0) + Math.Pow(yB1 - yCent2, 2.0));
                         dis2 = Math.Sqrt(Math.Pow(xE1 - xCent2, 2.0) + Math.Pow(yE1 - yCent2, 2.0));
-                        if (dis < Rad2 - 1e-06 & dis2 < Rad2 - 1e-06)
+                        if (dis < Rad2 - Module1.Eps & dis2 < Rad2 - Module1.Eps)
                         {
                             continue;
                         }
                         cosi = (yE1 - yB1) / Len1;
                         cos = (xE1 - xB1) / Len1;
                         dis = (yCent2 - yB1) * cos - (xCent2 - xB1) * cosi;
-                        if (dis > Rad2 + 1e-06)
+                        if (dis > Rad2 + Module1.Eps)
                         {
                             continue;
                         }
@@ -273,7 +273,7 @@ namespace ChainTool
                     // Concentric circles either coincide or never meet, so the pair is skipped.
                     if (Operators.CompareString(SegType, "Circle", false) == 0 & Operators.CompareString(SegType2, "Circle", false) == 0)
                     {
-                        if (Math.Abs(xCent1 - xCent2) < 1e-06 & Math.Abs(yCent1 - yCent2) < 1e-06)
+                        if (Math.Abs(xCent1 - xCent2) < Module1.Eps & Math.Abs(yCent1 - yCent2) < Module1.Eps)
                         {
                             continue;
                         }
@@ -283,11 +283,11 @@ namespace ChainTool
                     // whole length rather than crossing, so they are skipped.
                     if (Operators.CompareString(SegType, "Line", false) == 0 & Operators.CompareString(SegType2, "Line", false) == 0)
                     {
-                        if (Math.Abs(xB1 - xBeg2) < 1e-06 & Math.Abs(yB1 - yBeg2) < 1e-06 & Math.Abs(xE1 - xEnd2) < 1e-06 & Math.Abs(yE1 - yEnd2) < 1e-06)
+                        if (Math.Abs(xB1 - xBeg2) < Module1.Eps & Math.Abs(yB1 - yBeg2) < Module1.Eps & Math.Abs(xE1 - xEnd2) < Module1.Eps & Math.Abs(yE1 - yEnd2) < Module1.Eps)
                         {
                             continue;
                         }
-                        if (Math.Abs(xB1 - xEnd2) < 1e-06 & Math.Abs(yB1 - yEnd2) < 1e-06 & Math.Abs(xE1 - xBeg2) < 1e-06 & Math.Abs(yE1 - yBeg2) < 1e-06)
+                        if (Math.Abs(xB1 - xEnd2) < Module1.Eps & Math.Abs(yB1 - yEnd2) < Module1.Eps & Math.Abs(xE1 - xBeg2) < Module1.Eps & Math.Abs(yE1 - yBeg2) < Module1.Eps)
                         {
                             continue;
                         }
@@ -299,11 +299,11 @@ namespace ChainTool
                     // has no next, because the type is reset to empty.
                     if (Operators.CompareString(SegTypePrev, "Line", false) == 0 & Operators.CompareString(SegType2, "Line", false) == 0)
                     {
-                        if (Math.Abs(xB1Prev - xBeg2) < 1e-06 & Math.Abs(yB1Prev - yBeg2) < 1e-06 & Math.Abs(xE1Prev - xEnd2) < 1e-06 & Math.Abs(yE1Prev - yEnd2) < 1e-06)
+                        if (Math.Abs(xB1Prev - xBeg2) < Module1.Eps & Math.Abs(yB1Prev - yBeg2) < Module1.Eps & Math.Abs(xE1Prev - xEnd2) < Module1.Eps & Math.Abs(yE1Prev - yEnd2) < Module1.Eps)
                         {
                             continue;
                         }
-                        if (Math.Abs(xB1Prev - xEnd2) < 1e-06 & Math.Abs(yB1Prev - yEnd2) < 1e-06 & Math.Abs(xE1Prev - xBeg2) < 1e-06 & Math.Abs(yE1Prev - yBeg2) < 1e-06)
+                        if (Math.Abs(xB1Prev - xEnd2) < Module1.Eps & Math.Abs(yB1Prev - yEnd2) < Module1.Eps & Math.Abs(xE1Prev - xBeg2) < Module1.Eps & Math.Abs(yE1Prev - yBeg2) < Module1.Eps)
                         {
                             continue;
                         }
@@ -311,11 +311,11 @@ namespace ChainTool
 
                     if (Operators.CompareString(SegTypeNext, "Line", false) == 0 & Operators.CompareString(SegType2, "Line", false) == 0)
                     {
-                        if (Math.Abs(xB1Next - xBeg2) < 1e-06 & Math.Abs(yB1Next - yBeg2) < 1e-06 & Math.Abs(xE1Next - xEnd2) < 1e-06 & Math.Abs(yE1Next - yEnd2) < 1e-06)
+                        if (Math.Abs(xB1Next - xBeg2) < Module1.Eps & Math.Abs(yB1Next - yBeg2) < Module1.Eps & Math.Abs(xE1Next - xEnd2) < Module1.Eps & Math.Abs(yE1Next - yEnd2) < Module1.Eps)
                         {
                             continue;
                         }
-                        if (Math.Abs(xB1Next - xEnd2) < 1e-06 & Math.Abs(yB1Next - yEnd2) < 1e-06 & Math.Abs(xE1Next - xBeg2) < 1e-06 & Math.Abs(yE1Next - yBeg2) < 1e-06)
+                        if (Math.Abs(xB1Next - xEnd2) < Module1.Eps & Math.Abs(yB1Next - yEnd2) < Module1.Eps & Math.Abs(xE1Next - xBeg2) < Module1.Eps & Math.Abs(yE1Next - yBeg2) < Module1.Eps)
                         {
                             continue;
                         }
@@ -689,7 +689,7 @@ namespace ChainTool
             double Sign = 0;
 
             // Values within 1e-6 of zero are treated as zero. The result is -1, 0 or 1.
-            bool IfStop = Math.Abs(y) < 1E-06;
+            bool IfStop = Math.Abs(y) < Module1.Eps;
             if (IfStop)
                 Sign = 0;
             else
@@ -740,10 +740,10 @@ namespace ChainTool
                 // share only an endpoint, either end-to-begin or end-to-end, provided the other
                 // ends differ. That shared point is always returned as (xE1, yE1).
                 SegSegIntersection = false;
-                IfStop = Math.Abs(xE1 - xB2) < 1E-06 & Math.Abs(yE1 - yB2) < 1E-06;
+                IfStop = Math.Abs(xE1 - xB2) < Module1.Eps & Math.Abs(yE1 - yB2) < Module1.Eps;
                 if (IfStop)
                 {
-                    IfStop = Math.Abs(xB1 - xE2) > 1E-06 | Math.Abs(yB1 - yE2) > 1E-06;
+                    IfStop = Math.Abs(xB1 - xE2) > Module1.Eps | Math.Abs(yB1 - yE2) > Module1.Eps;
                     if (IfStop)
                     {
                         xInt = xE1;
@@ -752,10 +752,10 @@ namespace ChainTool
                     }
                 }
 
-                IfStop = Math.Abs(xE1 - xE2) < 1E-06 & Math.Abs(yE1 - yE2) < 1E-06;
+                IfStop = Math.Abs(xE1 - xE2) < Module1.Eps & Math.Abs(yE1 - yE2) < Module1.Eps;
                 if (IfStop)
                 {
-                    IfStop = Math.Abs(xB1 - xB2) > 1E-06 | Math.Abs(yB1 - yB2) > 1E-06;
+                    IfStop = Math.Abs(xB1 - xB2) > Module1.Eps | Math.Abs(yB1 - yB2) > Module1.Eps;
                     if (IfStop)
                     {
                         xInt = xE1;
@@ -779,18 +779,18 @@ namespace ChainTool
 
             // The centres are farther apart than the sum of the radii, so the circles cannot meet.
             // The radii are taken as absolute values, so a signed R still works here.
-            bool IfStop = Math.Abs(l) > R1a + R2a + 1E-06;
+            bool IfStop = Math.Abs(l) > R1a + R2a + Module1.Eps;
             if (IfStop)
                 return false;
 
             // Concentric circles with equal radii would have infinitely many common points, so
             // none are reported.
-            IfStop = Math.Abs(l) < 1E-06 & Math.Abs(R1a - R2a) < 1E-06;
+            IfStop = Math.Abs(l) < Module1.Eps & Math.Abs(R1a - R2a) < Module1.Eps;
             if (IfStop)
                 return false;
 
             // One circle lies wholly inside the other, so they cannot meet.
-            IfStop = l < Math.Abs(R1a - R2a) - 1E-06;
+            IfStop = l < Math.Abs(R1a - R2a) - Module1.Eps;
             if (IfStop)
                 return false;
 
@@ -831,7 +831,7 @@ namespace ChainTool
             double x, y, h;
 
             // The centre is farther from the line than the radius, so the line misses the circle.
-            bool IfStop = Math.Abs(Hc) > Math.Abs(R) + 1E-06;
+            bool IfStop = Math.Abs(Hc) > Math.Abs(R) + Module1.Eps;
             if (IfStop)
                 return false;
 
@@ -868,14 +868,14 @@ namespace ChainTool
 
             // Endpoints are accepted first, within 1e-6 on each axis, because the interior test
             // below is strict.
-            bool IfStop = Math.Abs(x - x1) < 1E-06 & Math.Abs(y - y1) < 1E-06;
+            bool IfStop = Math.Abs(x - x1) < Module1.Eps & Math.Abs(y - y1) < Module1.Eps;
             if (IfStop)
             {
                 PointIntoSegmenti = true;
                 return PointIntoSegmenti;
             }
 
-            IfStop = Math.Abs(x - x2) < 1E-06 & Math.Abs(y - y2) < 1E-06;
+            IfStop = Math.Abs(x - x2) < Module1.Eps & Math.Abs(y - y2) < Module1.Eps;
             if (IfStop)
             {
                 PointIntoSegmenti = true;
@@ -887,7 +887,7 @@ namespace ChainTool
             l = Math.Sqrt(cos * cos + sin * sin);
 
             // A segment of length below 1e-6 has no direction, so only its endpoints match.
-            IfStop = l < 1E-06;
+            IfStop = l < Module1.Eps;
             if (IfStop)
                 return PointIntoSegmenti;
 
@@ -901,7 +901,7 @@ namespace ChainTool
             yLoc = (y - y1) * cos - (x - x1) * sin;
             xLoc = (y - y1) * sin + (x - x1) * cos;
 
-            IfStop = Math.Abs(yLoc) > 1E-06;
+            IfStop = Math.Abs(yLoc) > Module1.Eps;
             if (IfStop)
             {
                 PointIntoSegmenti = false;
@@ -963,7 +963,7 @@ namespace ChainTool
             // P counts as on the arc when its angle lies strictly past the begin point and no
             // farther than the end. Only the angle is tested, not the distance from the centre, so
             // callers must pass points that already lie on this arc's circle.
-            bool IfStop = anglei > 1E-06 & anglei < angle + 1E-06;
+            bool IfStop = anglei > Module1.Eps & anglei < angle + Module1.Eps;
             if (IfStop)
                 PointOnArc = true;
             else
@@ -971,11 +971,11 @@ namespace ChainTool
 
             // At the begin point anglei is about 0 and fails the test above, so both endpoints are
             // accepted explicitly here.
-            IfStop = Math.Abs(xP - xp1) < 1E-06 & Math.Abs(yP - yp1) < 1E-06;
+            IfStop = Math.Abs(xP - xp1) < Module1.Eps & Math.Abs(yP - yp1) < Module1.Eps;
             if (IfStop)
                 PointOnArc = true;
 
-            IfStop = Math.Abs(xP - xp2) < 1E-06 & Math.Abs(yP - yp2) < 1E-06;
+            IfStop = Math.Abs(xP - xp2) < Module1.Eps & Math.Abs(yP - yp2) < Module1.Eps;
             if (IfStop)
                 PointOnArc = true;
 

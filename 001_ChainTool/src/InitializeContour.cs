@@ -73,7 +73,7 @@ namespace ChainTool
 				Gr.GetArcData(ref arcData);
 				ad = (double[])arcData;
 				double ClosedEll = ad[6];
-				if (Math.Abs(ClosedEll - 1) < 0.000001D)
+				if (Math.Abs(ClosedEll - 1) < Module1.Eps)
 				{
 					ZENVANIX.Vertices vert;
 					vert = Gr.Vertices;
@@ -116,7 +116,7 @@ namespace ChainTool
 						double dy = (yP - y0) * cosA - (xP - x0) * sinA;
 						// dx may be down to 1e-6 below 0, so a click level with a vertex still
 						// matches the span that starts there.
-						if ((dx > -0.000001D) & (dx < li))
+						if ((dx > -Module1.Eps) & (dx < li))
 						{
 							if (Math.Abs(dy) < Math.Abs(h0))
 							{
@@ -155,7 +155,7 @@ namespace ChainTool
 				ad = (double[])arcData;
 				double ClosedEll = ad[6];
 				// Any value in ad[6] other than 1 routes the shape through the ellipse handling.
-				if (Math.Abs(ClosedEll - 1) > 0.000001D)
+				if (Math.Abs(ClosedEll - 1) > Module1.Eps)
 				{
 					GrType = "Ellipse";
 					if (Smooth == 0)
@@ -249,7 +249,7 @@ namespace ChainTool
 				Gr.GetArcData(ref arcData);
 				ad = (double[])arcData;
 				double ClosedEll = ad[6];
-				if (Math.Abs(ClosedEll - 1) > 0.000001D)
+				if (Math.Abs(ClosedEll - 1) > Module1.Eps)
 				{
 					GrType = "Ellipse";
 					if (Smooth == 0)
@@ -574,7 +574,7 @@ namespace ChainTool
 					SegmTem[j].l = l;
 					// Lines shorter than 1e-6 are skipped, so consecutive coincident vertices do
 					// not produce zero-length segments.
-					if (Math.Abs(l) < 0.000001D)
+					if (Math.Abs(l) < Module1.Eps)
 						i = i + 1;
 					else
 					{
@@ -598,7 +598,7 @@ namespace ChainTool
 					x1 = PolyTem.xV[i + 3];
 					y1 = PolyTem.yV[i + 3];
 					// An arc whose start and end coincide within 1e-6 is dropped.
-					if ((Math.Abs(x1 - x0) < 0.000001D) & (Math.Abs(y1 - y0) < 0.000001D))
+					if ((Math.Abs(x1 - x0) < Module1.Eps) & (Math.Abs(y1 - y0) < Module1.Eps))
 					{
 						i = i + 3;
 					}
@@ -774,7 +774,7 @@ namespace ChainTool
 			double sinA;
 			double cosA;
             l = Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0));
-			if (Math.Abs(l) < 0.000001D)
+			if (Math.Abs(l) < Module1.Eps)
 			{
 				l = 0D;
 				Alp = 0D;
@@ -811,7 +811,7 @@ namespace ChainTool
 		private void ArcMiddlePoint(double xc, double yc, double xB, double yB, double xE, double yE, double R, short Rot, out double xMid, out double yMid)
 		{
 			double alp, BetBeg, BetEnd;
-			if (Math.Abs(R) < 0.000001D)
+			if (Math.Abs(R) < Module1.Eps)
 			{
 				xMid = xc;
 				yMid = yc;
@@ -845,7 +845,7 @@ namespace ChainTool
 		private short ArcDictinct(double xB, double yB, double xE, double yE, double xj, double yj, short Rot)
 		{
 			double l = Math.Sqrt((xE - xB) * (xE - xB) + (yE - yB) * (yE - yB));
-			if (Math.Abs(l) < 0.000001D)
+			if (Math.Abs(l) < Module1.Eps)
 				return 1;
 			double sinA = (yE - yB) / l;
 			double cosA = (xE - xB) / l;
@@ -1035,7 +1035,7 @@ namespace ChainTool
 		private double Sign(double y)
 		{
 			double a = default;
-			if (Math.Abs(y) < 0.000001D)
+			if (Math.Abs(y) < Module1.Eps)
 				a = 0D;
 			else if (y < 0D)
 				a = -1D;
@@ -1152,7 +1152,7 @@ namespace ChainTool
 			double xEg0 = ContTemp.Segm[ContTemp.NumSegm - 1].xyEnd.v0;
 			double yEg0 = ContTemp.Segm[ContTemp.NumSegm - 1].xyEnd.v1;
 			Closed = false;
-			if ((Math.Abs(xBg0 - xEg0) < 0.000001D) & (Math.Abs(yBg0 - yEg0) < 0.000001D))
+			if ((Math.Abs(xBg0 - xEg0) < Module1.Eps) & (Math.Abs(yBg0 - yEg0) < Module1.Eps))
 				Closed = true;
 			int loopTo = ContTemp.NumSegm - 1;
 			for (i = 0; i <= loopTo; i++)
@@ -1625,7 +1625,7 @@ namespace ChainTool
 				xBeg = SegmTemp.xyBeg.v0;
 				yBeg = SegmTemp.xyBeg.v1;
 				l = Math.Sqrt(Math.Pow(xBeg, 2) + Math.Pow(yBeg, 2));
-				if (Math.Abs(l) > 0.000001D)
+				if (Math.Abs(l) > Module1.Eps)
 				{
 					sinA = yBeg / l;
 					cosA = xBeg / l;
@@ -1639,7 +1639,7 @@ namespace ChainTool
 				xEnd = SegmTemp.xyEnd.v0;
 				yEnd = SegmTemp.xyEnd.v1;
 				l = Math.Sqrt(Math.Pow(xEnd, 2) + Math.Pow(yEnd, 2));
-				if (Math.Abs(l) > 0.000001D)
+				if (Math.Abs(l) > Module1.Eps)
 				{
 					sinA = yEnd / l;
 					cosA = xEnd / l;
@@ -1653,7 +1653,7 @@ namespace ChainTool
 				xCent = SegmTemp.xyCent.v0;
 				yCent = SegmTemp.xyCent.v1;
 				l = Math.Sqrt(Math.Pow(xCent, 2) + Math.Pow(yCent, 2));
-				if (Math.Abs(l) > 0.000001D)
+				if (Math.Abs(l) > Module1.Eps)
 				{
 					sinA = yCent / l;
 					cosA = xCent / l;
@@ -1667,7 +1667,7 @@ namespace ChainTool
 				xMid = SegmTemp.xyMid.v0;
 				yMid = SegmTemp.xyMid.v1;
 				l = Math.Sqrt(Math.Pow(xMid, 2) + Math.Pow(yMid, 2));
-				if (Math.Abs(l) > 0.000001D)
+				if (Math.Abs(l) > Module1.Eps)
 				{
 					sinA = yMid / l;
 					cosA = xMid / l;
@@ -1946,7 +1946,7 @@ namespace ChainTool
 					// Length and angle are computed from the later point back to the earlier one,
 					// while the segment itself is stored from the earlier point to the later one.
 					LineSegmPar(xM, ym1, xBeg, yBeg, out l, out alp);
-					if (l > 0.000001D)
+					if (l > Module1.Eps)
 					{
 						LTem.SegType = "Line";
 						LTem.xyBeg.v0 = xBeg;

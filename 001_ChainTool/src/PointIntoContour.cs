@@ -169,7 +169,7 @@ namespace ChainTool
 		private double Sign(ref double y)
 		{
 			double argSign = default;
-			if (Math.Abs(y) < 0.000001d)
+			if (Math.Abs(y) < Module1.Eps)
 				argSign = 0.0d;
 			else if (y < 0.0d)
 				argSign = -1.0d;

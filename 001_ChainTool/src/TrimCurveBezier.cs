@@ -18,7 +18,7 @@ namespace ChainTool
 			// параметры отрезка прямой
 			l = Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0)); // длина отрезка
 			// Lengths under 1E-6 are treated as zero, with the angle set to 0.
-			if (Math.Abs(l) < 0.000001d)
+			if (Math.Abs(l) < Module1.Eps)
 			{
 				l = 0.0d; Alp = 0.0d;
 			}
@@ -68,7 +68,7 @@ namespace ChainTool
 		{
 
 			double argSign = default;
-			if (Math.Abs(y) < 0.000001d)
+			if (Math.Abs(y) < Module1.Eps)
 				argSign = 0.0d;
 			else if (y < 0.0d)
 				argSign = -1.0d;
@@ -149,7 +149,7 @@ namespace ChainTool
 				{
 					xcBeg = ContCosm.Segm[j].xyBeg.v0;
 					ycBeg = ContCosm.Segm[j].xyBeg.v1;
-					if (Math.Abs(xBeg - xcBeg) < 0.000001d & Math.Abs(yBeg - ycBeg) < 0.000001d)
+					if (Math.Abs(xBeg - xcBeg) < Module1.Eps & Math.Abs(yBeg - ycBeg) < Module1.Eps)
 					{
 						jBeg = j;
 						break;
@@ -165,7 +165,7 @@ namespace ChainTool
 				{
 					xcEnd = ContCosm.Segm[j].xyEnd.v0;
 					ycEnd = ContCosm.Segm[j].xyEnd.v1;
-					if (Math.Abs(xEnd - xcEnd) < 0.000001d & Math.Abs(yEnd - ycEnd) < 0.000001d)
+					if (Math.Abs(xEnd - xcEnd) < Module1.Eps & Math.Abs(yEnd - ycEnd) < Module1.Eps)
 					{
 						jEnd = j;
 						break;
@@ -193,7 +193,7 @@ namespace ChainTool
 				sinA = Math.Sin(alp); cosA = Math.Cos(alp);
 				double u = (yP - yBeg) * sinA + (xP - xBeg) * cosA;
 				double v = (yP - yBeg) * cosA - (xP - xBeg) * sinA;
-				if (u > -0.000001d & u < l + 0.000001d)
+				if (u > -Module1.Eps & u < l + Module1.Eps)
 				{
 					if (Math.Abs(v) < eps)
 					{
