@@ -476,7 +476,7 @@ namespace ChainTool
 				}
 				else
 				{
-					result = 3.14159265358979;
+					result = Module1.Pi;
 				}
 			}
 			else if (sinB >= 0.0 && cosB > 0.0)
@@ -485,11 +485,11 @@ namespace ChainTool
 			}
 			else if (sinB >= 0.0 && cosB < 0.0)
 			{
-				result = 3.14159265358979 + Math.Atan(sinB / cosB);
+				result = Module1.Pi + Math.Atan(sinB / cosB);
 			}
 			else if (sinB < 0.0 && cosB < 0.0)
 			{
-				result = 3.14159265358979 + Math.Atan(sinB / cosB);
+				result = Module1.Pi + Math.Atan(sinB / cosB);
 			}
 			else if (sinB < 0.0 && cosB > 0.0)
 			{
@@ -736,13 +736,13 @@ namespace ChainTool
 				segment.xyEnd.v1 = yBeg;
 				// The angle is wrapped only when it exceeds 2π, so an input of exactly π gives
 				// exactly 2π.
-				alpBeg += 3.14159265358979;
+				alpBeg += Module1.Pi;
 				if (alpBeg > 6.28318530717958)
 				{
 					alpBeg -= 6.28318530717958;
 				}
 				segment.Alp.v1 = alpBeg;
-				alpEnd += 3.14159265358979;
+				alpEnd += Module1.Pi;
 				if (alpEnd > 6.28318530717958)
 				{
 					alpEnd -= 6.28318530717958;

@@ -648,7 +648,7 @@ namespace ChainTool
                     if (IfStop)
                         Angle = 0;
                     else
-                        Angle = 3.14159265358979;
+                        Angle = Module1.Pi;
                 }
                 else
                 {
@@ -662,12 +662,12 @@ namespace ChainTool
                     {
                         IfStop = sinB >= 0 & cosB < 0;
                         if (IfStop)
-                            Angle = 3.14159265358979 + Math.Atan(sinB / cosB);
+                            Angle = Module1.Pi + Math.Atan(sinB / cosB);
                         else
                         {
                             IfStop = sinB < 0 & cosB < 0;
                             if (IfStop)
-                                Angle = 3.14159265358979 + Math.Atan(sinB / cosB);
+                                Angle = Module1.Pi + Math.Atan(sinB / cosB);
                             else
                             {
                                 IfStop = sinB < 0 & cosB > 0;

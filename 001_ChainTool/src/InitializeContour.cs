@@ -651,18 +651,18 @@ namespace ChainTool
 			sinA = (xB - xc) / R;
 			double cosAlp = Angle(cosA, sinA);
 			if (Rot == 1)
-				BetBeg = 3.14159265358979D / 2 + cosAlp;
+				BetBeg = Module1.Pi / 2 + cosAlp;
 			else
-				BetBeg = 3 * 3.14159265358979D / 2 + cosAlp;
+				BetBeg = 3 * Module1.Pi / 2 + cosAlp;
 			if (BetBeg > 6.28318530717958D)
 				BetBeg = BetBeg - 6.28318530717958D;
 			cosA = (yE - yc) / R;
 			sinA = (xE - xc) / R;
 			cosAlp = Angle(cosA, sinA);
 			if (Rot == 1)
-				BetEnd = 3.14159265358979D / 2 + cosAlp;
+				BetEnd = Module1.Pi / 2 + cosAlp;
 			else
-				BetEnd = 3 * 3.14159265358979D / 2 + cosAlp;
+				BetEnd = 3 * Module1.Pi / 2 + cosAlp;
 			if (BetEnd > 6.28318530717958D)
 				BetEnd = BetEnd - 6.28318530717958D;
 		}
@@ -967,11 +967,11 @@ namespace ChainTool
 				sg.xyBeg.v1 = yE;
 				sg.xyEnd.v0 = xB;
 				sg.xyEnd.v1 = yB;
-				Alp = Alp + 3.14159265358979D;
+				Alp = Alp + Module1.Pi;
 				if (Alp > 6.28318530717958D)
 					Alp = Alp - 6.28318530717958D;
 				sg.Alp.v1 = Alp;
-				AlpEnd = AlpEnd + 3.14159265358979D;
+				AlpEnd = AlpEnd + Module1.Pi;
 				if (AlpEnd > 6.28318530717958D)
 					AlpEnd = AlpEnd - 6.28318530717958D;
 				sg.Alp.v0 = AlpEnd;
@@ -1007,25 +1007,25 @@ namespace ChainTool
 			if (Math.Abs(cosB) < eps)
 			{
 				if (sinB > eps)
-					a = 3.14159265358979D / 2;
+					a = Module1.Pi / 2;
 				else
-					a = 3 * 3.14159265358979D / 2;
+					a = 3 * Module1.Pi / 2;
 			}
 			else if (Math.Abs(sinB) < eps)
 			{
 				if (cosB > eps)
 					a = 0D;
 				else
-					a = 3.14159265358979D;
+					a = Module1.Pi;
 			}
 			else if ((sinB >= 0D) & (cosB > 0D))
 				a = Math.Atan(sinB / cosB);
 			else if ((sinB >= 0D) & (cosB < 0D))
-				a = 3.14159265358979D + Math.Atan(sinB / cosB);
+				a = Module1.Pi + Math.Atan(sinB / cosB);
 			else if ((sinB < 0D) & (cosB < 0D))
-				a = 3.14159265358979D + Math.Atan(sinB / cosB);
+				a = Module1.Pi + Math.Atan(sinB / cosB);
 			else if ((sinB < 0D) & (cosB > 0D))
-				a = 2 * 3.14159265358979D + Math.Atan(sinB / cosB);
+				a = 2 * Module1.Pi + Math.Atan(sinB / cosB);
 			return a;
 		}
 
@@ -1263,13 +1263,13 @@ namespace ChainTool
 						{
 							xMid = (xBg + xEg) / 2;
 							yMid = (yBg + yEg) / 2;
-							a1 = -Math.Sin(alp + 3.14159265358979D / 2);
-							b1 = Math.Cos(alp + 3.14159265358979D / 2);
+							a1 = -Math.Sin(alp + Module1.Pi / 2);
+							b1 = Math.Cos(alp + Module1.Pi / 2);
 							d1 = a1 * xMid + b1 * yMid;
 							xMid1 = (xBg1 + xEg1) / 2;
 							yMid1 = (yBg1 + yEg1) / 2;
-							a2 = -Math.Sin(Alp1 + 3.14159265358979D / 2);
-							b2 = Math.Cos(Alp1 + 3.14159265358979D / 2);
+							a2 = -Math.Sin(Alp1 + Module1.Pi / 2);
+							b2 = Math.Cos(Alp1 + Module1.Pi / 2);
 							d2 = a2 * xMid1 + b2 * yMid1;
 							if ((SysLine(a1, b1, d1, a2, b2, d2, ref xc, ref yc)))
 							{
@@ -1284,11 +1284,11 @@ namespace ChainTool
 						// tangent, drawn through this line's start, meets the perpendicular
 						// bisector of this line. The arc then joins the previous segment without a
 						// kink.
-						a1 = -Math.Sin(AlpEnd1 + 3.14159265358979D / 2);
-						b1 = Math.Cos(AlpEnd1 + 3.14159265358979D / 2);
+						a1 = -Math.Sin(AlpEnd1 + Module1.Pi / 2);
+						b1 = Math.Cos(AlpEnd1 + Module1.Pi / 2);
 						d1 = a1 * xBg + b1 * yBg;
-						a2 = -Math.Sin(alp + 3.14159265358979D / 2);
-						b2 = Math.Cos(alp + 3.14159265358979D / 2);
+						a2 = -Math.Sin(alp + Module1.Pi / 2);
+						b2 = Math.Cos(alp + Module1.Pi / 2);
 						d2 = a2 * xMid + b2 * yMid;
 						bool ret;
 						ret = false;
@@ -1333,13 +1333,13 @@ namespace ChainTool
 						{
 							xMid = (xBg + xEg) / 2;
 							yMid = (yBg + yEg) / 2;
-							a1 = -Math.Sin(alp + 3.14159265358979D / 2);
-							b1 = Math.Cos(alp + 3.14159265358979D / 2);
+							a1 = -Math.Sin(alp + Module1.Pi / 2);
+							b1 = Math.Cos(alp + Module1.Pi / 2);
 							d1 = a1 * xMid + b1 * yMid;
 							xMid2 = (xBg2 + xEg2) / 2;
 							yMid2 = (yBg2 + yEg2) / 2;
-							a2 = -Math.Sin(Alp2 + 3.14159265358979D / 2);
-							b2 = Math.Cos(Alp2 + 3.14159265358979D / 2);
+							a2 = -Math.Sin(Alp2 + Module1.Pi / 2);
+							b2 = Math.Cos(Alp2 + Module1.Pi / 2);
 							d2 = a2 * xMid2 + b2 * yMid2;
 							if ((SysLine(a1, b1, d1, a2, b2, d2, ref xc, ref yc)))
 							{
@@ -1486,7 +1486,7 @@ namespace ChainTool
 				Np = 164;
 			else
 				Np = 180;
-			double dBet = 2 * 3.14159265358979D / Np;
+			double dBet = 2 * Module1.Pi / Np;
 			double BMin = 0D;
 			double N = 3.8D;
 			// The warp exponent falls as the value in ad[6] grows. At 0.5, N = -3.5·0.5 + 3.05 =

@@ -22,7 +22,7 @@ namespace ChainTool
 			// The ray is tilted 37 degrees, so it is unlikely to run along an axis-aligned line or
 			// pass exactly through a segment endpoint, where a crossing could be counted twice or
 			// missed.
-			double Fi = 37.0d * 3.14159265358979d / 180.0d; // определяем угол поворота луча, выходящего из точки xP,yP
+			double Fi = 37.0d * Module1.Pi / 180.0d; // определяем угол поворота луча, выходящего из точки xP,yP
 			double sinFi = Math.Sin(Fi);
 			double cosFi = Math.Cos(Fi);
 			// The ray is treated as a segment one million units long, so outlines larger than that
@@ -149,15 +149,15 @@ namespace ChainTool
 					argAngle = 0.0d;
 				else
 				{
-					argAngle = 3.14159265358979d;
+					argAngle = Module1.Pi;
 				}
 			}
 			else if (sinB >= 0.0d & cosB > 0.0d)
 				argAngle = Math.Atan(sinB / cosB); // 0 - 90
 			else if (sinB >= 0.0d & cosB < 0.0d)
-				argAngle = 3.14159265358979d + Math.Atan(sinB / cosB); // 90 - 180
+				argAngle = Module1.Pi + Math.Atan(sinB / cosB); // 90 - 180
 			else if (sinB < 0.0d & cosB < 0.0d)
-				argAngle = 3.14159265358979d + Math.Atan(sinB / cosB); // 180 - 270
+				argAngle = Module1.Pi + Math.Atan(sinB / cosB); // 180 - 270
 			else if (sinB < 0.0d & cosB > 0.0d)
 				argAngle = 6.28318530717958d + Math.Atan(sinB / cosB); // 270 - 360
 			return argAngle;

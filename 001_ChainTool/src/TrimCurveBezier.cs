@@ -50,15 +50,15 @@ namespace ChainTool
 					argAngle = 0.0d;
 				else
 				{
-					argAngle = 3.14159265358979d;
+					argAngle = Module1.Pi;
 				}
 			}
 			else if (sinB >= 0.0d & cosB > 0.0d)
 				argAngle = Math.Atan(sinB / cosB); // 0 - 90
 			else if (sinB >= 0.0d & cosB < 0.0d)
-				argAngle = 3.14159265358979d + Math.Atan(sinB / cosB); // 90 - 180
+				argAngle = Module1.Pi + Math.Atan(sinB / cosB); // 90 - 180
 			else if (sinB < 0.0d & cosB < 0.0d)
-				argAngle = 3.14159265358979d + Math.Atan(sinB / cosB); // 180 - 270
+				argAngle = Module1.Pi + Math.Atan(sinB / cosB); // 180 - 270
 			else if (sinB < 0.0d & cosB > 0.0d)
 				argAngle = 6.28318530717958d + Math.Atan(sinB / cosB); // 270 - 360
 			return argAngle;
