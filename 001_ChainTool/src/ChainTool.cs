@@ -157,7 +157,7 @@ namespace ChainTool
 
 		private short SelWinOpen;
 
-		private ZENVANIX.VelrilinSpaceModeType Space_Renamed;
+		private ZENVANIX.VelrilinSpaceModeType startSpaceMode;
 
 		public ChainTool()
 		{
@@ -275,7 +275,7 @@ namespace ChainTool
 				ZENVANIX.VelrilinSpaceModeType spaceMode = (ZENVANIX.VelrilinSpaceModeType)Conversions.ToInteger(property.Value);
 				Module1.GXMD.Release(ref property);
 				Module1.GXMD.Release(ref properties);
-				if (spaceMode != Space_Renamed)
+				if (spaceMode != startSpaceMode)
 				{
 					Finish();
 				}
@@ -755,10 +755,10 @@ namespace ChainTool
 
 		/// <summary>
 		/// Reshapes ContCur into an open chain that starts at (xInt,yInt) and runs in direction
-		/// Dir_Renamed, where -1 reverses it first. iCurSeg is reset to 0 on each path that finds
+		/// direction, where -1 reverses it first. iCurSeg is reset to 0 on each path that finds
 		/// the point.
 		/// </summary>
-		private void CreateContFromPointToDirection(ref Contour ContCur, ref double xInt, ref double yInt, ref short Dir_Renamed)
+		private void CreateContFromPointToDirection(ref Contour ContCur, ref double xInt, ref double yInt, ref short direction)
 		{
 			double alp = 0.0;
 			double l = 0.0;
@@ -802,7 +802,7 @@ namespace ChainTool
 			contCut.Segm[0] = segment;
 			// The chain is reversed before the intersection, so segment indices and begin/end
 			// points already follow the chosen direction.
-			if (Dir_Renamed == -1)
+			if (direction == -1)
 			{
 				InvertContour(ref ContCur);
 			}

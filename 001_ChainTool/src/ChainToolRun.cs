@@ -24,7 +24,7 @@ namespace ChainTool
 			}
 			ZENVANIX.Properties properties = activeDrawing.Properties;
 			ZENVANIX.Property property = properties["TileMode"];
-			Space_Renamed = (ZENVANIX.VelrilinSpaceModeType)Conversions.ToInteger(property.Value);
+			startSpaceMode = (ZENVANIX.VelrilinSpaceModeType)Conversions.ToInteger(property.Value);
 			Module1.GXMD.Release(ref property);
 			Module1.GXMD.Release(ref properties);
 			Module1.ActDr = activeDrawing;

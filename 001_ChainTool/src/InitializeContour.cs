@@ -1140,7 +1140,7 @@ namespace ChainTool
 			double xBg1, xEg1, yBg1, yEg1, xc1, yc1, R1, l1, Alp1, AlpEnd1, xMid1, yMid1;
 			double xBg2, xEg2, yBg2, yEg2, xc2, yc2, R2, l2, Alp2, AlpEnd2, xMid2, yMid2;
 			short Rot, Rot1, Rot2, Distinct, Distinct1, Distinct2;
-			double CosUg, a1, b1, d1, a2, b2, d2;
+			double turnAngle, a1, b1, d1, a2, b2, d2;
 			string SegmType, SegmType1, SegmType2;
 			Contour ContTemp = Cont0;
 			bool Closed;
@@ -1242,16 +1242,16 @@ namespace ChainTool
 					{
 						cosA = Math.Sin(alp) * Math.Sin(AlpEnd1) + Math.Cos(alp) * Math.Cos(AlpEnd1);
 						sinA = Math.Sin(alp) * Math.Cos(AlpEnd1) - Math.Cos(alp) * Math.Sin(AlpEnd1);
-						CosUg = Angle(sinA, cosA);
-						if (Math.Abs(Math.Cos(CosUg) - 1) < 0.17453292519943278D)
+						turnAngle = Angle(sinA, cosA);
+						if (Math.Abs(Math.Cos(turnAngle) - 1) < 0.17453292519943278D)
 							addEnd = true;
 					}
 					if (i3 != i1)
 					{
 						cosA = Math.Sin(Alp2) * Math.Sin(AlpEnd) + Math.Cos(Alp2) * Math.Cos(AlpEnd);
 						sinA = Math.Sin(Alp2) * Math.Cos(AlpEnd) - Math.Cos(Alp2) * Math.Sin(AlpEnd);
-						double CosUg2 = Angle(sinA, cosA);
-						if (Math.Abs(Math.Cos(CosUg2) - 1) < 0.17453292519943278D)
+						double turnAngle2 = Angle(sinA, cosA);
+						if (Math.Abs(Math.Cos(turnAngle2) - 1) < 0.17453292519943278D)
 							addBeg = true;
 					}
 					if ((addEnd))
@@ -1421,19 +1421,19 @@ namespace ChainTool
 				Pos = true;
 
 			l = Math.Sqrt(Math.Pow(xB - xc, 2) + Math.Pow(yB - yc, 2));
-			double ysmoth = l * ClosedEll;
+			double minorSemiAxis = l * ClosedEll;
 			// With a value above 1 the axes swap. The start point is turned 90° about the centre
-			// so that l is the longer semi-axis, and ysmoth becomes the shorter one.
+			// so that l is the longer semi-axis, and minorSemiAxis becomes the shorter one.
 			if (ClosedEll > 1)
 			{
 				sinA = (yB - yc) / l;
 				cosA = (xB - xc) / l;
 				double xs = 0;
-				double ys = ysmoth;
+				double ys = minorSemiAxis;
 				xB = xc + xs * cosA - ys * sinA;
 				yB = yc + xs * sinA + ys * cosA;
-				l = ysmoth;
-				ysmoth = l / ClosedEll;
+				l = minorSemiAxis;
+				minorSemiAxis = l / ClosedEll;
 			}
 			double sinAA = (yB - yc) / l;
 			double cosAA = (xB - xc) / l;
@@ -1510,9 +1510,9 @@ namespace ChainTool
 				double BetC1 = BetC - dBet;
 				double alpC1 = 1.570796326794895D * Math.Pow(0.636619772367582D, N) * Math.Pow(BetC1, N);
 				double xCur1 = l * Math.Cos(alpC1);
-				double yCur1 = ysmoth * Math.Sin(alpC1);
+				double yCur1 = minorSemiAxis * Math.Sin(alpC1);
 				double xCur = l * Math.Cos(alpC);
-				double yCur = ysmoth * Math.Sin(alpC);
+				double yCur = minorSemiAxis * Math.Sin(alpC);
 				Segm.SegType = "Line";
 				Segm.xyBeg.v0 = xCur1;
 				Segm.xyBeg.v1 = yCur1;

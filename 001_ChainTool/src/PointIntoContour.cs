@@ -32,7 +32,7 @@ namespace ChainTool
 			string SegType;
 			double x0, y0, xe1, ye1, len, sinA, xC, yC, xM, yM, R;
 			short Rot;
-			double per, rD;
+			double distToCentre, rD;
 			int i;
 			short nInt = 0;
 			var loopTo = checked(Cont.NumSegm - 1);
@@ -56,12 +56,12 @@ namespace ChainTool
 				// (inside), while a distance of 7 returns -1 (outside).
 				if (Operators.CompareString(SegType, "Circle", false) == 0)
 				{
-					per = Math.Sqrt(Math.Pow(xP - xC, 2.0d) + Math.Pow(yP - yC, 2.0d));
-					if (Math.Abs(per - R) < Eps)
+					distToCentre = Math.Sqrt(Math.Pow(xP - xC, 2.0d) + Math.Pow(yP - yC, 2.0d));
+					if (Math.Abs(distToCentre - R) < Eps)
 						argPointInsideContour = 0;
-					if (per > R + Eps)
+					if (distToCentre > R + Eps)
 						argPointInsideContour = -1;
-					if (per < R - Eps)
+					if (distToCentre < R - Eps)
 						argPointInsideContour = 1;
 					return argPointInsideContour;
 				}
@@ -273,8 +273,8 @@ namespace ChainTool
 			a2 = -(yE2 - yB2);
 			b2 = xE2 - xB2;
 			d2 = a2 * xB2 + b2 * yB2;
-			bool rezg = SysLine(ref a1, ref b1, ref d1, ref a2, ref b2, ref d2, ref xInt, ref yInt);
-			if (rezg)
+			bool solved = SysLine(ref a1, ref b1, ref d1, ref a2, ref b2, ref d2, ref xInt, ref yInt);
+			if (solved)
 			{
 				if (PointIntoSegmenti(ref xB1, ref yB1, ref xE1, ref yE1, ref xInt, ref yInt) & PointIntoSegmenti(ref xB2, ref yB2, ref xE2, ref yE2, ref xInt, ref yInt))
 					argSegSegIntersection = true;
