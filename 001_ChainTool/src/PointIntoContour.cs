@@ -116,7 +116,7 @@ namespace ChainTool
 				}
 			}
 			// определяем четность числа пересечений 
-			if ((double)(nInt / 2.0d) != Conversion.Int(nInt / 2.0d))
+			if (nInt / 2.0d != Conversion.Int(nInt / 2.0d))
 				argPointInsideContour = 1;
 			else
 			{
@@ -325,7 +325,7 @@ namespace ChainTool
 			bool argPointOnArc = default;
 			double sinB1, cosB1, sinB2, cosB2, angEnd;
 			double xBeg = Segm.xyBeg.v0;
-			double yBeg = (double)Segm.xyBeg.v1;
+			double yBeg = Segm.xyBeg.v1;
 			double xEnd = Segm.xyEnd.v0;
 			double yEnd = Segm.xyEnd.v1;
 			double xCent = Segm.xyCent.v0;
