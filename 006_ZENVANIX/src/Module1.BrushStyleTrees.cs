@@ -1555,7 +1555,7 @@ internal partial class Module1
 
     internal static unsafe NativeInterop.Block40Part05* FindListMaxOfSubtree(NativeInterop.Block40Part05* node)
     {
-        NativeInterop.Block40Part05* result = FindMinNode(node);
+        NativeInterop.Block40Part05* result = FindMaxNode(node);
         return result;
     }
 

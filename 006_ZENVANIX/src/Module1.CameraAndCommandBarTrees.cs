@@ -15,7 +15,7 @@ internal unsafe partial class Module1
     /// Follows the link returned by RightLink until the next node is a nil node, as reported by a nonzero
     /// IsNilFlag flag. The caller must pass a non-nil node, or the loop would read links of the sentinel.
     /// </summary>
-    internal static unsafe Block40Part05 *FindMinNode(Block40Part05 *_Pnode)
+    internal static unsafe Block40Part05 *FindMaxNode(Block40Part05 *_Pnode)
     {
         while (*IsNilFlag(*(Block40Part05**)RightLink(_Pnode)) == 0)
             _Pnode = *(Block40Part05**)RightLink(_Pnode);
@@ -141,7 +141,7 @@ internal unsafe partial class Module1
         if (*IsNilFlag(*node) != 0)
             *node = *(Block40Part05**)RightLink(*node);
         else if (*IsNilFlag(*(Block40Part05**)GetListParentLinkSlot(*node)) == 0)
-            *node = FindMinNode(*(Block40Part05**)GetListParentLinkSlot(*node));
+            *node = FindMaxNode(*(Block40Part05**)GetListParentLinkSlot(*node));
         else
         {
             Block40Part05 *_Parentptr;
