@@ -1,14 +1,14 @@
 using NativeInterop;
 
 /// <summary>
-/// The named tree operations of Module1.cs to Module1.8.cs and Program.cs, each forwarding to the
-/// generic red-black tree in Module1.Tree3.cs, comparing through each tree's own compare function.
+/// The named tree operations of Module1.cs to Module1.GraphicSetsAndCustomTableTrees.cs and Module1.ViewAndViewsTrees.cs, each forwarding to the
+/// generic red-black tree in Module1.RedBlackTree.cs, comparing through each tree's own compare function.
 /// The link each accessor returns follows how the iterator steps and searches use it (the step that
 /// moves to larger keys descends the offset-16 link and climbs the parent link), not its name.
 /// </summary>
 internal unsafe partial class Module1
 {
-    // Program.cs: the view handle set (ViewContainer, nodes Block40Part86).
+    // Module1.ViewAndViewsTrees.cs: the view handle set (ViewContainer, nodes Block40Part86).
     internal static ViewHandle** NodeValueSlot(Block40Part86* n) => RbValue<ViewHandle>(n);
     internal static Block40Part86** RightLink(Block40Part86* n) => RbSlot(n, RbRightOff);
     internal static Block40Part86** ParentLink(Block40Part86* n) => RbSlot(n, RbParentOff);
@@ -20,7 +20,7 @@ internal unsafe partial class Module1
     internal static void InitTreeData(TreeHead2* d) => RbZero(d);
     internal static Block40Part86* BuyNode(WideBlock68* d, ViewHandle** _Val) => (Block40Part86*)RbBuyNode(d, _Val);
 
-    // Program.cs: the views map (ViewMap, nodes Block40Part87).
+    // Module1.ViewAndViewsTrees.cs: the views map (ViewMap, nodes Block40Part87).
     internal static void ReleaseComSlot(ViewRef* d) => RbReleaseSlot(d);
     internal static ViewRef** NodeValueSlot(Block40Part87* n) => RbValue<ViewRef>(n);
     internal static long* SizeSlot(WideBlock69* d) => RbSize(d);
@@ -67,7 +67,7 @@ internal unsafe partial class Module1
     internal static ApplicationRef** GetSetValuePtrIdentity(SetContainer* set, ApplicationRef** _Val) => _Val;
     internal static void InitSetIteratorFromNode(EightByteRecord04* iterator, Block40Part20* _Pnode, SixteenByteRecord20* _Plist) => *(Block40Part20**)iterator = _Pnode;
 
-    // Module1.2.cs: the blocks set (BlocksTree, nodes Block40Part02).
+    // Module1.BlocksAndBoundingBoxTrees.cs: the blocks set (BlocksTree, nodes Block40Part02).
     internal static Block40Part02* BuyNode(BlocksTreeBase* d, NativeBuffer32D** _Val) => (Block40Part02*)RbBuyNode(d, _Val);
     internal static void EmplaceBlocksNode(BlocksTree* d, BlocksEmplaceResult* e, bool _Leftish, NativeBuffer32D** _Val, NilTag _Pnode) => RbInsert(d, e, false, _Val, (a, b) => KeyLess(d, (NativeBuffer32D**)a, (NativeBuffer32D**)b));
     internal static void InsertBlocksNode(BlocksTree* d, BlocksInsertResult* e, NativeBuffer32D** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => KeyLess(d, (NativeBuffer32D**)a, (NativeBuffer32D**)b));
@@ -80,7 +80,7 @@ internal unsafe partial class Module1
     internal static void InitTreeData(SixteenByteRecord02* d) => RbZero(d);
     internal static void SetComparatorOnBase(BlocksTreeBase* d, BlocksComparator* _Parg) => RbInitTree(d);
 
-    // Module1.2.cs and Module1.3.cs: the bounding box set (BoxTree, nodes Block40Part03).
+    // Module1.BlocksAndBoundingBoxTrees.cs and Module1.BrushStyleTrees.cs: the bounding box set (BoxTree, nodes Block40Part03).
     // StepForward steps to smaller keys: from the head it takes GetBoxRightSlot, the largest node.
     internal static Block40Part03* BuildBoxNode(BoxTreeBase* d, NativeBuffer32E** _Val) => (Block40Part03*)RbBuyNode(d, _Val);
     internal static Block40Part03* CreateBoxHeadNode(BoxTreeBase* d) => (Block40Part03*)RbBuyHead();
@@ -99,7 +99,7 @@ internal unsafe partial class Module1
     internal static void InitBoxTreeData(SixteenByteRecord03* d) => RbZero(d);
     internal static void SetBoxComparatorOnBase(BoxTreeBase* d, BoxComparator* _Parg) => RbInitTree(d);
 
-    // Module1.3.cs: the style set (StyleSet, nodes Block40Part04). SetRootFromMin stores
+    // Module1.BrushStyleTrees.cs: the style set (StyleSet, nodes Block40Part04). SetRootFromMin stores
     // FindTreeMin's result in the container's head slot, so FindTreeMin makes the head node.
     internal static void EmplaceCore(StyleSet* self, StyleEmplaceResult* e, bool _Leftish, NativeBuffer32F** _Val, NilTag _Pnode) => RbInsert(self, e, false, _Val, (a, b) => IsKeyLess(self, (NativeBuffer32F**)a, (NativeBuffer32F**)b));
     internal static Block40Part04* FindTreeMin(StyleSetValue* self) => (Block40Part04*)RbBuyHead();
@@ -110,7 +110,7 @@ internal unsafe partial class Module1
     internal static Block40Part04** GetNodeRightRaw(Block40Part04* n) => RbSlot(n, RbRightOff);
     internal static void SetComparer(StyleSetValue* self, StyleLess* comparer) => RbInitTree(self);
 
-    // Module1.3.cs and Module1.4.cs: the string map (MapBase2/MapHead, nodes Block40Part05).
+    // Module1.BrushStyleTrees.cs and Module1.CameraAndCommandBarTrees.cs: the string map (MapBase2/MapHead, nodes Block40Part05).
     // NormalizeTreeLink steps to smaller keys: from the head it takes RightLink, the largest node.
     internal static Block40Part05* FindListTreeMin(MapHead* self) => (Block40Part05*)RbBuyHead();
     internal static sbyte* GetListNodeColorRaw(Block40Part05* n) => RbFlag(n, RbColorOff);
@@ -129,7 +129,7 @@ internal unsafe partial class Module1
     internal static void InitTreeData(SixteenByteRecord05* d) => RbZero(d);
     internal static Block40Part05* BuyNode(MapHead* d, NativeBuffer32G** _Val) => (Block40Part05*)RbBuyNode(d, _Val);
 
-    // Module1.4.cs: the camera set (SetBase, nodes Block40Part22).
+    // Module1.CameraAndCommandBarTrees.cs: the camera set (SetBase, nodes Block40Part22).
     internal static long* SizeSlot(WideBlock04* d) => RbSize(d);
     internal static void ReleaseComSlot(ValueHandle* d) => RbReleaseSlot(d);
     internal static ValueHandle** NodeValueSlot(Block40Part22* n) => RbValue<ValueHandle>(n);
@@ -144,7 +144,7 @@ internal unsafe partial class Module1
     internal static void InitTreeData(SixteenByteRecord22* d) => RbZero(d);
     internal static Block40Part22* BuyNode(WideBlock04* d, ValueHandle** _Val) => (Block40Part22*)RbBuyNode(d, _Val);
 
-    // Module1.4.cs: the command bar map (MapContainer/MapHead2, nodes Block40Part06).
+    // Module1.CameraAndCommandBarTrees.cs: the command bar map (MapContainer/MapHead2, nodes Block40Part06).
     // DestroyMapSubtree recurses on RightLink and loops on LeftLink; ClearMapTree erases from ParentLink, the root.
     internal static long* SizeSlot(MapHead2* d) => RbSize(d);
     internal static Block40Part06** HeadSlot(MapHead2* d) => RbHeadOf<Block40Part06>(d);
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
     internal static void EqualRange(MapContainer* d, MapInsertResult* e, NativeBuffer32H** _Keyval) => RbEqualRange(d, e, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
     internal static Block40Part06* FindNode(MapContainer* d, NativeBuffer32H** _Keyval) => (Block40Part06*)RbFind(d, _Keyval, (a, b) => MapKeyLess(GetMapNodeAllocator((MapHead2*)d), (NativeBuffer32H**)a, (NativeBuffer32H**)b));
 
-    // Module1.5.cs: the drawing set (DrawingTree, nodes Block40Part26).
+    // Module1.DrawingTrees.cs: the drawing set (DrawingTree, nodes Block40Part26).
     internal static Block40Part26* BuyNode(WideBlock08* d, DrawingHandle** _Val) => (Block40Part26*)RbBuyNode(d, _Val);
     internal static void EqualRange(DrawingTree* _Myproxy, DrawingRange* _Result, DrawingHandle** _Keyval) => RbEqualRange(_Myproxy, _Result, _Keyval, (a, b) => CompareLessKeys(_Myproxy, (DrawingHandle**)a, (DrawingHandle**)b));
     internal static long* GetSizeSlotAlt(WideBlock08* d) => RbSize(d);
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
     internal static DrawingHandle** NodeValuePointer(Block40Part26* n) => RbValue<DrawingHandle>(n);
     internal static void SetCompareOnHead(WideBlock08* d, DrawingKeyCompare* _Parg) => RbInitTree(d);
 
-    // Module1.5.cs and Module1.6.cs: the collection set (PairTree, nodes Block40Part11).
+    // Module1.DrawingTrees.cs and Module1.FilterTrees.cs: the collection set (PairTree, nodes Block40Part11).
     internal static Block40Part11* BuildHeadNodeTree(TreeHeadBase* _Alloc) => (Block40Part11*)RbBuyHead();
     internal static void EqualRangeTree(PairTree* _Myproxy, PairTreeRange* _Result, NativeBuffer32M** _Keyval) => RbEqualRange(_Myproxy, _Result, _Keyval, (a, b) => CompareLessKeysTree(_Myproxy, (NativeBuffer32M**)a, (NativeBuffer32M**)b));
     internal static void InsertNodeCoreTree(PairTree* _Myproxy, PairTreeInsertResult* _Result, bool _Leftish, NativeBuffer32M** _Val, NilTag _Pnode) => RbInsert(_Myproxy, _Result, false, _Val, (a, b) => CompareLessKeysTree(_Myproxy, (NativeBuffer32M**)a, (NativeBuffer32M**)b));
@@ -195,7 +195,7 @@ internal unsafe partial class Module1
     internal static void InitSentinelTree(SixteenByteRecord11* d) => RbZero(d);
     internal static void SetCompareOnHeadTree(TreeHeadBase* d, HeadNodeRef* _Parg) => RbInitTree(d);
 
-    // Module1.5.cs: freeing one node (Block40Part09); its three links need no destruction.
+    // Module1.DrawingTrees.cs: freeing one node (Block40Part09); its three links need no destruction.
     internal static NodeAllocator09* GetNodeAllocator09(NodeAllocator09* _Al) => _Al;
     internal static Block40Part09** IdentitySlot09(Block40Part09** _Ptr) => _Ptr;
     internal static Block40Part09** GetLeftChildLink09(Block40Part09* n) => RbSlot(n, RbLeftOff);
@@ -205,7 +205,7 @@ internal unsafe partial class Module1
     internal static void DeallocateNode09(NodeAllocator09* _Al, Block40Part09* _Ptr, ulong _Count) => RbFree(_Ptr, _Count);
     internal static NativeBuffer32K** PassThroughBuffer32K(NativeBuffer32K** _Arg) => _Arg;
 
-    // Module1.6.cs: the filter set (OrderedTree/TreeHeadLinks, nodes Block40Part15).
+    // Module1.FilterTrees.cs: the filter set (OrderedTree/TreeHeadLinks, nodes Block40Part15).
     internal static long* GetHeadSizeSlot(TreeHeadLinks* d) => RbSize(d);
     internal static void InitSentinel(SixteenByteRecord15* d) => RbZero(d);
     internal static void InsertNodeWithHint(OrderedTree* _Left, HintedInsertResult* _Right, FilterSlot** _Keyval) => RbEqualRange(_Left, _Right, _Keyval, (a, b) => CompareTreeKeys(_Left, (FilterSlot**)a, (FilterSlot**)b));
@@ -215,7 +215,7 @@ internal unsafe partial class Module1
     internal static Block40Part15** RightNodeSlot(Block40Part15* n) => RbSlot(n, RbRightOff);
     internal static void SetHeadComparer(TreeHeadLinks* d, KeyComparer2* _Parg) => RbInitTree(d);
 
-    // Module1.6.cs and Module1.7.cs: the filters map (MapBase3/MapHeader, nodes Block40Part16).
+    // Module1.FilterTrees.cs and Module1.GraphicTrees.cs: the filters map (MapBase3/MapHeader, nodes Block40Part16).
     internal static Block40Part16* BuyPairNode(MapHeader* self, FiltersSlot** _Val) => (Block40Part16*)RbBuyNode(self, _Val);
     internal static Block40Part16* CreatePairHeadNode(MapHeader* self) => (Block40Part16*)RbBuyHead();
     internal static long* GetPairHeadSizeSlot(MapHeader* d) => RbSize(d);
@@ -233,7 +233,7 @@ internal unsafe partial class Module1
     internal static Block40Part16** PairRightNodeSlot(Block40Part16* n) => RbSlot(n, RbRightOff);
     internal static void SetPairHeadComparer(MapHeader* d, PairBase* _Parg) => RbInitTree(d);
 
-    // Module1.7.cs: the graphic handle tree (MapTree, nodes Block40Part31). NormalizeNodePointer
+    // Module1.GraphicTrees.cs: the graphic handle tree (MapTree, nodes Block40Part31). NormalizeNodePointer
     // steps to larger keys through TreeNodeLeftLink, so that link is the offset-16 one.
     internal static void InitHeaderRecord(SixteenByteRecord31* d) => RbZero(d);
     internal static void StoreComparator(WideBlock13* self, Comparator2* _Parg) => RbInitTree(self);
@@ -243,7 +243,7 @@ internal unsafe partial class Module1
     internal static sbyte* TreeNodeNilFlagOf(Block40Part31* n) => RbFlag(n, RbNilOff);
     internal static GraphicHandle** TreeNodeValueSlot(Block40Part31* n) => RbValue<GraphicHandle>(n);
 
-    // Module1.7.cs: the graphics tree (GraphicsTree/WideBlock01, nodes Block40Part19).
+    // Module1.GraphicTrees.cs: the graphics tree (GraphicsTree/WideBlock01, nodes Block40Part19).
     // NormalizeGraphicsNode steps to larger keys through GraphicsNodeLeftLink (offset 16);
     // ClearGraphicsTree erases from GraphicsNodeLeftOf, the root.
     internal static NativeBlock081* AsGraphicsHeaderBase(NativeBlock081* self) => self;
@@ -266,10 +266,10 @@ internal unsafe partial class Module1
     internal static long* GraphicsSizeSlot(WideBlock01* self) => RbSize(self);
     internal static void InitGraphicsNodeIterator(EightByteRecord03* self, Block40Part19* _Pnode, SixteenByteRecord19* _Plist) => *(Block40Part19**)self = _Pnode;
 
-    // Module1.22.cs: the node value set (ValueTree/WideBlock63, nodes Block40Part81).
+    // Module1.ContourTrees.cs: the node value set (ValueTree/WideBlock63, nodes Block40Part81).
     internal static Block40Part81* BuyNode(WideBlock63* self, NodeValue2** _Val) => (Block40Part81*)RbBuyNode(self, _Val);
 
-    // Module1.8.cs: the value set (TreeBase4/TreeAllocBase, nodes Block40Part18).
+    // Module1.GraphicSetsAndCustomTableTrees.cs: the value set (TreeBase4/TreeAllocBase, nodes Block40Part18).
     internal static Block40Part18* BuyNode(TreeAllocBase* tree, ValueSlot** value) => (Block40Part18*)RbBuyNode(tree, value);
     internal static void EmplaceUnique(TreeBase4* tree, InsertResult4* result, ValueSlot** keyValue) => RbEqualRange(tree, result, keyValue, (a, b) => CompareKeys(tree, (ValueSlot**)a, (ValueSlot**)b));
     internal static void InsertNoHint(TreeBase4* tree, TreeInsertPair* result, bool leftish, ValueSlot** value, NilTag tag) => RbInsert(tree, result, false, value, (a, b) => CompareKeys(tree, (ValueSlot**)a, (ValueSlot**)b));
@@ -280,7 +280,7 @@ internal unsafe partial class Module1
     internal static Block40Part18** NodeParent(Block40Part18* n) => RbSlot(n, RbParentOff);
     internal static Block40Part18** NodeRight(Block40Part18* n) => RbSlot(n, RbRightOff);
 
-    // Module1.8.cs: the custom table set (SetTreeBase/WideBlock06, nodes Block40Part24).
+    // Module1.GraphicSetsAndCustomTableTrees.cs: the custom table set (SetTreeBase/WideBlock06, nodes Block40Part24).
     internal static Block40Part24* CreateSetHeadNode(WideBlock06* tree) => (Block40Part24*)RbBuyHead();
     internal static void DestroySetLinkNoOp(SetAllocatorBase* allocator, Block40Part24** link) { }
     internal static void DestroySetValueNoOp(SetAllocatorBase* allocator, MapValueSlot** slot) { }

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Module1.10.cs trees: Block40Part45 (LayersSets values) and Block40Part46 (LineStyle values).
+// Module1.LayersSetsAndLineStyleTrees.cs trees: Block40Part45 (LayersSets values) and Block40Part46 (LineStyle values).
 // Both walk forward down RightLink (right), climb ParentLink (parent); offset 0 is the left link.
 internal partial class Module1
 {

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Module1.11.cs trees: Block40Part49 (TreeMap, walked backwards: offset 0 descended, RightLink to the
+// Module1.MacrosAndMatrixTrees.cs trees: Block40Part49 (TreeMap, walked backwards: offset 0 descended, RightLink to the
 // extreme), Block40Part50 (Macros map: RightLink right, ParentLink parent) and Block40Part33 (matrix set:
 // RightLink right, ParentLink parent; head links ParentLink root, LeftLink leftmost, RightLink rightmost).
 internal partial class Module1

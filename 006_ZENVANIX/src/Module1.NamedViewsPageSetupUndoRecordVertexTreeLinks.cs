@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Module1.12.cs and Module1.15.cs trees, and the node helpers other files share with them.
+// Module1.NamedViewsAndPageSetupTrees.cs and Module1.UndoRecordAndVertexTrees.cs trees, and the node helpers other files share with them.
 // Block40Part56: wrapper nodes. Block40Part57 (SortedMap): GetNodeLeftLinkRaw right,
 // GetNodeRightLinkRaw parent. Block40Part60 (SetTree): the *LeftLinkRaw/LeftLink accessors are the
 // right link, *RightLinkRaw/RightLink the parent, ParentLink offset 0. Block40Part83: the entry

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Module1.13.cs and Module1.14.cs trees: Block40Part67 (RightLink right, ParentLink parent), Block40Part68
+// Module1.RegenMethodsAndSelectionTrees.cs and Module1.StyleTrees.cs trees: Block40Part67 (RightLink right, ParentLink parent), Block40Part68
 // (RegenMethods: RightLink right, ParentLink parent), Block40Part73 (Selection: RightLink right, ParentLink parent),
 // Block40Part75 (style values: RightLink right, ParentLink parent) and Block40Part76 (Styles holders).
 internal partial class Module1

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Module1.9.cs trees: Block40Part30 (tv/tn), Block40Part38 (TableEntryIteratorSlot values) and Block40Part40 (UndoNotifySinkSlot values).
+// Module1.TableEntryIteratorAndUndoSinkTrees.cs trees: Block40Part30 (tv/tn), Block40Part38 (TableEntryIteratorSlot values) and Block40Part40 (UndoNotifySinkSlot values).
 internal partial class Module1
 {
 	// Block40Part30: the walk descends RightLink (right), takes MinNode (leftmost), climbs ParentLink (parent).

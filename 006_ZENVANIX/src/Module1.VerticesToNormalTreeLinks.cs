@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using NativeInterop;
 
-// The named tree members of Module1.16-23 over the generic helpers in Module1.Tree3.cs.
+// The named tree members of Module1.VerticesAndViewTrees.cs to Module1.NormalTrees.cs over the generic helpers in Module1.RedBlackTree.cs.
 internal unsafe partial class Module1
 {
     // ---- allocation of 40-byte node blocks
