@@ -48,7 +48,7 @@ internal unsafe partial class Module1
     internal static long* GetSizePtrFromBase(WideBlock21* tree) => RbSize(tree);
 
     // Module1.cs: the application set (SetContainer, nodes Block40Part20). ClearSet erases from
-    // GetSetLeftLinkPtr, so that one reads the root; GetSetEnd's slot is the smallest node.
+    // GetSetRootLinkPtr, so that one reads the root; GetSetEnd's slot is the smallest node.
     internal static SetHeadBase* CastToSetComparer(NativeBlock082* set) => (SetHeadBase*)set;
     internal static NativeBlock082* CastToSetHeadBase(NativeBlock082* set) => set;
     internal static SixteenByteRecord20* CastToSetHead(NativeBlock082* set) => (SixteenByteRecord20*)set;
@@ -56,12 +56,12 @@ internal unsafe partial class Module1
     internal static void DestroySetSubtree(SetContainer* set, Block40Part20* _Rootnode) => RbEraseTree((byte*)_Rootnode);
     internal static Block40Part20* FindSetLeftmostNode(Block40Part20* n) => (Block40Part20*)RbMin((byte*)n);
     internal static sbyte* GetSetNodeIsNil(Block40Part20* n) => RbFlag(n, RbNilOff);
-    internal static Block40Part20** GetSetNodeLeftChildPtr(Block40Part20* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part20** GetSetNodeParentLinkPtr(Block40Part20* n) => RbSlot(n, RbLeftOff);
-    internal static Block40Part20** GetSetNodeRightChildPtr(Block40Part20* n) => RbSlot(n, RbParentOff);
+    internal static Block40Part20** GetSetNodeRightChildPtr(Block40Part20* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part20** GetSetNodeLeftChildPtr(Block40Part20* n) => RbSlot(n, RbLeftOff);
+    internal static Block40Part20** GetSetNodeParentLinkPtr(Block40Part20* n) => RbSlot(n, RbParentOff);
     internal static ApplicationRef** GetSetNodeValueAddress(Block40Part20* n) => RbValue<ApplicationRef>(n);
     internal static ApplicationRef** GetSetNodeValuePointer(Block40Part20* n) => RbValue<ApplicationRef>(n);
-    internal static Block40Part20** GetSetRootLinkPtrFromBase(WideBlock02* set) => RbHeadOf<Block40Part20>(set);
+    internal static Block40Part20** GetSetHeadLinkPtrFromBase(WideBlock02* set) => RbHeadOf<Block40Part20>(set);
     internal static long* GetSetSizePtr(WideBlock02* set) => RbSize(set);
     internal static long* GetSetSizePtrFromBase(WideBlock02* set) => RbSize(set);
     internal static ApplicationRef** GetSetValuePtrIdentity(SetContainer* set, ApplicationRef** _Val) => _Val;

@@ -150,10 +150,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearTree(TreeContainer* tree)
 	{
-		DestroySubtree(tree, *GetFirstNodeLinkPtr(tree));
-		*GetFirstNodeLinkPtr(tree) = *GetRootLinkPtr((WideBlock21*)tree);
-		*GetHeadNodeLinkPtr(tree) = *GetRootLinkPtr((WideBlock21*)tree);
-		*GetLastNodeLinkPtr(tree) = *GetRootLinkPtr((WideBlock21*)tree);
+		DestroySubtree(tree, *GetRootNodeLinkPtr(tree));
+		*GetRootNodeLinkPtr(tree) = *GetHeadLinkPtr((WideBlock21*)tree);
+		*GetLeftmostNodeLinkPtr(tree) = *GetHeadLinkPtr((WideBlock21*)tree);
+		*GetLastNodeLinkPtr(tree) = *GetHeadLinkPtr((WideBlock21*)tree);
 		*(long*)GetSizePtrFromBase((WideBlock21*)tree) = 0L;
 	}
 
@@ -172,13 +172,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe NarrowBlock39* GetBeginIterator(TreeContainer* tree, NarrowBlock39* result)
 	{
-		InitIterator(result, *GetRootLinkPtr((WideBlock21*)tree), GetHeadPtr((WideBlock21*)tree));
+		InitIterator(result, *GetHeadLinkPtr((WideBlock21*)tree), GetHeadPtr((WideBlock21*)tree));
 		return result;
 	}
 
 	internal static unsafe NarrowBlock39* GetEndIterator(TreeContainer* tree, NarrowBlock39* result)
 	{
-		InitIterator(result, *GetHeadNodeLinkPtr(tree), GetHeadPtr((WideBlock21*)tree));
+		InitIterator(result, *GetLeftmostNodeLinkPtr(tree), GetHeadPtr((WideBlock21*)tree));
 		return result;
 	}
 
@@ -294,7 +294,7 @@ internal partial class Module1
 		return iterator;
 	}
 
-	internal static unsafe Block40Part39** GetRootLinkPtr(WideBlock21* tree)
+	internal static unsafe Block40Part39** GetHeadLinkPtr(WideBlock21* tree)
 	{
 		return (Block40Part39**)GetHeadPtr(tree);
 	}
@@ -311,7 +311,7 @@ internal partial class Module1
 
 	internal static unsafe void DestroyTreeNodes(WideBlock21* tree)
 	{
-		DestroyNodeAndChildren(tree, *GetRootLinkPtr(tree));
+		DestroyNodeAndChildren(tree, *GetHeadLinkPtr(tree));
 	}
 
 	internal static unsafe ToolEventsRef** GetNodeValuePtr(TreeContainer* tree, Block40Part39* _Pnode)
@@ -319,23 +319,23 @@ internal partial class Module1
 		return GetValuePtrFromNode(tree, GetNodeValuePointer(_Pnode));
 	}
 
-	internal static unsafe Block40Part39** GetFirstNodeLinkPtr(TreeContainer* tree)
+	internal static unsafe Block40Part39** GetRootNodeLinkPtr(TreeContainer* tree)
 	{
-		return GetRightChildPtr(*GetRootLinkPtrFromBase((WideBlock21*)tree));
+		return GetParentLinkPtr(*GetHeadLinkPtrFromBase((WideBlock21*)tree));
 	}
 
 	internal static unsafe Block40Part39** GetLastNodeLinkPtr(TreeContainer* tree)
 	{
-		return GetLeftChildPtr(*GetRootLinkPtrFromBase((WideBlock21*)tree));
+		return GetRightChildPtr(*GetHeadLinkPtrFromBase((WideBlock21*)tree));
 	}
 
-	internal static unsafe Block40Part39** GetHeadNodeLinkPtr(TreeContainer* tree)
+	internal static unsafe Block40Part39** GetLeftmostNodeLinkPtr(TreeContainer* tree)
 	{
-		return GetParentLinkPtr(*GetRootLinkPtrFromBase((WideBlock21*)tree));
+		return GetLeftChildPtr(*GetHeadLinkPtrFromBase((WideBlock21*)tree));
 	}
 
 	/// <summary>
-	/// Recursion follows only the link given by GetLeftChildPtr; the other link is walked in the
+	/// Recursion follows only the link given by GetRightChildPtr; the other link is walked in the
 	/// loop, so stack depth tracks one side of the tree instead of every level. The next node is
 	/// read before the current one is freed.
 	/// </summary>
@@ -344,8 +344,8 @@ internal partial class Module1
 		Block40Part39* node = _Rootnode;
 		while (*GetIsNilPtr(node) == 0)
 		{
-			DestroySubtree(tree, *GetLeftChildPtr(node));
-			node = *GetParentLinkPtr(node);
+			DestroySubtree(tree, *GetRightChildPtr(node));
+			node = *GetLeftChildPtr(node);
 			// The stored value is released before its 40-byte node, because the value lives inside
 			// that node.
 			DeallocateValue(GetAllocator((WideBlock21*)tree), GetKeyPtr(GetNodeValuePointer(_Rootnode)));
@@ -365,7 +365,7 @@ internal partial class Module1
 		Block40Part39* node = LowerBoundNode(tree, _Keyval);
 		if (*GetIsNilPtr(node) == 0 && IsLessKeys(tree, _Keyval, GetNodeValuePtr(tree, node)))
 		{
-			node = *GetRootLinkPtrFromBase((WideBlock21*)tree);
+			node = *GetHeadLinkPtrFromBase((WideBlock21*)tree);
 		}
 		InitIterator(result, node, GetHeadPtr((WideBlock21*)tree));
 		return result;
@@ -421,7 +421,7 @@ internal partial class Module1
 		FreeNodes((AllocatorBase3*)allocator, _Ptr, _Count);
 	}
 
-	internal static unsafe Block40Part39** GetRootLinkPtrFromBase(WideBlock21* tree)
+	internal static unsafe Block40Part39** GetHeadLinkPtrFromBase(WideBlock21* tree)
 	{
 		return (Block40Part39**)GetHeadFromBase(tree);
 	}
@@ -438,9 +438,9 @@ internal partial class Module1
 
 	internal static unsafe void DestroyNodeAndChildren(WideBlock21* tree, Block40Part39* _Pnode)
 	{
+		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetLeftChildPtr(_Pnode)));
 		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetParentLinkPtr(_Pnode)));
 		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetRightChildPtr(_Pnode)));
-		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetLeftChildPtr(_Pnode)));
 		DeallocateNode(GetAllocator(tree), _Pnode, 1ul);
 	}
 
@@ -449,17 +449,17 @@ internal partial class Module1
 		return GetNodeValueAddress(_Pnode);
 	}
 
-	internal static unsafe Block40Part39** GetLeftChildPtr(Block40Part39* _Pnode)
+	internal static unsafe Block40Part39** GetRightChildPtr(Block40Part39* _Pnode)
 	{
 		return GetNodeRightLink(_Pnode);
 	}
 
-	internal static unsafe Block40Part39** GetRightChildPtr(Block40Part39* _Pnode)
+	internal static unsafe Block40Part39** GetParentLinkPtr(Block40Part39* _Pnode)
 	{
 		return GetNodeParentLink(_Pnode);
 	}
 
-	internal static unsafe Block40Part39** GetParentLinkPtr(Block40Part39* _Pnode)
+	internal static unsafe Block40Part39** GetLeftChildPtr(Block40Part39* _Pnode)
 	{
 		return GetNodeLeftLink(_Pnode);
 	}
@@ -502,7 +502,7 @@ internal partial class Module1
 
 	internal static unsafe void ResetRootLink(WideBlock21* tree)
 	{
-		*GetRootLinkPtr(tree) = BuyHeadNode(tree);
+		*GetHeadLinkPtr(tree) = BuyHeadNode(tree);
 	}
 
 	internal static unsafe Block40Part39* GetMinNode(Block40Part39* _Pnode)
@@ -568,8 +568,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe Block40Part39* LowerBoundNode(TreeContainer* tree, ToolEventsRef** _Keyval)
 	{
-		Block40Part39* node = *GetFirstNodeLinkPtr(tree);
-		Block40Part39* result = *GetRootLinkPtrFromBase((WideBlock21*)tree);
+		Block40Part39* node = *GetRootNodeLinkPtr(tree);
+		Block40Part39* result = *GetHeadLinkPtrFromBase((WideBlock21*)tree);
 		while (*GetIsNilPtr(node) == 0)
 		{
 			// When the node's key is less the search goes to the greater side; otherwise the node
@@ -577,12 +577,12 @@ internal partial class Module1
 			// earlier match.
 			if (IsLessKeys(tree, GetNodeValuePtr(tree, node), _Keyval))
 			{
-				node = *GetLeftChildPtr(node);
+				node = *GetRightChildPtr(node);
 			}
 			else
 			{
 				result = node;
-				node = *GetParentLinkPtr(node);
+				node = *GetLeftChildPtr(node);
 			}
 		}
 		return result;
@@ -806,9 +806,9 @@ internal partial class Module1
 
 	internal static unsafe void DestroyNodeWithChildren(WideBlock21* tree, Block40Part39* _Pnode)
 	{
+		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetLeftChildPtr(_Pnode)));
 		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetParentLinkPtr(_Pnode)));
 		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetRightChildPtr(_Pnode)));
-		DeallocateLink(GetAllocator(tree), IdentityLinkPtr(GetLeftChildPtr(_Pnode)));
 		DeallocateNode(GetAllocator(tree), _Pnode, 1ul);
 	}
 
@@ -1096,9 +1096,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearSet(SetContainer* set)
 	{
-		DestroySetSubtree(set, *GetSetLeftLinkPtr(set));
-		*GetSetLeftLinkPtr(set) = *GetSetLinkPtr((WideBlock02*)set);
+		DestroySetSubtree(set, *GetSetRootLinkPtr(set));
 		*GetSetRootLinkPtr(set) = *GetSetLinkPtr((WideBlock02*)set);
+		*GetSetLeftmostLinkPtr(set) = *GetSetLinkPtr((WideBlock02*)set);
 		*GetSetRightLinkPtr(set) = *GetSetLinkPtr((WideBlock02*)set);
 		*(long*)GetSetSizePtrFromBase((WideBlock02*)set) = 0L;
 	}
@@ -1116,7 +1116,7 @@ internal partial class Module1
 
 	internal static unsafe NarrowBlock20* GetSetEnd(SetContainer* set, NarrowBlock20* result)
 	{
-		InitSetIterator(result, *GetSetRootLinkPtr(set), GetSetHeadPtr((WideBlock02*)set));
+		InitSetIterator(result, *GetSetLeftmostLinkPtr(set), GetSetHeadPtr((WideBlock02*)set));
 		return result;
 	}
 
@@ -1224,18 +1224,18 @@ internal partial class Module1
 		return GetSetValuePtrIdentity(set, GetSetNodeValuePointer(_Pnode));
 	}
 
-	internal static unsafe Block40Part20** GetSetLeftLinkPtr(SetContainer* set)
+	internal static unsafe Block40Part20** GetSetRootLinkPtr(SetContainer* set)
 	{
-		return GetSetNodeRightChildPtr(*GetSetRootLinkPtrFromBase((WideBlock02*)set));
+		return GetSetNodeParentLinkPtr(*GetSetHeadLinkPtrFromBase((WideBlock02*)set));
 	}
 
 	internal static unsafe Block40Part20** GetSetRightLinkPtr(SetContainer* set)
 	{
-		return GetSetNodeLeftChildPtr(*GetSetRootLinkPtrFromBase((WideBlock02*)set));
+		return GetSetNodeRightChildPtr(*GetSetHeadLinkPtrFromBase((WideBlock02*)set));
 	}
 
-	internal static unsafe Block40Part20** GetSetRootLinkPtr(SetContainer* set)
+	internal static unsafe Block40Part20** GetSetLeftmostLinkPtr(SetContainer* set)
 	{
-		return GetSetNodeParentLinkPtr(*GetSetRootLinkPtrFromBase((WideBlock02*)set));
+		return GetSetNodeLeftChildPtr(*GetSetHeadLinkPtrFromBase((WideBlock02*)set));
 	}
 }
