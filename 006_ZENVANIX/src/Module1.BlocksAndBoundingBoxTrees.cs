@@ -44,10 +44,10 @@ internal partial class Module1
 	{
 		// The erase must run first, because the assignments below overwrite the only link to those
 		// nodes.
-		Module1.EraseSubtree(d, *Module1.GetLeftmostSlot(d));
-		*Module1.GetLeftmostSlot(d) = *Module1.GetRootNodeSlot((NativeInterop.BlocksTreeBase*)d);
-		*Module1.GetRightmostSlot(d) = *Module1.GetRootNodeSlot((NativeInterop.BlocksTreeBase*)d);
-		*Module1.GetRootSlot(d) = *Module1.GetRootNodeSlot((NativeInterop.BlocksTreeBase*)d);
+		Module1.EraseSubtree(d, *Module1.GetRootSlot(d));
+		*Module1.GetRootSlot(d) = *Module1.GetHeadNodeSlot((NativeInterop.BlocksTreeBase*)d);
+		*Module1.GetLeftmostSlot(d) = *Module1.GetHeadNodeSlot((NativeInterop.BlocksTreeBase*)d);
+		*Module1.GetRightmostSlot(d) = *Module1.GetHeadNodeSlot((NativeInterop.BlocksTreeBase*)d);
 		*(long*)(Module1.GetHeaderSizeSlot((NativeInterop.BlocksTreeBase*)d)) = 0L;
 	}
 
@@ -62,7 +62,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static NativeInterop.NarrowBlock02* SetIteratorToBegin(NativeInterop.BlocksTree* d, NativeInterop.NarrowBlock02* e)
 	{
-		Module1.InitIterator(e, *Module1.GetRootNodeSlot((NativeInterop.BlocksTreeBase*)d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
+		Module1.InitIterator(e, *Module1.GetHeadNodeSlot((NativeInterop.BlocksTreeBase*)d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
 		NativeInterop.NarrowBlock02* result = e;
 		return result;
 	}
@@ -73,7 +73,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static NativeInterop.NarrowBlock02* SetIteratorToEnd(NativeInterop.BlocksTree* d, NativeInterop.NarrowBlock02* e)
 	{
-		Module1.InitIterator(e, *Module1.GetRightmostSlot(d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
+		Module1.InitIterator(e, *Module1.GetLeftmostSlot(d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
 		NativeInterop.NarrowBlock02* result = e;
 		return result;
 	}
@@ -188,7 +188,7 @@ internal partial class Module1
 		return d;
 	}
 
-	internal unsafe static NativeInterop.Block40Part02** GetRootNodeSlot(NativeInterop.BlocksTreeBase* d)
+	internal unsafe static NativeInterop.Block40Part02** GetHeadNodeSlot(NativeInterop.BlocksTreeBase* d)
 	{
 		NativeInterop.Block40Part02** result = (NativeInterop.Block40Part02**)Module1.GetTreeHeader(d);
 		return result;
@@ -212,7 +212,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DestroyTreeNodes(NativeInterop.BlocksTreeBase* d)
 	{
-		Module1.ReleaseNode(d, *Module1.GetRootNodeSlot(d));
+		Module1.ReleaseNode(d, *Module1.GetHeadNodeSlot(d));
 	}
 
 	internal unsafe static NativeBuffer32D** GetNodeValue(NativeInterop.BlocksTree* d, NativeInterop.Block40Part02* _Pnode)
@@ -221,39 +221,39 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part02** GetLeftmostSlot(NativeInterop.BlocksTree* d)
-	{
-		NativeInterop.Block40Part02** result = Module1.GetParentSlot(*Module1.GetHeaderRootSlot((NativeInterop.BlocksTreeBase*)d));
-		return result;
-	}
-
 	internal unsafe static NativeInterop.Block40Part02** GetRootSlot(NativeInterop.BlocksTree* d)
 	{
-		NativeInterop.Block40Part02** result = Module1.GetLeftSlot(*Module1.GetHeaderRootSlot((NativeInterop.BlocksTreeBase*)d));
+		NativeInterop.Block40Part02** result = Module1.GetParentSlot(*Module1.GetHeaderSlot((NativeInterop.BlocksTreeBase*)d));
 		return result;
 	}
 
 	internal unsafe static NativeInterop.Block40Part02** GetRightmostSlot(NativeInterop.BlocksTree* d)
 	{
-		NativeInterop.Block40Part02** result = Module1.GetRightSlot(*Module1.GetHeaderRootSlot((NativeInterop.BlocksTreeBase*)d));
+		NativeInterop.Block40Part02** result = Module1.GetRightSlot(*Module1.GetHeaderSlot((NativeInterop.BlocksTreeBase*)d));
+		return result;
+	}
+
+	internal unsafe static NativeInterop.Block40Part02** GetLeftmostSlot(NativeInterop.BlocksTree* d)
+	{
+		NativeInterop.Block40Part02** result = Module1.GetLeftSlot(*Module1.GetHeaderSlot((NativeInterop.BlocksTreeBase*)d));
 		return result;
 	}
 
 	/// <summary>
 	/// Frees _Rootnode and every node below it. It stops at any node whose nil flag is set, so
-	/// passing the sentinel frees nothing. It recurses into the link GetLeftSlot returns and loops
-	/// along the link GetRightSlot returns. Stack depth therefore grows with the number of
-	/// GetLeftSlot steps on a path, not with the node count.
+	/// passing the sentinel frees nothing. It recurses into the link GetRightSlot returns and loops
+	/// along the link GetLeftSlot returns. Stack depth therefore grows with the number of
+	/// GetRightSlot steps on a path, not with the node count.
 	/// </summary>
 	internal unsafe static void EraseSubtree(NativeInterop.BlocksTree* d, NativeInterop.Block40Part02* _Rootnode)
 	{
 		NativeInterop.Block40Part02* rootnode = _Rootnode;
 		while (*Module1.GetIsNilFlag(rootnode) == 0)
 		{
-			Module1.EraseSubtree(d, *Module1.GetLeftSlot(rootnode));
+			Module1.EraseSubtree(d, *Module1.GetRightSlot(rootnode));
 			// The next node has to be read here, before the two calls below free the node it is
 			// read from.
-			rootnode = *Module1.GetRightSlot(rootnode);
+			rootnode = *Module1.GetLeftSlot(rootnode);
 			// For this tree DeallocateValue ends in NoOpDeallocate, which does nothing. The Blocks
 			// pointer held in the node is not released by erasing, so anything ReleaseBlocks does
 			// for a value has to happen before the tree is cleared.
@@ -350,7 +350,7 @@ internal partial class Module1
 		Module1.DeallocateNodes((NativeInterop.BlocksAllocator*)d, _Ptr, _Count);
 	}
 
-	internal unsafe static NativeInterop.Block40Part02** GetHeaderRootSlot(NativeInterop.BlocksTreeBase* d)
+	internal unsafe static NativeInterop.Block40Part02** GetHeaderSlot(NativeInterop.BlocksTreeBase* d)
 	{
 		NativeInterop.Block40Part02** result = (NativeInterop.Block40Part02**)Module1.GetHeaderFromBase(d);
 		return result;
@@ -374,9 +374,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseNode(NativeInterop.BlocksTreeBase* d, NativeInterop.Block40Part02* _Pnode)
 	{
-		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetRightSlot(_Pnode)));
-		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetParentSlot(_Pnode)));
 		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetLeftSlot(_Pnode)));
+		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetParentSlot(_Pnode)));
+		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetRightSlot(_Pnode)));
 		Module1.FreeNodes(Module1.GetAllocatorBase(d), _Pnode, 1UL);
 	}
 
@@ -387,10 +387,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns the link GetRightLink reads. GetRightSlot returns the offset-0 link that
+	/// Returns the link GetRightLink reads. GetLeftSlot returns the offset-0 link that
 	/// FindLeftmost follows. EraseSubtree, FindNodeForKey and ClearTree rely on this pairing.
 	/// </summary>
-	internal unsafe static NativeInterop.Block40Part02** GetLeftSlot(NativeInterop.Block40Part02* _Pnode)
+	internal unsafe static NativeInterop.Block40Part02** GetRightSlot(NativeInterop.Block40Part02* _Pnode)
 	{
 		NativeInterop.Block40Part02** result = Module1.GetRightLink(_Pnode);
 		return result;
@@ -402,7 +402,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part02** GetRightSlot(NativeInterop.Block40Part02* _Pnode)
+	internal unsafe static NativeInterop.Block40Part02** GetLeftSlot(NativeInterop.Block40Part02* _Pnode)
 	{
 		NativeInterop.Block40Part02** result = Module1.GetLeftSlotRaw(_Pnode);
 		return result;
@@ -455,7 +455,7 @@ internal partial class Module1
 
 	internal unsafe static void ResetRootSlot(NativeInterop.BlocksTreeBase* d)
 	{
-		*(long*)Module1.GetRootNodeSlot(d) = (long)((ulong)Module1.CreateHeadNode(d));
+		*(long*)Module1.GetHeadNodeSlot(d) = (long)((ulong)Module1.CreateHeadNode(d));
 	}
 
 	internal unsafe static NativeInterop.Block40Part02* FindLeftmostNode(NativeInterop.Block40Part02* _Pnode)
@@ -537,15 +537,15 @@ internal partial class Module1
 	{
 		// The search starts from the sentinel's parent link, which is the top of the tree. The
 		// sentinel is the fallback result when no node qualifies.
-		NativeInterop.Block40Part02* pnode = *Module1.GetLeftmostSlot(d);
-		NativeInterop.Block40Part02* pnode2 = *Module1.GetHeaderRootSlot((NativeInterop.BlocksTreeBase*)d);
+		NativeInterop.Block40Part02* pnode = *Module1.GetRootSlot(d);
+		NativeInterop.Block40Part02* pnode2 = *Module1.GetHeaderSlot((NativeInterop.BlocksTreeBase*)d);
 		NativeInterop.Block40Part02** right;
 		while (*Module1.GetIsNilFlag(pnode) == 0)
 		{
 			int i;
-			// A value below the key cannot be the answer, so the search moves to the GetLeftSlot
+			// A value below the key cannot be the answer, so the search moves to the GetRightSlot
 			// side. Otherwise this node is the best candidate so far, and the search goes on along
-			// the GetRightSlot side for a smaller one.
+			// the GetLeftSlot side for a smaller one.
 			if (Module1.KeyLess(d, Module1.GetNodeValue(d, pnode), _Keyval))
 			{
 				i = 1;
@@ -556,12 +556,12 @@ internal partial class Module1
 			}
 			if (i != 0)
 			{
-				right = Module1.GetLeftSlot(pnode);
+				right = Module1.GetRightSlot(pnode);
 			}
 			else
 			{
 				pnode2 = pnode;
-				right = Module1.GetRightSlot(pnode);
+				right = Module1.GetLeftSlot(pnode);
 			}
 			pnode = *right;
 		}
@@ -806,9 +806,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseNodeChildren(NativeInterop.BlocksTreeBase* d, NativeInterop.Block40Part02* _Pnode)
 	{
-		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetRightSlot(_Pnode)));
-		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetParentSlot(_Pnode)));
 		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetLeftSlot(_Pnode)));
+		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetParentSlot(_Pnode)));
+		Module1.DeallocateSlots(Module1.GetAllocatorBase(d), Module1.GetSlotIdentity(Module1.GetRightSlot(_Pnode)));
 		Module1.FreeNodes(Module1.GetAllocatorBase(d), _Pnode, 1UL);
 	}
 
@@ -882,9 +882,9 @@ internal partial class Module1
 	internal unsafe static void ClearBoxTree(NativeInterop.BoxTree* d)
 	{
 		Module1.EraseBoxSubtree(d, *Module1.GetBoxParentSlot(d));
-		*Module1.GetBoxParentSlot(d) = *Module1.GetBoxRootNodeSlot((NativeInterop.BoxTreeBase*)d);
-		*Module1.GetBoxRightSlot(d) = *Module1.GetBoxRootNodeSlot((NativeInterop.BoxTreeBase*)d);
-		*Module1.GetBoxLeftSlot(d) = *Module1.GetBoxRootNodeSlot((NativeInterop.BoxTreeBase*)d);
+		*Module1.GetBoxParentSlot(d) = *Module1.GetBoxHeadNodeSlot((NativeInterop.BoxTreeBase*)d);
+		*Module1.GetBoxLeftSlot(d) = *Module1.GetBoxHeadNodeSlot((NativeInterop.BoxTreeBase*)d);
+		*Module1.GetBoxRightSlot(d) = *Module1.GetBoxHeadNodeSlot((NativeInterop.BoxTreeBase*)d);
 		*(long*)(Module1.GetBoxHeaderSizeSlot((NativeInterop.BoxTreeBase*)d)) = 0L;
 	}
 
@@ -896,14 +896,14 @@ internal partial class Module1
 
 	internal unsafe static NativeInterop.NarrowBlock03* SetBoxIteratorToBegin(NativeInterop.BoxTree* d, NativeInterop.NarrowBlock03* e)
 	{
-		Module1.InitBoxIterator(e, *Module1.GetBoxRootNodeSlot((NativeInterop.BoxTreeBase*)d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
+		Module1.InitBoxIterator(e, *Module1.GetBoxHeadNodeSlot((NativeInterop.BoxTreeBase*)d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
 		NativeInterop.NarrowBlock03* result = e;
 		return result;
 	}
 
 	internal unsafe static NativeInterop.NarrowBlock03* SetBoxIteratorToEnd(NativeInterop.BoxTree* d, NativeInterop.NarrowBlock03* e)
 	{
-		Module1.InitBoxIterator(e, *Module1.GetBoxRightSlot(d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
+		Module1.InitBoxIterator(e, *Module1.GetBoxLeftSlot(d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
 		NativeInterop.NarrowBlock03* result = e;
 		return result;
 	}
@@ -1003,7 +1003,7 @@ internal partial class Module1
 		return d;
 	}
 
-	internal unsafe static NativeInterop.Block40Part03** GetBoxRootNodeSlot(NativeInterop.BoxTreeBase* d)
+	internal unsafe static NativeInterop.Block40Part03** GetBoxHeadNodeSlot(NativeInterop.BoxTreeBase* d)
 	{
 		NativeInterop.Block40Part03** result = (NativeInterop.Block40Part03**)Module1.GetBoxTreeHeader(d);
 		return result;
@@ -1026,7 +1026,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DestroyBoxTreeNodes(NativeInterop.BoxTreeBase* d)
 	{
-		Module1.ReleaseBoxNode(d, *Module1.GetBoxRootNodeSlot(d));
+		Module1.ReleaseBoxNode(d, *Module1.GetBoxHeadNodeSlot(d));
 	}
 
 	internal unsafe static NativeBuffer32E** GetBoxNodeValue(NativeInterop.BoxTree* d, NativeInterop.Block40Part03* _Pnode)
@@ -1037,19 +1037,19 @@ internal partial class Module1
 
 	internal unsafe static NativeInterop.Block40Part03** GetBoxParentSlot(NativeInterop.BoxTree* d)
 	{
-		NativeInterop.Block40Part03** result = Module1.GetBoxParentSlotRaw(*Module1.GetBoxHeaderRootSlot((NativeInterop.BoxTreeBase*)d));
-		return result;
-	}
-
-	internal unsafe static NativeInterop.Block40Part03** GetBoxLeftSlot(NativeInterop.BoxTree* d)
-	{
-		NativeInterop.Block40Part03** result = Module1.GetBoxLeftSlotRaw(*Module1.GetBoxHeaderRootSlot((NativeInterop.BoxTreeBase*)d));
+		NativeInterop.Block40Part03** result = Module1.GetBoxParentSlotRaw(*Module1.GetBoxHeaderSlot((NativeInterop.BoxTreeBase*)d));
 		return result;
 	}
 
 	internal unsafe static NativeInterop.Block40Part03** GetBoxRightSlot(NativeInterop.BoxTree* d)
 	{
-		NativeInterop.Block40Part03** result = Module1.GetBoxRightSlotRaw(*Module1.GetBoxHeaderRootSlot((NativeInterop.BoxTreeBase*)d));
+		NativeInterop.Block40Part03** result = Module1.GetBoxRightSlotRaw(*Module1.GetBoxHeaderSlot((NativeInterop.BoxTreeBase*)d));
+		return result;
+	}
+
+	internal unsafe static NativeInterop.Block40Part03** GetBoxLeftSlot(NativeInterop.BoxTree* d)
+	{
+		NativeInterop.Block40Part03** result = Module1.GetBoxLeftSlotRaw(*Module1.GetBoxHeaderSlot((NativeInterop.BoxTreeBase*)d));
 		return result;
 	}
 
@@ -1062,9 +1062,9 @@ internal partial class Module1
 		NativeInterop.Block40Part03* rootnode = _Rootnode;
 		while (*Module1.GetBoxIsNilFlag(rootnode) == 0)
 		{
-			Module1.EraseBoxSubtree(d, *Module1.GetBoxLeftSlotRaw(rootnode));
+			Module1.EraseBoxSubtree(d, *Module1.GetBoxRightSlotRaw(rootnode));
 			// Read the next node before the current one is freed below.
-			rootnode = *Module1.GetBoxRightSlotRaw(rootnode);
+			rootnode = *Module1.GetBoxLeftSlotRaw(rootnode);
 			Module1.DeallocateBoxValues(Module1.GetBoxAllocatorBase((NativeInterop.BoxTreeBase*)d), Module1.GetBoxValueIdentityAlt(Module1.GetBoxNodeValueSlot(_Rootnode)));
 			Module1.FreeBoxNodes(Module1.GetBoxAllocatorBase((NativeInterop.BoxTreeBase*)d), _Rootnode, 1UL);
 			_Rootnode = rootnode;
@@ -1151,7 +1151,7 @@ internal partial class Module1
 		Module1.DeallocateBoxNodes((NativeInterop.BoxAllocator*)d, _Ptr, _Count);
 	}
 
-	internal unsafe static NativeInterop.Block40Part03** GetBoxHeaderRootSlot(NativeInterop.BoxTreeBase* d)
+	internal unsafe static NativeInterop.Block40Part03** GetBoxHeaderSlot(NativeInterop.BoxTreeBase* d)
 	{
 		NativeInterop.Block40Part03** result = (NativeInterop.Block40Part03**)Module1.GetBoxHeaderFromBase(d);
 		return result;
@@ -1174,9 +1174,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseBoxNode(NativeInterop.BoxTreeBase* d, NativeInterop.Block40Part03* _Pnode)
 	{
-		Module1.DeallocateBoxSlots(Module1.GetBoxAllocatorBase(d), Module1.GetBoxSlotIdentity(Module1.GetBoxRightSlotRaw(_Pnode)));
-		Module1.DeallocateBoxSlots(Module1.GetBoxAllocatorBase(d), Module1.GetBoxSlotIdentity(Module1.GetBoxParentSlotRaw(_Pnode)));
 		Module1.DeallocateBoxSlots(Module1.GetBoxAllocatorBase(d), Module1.GetBoxSlotIdentity(Module1.GetBoxLeftSlotRaw(_Pnode)));
+		Module1.DeallocateBoxSlots(Module1.GetBoxAllocatorBase(d), Module1.GetBoxSlotIdentity(Module1.GetBoxParentSlotRaw(_Pnode)));
+		Module1.DeallocateBoxSlots(Module1.GetBoxAllocatorBase(d), Module1.GetBoxSlotIdentity(Module1.GetBoxRightSlotRaw(_Pnode)));
 		Module1.FreeBoxNodes(Module1.GetBoxAllocatorBase(d), _Pnode, 1UL);
 	}
 
@@ -1186,7 +1186,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part03** GetBoxLeftSlotRaw(NativeInterop.Block40Part03* _Pnode)
+	internal unsafe static NativeInterop.Block40Part03** GetBoxRightSlotRaw(NativeInterop.Block40Part03* _Pnode)
 	{
 		NativeInterop.Block40Part03** result = Module1.GetBoxRightLink(_Pnode);
 		return result;
@@ -1198,7 +1198,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part03** GetBoxRightSlotRaw(NativeInterop.Block40Part03* _Pnode)
+	internal unsafe static NativeInterop.Block40Part03** GetBoxLeftSlotRaw(NativeInterop.Block40Part03* _Pnode)
 	{
 		NativeInterop.Block40Part03** result = Module1.GetBoxChildSlot(_Pnode);
 		return result;
@@ -1247,7 +1247,7 @@ internal partial class Module1
 
 	internal unsafe static void ResetBoxRootSlot(NativeInterop.BoxTreeBase* d)
 	{
-		*(long*)(Module1.GetBoxRootNodeSlot(d)) = (long)((ulong)Module1.CreateBoxHeadNode(d));
+		*(long*)(Module1.GetBoxHeadNodeSlot(d)) = (long)((ulong)Module1.CreateBoxHeadNode(d));
 	}
 
 	internal unsafe static NativeInterop.Block40Part03* FindBoxLeftmostNode(NativeInterop.Block40Part03* _Pnode)
@@ -1322,7 +1322,7 @@ internal partial class Module1
 	internal unsafe static NativeInterop.Block40Part03* FindBoxNodeForKey(NativeInterop.BoxTree* d, NativeBuffer32E** _Keyval)
 	{
 		NativeInterop.Block40Part03* pnode = *Module1.GetBoxParentSlot(d);
-		NativeInterop.Block40Part03* pnode2 = *Module1.GetBoxHeaderRootSlot((NativeInterop.BoxTreeBase*)d);
+		NativeInterop.Block40Part03* pnode2 = *Module1.GetBoxHeaderSlot((NativeInterop.BoxTreeBase*)d);
 		NativeInterop.Block40Part03** right;
 		while (*Module1.GetBoxIsNilFlag(pnode) == 0)
 		{
@@ -1337,12 +1337,12 @@ internal partial class Module1
 			}
 			if (i != 0)
 			{
-				right = Module1.GetBoxLeftSlotRaw(pnode);
+				right = Module1.GetBoxRightSlotRaw(pnode);
 			}
 			else
 			{
 				pnode2 = pnode;
-				right = Module1.GetBoxRightSlotRaw(pnode);
+				right = Module1.GetBoxLeftSlotRaw(pnode);
 			}
 			pnode = *right;
 		}

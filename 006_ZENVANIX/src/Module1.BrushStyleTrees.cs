@@ -162,9 +162,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DetachNodeLinks(NativeInterop.BoxTreeBase* self, NativeInterop.Block40Part03* node)
     {
-        DeallocateBoxSlots(GetBoxAllocatorBase(self), GetBoxSlotIdentity(GetBoxRightSlotRaw(node)));
-        DeallocateBoxSlots(GetBoxAllocatorBase(self), GetBoxSlotIdentity(GetBoxParentSlotRaw(node)));
         DeallocateBoxSlots(GetBoxAllocatorBase(self), GetBoxSlotIdentity(GetBoxLeftSlotRaw(node)));
+        DeallocateBoxSlots(GetBoxAllocatorBase(self), GetBoxSlotIdentity(GetBoxParentSlotRaw(node)));
+        DeallocateBoxSlots(GetBoxAllocatorBase(self), GetBoxSlotIdentity(GetBoxRightSlotRaw(node)));
         // Frees exactly one node. The count must match the count used when the node was allocated.
         FreeBoxNodes(GetBoxAllocatorBase(self), node, 1);
     }
