@@ -99,10 +99,10 @@ internal unsafe partial class Module1
     internal static void InitBoxTreeData(SixteenByteRecord03* d) => RbZero(d);
     internal static void SetBoxComparatorOnBase(BoxTreeBase* d, BoxComparator* _Parg) => RbInitTree(d);
 
-    // Module1.BrushStyleTrees.cs: the style set (StyleSet, nodes Block40Part04). SetRootFromMin stores
-    // FindTreeMin's result in the container's head slot, so FindTreeMin makes the head node.
+    // Module1.BrushStyleTrees.cs: the style set (StyleSet, nodes Block40Part04). StoreNewHeadNode stores
+    // BuyTreeHeadNode's result in the container's head slot, so BuyTreeHeadNode makes the head node.
     internal static void EmplaceCore(StyleSet* self, StyleEmplaceResult* e, bool _Leftish, NativeBuffer32F** _Val, NilTag _Pnode) => RbInsert(self, e, false, _Val, (a, b) => IsKeyLess(self, (NativeBuffer32F**)a, (NativeBuffer32F**)b));
-    internal static Block40Part04* FindTreeMin(StyleSetValue* self) => (Block40Part04*)RbBuyHead();
+    internal static Block40Part04* BuyTreeHeadNode(StyleSetValue* self) => (Block40Part04*)RbBuyHead();
     internal static sbyte* GetNodeColorRaw(Block40Part04* n) => RbFlag(n, RbColorOff);
     internal static sbyte* GetNodeIsNil(Block40Part04* n) => RbFlag(n, RbNilOff);
     internal static NativeBuffer32F** GetNodeMyval(Block40Part04* n) => RbValue<NativeBuffer32F>(n);
@@ -112,7 +112,7 @@ internal unsafe partial class Module1
 
     // Module1.BrushStyleTrees.cs and Module1.CameraAndCommandBarTrees.cs: the string map (MapBase2/MapHead, nodes Block40Part05).
     // NormalizeTreeLink steps to smaller keys: from the head it takes RightLink, the largest node.
-    internal static Block40Part05* FindListTreeMin(MapHead* self) => (Block40Part05*)RbBuyHead();
+    internal static Block40Part05* BuyListTreeHeadNode(MapHead* self) => (Block40Part05*)RbBuyHead();
     internal static sbyte* GetListNodeColorRaw(Block40Part05* n) => RbFlag(n, RbColorOff);
     internal static sbyte* GetListNodeIsNil(Block40Part05* n) => RbFlag(n, RbNilOff);
     internal static NativeBuffer32G** GetListNodeMyval(Block40Part05* n) => RbValue<NativeBuffer32G>(n);

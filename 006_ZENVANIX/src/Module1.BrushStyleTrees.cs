@@ -266,10 +266,10 @@ internal partial class Module1
     {
         // After the nodes are freed, the leftmost, head and rightmost slots all take the value in
         // the root slot, and the size becomes 0. This is the empty-tree state.
-        DestroySubtree(self, *GetLeftmostSlot(self));
-        *GetLeftmostSlot(self) = *GetRootSlot((NativeInterop.StyleSetValue*) self);
-        *GetHeadSlot(self) = *GetRootSlot((NativeInterop.StyleSetValue*) self);
-        *GetRightmostSlot(self) = *GetRootSlot((NativeInterop.StyleSetValue*) self);
+        DestroySubtree(self, *GetRootSlot(self));
+        *GetRootSlot(self) = *GetHeadSlot((NativeInterop.StyleSetValue*) self);
+        *GetLeftmostSlot(self) = *GetHeadSlot((NativeInterop.StyleSetValue*) self);
+        *GetRightmostSlot(self) = *GetHeadSlot((NativeInterop.StyleSetValue*) self);
         *GetSizeSlot((NativeInterop.StyleSetValue*) self) = 0;
     }
 
@@ -288,7 +288,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock04* BeginIterator(NativeInterop.StyleSet* self, NativeInterop.NarrowBlock04* iterator)
     {
-        MakeIterator(iterator, *GetRootSlot((NativeInterop.StyleSetValue*) self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
+        MakeIterator(iterator, *GetHeadSlot((NativeInterop.StyleSetValue*) self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
         NativeInterop.NarrowBlock04* result = iterator;
         return result;
     }
@@ -299,7 +299,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock04* EndIterator(NativeInterop.StyleSet* self, NativeInterop.NarrowBlock04* iterator)
     {
-        MakeIterator(iterator, *GetHeadSlot(self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
+        MakeIterator(iterator, *GetLeftmostSlot(self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
         NativeInterop.NarrowBlock04* result = iterator;
         return result;
     }
@@ -422,7 +422,7 @@ internal partial class Module1
     /// <summary>
     /// The root slot is the first pointer field of the node list, so both views share one address.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part04** GetRootSlot(NativeInterop.StyleSetValue* self)
+    internal static unsafe NativeInterop.Block40Part04** GetHeadSlot(NativeInterop.StyleSetValue* self)
     {
         NativeInterop.Block40Part04** result = (NativeInterop.Block40Part04**) GetNodeListRef(self);
         return result;
@@ -446,7 +446,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetRootSlot(NativeInterop.StyleSetValue* self)
     {
-        FreeSubtree(self, *GetRootSlot(self));
+        FreeSubtree(self, *GetHeadSlot(self));
     }
 
     /// <summary>
@@ -458,9 +458,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part04** GetLeftmostSlot(NativeInterop.StyleSet* self)
+    internal static unsafe NativeInterop.Block40Part04** GetRootSlot(NativeInterop.StyleSet* self)
     {
-        NativeInterop.Block40Part04** result = GetLeftChildSlot(*GetNodeSlotFromTree((NativeInterop.StyleSetValue*) self));
+        NativeInterop.Block40Part04** result = GetParentSlot(*GetNodeSlotFromTree((NativeInterop.StyleSetValue*) self));
         return result;
     }
 
@@ -470,9 +470,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part04** GetHeadSlot(NativeInterop.StyleSet* self)
+    internal static unsafe NativeInterop.Block40Part04** GetLeftmostSlot(NativeInterop.StyleSet* self)
     {
-        NativeInterop.Block40Part04** result = GetParentSlot(*GetNodeSlotFromTree((NativeInterop.StyleSetValue*) self));
+        NativeInterop.Block40Part04** result = GetLeftSlot(*GetNodeSlotFromTree((NativeInterop.StyleSetValue*) self));
         return result;
     }
 
@@ -490,7 +490,7 @@ internal partial class Module1
             DestroySubtree(self, *GetRightChildSlot(node));
             // The next node is read before rootNode is freed. Reading it after the free would
             // touch released memory.
-            node = *GetParentSlot(node);
+            node = *GetLeftSlot(node);
             // The value slot is destroyed before its node's storage is freed because the slot
             // lives inside the node.
             FreeValueSlot(GetAllocatorRef((NativeInterop.StyleSetValue*) self), GetKeyValueSlot(GetNodeKeySlot(rootNode)));
@@ -587,9 +587,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part04* FindMinNode(NativeInterop.Block40Part04* node)
     {
-        while (*GetNodeIsNil(*GetParentLinkSlot(node)) == 0)
+        while (*GetNodeIsNil(*GetLeftLinkSlot(node)) == 0)
         {
-            node = *GetParentLinkSlot(node);
+            node = *GetLeftLinkSlot(node);
         }
         NativeInterop.Block40Part04* result = node;
         return result;
@@ -628,8 +628,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeSubtree(NativeInterop.StyleSetValue* self, NativeInterop.Block40Part04* node)
     {
+        FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetLeftSlot(node)));
         FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetParentSlot(node)));
-        FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetLeftChildSlot(node)));
         FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetRightChildSlot(node)));
         FreeNodes(GetAllocatorRef(self), node, 1);
     }
@@ -646,15 +646,15 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part04** GetLeftChildSlot(NativeInterop.Block40Part04* node)
+    internal static unsafe NativeInterop.Block40Part04** GetParentSlot(NativeInterop.Block40Part04* node)
     {
         NativeInterop.Block40Part04** result = GetNodeParentRaw(node);
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part04** GetParentSlot(NativeInterop.Block40Part04* node)
+    internal static unsafe NativeInterop.Block40Part04** GetLeftSlot(NativeInterop.Block40Part04* node)
     {
-        NativeInterop.Block40Part04** result = GetParentLinkSlot(node);
+        NativeInterop.Block40Part04** result = GetLeftLinkSlot(node);
         return result;
     }
 
@@ -692,7 +692,7 @@ internal partial class Module1
     /// The link at offset 0 of the node. The min search and the destroy walk both follow this
     /// field.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part04** GetParentLinkSlot(NativeInterop.Block40Part04* node)
+    internal static unsafe NativeInterop.Block40Part04** GetLeftLinkSlot(NativeInterop.Block40Part04* node)
     {
         NativeInterop.Block40Part04** result = (NativeInterop.Block40Part04**) node;
         return result;
@@ -708,12 +708,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores the result of FindTreeMin in the root slot. It must run again whenever that node
+    /// Stores the result of BuyTreeHeadNode in the root slot. It must run again whenever that node
     /// changes.
     /// </summary>
-    internal static unsafe void SetRootFromMin(NativeInterop.StyleSetValue* self)
+    internal static unsafe void StoreNewHeadNode(NativeInterop.StyleSetValue* self)
     {
-        *GetRootSlot(self) = FindTreeMin(self);
+        *GetHeadSlot(self) = BuyTreeHeadNode(self);
     }
 
     internal static unsafe NativeInterop.Block40Part04* FindMinOfSubtree(NativeInterop.Block40Part04* node)
@@ -799,7 +799,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part04* LowerBoundNode(NativeInterop.StyleSet* self, NativeBuffer32F** keyval)
     {
-        NativeInterop.Block40Part04* node = *GetLeftmostSlot(self);
+        NativeInterop.Block40Part04* node = *GetRootSlot(self);
         NativeInterop.Block40Part04* bound = *GetNodeSlotFromTree((NativeInterop.StyleSetValue*) self);
         while (*IsNodeNil(node) == 0)
         {
@@ -812,7 +812,7 @@ internal partial class Module1
             else
             {
                 bound = node;
-                node = *GetParentSlot(node);
+                node = *GetLeftSlot(node);
             }
         }
         NativeInterop.Block40Part04* result = bound;
@@ -938,16 +938,16 @@ internal partial class Module1
         {
             *current = *GetNodeRightRaw(*current);
         }
-        else if (*GetNodeIsNil(*GetParentLinkSlot(*current)) == 0)
+        else if (*GetNodeIsNil(*GetLeftLinkSlot(*current)) == 0)
         {
-            *current = FindMaxNode(*GetParentLinkSlot(*current));
+            *current = FindMaxNode(*GetLeftLinkSlot(*current));
         }
         else
         {
             while (true)
             {
                 parent = *GetNodeParentRaw(*current);
-                if ((*GetNodeIsNil(parent) != 0) || (*current != *GetParentLinkSlot(parent)))
+                if ((*GetNodeIsNil(parent) != 0) || (*current != *GetLeftLinkSlot(parent)))
                 {
                     break;
                 }
@@ -1067,8 +1067,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeSubtreeAlloc(NativeInterop.StyleSetValue* self, NativeInterop.Block40Part04* node)
     {
+        FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetLeftSlot(node)));
         FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetParentSlot(node)));
-        FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetLeftChildSlot(node)));
         FreeNodePointerSlot(GetAllocatorRef(self), GetNodePointerSlot(GetRightChildSlot(node)));
         FreeNodes(GetAllocatorRef(self), node, 1);
     }
@@ -1155,10 +1155,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyListTree(NativeInterop.MapBase2* self)
     {
-        DestroyListSubtree(self, *GetListLeftmostSlot(self));
-        *GetListLeftmostSlot(self) = *GetListRootSlot((NativeInterop.MapHead*) self);
-        *GetListHeadSlot(self) = *GetListRootSlot((NativeInterop.MapHead*) self);
-        *GetListRightmostSlot(self) = *GetListRootSlot((NativeInterop.MapHead*) self);
+        DestroyListSubtree(self, *GetListRootSlot(self));
+        *GetListRootSlot(self) = *GetListHeadSlot((NativeInterop.MapHead*) self);
+        *GetListLeftmostSlot(self) = *GetListHeadSlot((NativeInterop.MapHead*) self);
+        *GetListRightmostSlot(self) = *GetListHeadSlot((NativeInterop.MapHead*) self);
         *GetListSizeSlot((NativeInterop.MapHead*) self) = 0;
     }
 
@@ -1173,7 +1173,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock05* ListBeginIterator(NativeInterop.MapBase2* self, NativeInterop.NarrowBlock05* iterator)
     {
-        MakeListIterator(iterator, *GetListRootSlot((NativeInterop.MapHead*) self), GetListNodeList((NativeInterop.MapHead*) self));
+        MakeListIterator(iterator, *GetListHeadSlot((NativeInterop.MapHead*) self), GetListNodeList((NativeInterop.MapHead*) self));
         NativeInterop.NarrowBlock05* result = iterator;
         return result;
     }
@@ -1183,7 +1183,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock05* ListEndIterator(NativeInterop.MapBase2* self, NativeInterop.NarrowBlock05* iterator)
     {
-        MakeListIterator(iterator, *GetListHeadSlot(self), GetListNodeList((NativeInterop.MapHead*) self));
+        MakeListIterator(iterator, *GetListLeftmostSlot(self), GetListNodeList((NativeInterop.MapHead*) self));
         NativeInterop.NarrowBlock05* result = iterator;
         return result;
     }
@@ -1288,7 +1288,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe NativeInterop.Block40Part05** GetListRootSlot(NativeInterop.MapHead* self)
+    internal static unsafe NativeInterop.Block40Part05** GetListHeadSlot(NativeInterop.MapHead* self)
     {
         NativeInterop.Block40Part05** result = (NativeInterop.Block40Part05**) GetListNodeList(self);
         return result;
@@ -1308,7 +1308,7 @@ internal partial class Module1
 
     internal static unsafe void ResetListRoot(NativeInterop.MapHead* self)
     {
-        FreeListSubtree(self, *GetListRootSlot(self));
+        FreeListSubtree(self, *GetListHeadSlot(self));
     }
 
     internal static unsafe NativeBuffer32G** FindListSlot(NativeInterop.MapBase2* self, NativeInterop.Block40Part05* node)
@@ -1317,9 +1317,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part05** GetListLeftmostSlot(NativeInterop.MapBase2* self)
+    internal static unsafe NativeInterop.Block40Part05** GetListRootSlot(NativeInterop.MapBase2* self)
     {
-        NativeInterop.Block40Part05** result = GetListLeftChildSlot(*GetListNodeSlotFromTree((NativeInterop.MapHead*) self));
+        NativeInterop.Block40Part05** result = GetListParentSlot(*GetListNodeSlotFromTree((NativeInterop.MapHead*) self));
         return result;
     }
 
@@ -1329,9 +1329,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part05** GetListHeadSlot(NativeInterop.MapBase2* self)
+    internal static unsafe NativeInterop.Block40Part05** GetListLeftmostSlot(NativeInterop.MapBase2* self)
     {
-        NativeInterop.Block40Part05** result = GetListParentSlot(*GetListNodeSlotFromTree((NativeInterop.MapHead*) self));
+        NativeInterop.Block40Part05** result = GetListLeftSlot(*GetListNodeSlotFromTree((NativeInterop.MapHead*) self));
         return result;
     }
 
@@ -1345,7 +1345,7 @@ internal partial class Module1
         while (*IsListNodeNil(node) == 0)
         {
             DestroyListSubtree(self, *GetListRightChildSlot(node));
-            node = *GetListParentSlot(node);
+            node = *GetListLeftSlot(node);
             // The value is destroyed before its node's 40 bytes are freed because the value lives
             // inside the node.
             DestroyValueNode(GetListAllocator((NativeInterop.MapHead*) self), PassValuePtr(GetListNodeKeySlot(rootNode)));
@@ -1429,9 +1429,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part05* FindListMinNode(NativeInterop.Block40Part05* node)
     {
-        while (*GetListNodeIsNil(*GetListParentLinkSlot(node)) == 0)
+        while (*GetListNodeIsNil(*GetListLeftLinkSlot(node)) == 0)
         {
-            node = *GetListParentLinkSlot(node);
+            node = *GetListLeftLinkSlot(node);
         }
         NativeInterop.Block40Part05* result = node;
         return result;
@@ -1465,8 +1465,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeListSubtree(NativeInterop.MapHead* self, NativeInterop.Block40Part05* node)
     {
+        DestroyNodePtr(GetListAllocator(self), ForwardNodePtr(GetListLeftSlot(node)));
         DestroyNodePtr(GetListAllocator(self), ForwardNodePtr(GetListParentSlot(node)));
-        DestroyNodePtr(GetListAllocator(self), ForwardNodePtr(GetListLeftChildSlot(node)));
         DestroyNodePtr(GetListAllocator(self), ForwardNodePtr(GetListRightChildSlot(node)));
         FreeListNodes(GetListAllocator(self), node, 1);
     }
@@ -1483,15 +1483,15 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part05** GetListLeftChildSlot(NativeInterop.Block40Part05* node)
+    internal static unsafe NativeInterop.Block40Part05** GetListParentSlot(NativeInterop.Block40Part05* node)
     {
         NativeInterop.Block40Part05** result = GetListNodeParentRaw(node);
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part05** GetListParentSlot(NativeInterop.Block40Part05* node)
+    internal static unsafe NativeInterop.Block40Part05** GetListLeftSlot(NativeInterop.Block40Part05* node)
     {
-        NativeInterop.Block40Part05** result = GetListParentLinkSlot(node);
+        NativeInterop.Block40Part05** result = GetListLeftLinkSlot(node);
         return result;
     }
 
@@ -1525,7 +1525,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part05** GetListParentLinkSlot(NativeInterop.Block40Part05* node)
+    internal static unsafe NativeInterop.Block40Part05** GetListLeftLinkSlot(NativeInterop.Block40Part05* node)
     {
         NativeInterop.Block40Part05** result = (NativeInterop.Block40Part05**) node;
         return result;
@@ -1540,11 +1540,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Caches the result of FindListTreeMin in the root slot, which the begin iterator reads.
+    /// Caches the result of BuyListTreeHeadNode in the root slot, which the begin iterator reads.
     /// </summary>
-    internal static unsafe void SetListRootFromMin(NativeInterop.MapHead* self)
+    internal static unsafe void StoreNewListHeadNode(NativeInterop.MapHead* self)
     {
-        *GetListRootSlot(self) = FindListTreeMin(self);
+        *GetListHeadSlot(self) = BuyListTreeHeadNode(self);
     }
 
     internal static unsafe NativeInterop.Block40Part05* FindListMinOfSubtree(NativeInterop.Block40Part05* node)

@@ -52,7 +52,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe Block40Part05 *FindLowerBound(MapBase2 *d, NativeBuffer32G **_Keyval)
     {
-        var goingLeft = *(Block40Part05**)GetListLeftmostSlot(d);
+        var goingLeft = *(Block40Part05**)GetListRootSlot(d);
         var backup = *(Block40Part05**)GetListNodeSlotFromTree((MapHead*)d);
         while (*IsListNodeNil(goingLeft) == 0)
         {
@@ -65,7 +65,7 @@ internal unsafe partial class Module1
                 // This node's key is not less than the search key, so it is the best candidate so
                 // far. The walk continues on the other side to look for a smaller qualifying key.
                 backup = goingLeft;
-                goingLeft = *GetListParentSlot(goingLeft);
+                goingLeft = *GetListLeftSlot(goingLeft);
             }
         }
 
@@ -140,8 +140,8 @@ internal unsafe partial class Module1
         var node = (Block40Part05**)_Pnode;
         if (*IsNilFlag(*node) != 0)
             *node = *(Block40Part05**)RightLink(*node);
-        else if (*IsNilFlag(*(Block40Part05**)GetListParentLinkSlot(*node)) == 0)
-            *node = FindMaxNode(*(Block40Part05**)GetListParentLinkSlot(*node));
+        else if (*IsNilFlag(*(Block40Part05**)GetListLeftLinkSlot(*node)) == 0)
+            *node = FindMaxNode(*(Block40Part05**)GetListLeftLinkSlot(*node));
         else
         {
             Block40Part05 *_Parentptr;
@@ -150,7 +150,7 @@ internal unsafe partial class Module1
                 _Parentptr = *(Block40Part05**)ParentLink(*node);
                 // The climb stops at the first ancestor reached from the other side, or at the
                 // head node, which has a nonzero nil flag.
-                if (*IsNilFlag(_Parentptr) != 0 || *node != *(Block40Part05**)GetListParentLinkSlot(_Parentptr))
+                if (*IsNilFlag(_Parentptr) != 0 || *node != *(Block40Part05**)GetListLeftLinkSlot(_Parentptr))
                     break;
                 *node = _Parentptr;
             }
@@ -217,8 +217,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void DetachAndFreeNodeTree(MapHead *d, Block40Part05 *_Pnode)
     {
+        DestroyNodePtr(GetListAllocator(d), ForwardNodePtr(GetListLeftSlot(_Pnode)));
         DestroyNodePtr(GetListAllocator(d), ForwardNodePtr(GetListParentSlot(_Pnode)));
-        DestroyNodePtr(GetListAllocator(d), ForwardNodePtr(GetListLeftChildSlot(_Pnode)));
         DestroyNodePtr(GetListAllocator(d), ForwardNodePtr(GetListRightChildSlot(_Pnode)));
         FreeListNodes(GetListAllocator(d), _Pnode, 1uL);
     }
