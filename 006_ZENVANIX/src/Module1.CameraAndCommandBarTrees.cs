@@ -254,10 +254,10 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void ClearSetTree(SetBase *d)
     {
-        DestroySetSubtree(d, *GetLeftmostLink(d));
-        *GetLeftmostLink(d) = *GetRootLinkPtr((WideBlock04*)d);
-        *GetHeaderLink(d) = *GetRootLinkPtr((WideBlock04*)d);
-        *GetRightmostLink(d) = *GetRootLinkPtr((WideBlock04*)d);
+        DestroySetSubtree(d, *GetRootLink(d));
+        *GetRootLink(d) = *GetHeadLinkPtr((WideBlock04*)d);
+        *GetHeaderLink(d) = *GetHeadLinkPtr((WideBlock04*)d);
+        *GetRightmostLink(d) = *GetHeadLinkPtr((WideBlock04*)d);
         *(long*)SizeSlot((WideBlock04*)d) = 0L;
     }
 
@@ -271,7 +271,7 @@ internal unsafe partial class Module1
     {
         // Begin starts from the node held at the head base pointer, and end starts from the header
         // link. Both iterators carry the head pointer, which InitIteratorBase records.
-        InitSetIterator(e, *GetRootLinkPtr((WideBlock04*)d), GetHeadPointer((WideBlock04*)d));
+        InitSetIterator(e, *GetHeadLinkPtr((WideBlock04*)d), GetHeadPointer((WideBlock04*)d));
         return e;
     }
 
@@ -357,25 +357,25 @@ internal unsafe partial class Module1
         return d;
     }
 
-    internal static unsafe Block40Part22 **GetRootLinkPtr(WideBlock04 *d) => (Block40Part22**)GetHeadPointer(d);
+    internal static unsafe Block40Part22 **GetHeadLinkPtr(WideBlock04 *d) => (Block40Part22**)GetHeadPointer(d);
 
     internal static unsafe SixteenByteRecord22 *GetHeadPointer(WideBlock04 *d) => CastToListHead(GetNodeBaseAlt((NativeBlock084*)d));
 
     internal static unsafe SetComparer2 *GetSetNodeAllocator(WideBlock04 *d) => CastToComparer((NativeBlock084*)d);
 
-    internal static unsafe void ClearSetNodes(WideBlock04 *d) => FreeSetNodeTree(d, *GetRootLinkPtr(d));
+    internal static unsafe void ClearSetNodes(WideBlock04 *d) => FreeSetNodeTree(d, *GetHeadLinkPtr(d));
 
     internal static unsafe ValueHandle **GetNodeKeyPtr(SetBase *d, Block40Part22 *_Pnode) => GetSetNodeKey(d, GetNodeKey(_Pnode));
 
-    internal static unsafe Block40Part22 **GetLeftmostLink(SetBase *d) => GetRightLink(*GetSetHeadLink((WideBlock04*)d));
+    internal static unsafe Block40Part22 **GetRootLink(SetBase *d) => GetParentLink(*GetSetHeadLink((WideBlock04*)d));
 
-    internal static unsafe Block40Part22 **GetRightmostLink(SetBase *d) => GetLeftLink(*GetSetHeadLink((WideBlock04*)d));
+    internal static unsafe Block40Part22 **GetRightmostLink(SetBase *d) => GetRightLink(*GetSetHeadLink((WideBlock04*)d));
 
-    internal static unsafe Block40Part22 **GetHeaderLink(SetBase *d) => GetParentLink(*GetSetHeadLink((WideBlock04*)d));
+    internal static unsafe Block40Part22 **GetHeaderLink(SetBase *d) => GetLeftLink(*GetSetHeadLink((WideBlock04*)d));
 
     /// <summary>
-    /// Frees the nodes reachable from _Rootnode. The GetLeftLink side is freed by recursion, and
-    /// the GetParentLink side by the loop, so recursion depth follows only one side. Each node's
+    /// Frees the nodes reachable from _Rootnode. The GetRightLink side is freed by recursion, and
+    /// the GetLeftLink side by the loop, so recursion depth follows only one side. Each node's
     /// key slot is destroyed before its 40-byte block is released.
     /// </summary>
     internal static unsafe void DestroySetSubtree(SetBase *d, Block40Part22 *_Rootnode)
@@ -383,10 +383,10 @@ internal unsafe partial class Module1
         var copy = _Rootnode;
         while (*IsNodeNil(copy) == 0)
         {
-            DestroySetSubtree(d, *GetLeftLink(copy));
+            DestroySetSubtree(d, *GetRightLink(copy));
             // The next link is read before the node is freed, because the node's memory is gone
             // after DeallocateSetNodes.
-            copy = *GetParentLink(copy);
+            copy = *GetLeftLink(copy);
             DestroySetKey(GetSetAllocator((WideBlock04*)d), ForwardKeyRef(GetNodeKey(_Rootnode)));
             DeallocateSetNodes(GetSetAllocator((WideBlock04*)d), _Rootnode, 1uL);
             _Rootnode = copy;
@@ -433,8 +433,8 @@ internal unsafe partial class Module1
 
     internal static unsafe Block40Part22 *FindSubtreeMin(Block40Part22 *_Pnode)
     {
-        while (*IsNilFlag(*GetParentPtr(_Pnode)) == 0)
-            _Pnode = *GetParentPtr(_Pnode);
+        while (*IsNilFlag(*GetLeftPtr(_Pnode)) == 0)
+            _Pnode = *GetLeftPtr(_Pnode);
         return _Pnode;
     }
 
@@ -452,19 +452,19 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void FreeSetNodeTree(WideBlock04 *d, Block40Part22 *_Pnode)
     {
+        DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetLeftLink(_Pnode)));
         DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetParentLink(_Pnode)));
         DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetRightLink(_Pnode)));
-        DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetLeftLink(_Pnode)));
         DeallocateSetNodes(GetSetAllocator(d), _Pnode, 1uL);
     }
 
     internal static unsafe ValueHandle **GetNodeKey(Block40Part22 *_Pnode) => NodeValueSlot(_Pnode);
 
-    internal static unsafe Block40Part22 **GetLeftLink(Block40Part22 *_Pnode) => RightLink(_Pnode);
+    internal static unsafe Block40Part22 **GetRightLink(Block40Part22 *_Pnode) => RightLink(_Pnode);
 
-    internal static unsafe Block40Part22 **GetRightLink(Block40Part22 *_Pnode) => ParentLink(_Pnode);
+    internal static unsafe Block40Part22 **GetParentLink(Block40Part22 *_Pnode) => ParentLink(_Pnode);
 
-    internal static unsafe Block40Part22 **GetParentLink(Block40Part22 *_Pnode) => GetParentPtr(_Pnode);
+    internal static unsafe Block40Part22 **GetLeftLink(Block40Part22 *_Pnode) => GetLeftPtr(_Pnode);
 
     internal static unsafe sbyte *IsNodeNil(Block40Part22 *_Pnode) => IsNilFlag(_Pnode);
 
@@ -476,11 +476,11 @@ internal unsafe partial class Module1
 
     internal static unsafe SetAllocatorBase *CastToSetAllocator(NativeRecord222 *d) => (SetAllocatorBase*)d;
 
-    internal static unsafe Block40Part22 **GetParentPtr(Block40Part22 *_Pnode) => (Block40Part22**)_Pnode;
+    internal static unsafe Block40Part22 **GetLeftPtr(Block40Part22 *_Pnode) => (Block40Part22**)_Pnode;
 
     internal static unsafe void DeallocateSetNodeBlock(SetNodeAllocator *d, Block40Part22 *_Ptr, ulong _Count) => DeallocateCounted(_Ptr, _Count, 40uL);
 
-    internal static unsafe void ResetSetRoot(WideBlock04 *d) => *GetRootLinkPtr(d) = BuyHeadNode(d);
+    internal static unsafe void ResetSetRoot(WideBlock04 *d) => *GetHeadLinkPtr(d) = BuyHeadNode(d);
 
     internal static unsafe Block40Part22 *ForwardSubtreeMin(Block40Part22 *_Pnode) => FindSubtreeMin(_Pnode);
 
@@ -518,16 +518,16 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe Block40Part22 *FindSetNodeForKey(SetBase *d, ValueHandle **_Keyval)
     {
-        var goingLeft = *GetLeftmostLink(d);
+        var goingLeft = *GetRootLink(d);
         var backup = *GetSetHeadLink((WideBlock04*)d);
         while (*IsNodeNil(goingLeft) == 0)
         {
             if (SetKeyLess(d, GetNodeKeyPtr(d, goingLeft), _Keyval))
-                goingLeft = *GetLeftLink(goingLeft);
+                goingLeft = *GetRightLink(goingLeft);
             else
             {
                 backup = goingLeft;
-                goingLeft = *GetParentLink(goingLeft);
+                goingLeft = *GetLeftLink(goingLeft);
             }
         }
 
@@ -597,15 +597,15 @@ internal unsafe partial class Module1
         var node = (Block40Part22**)d;
         if (*IsNilFlag(*node) != 0)
             *node = *RightLink(*node);
-        else if (*IsNilFlag(*GetParentPtr(*node)) == 0)
-            *node = FindSubtreeMax(*GetParentPtr(*node));
+        else if (*IsNilFlag(*GetLeftPtr(*node)) == 0)
+            *node = FindSubtreeMax(*GetLeftPtr(*node));
         else
         {
             Block40Part22 *copy;
             while (true)
             {
                 copy = *ParentLink(*node);
-                if (*IsNilFlag(copy) != 0 || *node != *GetParentPtr(copy))
+                if (*IsNilFlag(copy) != 0 || *node != *GetLeftPtr(copy))
                     break;
                 *node = copy;
             }
@@ -662,9 +662,9 @@ internal unsafe partial class Module1
 
     internal static unsafe void FreeSetNodeLinks(WideBlock04 *d, Block40Part22 *_Pnode)
     {
+        DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetLeftLink(_Pnode)));
         DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetParentLink(_Pnode)));
         DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetRightLink(_Pnode)));
-        DestroyNodeLink(GetSetAllocator(d), ForwardNodeLinkPtr(GetLeftLink(_Pnode)));
         DeallocateSetNodes(GetSetAllocator(d), _Pnode, 1uL);
     }
 
@@ -702,10 +702,10 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void ClearMapTree(MapContainer *d)
     {
-        DestroyMapSubtree(d, *GetMapLeftmostLink(d));
-        *GetMapLeftmostLink(d) = *GetMapRootLink((MapHead2*)d);
-        *GetMapHeaderLink(d) = *GetMapRootLink((MapHead2*)d);
-        *GetMapRightmostLink(d) = *GetMapRootLink((MapHead2*)d);
+        DestroyMapSubtree(d, *GetMapRootLink(d));
+        *GetMapRootLink(d) = *GetMapHeadLink((MapHead2*)d);
+        *GetMapHeaderLink(d) = *GetMapHeadLink((MapHead2*)d);
+        *GetMapRightmostLink(d) = *GetMapHeadLink((MapHead2*)d);
         *(long*)SizeSlot((MapHead2*)d) = 0L;
     }
 
@@ -713,7 +713,7 @@ internal unsafe partial class Module1
 
     internal static unsafe NarrowBlock06 *BeginMapIterator(MapContainer *d, NarrowBlock06 *e)
     {
-        InitMapIterator(e, *GetMapRootLink((MapHead2*)d), GetMapHeadBase((MapHead2*)d));
+        InitMapIterator(e, *GetMapHeadLink((MapHead2*)d), GetMapHeadBase((MapHead2*)d));
         return e;
     }
 
@@ -789,17 +789,17 @@ internal unsafe partial class Module1
         return d;
     }
 
-    internal static unsafe Block40Part06 **GetMapRootLink(MapHead2 *d) => (Block40Part06**)GetMapHeadBase(d);
+    internal static unsafe Block40Part06 **GetMapHeadLink(MapHead2 *d) => (Block40Part06**)GetMapHeadBase(d);
 
     internal static unsafe SixteenByteRecord06 *GetMapHeadBase(MapHead2 *d) => AsSixteenByteRecord06(CastToMapNodeBase((NativeBlock068*)d));
 
     internal static unsafe MapComparer *GetMapNodeAllocator(MapHead2 *d) => AsMapComparer((NativeBlock068*)d);
 
-    internal static unsafe void ClearMapNodes(MapHead2 *d) => EraseTreeAndHead(d, *GetMapRootLink(d));
+    internal static unsafe void ClearMapNodes(MapHead2 *d) => EraseTreeAndHead(d, *GetMapHeadLink(d));
 
     internal static unsafe NativeBuffer32H **GetMapNodeValue(MapContainer *d, Block40Part06 *_Pnode) => PassValue(d, NodeValueSlot(_Pnode));
 
-    internal static unsafe Block40Part06 **GetMapLeftmostLink(MapContainer *d) => ParentLink(*HeadSlot((MapHead2*)d));
+    internal static unsafe Block40Part06 **GetMapRootLink(MapContainer *d) => ParentLink(*HeadSlot((MapHead2*)d));
 
     internal static unsafe Block40Part06 **GetMapRightmostLink(MapContainer *d) => RightLink(*HeadSlot((MapHead2*)d));
 
