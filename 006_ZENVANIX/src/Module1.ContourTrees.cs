@@ -5,15 +5,15 @@ internal partial class Module1 {
         return ValueLinkOf(_Pnode);
     }
 
-    internal static unsafe Block40Part81** LeftSlot(Block40Part81* _Pnode) {
-        return LeftLinkOf(_Pnode);
+    internal static unsafe Block40Part81** RightSlot(Block40Part81* _Pnode) {
+        return RightLinkOf(_Pnode);
     }
 
     internal static unsafe Block40Part81** ParentSlot(Block40Part81* _Pnode) {
         return ParentLinkOf(_Pnode);
     }
 
-    internal static unsafe Block40Part81** RightSlot(Block40Part81* _Pnode) {
+    internal static unsafe Block40Part81** LeftSlot(Block40Part81* _Pnode) {
         return ToNodeSlot(_Pnode);
     }
 
@@ -67,12 +67,12 @@ internal partial class Module1 {
         return HeadNodeFrom(_Pnode);
     }
 
-    internal static unsafe Block40Part81* MinimumNodeOf(Block40Part81* _Pnode) {
-        return FindLeftmost(_Pnode);
+    internal static unsafe Block40Part81* MaximumNodeOf(Block40Part81* _Pnode) {
+        return FindRightmost(_Pnode);
     }
 
-    internal static unsafe sbyte* NilFlagOf(Block40Part81* _Pnode) {
-        return NilFlagFrom(_Pnode);
+    internal static unsafe sbyte* ColorFlagOf(Block40Part81* _Pnode) {
+        return ColorFlagFrom(_Pnode);
     }
 
     internal static unsafe NodeValue2** ValueSlotIdentity(NodeValue2** _Val) {
@@ -83,9 +83,9 @@ internal partial class Module1 {
     /// Follows left links until the next one is nil. The starting node must be a real node, or the
     /// loop begins from the head.
     /// </summary>
-    internal static unsafe Block40Part81* FindLeftmost(Block40Part81* _Pnode) {
-        while (*NilMarkerOf(*LeftLinkOf(_Pnode)) == 0) {
-            _Pnode = *LeftLinkOf(_Pnode);
+    internal static unsafe Block40Part81* FindRightmost(Block40Part81* _Pnode) {
+        while (*NilMarkerOf(*RightLinkOf(_Pnode)) == 0) {
+            _Pnode = *RightLinkOf(_Pnode);
         }
         return _Pnode;
     }
@@ -128,10 +128,10 @@ internal partial class Module1 {
         Block40Part81* bound = *TreeHeadSlot((WideBlock63*)self);
         while (*IsNilFlag(node) == 0) {
             if (CompareKeys(self, KeyOfTreeNode(self, node), _Keyval)) {
-                node = *LeftSlot(node);
+                node = *RightSlot(node);
             } else {
                 bound = node;
-                node = *RightSlot(node);
+                node = *LeftSlot(node);
             }
         }
         return bound;
@@ -220,9 +220,9 @@ internal partial class Module1 {
     internal static unsafe EightByteRecord65* IncrementIterator(EightByteRecord65* self) {
         Block40Part81** current = (Block40Part81**)self;
         if (*NilMarkerOf(*current) != 0) {
-            *current = *LeftLinkOf(*current);
+            *current = *RightLinkOf(*current);
         } else if (*NilMarkerOf(*ToNodeSlot(*current)) == 0) {
-            *current = FindLeftmost(*ToNodeSlot(*current));
+            *current = FindRightmost(*ToNodeSlot(*current));
         } else {
             Block40Part81* parent;
             while (true) {
@@ -308,9 +308,9 @@ internal partial class Module1 {
     /// empty, so the order only matters if they ever gain work.
     /// </summary>
     internal static unsafe void DestroyNode(WideBlock63* self, Block40Part81* _Pnode) {
-        ReleaseNodeSlot(NodeAllocatorOf(self), NodeSlotIdentity(RightSlot(_Pnode)));
-        ReleaseNodeSlot(NodeAllocatorOf(self), NodeSlotIdentity(ParentSlot(_Pnode)));
         ReleaseNodeSlot(NodeAllocatorOf(self), NodeSlotIdentity(LeftSlot(_Pnode)));
+        ReleaseNodeSlot(NodeAllocatorOf(self), NodeSlotIdentity(ParentSlot(_Pnode)));
+        ReleaseNodeSlot(NodeAllocatorOf(self), NodeSlotIdentity(RightSlot(_Pnode)));
         DeallocateNode(NodeAllocatorOf(self), _Pnode, 1ul);
     }
 
@@ -364,10 +364,10 @@ internal partial class Module1 {
     /// lost.
     /// </summary>
     internal static unsafe void ClearTree(ContourTree* self) {
-        DestroyNodes(self, *HeadLeftSlot(self));
-        *HeadLeftSlot(self) = *HeadRootSlot((WideBlock05*)self);
-        *HeadParentSlot(self) = *HeadRootSlot((WideBlock05*)self);
-        *HeadRightSlot(self) = *HeadRootSlot((WideBlock05*)self);
+        DestroyNodes(self, *HeadParentSlot(self));
+        *HeadParentSlot(self) = *HeadSlot((WideBlock05*)self);
+        *HeadLeftSlot(self) = *HeadSlot((WideBlock05*)self);
+        *HeadRightSlot(self) = *HeadSlot((WideBlock05*)self);
         *TreeSizeField((WideBlock05*)self) = 0;
     }
 
@@ -383,7 +383,7 @@ internal partial class Module1 {
     /// so begin equals end.
     /// </summary>
     internal static unsafe NarrowBlock23* MakeBeginIterator(ContourTree* self, NarrowBlock23* result) {
-        BindIterator(result, *HeadRootSlot((WideBlock05*)self), HeadPointer((WideBlock05*)self));
+        BindIterator(result, *HeadSlot((WideBlock05*)self), HeadPointer((WideBlock05*)self));
         return result;
     }
 
@@ -391,7 +391,7 @@ internal partial class Module1 {
     /// End binds to the node in the head's parent slot. ClearTree sets that slot to the head.
     /// </summary>
     internal static unsafe NarrowBlock23* MakeEndIterator(ContourTree* self, NarrowBlock23* result) {
-        BindIterator(result, *HeadParentSlot(self), HeadPointer((WideBlock05*)self));
+        BindIterator(result, *HeadLeftSlot(self), HeadPointer((WideBlock05*)self));
         return result;
     }
 
@@ -435,16 +435,16 @@ internal partial class Module1 {
     internal static unsafe EightByteRecord07* StepNodeForward(EightByteRecord07* self) {
         Block40Part23** current = (Block40Part23**)self;
         if (*TreeNilMarkerOf(*current) == 0) {
-            if (*TreeNilMarkerOf(*TreeLeftLinkOf(*current)) == 0) {
-                *current = FindSubtreeMinimum(*TreeLeftLinkOf(*current));
+            if (*TreeNilMarkerOf(*TreeRightLinkOf(*current)) == 0) {
+                *current = FindSubtreeMinimum(*TreeRightLinkOf(*current));
             } else {
                 Block40Part23* parent;
                 while (true) {
-                    parent = *TreeRightLinkOf(*current);
+                    parent = *TreeParentLinkOf(*current);
                     // The climb stops at the nil head or when the current node is not the parent's
                     // left child. The iterator then takes that parent unconditionally, which can
                     // be the head itself.
-                    if (*TreeNilMarkerOf(parent) != 0 || *current != *TreeLeftLinkOf(parent)) {
+                    if (*TreeNilMarkerOf(parent) != 0 || *current != *TreeRightLinkOf(parent)) {
                         break;
                     }
                     *current = parent;
@@ -467,7 +467,7 @@ internal partial class Module1 {
         return self;
     }
 
-    internal static unsafe Block40Part23** HeadRootSlot(WideBlock05* self) {
+    internal static unsafe Block40Part23** HeadSlot(WideBlock05* self) {
         return (Block40Part23**)HeadPointer(self);
     }
 
@@ -480,23 +480,23 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ReleaseHead(WideBlock05* self) {
-        ReleaseNodeInTree(self, *HeadRootSlot(self));
+        ReleaseNodeInTree(self, *HeadSlot(self));
     }
 
     internal static unsafe ContourHandle** KeyOfNode(ContourTree* self, Block40Part23* _Pnode) {
         return ValueSlotOfKey(self, NodeKeySlot(_Pnode));
     }
 
-    internal static unsafe Block40Part23** HeadLeftSlot(ContourTree* self) {
-        return NodeRightSlot(*GetHeadPointer((WideBlock05*)self));
+    internal static unsafe Block40Part23** HeadParentSlot(ContourTree* self) {
+        return NodeParentSlot(*GetHeadPointer((WideBlock05*)self));
     }
 
     internal static unsafe Block40Part23** HeadRightSlot(ContourTree* self) {
-        return NodeLeftSlot(*GetHeadPointer((WideBlock05*)self));
+        return NodeRightSlot(*GetHeadPointer((WideBlock05*)self));
     }
 
-    internal static unsafe Block40Part23** HeadParentSlot(ContourTree* self) {
-        return NodeParentSlot(*GetHeadPointer((WideBlock05*)self));
+    internal static unsafe Block40Part23** HeadLeftSlot(ContourTree* self) {
+        return NodeLeftSlot(*GetHeadPointer((WideBlock05*)self));
     }
 
     /// <summary>
@@ -507,8 +507,8 @@ internal partial class Module1 {
     internal static unsafe void DestroyNodes(ContourTree* self, Block40Part23* _Rootnode) {
         Block40Part23* node = _Rootnode;
         while (*NodeIsNil(node) == 0) {
-            DestroyNodes(self, *NodeLeftSlot(node));
-            node = *NodeParentSlot(node);
+            DestroyNodes(self, *NodeRightSlot(node));
+            node = *NodeLeftSlot(node);
             // The value slot is released before the node block is returned. After deallocation,
             // the key slot can no longer be reached.
             ReleaseSlotBlock(GetNodeAllocator((WideBlock05*)self), ValueSlotPass(NodeKeySlot(_Rootnode)));
@@ -597,9 +597,9 @@ internal partial class Module1 {
     /// node must not be used after this call.
     /// </summary>
     internal static unsafe void ReleaseNodeInTree(WideBlock05* self, Block40Part23* _Pnode) {
+        ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeLeftSlot(_Pnode)));
         ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeParentSlot(_Pnode)));
         ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeRightSlot(_Pnode)));
-        ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeLeftSlot(_Pnode)));
         DeallocateBlock(GetNodeAllocator(self), _Pnode, 1ul);
     }
 
@@ -607,15 +607,15 @@ internal partial class Module1 {
         return ContourValueOf(_Pnode);
     }
 
-    internal static unsafe Block40Part23** NodeLeftSlot(Block40Part23* _Pnode) {
-        return TreeLeftLinkOf(_Pnode);
-    }
-
     internal static unsafe Block40Part23** NodeRightSlot(Block40Part23* _Pnode) {
         return TreeRightLinkOf(_Pnode);
     }
 
     internal static unsafe Block40Part23** NodeParentSlot(Block40Part23* _Pnode) {
+        return TreeParentLinkOf(_Pnode);
+    }
+
+    internal static unsafe Block40Part23** NodeLeftSlot(Block40Part23* _Pnode) {
         return NodeSlotAddress(_Pnode);
     }
 
@@ -657,19 +657,19 @@ internal partial class Module1 {
     /// Installs a new head sentinel. Traversals and ClearTree rely on this head being present.
     /// </summary>
     internal static unsafe void InitHeadNode(WideBlock05* self) {
-        *HeadRootSlot(self) = BuyTreeHeadNode(self);
+        *HeadSlot(self) = BuyTreeHeadNode(self);
     }
 
     internal static unsafe Block40Part23* LeftmostNode(Block40Part23* _Pnode) {
         return FindSubtreeMinimum(_Pnode);
     }
 
-    internal static unsafe Block40Part23* LeftmostNodeOf(Block40Part23* _Pnode) {
-        return SubtreeMinimum(_Pnode);
+    internal static unsafe Block40Part23* RightmostNodeOf(Block40Part23* _Pnode) {
+        return SubtreeMaximum(_Pnode);
     }
 
-    internal static unsafe sbyte* NodeNilFlag(Block40Part23* _Pnode) {
-        return TreeNilFlagFrom(_Pnode);
+    internal static unsafe sbyte* NodeColorFlag(Block40Part23* _Pnode) {
+        return TreeColorFlagFrom(_Pnode);
     }
 
     internal static unsafe ContourHandle** ValueSlotIdentity2(ContourHandle** _Val) {
@@ -680,9 +680,9 @@ internal partial class Module1 {
     /// Returns the leftmost real node of the subtree. The nil marker on the left child ends the
     /// walk.
     /// </summary>
-    internal static unsafe Block40Part23* SubtreeMinimum(Block40Part23* _Pnode) {
-        while (*TreeNilMarkerOf(*TreeLeftLinkOf(_Pnode)) == 0) {
-            _Pnode = *TreeLeftLinkOf(_Pnode);
+    internal static unsafe Block40Part23* SubtreeMaximum(Block40Part23* _Pnode) {
+        while (*TreeNilMarkerOf(*TreeRightLinkOf(_Pnode)) == 0) {
+            _Pnode = *TreeRightLinkOf(_Pnode);
         }
         return _Pnode;
     }
@@ -720,14 +720,14 @@ internal partial class Module1 {
     /// head if there was none.
     /// </summary>
     internal static unsafe Block40Part23* LowerBoundNode(ContourTree* self, ContourHandle** _Keyval) {
-        Block40Part23* node = *HeadLeftSlot(self);
+        Block40Part23* node = *HeadParentSlot(self);
         Block40Part23* bound = *GetHeadPointer((WideBlock05*)self);
         while (*NodeIsNil(node) == 0) {
             if (TreeKeyLess(self, KeyOfNode(self, node), _Keyval)) {
-                node = *NodeLeftSlot(node);
+                node = *NodeRightSlot(node);
             } else {
                 bound = node;
-                node = *NodeParentSlot(node);
+                node = *NodeLeftSlot(node);
             }
         }
         return bound;
@@ -818,13 +818,13 @@ internal partial class Module1 {
     internal static unsafe EightByteRecord07* IncrementNodeIterator(EightByteRecord07* self) {
         Block40Part23** current = (Block40Part23**)self;
         if (*TreeNilMarkerOf(*current) != 0) {
-            *current = *TreeLeftLinkOf(*current);
+            *current = *TreeRightLinkOf(*current);
         } else if (*TreeNilMarkerOf(*NodeSlotAddress(*current)) == 0) {
-            *current = SubtreeMinimum(*NodeSlotAddress(*current));
+            *current = SubtreeMaximum(*NodeSlotAddress(*current));
         } else {
             Block40Part23* parent;
             while (true) {
-                parent = *TreeRightLinkOf(*current);
+                parent = *TreeParentLinkOf(*current);
                 if (*TreeNilMarkerOf(parent) != 0 || *current != *NodeSlotAddress(parent)) {
                     break;
                 }
@@ -905,9 +905,9 @@ internal partial class Module1 {
     /// single-node allocation done when a node is bought.
     /// </summary>
     internal static unsafe void DestroyNodeInAllocator(WideBlock05* self, Block40Part23* _Pnode) {
+        ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeLeftSlot(_Pnode)));
         ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeParentSlot(_Pnode)));
         ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeRightSlot(_Pnode)));
-        ReleaseNodeSlotBlock(GetNodeAllocator(self), NodeSlotPass(NodeLeftSlot(_Pnode)));
         DeallocateBlock(GetNodeAllocator(self), _Pnode, 1ul);
     }
 
@@ -965,10 +965,10 @@ internal partial class Module1 {
     /// head links are reset to the head, then the size becomes zero.
     /// </summary>
     internal static unsafe void ResetTreeHead(ContoursTree* self) {
-        DestroyContoursNodes(self, *ContoursHeadLeftSlot(self));
-        *ContoursHeadLeftSlot(self) = *ContoursHeadRootSlot((ContoursTreeBase*)self);
-        *ContoursHeadParentSlot(self) = *ContoursHeadRootSlot((ContoursTreeBase*)self);
-        *ContoursHeadRightSlot(self) = *ContoursHeadRootSlot((ContoursTreeBase*)self);
+        DestroyContoursNodes(self, *ContoursHeadParentSlot(self));
+        *ContoursHeadParentSlot(self) = *ContoursHeadSlot((ContoursTreeBase*)self);
+        *ContoursHeadLeftSlot(self) = *ContoursHeadSlot((ContoursTreeBase*)self);
+        *ContoursHeadRightSlot(self) = *ContoursHeadSlot((ContoursTreeBase*)self);
         *ContoursSizeField((ContoursTreeBase*)self) = 0;
     }
 
@@ -983,7 +983,7 @@ internal partial class Module1 {
     /// Begin iterator for the contours tree, built the same way as MakeBeginIterator.
     /// </summary>
     internal static unsafe NarrowBlock10* MakeTreeBeginIterator(ContoursTree* self, NarrowBlock10* result) {
-        BindContoursIterator(result, *ContoursHeadRootSlot((ContoursTreeBase*)self), ContoursHeadPointer((ContoursTreeBase*)self));
+        BindContoursIterator(result, *ContoursHeadSlot((ContoursTreeBase*)self), ContoursHeadPointer((ContoursTreeBase*)self));
         return result;
     }
 
@@ -991,7 +991,7 @@ internal partial class Module1 {
     /// End iterator for the contours tree, taken from the head's parent slot.
     /// </summary>
     internal static unsafe NarrowBlock10* MakeTreeEndIterator(ContoursTree* self, NarrowBlock10* result) {
-        BindContoursIterator(result, *ContoursHeadParentSlot(self), ContoursHeadPointer((ContoursTreeBase*)self));
+        BindContoursIterator(result, *ContoursHeadLeftSlot(self), ContoursHeadPointer((ContoursTreeBase*)self));
         return result;
     }
 
