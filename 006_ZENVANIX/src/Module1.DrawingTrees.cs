@@ -76,10 +76,10 @@ internal partial class Module1
     {
         // Must run before the links below are overwritten, because afterwards the nodes could no
         // longer be reached.
-        DestroyTree(_Myproxy, *GetLeftmostLink(_Myproxy));
-        *GetLeftmostLink(_Myproxy) = *GetRootLink((NativeInterop.WideBlock08*)_Myproxy);
-        *GetSentinelLeftLink(_Myproxy) = *GetRootLink((NativeInterop.WideBlock08*)_Myproxy);
-        *GetRightmostLink(_Myproxy) = *GetRootLink((NativeInterop.WideBlock08*)_Myproxy);
+        DestroyTree(_Myproxy, *GetRootLink(_Myproxy));
+        *GetRootLink(_Myproxy) = *GetHeadNodeLink((NativeInterop.WideBlock08*)_Myproxy);
+        *GetSentinelLeftLink(_Myproxy) = *GetHeadNodeLink((NativeInterop.WideBlock08*)_Myproxy);
+        *GetRightmostLink(_Myproxy) = *GetHeadNodeLink((NativeInterop.WideBlock08*)_Myproxy);
         *(long*)GetSizeSlotAlt((NativeInterop.WideBlock08*)_Myproxy) = 0;
     }
     internal static unsafe ulong GetTreeSize(NativeInterop.DrawingTree* _Myproxy)
@@ -92,7 +92,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock26* InsertAtHead(NativeInterop.DrawingTree* _Myproxy, NativeInterop.NarrowBlock26* _Pnode)
     {
-        AttachNode(_Pnode, *GetRootLink((NativeInterop.WideBlock08*)_Myproxy), GetHeadPointer((NativeInterop.WideBlock08*)_Myproxy));
+        AttachNode(_Pnode, *GetHeadNodeLink((NativeInterop.WideBlock08*)_Myproxy), GetHeadPointer((NativeInterop.WideBlock08*)_Myproxy));
         return _Pnode;
     }
     /// <summary>
@@ -195,7 +195,7 @@ internal partial class Module1
     /// The root link is the head pointer reinterpreted as a node slot, so reading it yields the
     /// head node.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part26** GetRootLink(NativeInterop.WideBlock08* _Alnod)
+    internal static unsafe NativeInterop.Block40Part26** GetHeadNodeLink(NativeInterop.WideBlock08* _Alnod)
     {
         return (NativeInterop.Block40Part26**)GetHeadPointer(_Alnod);
     }
@@ -213,15 +213,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseTreeRoot(NativeInterop.WideBlock08* _Alloc)
     {
-        FreeNodeLinks(_Alloc, *GetRootLink(_Alloc));
+        FreeNodeLinks(_Alloc, *GetHeadNodeLink(_Alloc));
     }
     internal static unsafe DrawingHandle** FindKeySlot(NativeInterop.DrawingTree* _Myproxy, NativeInterop.Block40Part26* _Pnode)
     {
         return ResolveKeySlot(_Myproxy, GetValueSlot(_Pnode));
     }
-    internal static unsafe NativeInterop.Block40Part26** GetLeftmostLink(NativeInterop.DrawingTree* _Myproxy)
+    internal static unsafe NativeInterop.Block40Part26** GetRootLink(NativeInterop.DrawingTree* _Myproxy)
     {
-        return GetLeftChildLink(*GetHeadLink((NativeInterop.WideBlock08*)_Myproxy));
+        return GetParentLink(*GetHeadLink((NativeInterop.WideBlock08*)_Myproxy));
     }
     internal static unsafe NativeInterop.Block40Part26** GetRightmostLink(NativeInterop.DrawingTree* _Myproxy)
     {
@@ -229,7 +229,7 @@ internal partial class Module1
     }
     internal static unsafe NativeInterop.Block40Part26** GetSentinelLeftLink(NativeInterop.DrawingTree* _Myproxy)
     {
-        return GetParentLink(*GetHeadLink((NativeInterop.WideBlock08*)_Myproxy));
+        return GetLeftChildLink(*GetHeadLink((NativeInterop.WideBlock08*)_Myproxy));
     }
     /// <summary>
     /// Frees a subtree. It recurses only into the right link and loops along the other link, so the
@@ -243,7 +243,7 @@ internal partial class Module1
             DestroyTree(_Myproxy, *GetRightChildLink(_Idnext));
             // The next node must be read before the current node is freed. Reading it after
             // DeallocateNode would touch released memory.
-            _Idnext = *GetParentLink(_Idnext);
+            _Idnext = *GetLeftChildLink(_Idnext);
             // The value slot is released before the node block that contains it.
             FreeBlockSlot(GetNodeAllocator((NativeInterop.WideBlock08*)_Myproxy), IdentityKeyPtr(GetValueSlot(_Rootnode)));
             DeallocateNode(GetNodeAllocator((NativeInterop.WideBlock08*)_Myproxy), _Rootnode, 1uL);
@@ -337,8 +337,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeNodeLinks(NativeInterop.WideBlock08* _Alloc, NativeInterop.Block40Part26* _Pnode)
     {
-        DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetParentLink(_Pnode)));
         DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetLeftChildLink(_Pnode)));
+        DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetParentLink(_Pnode)));
         DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetRightChildLink(_Pnode)));
         DeallocateNode(GetNodeAllocator(_Alloc), _Pnode, 1uL);
     }
@@ -350,11 +350,11 @@ internal partial class Module1
     {
         return NodeRightLink(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part26** GetLeftChildLink(NativeInterop.Block40Part26* _Pnode)
+    internal static unsafe NativeInterop.Block40Part26** GetParentLink(NativeInterop.Block40Part26* _Pnode)
     {
         return NodeParentLink(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part26** GetParentLink(NativeInterop.Block40Part26* _Pnode)
+    internal static unsafe NativeInterop.Block40Part26** GetLeftChildLink(NativeInterop.Block40Part26* _Pnode)
     {
         return NodeLinkCast(_Pnode);
     }
@@ -394,7 +394,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void RefreshRoot(NativeInterop.WideBlock08* _Alloc)
     {
-        *GetRootLink(_Alloc) = BuildHeadNode(_Alloc);
+        *GetHeadNodeLink(_Alloc) = BuildHeadNode(_Alloc);
     }
     internal static unsafe NativeInterop.Block40Part26* FindMinFromNode(NativeInterop.Block40Part26* _Pnode)
     {
@@ -460,7 +460,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part26* FindLowerBoundNode(NativeInterop.DrawingTree* _Myproxy, DrawingHandle** _Keyval)
     {
-        NativeInterop.Block40Part26* _Pnode = *GetLeftmostLink(_Myproxy);
+        NativeInterop.Block40Part26* _Pnode = *GetRootLink(_Myproxy);
         NativeInterop.Block40Part26* _Wherenode = *GetHeadLink((NativeInterop.WideBlock08*)_Myproxy);
         while (*IsNilNode(_Pnode) == 0)
         {
@@ -473,7 +473,7 @@ internal partial class Module1
             else
             {
                 _Wherenode = _Pnode;
-                _Pnode = *GetParentLink(_Pnode);
+                _Pnode = *GetLeftChildLink(_Pnode);
             }
         }
         return _Wherenode;
@@ -667,8 +667,8 @@ internal partial class Module1
     }
     internal static unsafe void FreeNodeLinksAlt(NativeInterop.WideBlock08* _Alloc, NativeInterop.Block40Part26* _Pnode)
     {
-        DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetParentLink(_Pnode)));
         DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetLeftChildLink(_Pnode)));
+        DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetParentLink(_Pnode)));
         DeallocateSlot(GetNodeAllocator(_Alloc), IdentitySlot(GetRightChildLink(_Pnode)));
         DeallocateNode(GetNodeAllocator(_Alloc), _Pnode, 1uL);
     }
@@ -730,10 +730,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearTreeAlt(NativeInterop.PairTree* _Myproxy)
     {
-        DestroyTreeAlt(_Myproxy, *GetHeadLinkTree(_Myproxy));
-        *GetHeadLinkTree(_Myproxy) = *GetRootLinkTree((NativeInterop.TreeHeadBase*)_Myproxy);
-        *GetSentinelLinkTree(_Myproxy) = *GetRootLinkTree((NativeInterop.TreeHeadBase*)_Myproxy);
-        *GetLeftLinkTree(_Myproxy) = *GetRootLinkTree((NativeInterop.TreeHeadBase*)_Myproxy);
+        DestroyTreeAlt(_Myproxy, *GetRootLinkTree(_Myproxy));
+        *GetRootLinkTree(_Myproxy) = *GetHeadLinkTree((NativeInterop.TreeHeadBase*)_Myproxy);
+        *GetSentinelLinkTree(_Myproxy) = *GetHeadLinkTree((NativeInterop.TreeHeadBase*)_Myproxy);
+        *GetRightLinkTree(_Myproxy) = *GetHeadLinkTree((NativeInterop.TreeHeadBase*)_Myproxy);
         *(long*)GetSizeSlotAltTree((NativeInterop.TreeHeadBase*)_Myproxy) = 0;
     }
     internal static unsafe ulong GetTreeSizeAlt(NativeInterop.PairTree* _Myproxy)
@@ -742,7 +742,7 @@ internal partial class Module1
     }
     internal static unsafe NativeInterop.NarrowBlock11* InsertAtHeadAlt(NativeInterop.PairTree* _Myproxy, NativeInterop.NarrowBlock11* _Pnode)
     {
-        AttachTreeNode(_Pnode, *GetRootLinkTree((NativeInterop.TreeHeadBase*)_Myproxy), GetHeadPointerTree((NativeInterop.TreeHeadBase*)_Myproxy));
+        AttachTreeNode(_Pnode, *GetHeadLinkTree((NativeInterop.TreeHeadBase*)_Myproxy), GetHeadPointerTree((NativeInterop.TreeHeadBase*)_Myproxy));
         return _Pnode;
     }
     internal static unsafe NativeInterop.NarrowBlock11* InsertAtTailAlt(NativeInterop.PairTree* _Myproxy, NativeInterop.NarrowBlock11* _Pnode)
@@ -827,7 +827,7 @@ internal partial class Module1
         InitIteratorTree((NativeInterop.Block8Part39*)_Iter, _Pnode, _Plist);
         return _Iter;
     }
-    internal static unsafe NativeInterop.Block40Part11** GetRootLinkTree(NativeInterop.TreeHeadBase* _Alnod)
+    internal static unsafe NativeInterop.Block40Part11** GetHeadLinkTree(NativeInterop.TreeHeadBase* _Alnod)
     {
         return (NativeInterop.Block40Part11**)GetHeadPointerTree(_Alnod);
     }
@@ -841,23 +841,23 @@ internal partial class Module1
     }
     internal static unsafe void ReleaseTreeRootAlt(NativeInterop.TreeHeadBase* _Alloc)
     {
-        FreeNodeLinksTree(_Alloc, *GetRootLinkTree(_Alloc));
+        FreeNodeLinksTree(_Alloc, *GetHeadLinkTree(_Alloc));
     }
     internal static unsafe NativeBuffer32M** FindKeySlotTree(NativeInterop.PairTree* _Myproxy, NativeInterop.Block40Part11* _Pnode)
     {
         return ResolveKeySlotTree(_Myproxy, GetValueSlotTree(_Pnode));
     }
-    internal static unsafe NativeInterop.Block40Part11** GetHeadLinkTree(NativeInterop.PairTree* _Myproxy)
+    internal static unsafe NativeInterop.Block40Part11** GetRootLinkTree(NativeInterop.PairTree* _Myproxy)
     {
-        return GetLeftChildLinkTree(*GetHeadLinkAlt((NativeInterop.TreeHeadBase*)_Myproxy));
+        return GetParentLinkTree(*GetHeadLinkAlt((NativeInterop.TreeHeadBase*)_Myproxy));
     }
-    internal static unsafe NativeInterop.Block40Part11** GetLeftLinkTree(NativeInterop.PairTree* _Myproxy)
+    internal static unsafe NativeInterop.Block40Part11** GetRightLinkTree(NativeInterop.PairTree* _Myproxy)
     {
         return GetRightChildLinkTree(*GetHeadLinkAlt((NativeInterop.TreeHeadBase*)_Myproxy));
     }
     internal static unsafe NativeInterop.Block40Part11** GetSentinelLinkTree(NativeInterop.PairTree* _Myproxy)
     {
-        return GetParentLinkTree(*GetHeadLinkAlt((NativeInterop.TreeHeadBase*)_Myproxy));
+        return GetLeftChildLinkTree(*GetHeadLinkAlt((NativeInterop.TreeHeadBase*)_Myproxy));
     }
     /// <summary>
     /// Frees a subtree of the collection tree. It recurses right and loops on the other link, and
@@ -869,7 +869,7 @@ internal partial class Module1
         while (*IsNilNodeTree(_Idnext) == 0)
         {
             DestroyTreeAlt(_Myproxy, *GetRightChildLinkTree(_Idnext));
-            _Idnext = *GetParentLinkTree(_Idnext);
+            _Idnext = *GetLeftChildLinkTree(_Idnext);
             FreeBlockSlotTree(GetNodeAllocatorTree((NativeInterop.TreeHeadBase*)_Myproxy), IdentityKeyPtrTree(GetValueSlotTree(_Rootnode)));
             DeallocateNodeTree(GetNodeAllocatorTree((NativeInterop.TreeHeadBase*)_Myproxy), _Rootnode, 1uL);
             _Rootnode = _Idnext;
@@ -947,8 +947,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeNodeLinksTree(NativeInterop.TreeHeadBase* _Alloc, NativeInterop.Block40Part11* _Pnode)
     {
-        DeallocateSlotTree(GetNodeAllocatorTree(_Alloc), IdentitySlotTree(GetParentLinkTree(_Pnode)));
         DeallocateSlotTree(GetNodeAllocatorTree(_Alloc), IdentitySlotTree(GetLeftChildLinkTree(_Pnode)));
+        DeallocateSlotTree(GetNodeAllocatorTree(_Alloc), IdentitySlotTree(GetParentLinkTree(_Pnode)));
         DeallocateSlotTree(GetNodeAllocatorTree(_Alloc), IdentitySlotTree(GetRightChildLinkTree(_Pnode)));
         DeallocateNodeTree(GetNodeAllocatorTree(_Alloc), _Pnode, 1uL);
     }
@@ -960,11 +960,11 @@ internal partial class Module1
     {
         return NodeRightLinkTree(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part11** GetLeftChildLinkTree(NativeInterop.Block40Part11* _Pnode)
+    internal static unsafe NativeInterop.Block40Part11** GetParentLinkTree(NativeInterop.Block40Part11* _Pnode)
     {
         return NodeParentLinkTree(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part11** GetParentLinkTree(NativeInterop.Block40Part11* _Pnode)
+    internal static unsafe NativeInterop.Block40Part11** GetLeftChildLinkTree(NativeInterop.Block40Part11* _Pnode)
     {
         return NodeLinkCastTree(_Pnode);
     }
@@ -1001,15 +1001,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void RefreshRootTree(NativeInterop.TreeHeadBase* _Alloc)
     {
-        *GetRootLinkTree(_Alloc) = BuildHeadNodeTree(_Alloc);
+        *GetHeadLinkTree(_Alloc) = BuildHeadNodeTree(_Alloc);
     }
     internal static unsafe NativeInterop.Block40Part11* FindMinNodeChain(NativeInterop.Block40Part11* _Pnode)
     {
         return FindMinNodeTree(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part11* FindLeftmostFromNode(NativeInterop.Block40Part11* _Pnode)
+    internal static unsafe NativeInterop.Block40Part11* FindRightmostFromNode(NativeInterop.Block40Part11* _Pnode)
     {
-        return FindLeftmostNodeTree(_Pnode);
+        return FindRightmostNodeTree(_Pnode);
     }
     internal static unsafe sbyte* GetNilFlagTree(NativeInterop.Block40Part11* _Pnode)
     {
@@ -1019,7 +1019,7 @@ internal partial class Module1
     {
         return _Val;
     }
-    internal static unsafe NativeInterop.Block40Part11* FindLeftmostNodeTree(NativeInterop.Block40Part11* _Pnode)
+    internal static unsafe NativeInterop.Block40Part11* FindRightmostNodeTree(NativeInterop.Block40Part11* _Pnode)
     {
         while (*NodeIsNilTree(*NodeRightLinkTree(_Pnode)) == 0)
         {
@@ -1059,7 +1059,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part11* FindLowerBoundNodeTree(NativeInterop.PairTree* _Myproxy, NativeBuffer32M** _Keyval)
     {
-        NativeInterop.Block40Part11* _Pnode = *GetHeadLinkTree(_Myproxy);
+        NativeInterop.Block40Part11* _Pnode = *GetRootLinkTree(_Myproxy);
         NativeInterop.Block40Part11* _Wherenode = *GetHeadLinkAlt((NativeInterop.TreeHeadBase*)_Myproxy);
         while (*IsNilNodeTree(_Pnode) == 0)
         {
@@ -1070,7 +1070,7 @@ internal partial class Module1
             else
             {
                 _Wherenode = _Pnode;
-                _Pnode = *GetParentLinkTree(_Pnode);
+                _Pnode = *GetLeftChildLinkTree(_Pnode);
             }
         }
         return _Wherenode;

@@ -77,7 +77,7 @@ internal partial class Module1
 		}
 		else if (*GetIsNilTree(*NodeLinkCastTree(*(Block40Part11**)_Pnode)) == 0)
 		{
-			*(Block40Part11**)_Pnode = FindLeftmostNodeTree(*NodeLinkCastTree(*(Block40Part11**)_Pnode));
+			*(Block40Part11**)_Pnode = FindRightmostNodeTree(*NodeLinkCastTree(*(Block40Part11**)_Pnode));
 		}
 		else
 		{
@@ -197,8 +197,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ErasePairNodeTree(TreeHeadBase* _Al, Block40Part11* _Pnode)
 	{
-		DeallocateSlotTree(GetNodeAllocatorTree(_Al), IdentitySlotTree(GetParentLinkTree(_Pnode)));
 		DeallocateSlotTree(GetNodeAllocatorTree(_Al), IdentitySlotTree(GetLeftChildLinkTree(_Pnode)));
+		DeallocateSlotTree(GetNodeAllocatorTree(_Al), IdentitySlotTree(GetParentLinkTree(_Pnode)));
 		DeallocateSlotTree(GetNodeAllocatorTree(_Al), IdentitySlotTree(GetRightChildLinkTree(_Pnode)));
 		DeallocateNodeTree(GetNodeAllocatorTree(_Al), _Pnode, 1uL);
 	}
