@@ -422,19 +422,19 @@ internal partial class Module1
 
 	internal unsafe static Block40Part15** GetRightmostLink(OrderedTree* _Pnode)
 	{
-		Block40Part15** _Result = GetLeftLink(*GetHeadLinkBase((TreeHeadLinks*)_Pnode));
+		Block40Part15** _Result = GetRightLink(*GetHeadLinkBase((TreeHeadLinks*)_Pnode));
 		return _Result;
 	}
 
 	internal unsafe static Block40Part15** GetLeftmostLink(OrderedTree* _Pnode)
 	{
-		Block40Part15** _Result = GetRightLink(*GetHeadLinkBase((TreeHeadLinks*)_Pnode));
+		Block40Part15** _Result = GetLeftLink(*GetHeadLinkBase((TreeHeadLinks*)_Pnode));
 		return _Result;
 	}
 
 	/// <summary>
-	/// Frees every node below _Rootnode by recursing on the child at GetLeftLink and looping along
-	/// GetRightLink, so recursion depth follows only one side of the tree. Each node's key is
+	/// Frees every node below _Rootnode by recursing on the child at GetRightLink and looping along
+	/// GetLeftLink, so recursion depth follows only one side of the tree. Each node's key is
 	/// destroyed before its 40-byte block is returned. The loop stops at any node whose nil flag is
 	/// set, so calling it on the head node frees nothing.
 	/// </summary>
@@ -443,10 +443,10 @@ internal partial class Module1
 		Block40Part15* _Pnode = _Rootnode;
 		while (*IsHeadNode(_Pnode) == 0)
 		{
-			DestroyTreeSubtree(_Al, *GetLeftLink(_Pnode));
+			DestroyTreeSubtree(_Al, *GetRightLink(_Pnode));
 			// The next node is read before _Rootnode is freed, because its link slot sits inside
 			// the block released two lines below.
-			_Pnode = *GetRightLink(_Pnode);
+			_Pnode = *GetLeftLink(_Pnode);
 			FreeKeyBlock(GetHeadDeallocator((TreeHeadLinks*)_Al), PassThroughKey(GetNodeKeyRef(_Rootnode)));
 			FreeNodeBlock(GetHeadDeallocator((TreeHeadLinks*)_Al), _Rootnode, 1uL);
 			_Rootnode = _Pnode;
@@ -518,14 +518,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Follows the GetParentSlot link repeatedly until the next node has its nil flag set, and
+	/// Follows the GetLeftSlot link repeatedly until the next node has its nil flag set, and
 	/// returns the last real node.
 	/// </summary>
 	internal unsafe static Block40Part15* FindLeftmostNode(Block40Part15* _Pnode)
 	{
-		while (*NilFlagSlot(*GetParentSlot(_Pnode)) == 0)
+		while (*NilFlagSlot(*GetLeftSlot(_Pnode)) == 0)
 		{
-			_Pnode = *GetParentSlot(_Pnode);
+			_Pnode = *GetLeftSlot(_Pnode);
 		}
 		Block40Part15* _Result = _Pnode;
 		return _Result;
@@ -560,9 +560,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DeleteNodeSubtree(TreeHeadLinks* _Al, Block40Part15* _Pnode)
 	{
-		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetRightLink(_Pnode)));
-		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetParentLink(_Pnode)));
 		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetLeftLink(_Pnode)));
+		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetParentLink(_Pnode)));
+		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetRightLink(_Pnode)));
 		FreeNodeBlock(GetHeadDeallocator(_Al), _Pnode, 1uL);
 	}
 
@@ -572,7 +572,7 @@ internal partial class Module1
 		return _Result;
 	}
 
-	internal unsafe static Block40Part15** GetLeftLink(Block40Part15* _Pnode)
+	internal unsafe static Block40Part15** GetRightLink(Block40Part15* _Pnode)
 	{
 		Block40Part15** _Result = RightNodeSlot(_Pnode);
 		return _Result;
@@ -584,9 +584,9 @@ internal partial class Module1
 		return _Result;
 	}
 
-	internal unsafe static Block40Part15** GetRightLink(Block40Part15* _Pnode)
+	internal unsafe static Block40Part15** GetLeftLink(Block40Part15* _Pnode)
 	{
-		Block40Part15** _Result = GetParentSlot(_Pnode);
+		Block40Part15** _Result = GetLeftSlot(_Pnode);
 		return _Result;
 	}
 
@@ -620,7 +620,7 @@ internal partial class Module1
 		return _Result;
 	}
 
-	internal unsafe static Block40Part15** GetParentSlot(Block40Part15* _Pnode)
+	internal unsafe static Block40Part15** GetLeftSlot(Block40Part15* _Pnode)
 	{
 		Block40Part15** _Result = (Block40Part15**)_Pnode;
 		return _Result;
@@ -717,8 +717,8 @@ internal partial class Module1
 
 	/// <summary>
 	/// Finds the first node whose key is not less than _Keyval. A node with a smaller key is
-	/// skipped by following GetLeftLink. Otherwise the node is remembered as a candidate and the
-	/// search follows GetRightLink. If no key qualifies, the head node is returned, and it acts as
+	/// skipped by following GetRightLink. Otherwise the node is remembered as a candidate and the
+	/// search follows GetLeftLink. If no key qualifies, the head node is returned, and it acts as
 	/// the end position.
 	/// </summary>
 	internal unsafe static Block40Part15* FindLowerBoundNode(OrderedTree* _Left, FilterSlot** _Keyval)
@@ -729,11 +729,11 @@ internal partial class Module1
 		while (*IsHeadNode(_Nodeptr_The_Node) == 0)
 		{
 			if (CompareTreeKeys(_Left, GetKeyValueSlot(_Left, _Nodeptr_The_Node), _Keyval))
-				_Nodeptr_The_Node = *GetLeftLink(_Nodeptr_The_Node);
+				_Nodeptr_The_Node = *GetRightLink(_Nodeptr_The_Node);
 			else
 			{
 				_Nodeptr_Where = _Nodeptr_The_Node;
-				_Nodeptr_The_Node = *GetRightLink(_Nodeptr_The_Node);
+				_Nodeptr_The_Node = *GetLeftLink(_Nodeptr_The_Node);
 			}
 		}
 
@@ -847,16 +847,16 @@ internal partial class Module1
 		{
 			*(Block40Part15**)_Pnode = *RightNodeSlot(*(Block40Part15**)_Pnode);
 		}
-		else if (*NilFlagSlot(*GetParentSlot(*(Block40Part15**)_Pnode)) == 0)
+		else if (*NilFlagSlot(*GetLeftSlot(*(Block40Part15**)_Pnode)) == 0)
 		{
-			*(Block40Part15**)_Pnode = FindRightmostNode(*GetParentSlot(*(Block40Part15**)_Pnode));
+			*(Block40Part15**)_Pnode = FindRightmostNode(*GetLeftSlot(*(Block40Part15**)_Pnode));
 		}
 		else
 		{
 			for (; ; )
 			{
 				_Pnode_1 = *ParentNodeSlot(*(Block40Part15**)_Pnode);
-				if (*NilFlagSlot(_Pnode_1) != 0 || *(Block40Part15**)_Pnode != *GetParentSlot(_Pnode_1))
+				if (*NilFlagSlot(_Pnode_1) != 0 || *(Block40Part15**)_Pnode != *GetLeftSlot(_Pnode_1))
 				{
 					break;
 				}
@@ -970,9 +970,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DeleteNodeLinks(TreeHeadLinks* _Al, Block40Part15* _Pnode)
 	{
-		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetRightLink(_Pnode)));
-		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetParentLink(_Pnode)));
 		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetLeftLink(_Pnode)));
+		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetParentLink(_Pnode)));
+		FreeLinkSlot(GetHeadDeallocator(_Al), PassThroughLinkSlot(GetRightLink(_Pnode)));
 		FreeNodeBlock(GetHeadDeallocator(_Al), _Pnode, 1uL);
 	}
 
@@ -1045,8 +1045,8 @@ internal partial class Module1
 	{
 		DestroyPairSubtree(__that, *GetPairRootSlot(__that));
 		*GetPairRootSlot(__that) = *GetPairHeadLinks((MapHeader*)__that);
-		*GetPairRightSlot(__that) = *GetPairHeadLinks((MapHeader*)__that);
 		*GetPairLeftSlot(__that) = *GetPairHeadLinks((MapHeader*)__that);
+		*GetPairRightSlot(__that) = *GetPairHeadLinks((MapHeader*)__that);
 		*(long*)GetPairHeadSizeSlot((MapHeader*)__that) = 0L;
 	}
 
@@ -1068,7 +1068,7 @@ internal partial class Module1
 
 	internal unsafe static NarrowBlock16* GetPairTreeEnd(MapBase3* _Right, NarrowBlock16* _Src)
 	{
-		MakePairIterator(_Src, *GetPairRightSlot(_Right), GetPairListBase((MapHeader*)_Right));
+		MakePairIterator(_Src, *GetPairLeftSlot(_Right), GetPairListBase((MapHeader*)_Right));
 		NarrowBlock16* _Result = _Src;
 		return _Result;
 	}
@@ -1192,33 +1192,33 @@ internal partial class Module1
 
 	internal unsafe static Block40Part16** GetPairRootSlot(MapBase3* _Pnode)
 	{
-		Block40Part16** _Result = GetPairRightLink(*GetPairRootLink((MapHeader*)_Pnode));
-		return _Result;
-	}
-
-	internal unsafe static Block40Part16** GetPairLeftSlot(MapBase3* _Pnode)
-	{
-		Block40Part16** _Result = GetPairLeftLink(*GetPairRootLink((MapHeader*)_Pnode));
+		Block40Part16** _Result = GetPairParentLink(*GetPairHeadLink((MapHeader*)_Pnode));
 		return _Result;
 	}
 
 	internal unsafe static Block40Part16** GetPairRightSlot(MapBase3* _Pnode)
 	{
-		Block40Part16** _Result = GetPairParentLink(*GetPairRootLink((MapHeader*)_Pnode));
+		Block40Part16** _Result = GetPairRightLink(*GetPairHeadLink((MapHeader*)_Pnode));
+		return _Result;
+	}
+
+	internal unsafe static Block40Part16** GetPairLeftSlot(MapBase3* _Pnode)
+	{
+		Block40Part16** _Result = GetPairLeftLink(*GetPairHeadLink((MapHeader*)_Pnode));
 		return _Result;
 	}
 
 	/// <summary>
 	/// Same traversal as DestroyTreeSubtree for the Filters map. The next node is read through
-	/// GetPairParentLink before the current block is freed.
+	/// GetPairLeftLink before the current block is freed.
 	/// </summary>
 	internal unsafe static void DestroyPairSubtree(MapBase3* _Al, Block40Part16* _Rootnode)
 	{
 		Block40Part16* _Pnode = _Rootnode;
 		while (*IsPairHeadNode(_Pnode) == 0)
 		{
-			DestroyPairSubtree(_Al, *GetPairLeftLink(_Pnode));
-			_Pnode = *GetPairParentLink(_Pnode);
+			DestroyPairSubtree(_Al, *GetPairRightLink(_Pnode));
+			_Pnode = *GetPairLeftLink(_Pnode);
 			DestroyKey(GetPairAllocBase((MapHeader*)_Al), AsKeyRef(GetPairNodeKeyRef(_Rootnode)));
 			FreePairNodeBlock(GetPairAllocBase((MapHeader*)_Al), _Rootnode, 1uL);
 			_Rootnode = _Pnode;
@@ -1304,7 +1304,7 @@ internal partial class Module1
 		DeallocateNodes((PairAllocatorImpl*)_Al, _Ptr, _Count);
 	}
 
-	internal unsafe static Block40Part16** GetPairRootLink(MapHeader* _Rhs)
+	internal unsafe static Block40Part16** GetPairHeadLink(MapHeader* _Rhs)
 	{
 		Block40Part16** _Result = (Block40Part16**)GetPairHeadBase(_Rhs);
 		return _Result;
@@ -1327,9 +1327,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DeletePairSubtree(MapHeader* _Al, Block40Part16* _Pnode)
 	{
+		DestroyNodeRef(GetPairAllocBase(_Al), AsNodeRef(GetPairLeftLink(_Pnode)));
 		DestroyNodeRef(GetPairAllocBase(_Al), AsNodeRef(GetPairParentLink(_Pnode)));
 		DestroyNodeRef(GetPairAllocBase(_Al), AsNodeRef(GetPairRightLink(_Pnode)));
-		DestroyNodeRef(GetPairAllocBase(_Al), AsNodeRef(GetPairLeftLink(_Pnode)));
 		FreePairNodeBlock(GetPairAllocBase(_Al), _Pnode, 1uL);
 	}
 
@@ -1339,19 +1339,19 @@ internal partial class Module1
 		return _Result;
 	}
 
-	internal unsafe static Block40Part16** GetPairLeftLink(Block40Part16* _Pnode)
+	internal unsafe static Block40Part16** GetPairRightLink(Block40Part16* _Pnode)
 	{
 		Block40Part16** _Result = PairRightNodeSlot(_Pnode);
 		return _Result;
 	}
 
-	internal unsafe static Block40Part16** GetPairRightLink(Block40Part16* _Pnode)
+	internal unsafe static Block40Part16** GetPairParentLink(Block40Part16* _Pnode)
 	{
 		Block40Part16** _Result = PairParentNodeSlot(_Pnode);
 		return _Result;
 	}
 
-	internal unsafe static Block40Part16** GetPairParentLink(Block40Part16* _Pnode)
+	internal unsafe static Block40Part16** GetPairLeftLink(Block40Part16* _Pnode)
 	{
 		Block40Part16** _Result = NodeLinkSlot(_Pnode);
 		return _Result;

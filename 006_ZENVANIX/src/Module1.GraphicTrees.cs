@@ -105,7 +105,7 @@ partial class Module1
         // The search starts from the node in the root slot. _Pnode falls back to the head link,
         // which is returned when no node qualifies.
         NativeInterop.Block40Part16* _Pnodea = *Module1.GetPairRootSlot(self);
-        NativeInterop.Block40Part16* _Pnode = *Module1.GetPairRootLink((NativeInterop.MapHeader*)self);
+        NativeInterop.Block40Part16* _Pnode = *Module1.GetPairHeadLink((NativeInterop.MapHeader*)self);
 
         while (*Module1.IsPairHeadNode(_Pnodea) == 0)
         {
@@ -114,12 +114,12 @@ partial class Module1
             // parent link. The result is the last recorded node, or the fallback.
             if (Module1.CompareKeys(self, Module1.GetPairKeyRef(self, _Pnodea), _Keyval))
             {
-                _Pnodea = *Module1.GetPairLeftLink(_Pnodea);
+                _Pnodea = *Module1.GetPairRightLink(_Pnodea);
             }
             else
             {
                 _Pnode = _Pnodea;
-                _Pnodea = *Module1.GetPairParentLink(_Pnodea);
+                _Pnodea = *Module1.GetPairLeftLink(_Pnodea);
             }
         }
 
@@ -306,9 +306,9 @@ partial class Module1
     /// </summary>
     internal static unsafe void EraseNodeSubtree(NativeInterop.MapHeader* self, NativeInterop.Block40Part16* _Pnode)
     {
+        Module1.DestroyNodeRef(Module1.GetPairAllocBase(self), Module1.AsNodeRef(Module1.GetPairLeftLink(_Pnode)));
         Module1.DestroyNodeRef(Module1.GetPairAllocBase(self), Module1.AsNodeRef(Module1.GetPairParentLink(_Pnode)));
         Module1.DestroyNodeRef(Module1.GetPairAllocBase(self), Module1.AsNodeRef(Module1.GetPairRightLink(_Pnode)));
-        Module1.DestroyNodeRef(Module1.GetPairAllocBase(self), Module1.AsNodeRef(Module1.GetPairLeftLink(_Pnode)));
         Module1.FreePairNodeBlock(Module1.GetPairAllocBase(self), _Pnode, 1UL);
     }
     internal static unsafe void ConstructKeySlot(NativeInterop.PairAllocator* self, FiltersSlot** _Ptr, FiltersSlot** _Val)
