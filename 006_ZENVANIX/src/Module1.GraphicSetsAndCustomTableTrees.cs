@@ -14,15 +14,15 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Frees every node reachable from the slot GetLeftmostSlot reads (the head's parent link),
+    /// Frees every node reachable from the slot GetRootSlot reads (the head's parent link),
     /// then points all three head links back at the head and zeroes the count. The subtree has to
     /// be destroyed first, because the reset overwrites the very slot it starts from.
     /// </summary>
     internal static void TransferAllNodes(TreeBase4* tree)
     {
-        DestroySubtree(tree, *GetLeftmostSlot(tree));
-        *GetLeftmostSlot(tree) = *GetHeadSlot((TreeAllocBase*)tree);
+        DestroySubtree(tree, *GetRootSlot(tree));
         *GetRootSlot(tree) = *GetHeadSlot((TreeAllocBase*)tree);
+        *GetLeftmostSlot(tree) = *GetHeadSlot((TreeAllocBase*)tree);
         *GetRightmostSlot(tree) = *GetHeadSlot((TreeAllocBase*)tree);
         *GetSizeSlot((TreeAllocBase*)tree) = 0;
     }
@@ -42,11 +42,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds the iterator on the node read through GetRootSlot, which is the head's left link.
+    /// Builds the iterator on the node read through GetLeftmostSlot, which is the head's left link.
     /// </summary>
     internal static NarrowBlock18* EndIterator(TreeBase4* tree, NarrowBlock18* result)
     {
-        MakeIterator(result, *GetRootSlot(tree), GetHeader((TreeAllocBase*)tree));
+        MakeIterator(result, *GetLeftmostSlot(tree), GetHeader((TreeAllocBase*)tree));
         return result;
     }
 
@@ -85,7 +85,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static Block40Part18* GetNodeRoot(EightByteRecord02* iterator)
+    internal static Block40Part18* GetIteratorNode(EightByteRecord02* iterator)
     {
         return *(Block40Part18**)iterator;
     }
@@ -169,7 +169,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Reads the head node's parent link.
     /// </summary>
-    internal static Block40Part18** GetLeftmostSlot(TreeBase4* tree)
+    internal static Block40Part18** GetRootSlot(TreeBase4* tree)
     {
         return GetParentSlot(*GetHeadNodeSlot((TreeAllocBase*)tree));
     }
@@ -185,7 +185,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Reads the head node's left link.
     /// </summary>
-    internal static Block40Part18** GetRootSlot(TreeBase4* tree)
+    internal static Block40Part18** GetLeftmostSlot(TreeBase4* tree)
     {
         return GetLeftSlot(*GetHeadNodeSlot((TreeAllocBase*)tree));
     }
@@ -445,9 +445,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static Block40Part18* LowerBoundNode(TreeBase4* tree, ValueSlot** keyValue)
     {
-        // The search starts from the node in the head's parent link (GetLeftmostSlot), not from
+        // The search starts from the node in the head's parent link (GetRootSlot), not from
         // the head's left link.
-        Block40Part18* node = *GetLeftmostSlot(tree);
+        Block40Part18* node = *GetRootSlot(tree);
         Block40Part18* bound = *GetHeadNodeSlot((TreeAllocBase*)tree);
         while (*GetIsNilSlot(node) == 0)
         {
@@ -738,8 +738,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void TransferAllSetNodes(SetTreeBase* tree)
     {
-        DestroySetSubtree(tree, *GetSetTopSlot(tree));
-        *GetSetTopSlot(tree) = *GetSetHeaderSlot((WideBlock06*)tree);
+        DestroySetSubtree(tree, *GetSetRootSlot(tree));
+        *GetSetRootSlot(tree) = *GetSetHeaderSlot((WideBlock06*)tree);
         *GetSetMinSlot(tree) = *GetSetHeaderSlot((WideBlock06*)tree);
         *GetSetMaxSlot(tree) = *GetSetHeaderSlot((WideBlock06*)tree);
         *GetSetSizeSlot((WideBlock06*)tree) = 0;
@@ -875,7 +875,7 @@ internal unsafe partial class Module1
         return GetSetKeyReference(tree, GetSetNodeKey(node));
     }
 
-    internal static Block40Part24** GetSetTopSlot(SetTreeBase* tree)
+    internal static Block40Part24** GetSetRootSlot(SetTreeBase* tree)
     {
         return GetSetParentSlot(*GetSetHeadNodeSlot((WideBlock06*)tree));
     }
@@ -1130,7 +1130,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static Block40Part24* LowerBoundSetNode(SetTreeBase* tree, MapValueSlot** keyValue)
     {
-        Block40Part24* node = *GetSetTopSlot(tree);
+        Block40Part24* node = *GetSetRootSlot(tree);
         Block40Part24* bound = *GetSetHeadNodeSlot((WideBlock06*)tree);
         while (*GetSetIsNilSlot(node) == 0)
         {
