@@ -234,18 +234,18 @@ internal unsafe partial class Module1
     internal static void SetPairHeadComparer(MapHeader* d, PairBase* _Parg) => RbInitTree(d);
 
     // Module1.GraphicTrees.cs: the graphic handle tree (MapTree, nodes Block40Part31). NormalizeNodePointer
-    // steps to larger keys through TreeNodeLeftLink, so that link is the offset-16 one.
+    // steps to larger keys through TreeNodeRightLink, so that link is the offset-16 one.
     internal static void InitHeaderRecord(SixteenByteRecord31* d) => RbZero(d);
     internal static void StoreComparator(WideBlock13* self, Comparator2* _Parg) => RbInitTree(self);
-    internal static Block40Part31** TreeNodeLeftLink(Block40Part31* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part31** TreeNodeRightLink(Block40Part31* n) => RbSlot(n, RbRightOff);
     internal static Block40Part31** TreeNodeParentLink(Block40Part31* n) => RbSlot(n, RbParentOff);
     internal static sbyte* TreeNodeNilFlag(Block40Part31* n) => RbFlag(n, RbNilOff);
     internal static sbyte* TreeNodeNilFlagOf(Block40Part31* n) => RbFlag(n, RbNilOff);
     internal static GraphicHandle** TreeNodeValueSlot(Block40Part31* n) => RbValue<GraphicHandle>(n);
 
     // Module1.GraphicTrees.cs: the graphics tree (GraphicsTree/WideBlock01, nodes Block40Part19).
-    // NormalizeGraphicsNode steps to larger keys through GraphicsNodeLeftLink (offset 16);
-    // ClearGraphicsTree erases from GraphicsNodeLeftOf, the root.
+    // NormalizeGraphicsNode steps to larger keys through GraphicsNodeRightLink (offset 16);
+    // ClearGraphicsTree erases from GraphicsNodeParentOf, the root.
     internal static NativeBlock081* AsGraphicsHeaderBase(NativeBlock081* self) => self;
     internal static SixteenByteRecord19* AsGraphicsListPointer(NativeBlock081* self) => (SixteenByteRecord19*)self;
     internal static GraphicsRoot* AsGraphicsRoot(NativeBlock081* self) => (GraphicsRoot*)self;
@@ -256,10 +256,10 @@ internal unsafe partial class Module1
     internal static GraphicHandleSlot** GraphicsKeyRef(GraphicsTree* self, GraphicHandleSlot** _Val) => _Val;
     internal static GraphicHandleSlot** GraphicsNodeKeyOf(Block40Part19* n) => RbValue<GraphicHandleSlot>(n);
     internal static GraphicHandleSlot** GraphicsNodeValueSlot(Block40Part19* n) => RbValue<GraphicHandleSlot>(n);
-    internal static Block40Part19** GraphicsNodeLeftLink(Block40Part19* n) => RbSlot(n, RbRightOff);
-    internal static Block40Part19** GraphicsNodeLeftOf(Block40Part19* n) => RbSlot(n, RbParentOff);
+    internal static Block40Part19** GraphicsNodeRightLink(Block40Part19* n) => RbSlot(n, RbRightOff);
+    internal static Block40Part19** GraphicsNodeParentOf(Block40Part19* n) => RbSlot(n, RbParentOff);
     internal static Block40Part19** GraphicsNodeParentLink(Block40Part19* n) => RbSlot(n, RbParentOff);
-    internal static Block40Part19** GraphicsNodeParentOf(Block40Part19* n) => RbSlot(n, RbLeftOff);
+    internal static Block40Part19** GraphicsNodeLeftOf(Block40Part19* n) => RbSlot(n, RbLeftOff);
     internal static Block40Part19** GraphicsNodeRightOf(Block40Part19* n) => RbSlot(n, RbRightOff);
     internal static sbyte* GraphicsNodeNilFlag(Block40Part19* n) => RbFlag(n, RbNilOff);
     internal static long* GraphicsSizeRef(WideBlock01* self) => RbSize(self);

@@ -43,9 +43,9 @@ partial class Module1
     {
         return Module1.FindPairMinNode(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part16* GetLeftmostNodeOf(NativeInterop.Block40Part16* _Pnode)
+    internal static unsafe NativeInterop.Block40Part16* GetRightmostNodeOf(NativeInterop.Block40Part16* _Pnode)
     {
-        return Module1.FindLeftmostNodeOf(_Pnode);
+        return Module1.FindRightmostNodeOf(_Pnode);
     }
     internal static unsafe sbyte* GetNilFlagPointer(NativeInterop.Block40Part16* _Pnode)
     {
@@ -59,7 +59,7 @@ partial class Module1
     /// Follows PairNodeRightLink until the next node is nil and returns the last non-nil node.
     /// _Pnode itself must be non-nil.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part16* FindLeftmostNodeOf(NativeInterop.Block40Part16* _Pnode)
+    internal static unsafe NativeInterop.Block40Part16* FindRightmostNodeOf(NativeInterop.Block40Part16* _Pnode)
     {
         NativeInterop.Block40Part16* _Pnodea = _Pnode;
         while (*Module1.PairNodeNilFlag(*Module1.PairNodeRightLink(_Pnodea)) == 0)
@@ -214,7 +214,7 @@ partial class Module1
         }
         else if (*Module1.PairNodeNilFlag(*Module1.NodeLinkSlot(*node)) == 0)
         {
-            *node = Module1.FindLeftmostNodeOf(*Module1.NodeLinkSlot(*node));
+            *node = Module1.FindRightmostNodeOf(*Module1.NodeLinkSlot(*node));
         }
         else
         {
@@ -367,9 +367,9 @@ partial class Module1
 
         *Module1.GetParentSlot(self) = *Module1.GetHeadLinkSlot((NativeInterop.WideBlock13*)self);
 
-        *Module1.GetRightSlot(self) = *Module1.GetHeadLinkSlot((NativeInterop.WideBlock13*)self);
-
         *Module1.GetLeftSlot(self) = *Module1.GetHeadLinkSlot((NativeInterop.WideBlock13*)self);
+
+        *Module1.GetRightSlot(self) = *Module1.GetHeadLinkSlot((NativeInterop.WideBlock13*)self);
 
         *(Int64*)Module1.TreeSizeRef((NativeInterop.WideBlock13*)self) = 0L;
     }
@@ -396,7 +396,7 @@ partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock31* GetEndIterator(NativeInterop.MapTree* self, NativeInterop.NarrowBlock31* _Next)
     {
-        Module1.InitIteratorNode(_Next, *Module1.GetRightSlot(self), Module1.GetHeaderPointer((NativeInterop.WideBlock13*)self));
+        Module1.InitIteratorNode(_Next, *Module1.GetLeftSlot(self), Module1.GetHeaderPointer((NativeInterop.WideBlock13*)self));
         return _Next;
     }
     internal static unsafe PRILENOR.IGraphic* GetGraphicPointer(GraphicHandle* self)
@@ -443,20 +443,20 @@ partial class Module1
         if (*Module1.TreeNodeNilFlag(*node) != 0)
         {
         }
-        else if (*Module1.TreeNodeNilFlag(*Module1.TreeNodeLeftLink(*node)) == 0)
+        else if (*Module1.TreeNodeNilFlag(*Module1.TreeNodeRightLink(*node)) == 0)
         {
-            *node = Module1.FindRootOfNode(*Module1.TreeNodeLeftLink(*node));
+            *node = Module1.FindLeftmostOfNode(*Module1.TreeNodeRightLink(*node));
         }
         else
         {
-            // Climb while the current node sits in its parent's TreeNodeLeftLink field. Unlike
+            // Climb while the current node sits in its parent's TreeNodeRightLink field. Unlike
             // NormalizeNodeIterator, _Pnode is always taken afterwards, even when that is the nil
             // head.
             NativeInterop.Block40Part31* _Pnode;
             for (;;)
             {
                 _Pnode = *Module1.TreeNodeParentLink(*node);
-                if (*Module1.TreeNodeNilFlag(_Pnode) != 0 || *node != *Module1.TreeNodeLeftLink(_Pnode))
+                if (*Module1.TreeNodeNilFlag(_Pnode) != 0 || *node != *Module1.TreeNodeRightLink(_Pnode))
                     break;
                 *node = _Pnode;
             }
@@ -499,15 +499,15 @@ partial class Module1
     }
     internal static unsafe NativeInterop.Block40Part31** GetParentSlot(NativeInterop.MapTree* self)
     {
-        return Module1.GetParentNodeSlot(*Module1.GetRootSlot((NativeInterop.WideBlock13*)self));
-    }
-    internal static unsafe NativeInterop.Block40Part31** GetLeftSlot(NativeInterop.MapTree* self)
-    {
-        return Module1.GetLeftChildSlot(*Module1.GetRootSlot((NativeInterop.WideBlock13*)self));
+        return Module1.GetParentNodeSlot(*Module1.GetHeadSlot((NativeInterop.WideBlock13*)self));
     }
     internal static unsafe NativeInterop.Block40Part31** GetRightSlot(NativeInterop.MapTree* self)
     {
-        return Module1.GetRightChildSlot(*Module1.GetRootSlot((NativeInterop.WideBlock13*)self));
+        return Module1.GetRightChildSlot(*Module1.GetHeadSlot((NativeInterop.WideBlock13*)self));
+    }
+    internal static unsafe NativeInterop.Block40Part31** GetLeftSlot(NativeInterop.MapTree* self)
+    {
+        return Module1.GetLeftChildSlot(*Module1.GetHeadSlot((NativeInterop.WideBlock13*)self));
     }
     /// <summary>
     /// Frees the whole subtree under _Rootnode. It recurses into the left child but loops along
@@ -519,11 +519,11 @@ partial class Module1
 
         while (*Module1.IsNilNode(_Rootnode) == 0)
         {
-            Module1.DestroyTreeSubtree(self, *Module1.GetLeftChildSlot(_Rootnode));
+            Module1.DestroyTreeSubtree(self, *Module1.GetRightChildSlot(_Rootnode));
 
             // The right child must be read before the node is freed. After DeallocateTreeNodes the
             // node's memory can no longer be used.
-            _Pnodea = *Module1.GetRightChildSlot(_Rootnode);
+            _Pnodea = *Module1.GetLeftChildSlot(_Rootnode);
             Module1.DestroyKeyValue(Module1.GetNodeAllocator((NativeInterop.WideBlock13*)self), Module1.AsKeyRefCopy(Module1.GetNodeKeySlot(_Rootnode)));
 
             // Each node is returned to DeallocateRaw as one 40-byte element.
@@ -588,7 +588,7 @@ partial class Module1
     /// Walks the pointer at offset 0 of each node until the next one is nil. The start node must
     /// not be nil.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part31* FindRootOfNode(NativeInterop.Block40Part31* _Pnode)
+    internal static unsafe NativeInterop.Block40Part31* FindLeftmostOfNode(NativeInterop.Block40Part31* _Pnode)
     {
         NativeInterop.Block40Part31* _Pnodea = _Pnode;
         while (*Module1.TreeNodeNilFlag(*Module1.AsNodeSlot(_Pnodea)) == 0)
@@ -602,7 +602,7 @@ partial class Module1
     {
         Module1.DeallocateNodeBlock((NativeInterop.NodeAllocatorBase6*)self, _Ptr, _Count);
     }
-    internal static unsafe NativeInterop.Block40Part31** GetRootSlot(NativeInterop.WideBlock13* self)
+    internal static unsafe NativeInterop.Block40Part31** GetHeadSlot(NativeInterop.WideBlock13* self)
     {
         return (NativeInterop.Block40Part31**)Module1.GetRootListPointer(self);
     }
@@ -620,24 +620,24 @@ partial class Module1
     /// </summary>
     internal static unsafe void ClearSubtreeNodes(NativeInterop.WideBlock13* self, NativeInterop.Block40Part31* _Pnode)
     {
-        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetRightChildSlot(_Pnode)));
-        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetParentNodeSlot(_Pnode)));
         Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetLeftChildSlot(_Pnode)));
+        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetParentNodeSlot(_Pnode)));
+        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetRightChildSlot(_Pnode)));
         Module1.DeallocateTreeNodes(Module1.GetNodeAllocator(self), _Pnode, 1UL);
     }
     internal static unsafe GraphicHandle** GetNodeKeySlot(NativeInterop.Block40Part31* _Pnode)
     {
         return Module1.TreeNodeValueSlot(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part31** GetLeftChildSlot(NativeInterop.Block40Part31* _Pnode)
+    internal static unsafe NativeInterop.Block40Part31** GetRightChildSlot(NativeInterop.Block40Part31* _Pnode)
     {
-        return Module1.TreeNodeLeftLink(_Pnode);
+        return Module1.TreeNodeRightLink(_Pnode);
     }
     internal static unsafe NativeInterop.Block40Part31** GetParentNodeSlot(NativeInterop.Block40Part31* _Pnode)
     {
         return Module1.TreeNodeParentLink(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part31** GetRightChildSlot(NativeInterop.Block40Part31* _Pnode)
+    internal static unsafe NativeInterop.Block40Part31** GetLeftChildSlot(NativeInterop.Block40Part31* _Pnode)
     {
         return Module1.AsNodeSlot(_Pnode);
     }
@@ -682,13 +682,13 @@ partial class Module1
         ptr = (Int64)Module1.CreateTreeHeadNode(self);
         *ipr2 = ptr;
     }
-    internal static unsafe NativeInterop.Block40Part31* FindRootOfNodeRef(NativeInterop.Block40Part31* _Pnode)
+    internal static unsafe NativeInterop.Block40Part31* FindLeftmostOfNodeRef(NativeInterop.Block40Part31* _Pnode)
     {
-        return Module1.FindRootOfNode(_Pnode);
+        return Module1.FindLeftmostOfNode(_Pnode);
     }
-    internal static unsafe NativeInterop.Block40Part31* GetLeftmostOfNode(NativeInterop.Block40Part31* _Pnode)
+    internal static unsafe NativeInterop.Block40Part31* GetRightmostOfNode(NativeInterop.Block40Part31* _Pnode)
     {
-        return Module1.FindLeftmostChildNode(_Pnode);
+        return Module1.FindRightmostChildNode(_Pnode);
     }
     internal static unsafe sbyte* GetNodeNilFlagPointer(NativeInterop.Block40Part31* _Pnode)
     {
@@ -702,12 +702,12 @@ partial class Module1
     /// Follows left links until the next left child is nil, giving the smallest key in the subtree.
     /// _Pnode must be non-nil.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part31* FindLeftmostChildNode(NativeInterop.Block40Part31* _Pnode)
+    internal static unsafe NativeInterop.Block40Part31* FindRightmostChildNode(NativeInterop.Block40Part31* _Pnode)
     {
         NativeInterop.Block40Part31* _Pnodea = _Pnode;
-        while (*Module1.TreeNodeNilFlag(*Module1.TreeNodeLeftLink(_Pnodea)) == 0)
+        while (*Module1.TreeNodeNilFlag(*Module1.TreeNodeRightLink(_Pnodea)) == 0)
         {
-            _Pnodea = *Module1.TreeNodeLeftLink(_Pnodea);
+            _Pnodea = *Module1.TreeNodeRightLink(_Pnodea);
         }
 
         return _Pnodea;
@@ -743,7 +743,7 @@ partial class Module1
         // candidate. The root slot value is returned when the walk meets a nil node without
         // recording one.
         NativeInterop.Block40Part31* _Pnodea = *Module1.GetParentSlot(self);
-        NativeInterop.Block40Part31* _Pnode = *Module1.GetRootSlot((NativeInterop.WideBlock13*)self);
+        NativeInterop.Block40Part31* _Pnode = *Module1.GetHeadSlot((NativeInterop.WideBlock13*)self);
 
         while (*Module1.IsNilNode(_Pnodea) == 0)
         {
@@ -751,12 +751,12 @@ partial class Module1
             // a candidate, so an exact match wins over later larger keys.
             if (Module1.CompareKeysInTree(self, Module1.GetKeySlotOf(self, _Pnodea), _Keyval))
             {
-                _Pnodea = *Module1.GetLeftChildSlot(_Pnodea);
+                _Pnodea = *Module1.GetRightChildSlot(_Pnodea);
             }
             else
             {
                 _Pnode = _Pnodea;
-                _Pnodea = *Module1.GetRightChildSlot(_Pnodea);
+                _Pnodea = *Module1.GetLeftChildSlot(_Pnodea);
             }
         }
 
@@ -843,15 +843,15 @@ partial class Module1
     internal static unsafe NativeInterop.EightByteRecord15* NormalizeNodeIterator(NativeInterop.EightByteRecord15* self)
     {
         NativeInterop.Block40Part31** node = (NativeInterop.Block40Part31**)self;
-        // A nil head steps to the node in its TreeNodeLeftLink field. Calling this on the end
+        // A nil head steps to the node in its TreeNodeRightLink field. Calling this on the end
         // iterator therefore wraps it to that node instead of failing.
         if (*Module1.TreeNodeNilFlag(*node) != 0)
         {
-            *node = *Module1.TreeNodeLeftLink(*node);
+            *node = *Module1.TreeNodeRightLink(*node);
         }
         else if (*Module1.TreeNodeNilFlag(*Module1.AsNodeSlot(*node)) == 0)
         {
-            *node = Module1.FindLeftmostChildNode(*Module1.AsNodeSlot(*node));
+            *node = Module1.FindRightmostChildNode(*Module1.AsNodeSlot(*node));
         }
         else
         {
@@ -940,9 +940,9 @@ partial class Module1
     /// </summary>
     internal static unsafe void ClearNodeChildren(NativeInterop.WideBlock13* self, NativeInterop.Block40Part31* _Pnode)
     {
-        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetRightChildSlot(_Pnode)));
-        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetParentNodeSlot(_Pnode)));
         Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetLeftChildSlot(_Pnode)));
+        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetParentNodeSlot(_Pnode)));
+        Module1.DestroyNodeSlot(Module1.GetNodeAllocator(self), Module1.AsNodeSlotRefCopy(Module1.GetRightChildSlot(_Pnode)));
         Module1.DeallocateTreeNodes(Module1.GetNodeAllocator(self), _Pnode, 1UL);
     }
     internal static unsafe void ConstructKeySlotRef(NativeInterop.NodeAllocator8* self, GraphicHandle** _Ptr, GraphicHandle** _Val)
@@ -1002,11 +1002,11 @@ partial class Module1
     /// </summary>
     internal static unsafe void ClearGraphicsTree(NativeInterop.GraphicsTree* self)
     {
-        Module1.EraseGraphicsSubtree(self, *Module1.GetGraphicsLeftSlot(self));
-
-        *Module1.GetGraphicsLeftSlot(self) = *Module1.GetGraphicsHeadSlot((NativeInterop.WideBlock01*)self);
+        Module1.EraseGraphicsSubtree(self, *Module1.GetGraphicsParentSlot(self));
 
         *Module1.GetGraphicsParentSlot(self) = *Module1.GetGraphicsHeadSlot((NativeInterop.WideBlock01*)self);
+
+        *Module1.GetGraphicsLeftSlot(self) = *Module1.GetGraphicsHeadSlot((NativeInterop.WideBlock01*)self);
 
         *Module1.GetGraphicsRightSlot(self) = *Module1.GetGraphicsHeadSlot((NativeInterop.WideBlock01*)self);
 
@@ -1026,7 +1026,7 @@ partial class Module1
     }
     internal static unsafe NativeInterop.NarrowBlock19* GetGraphicsEndIterator(NativeInterop.GraphicsTree* self, NativeInterop.NarrowBlock19* _Next)
     {
-        Module1.InitGraphicsIterator(_Next, *Module1.GetGraphicsParentSlot(self), Module1.GetGraphicsListPointer((NativeInterop.WideBlock01*)self));
+        Module1.InitGraphicsIterator(_Next, *Module1.GetGraphicsLeftSlot(self), Module1.GetGraphicsListPointer((NativeInterop.WideBlock01*)self));
         return _Next;
     }
     internal static unsafe PRILENOR.Graphics* GetGraphicsHandle(GraphicHandleSlot* self)
@@ -1072,9 +1072,9 @@ partial class Module1
         if (*Module1.GraphicsNodeNilFlag(*node) != 0)
         {
         }
-        else if (*Module1.GraphicsNodeNilFlag(*Module1.GraphicsNodeLeftLink(*node)) == 0)
+        else if (*Module1.GraphicsNodeNilFlag(*Module1.GraphicsNodeRightLink(*node)) == 0)
         {
-            *node = Module1.FindGraphicsBoundaryNode(*Module1.GraphicsNodeLeftLink(*node));
+            *node = Module1.FindGraphicsBoundaryNode(*Module1.GraphicsNodeRightLink(*node));
         }
         else
         {
@@ -1084,7 +1084,7 @@ partial class Module1
             for (;;)
             {
                 _Pnode = *Module1.GraphicsNodeParentLink(*node);
-                if (*Module1.GraphicsNodeNilFlag(_Pnode) != 0 || *node != *Module1.GraphicsNodeLeftLink(_Pnode))
+                if (*Module1.GraphicsNodeNilFlag(_Pnode) != 0 || *node != *Module1.GraphicsNodeRightLink(_Pnode))
                     break;
                 *node = _Pnode;
             }
@@ -1125,16 +1125,16 @@ partial class Module1
     {
         return Module1.GraphicsKeyRef(self, Module1.GraphicsNodeKeyOf(_Pnode));
     }
-    internal static unsafe NativeInterop.Block40Part19** GetGraphicsLeftSlot(NativeInterop.GraphicsTree* self)
+    internal static unsafe NativeInterop.Block40Part19** GetGraphicsParentSlot(NativeInterop.GraphicsTree* self)
     {
-        return Module1.GraphicsNodeLeftOf(*(NativeInterop.Block40Part19**)Module1.GraphicsHeadRef((NativeInterop.WideBlock01*)self));
+        return Module1.GraphicsNodeParentOf(*(NativeInterop.Block40Part19**)Module1.GraphicsHeadRef((NativeInterop.WideBlock01*)self));
     }
     internal static unsafe NativeInterop.Block40Part19** GetGraphicsRightSlot(NativeInterop.GraphicsTree* self)
     {
         return Module1.GraphicsNodeRightOf(*(NativeInterop.Block40Part19**)Module1.GraphicsHeadRef((NativeInterop.WideBlock01*)self));
     }
-    internal static unsafe NativeInterop.Block40Part19** GetGraphicsParentSlot(NativeInterop.GraphicsTree* self)
+    internal static unsafe NativeInterop.Block40Part19** GetGraphicsLeftSlot(NativeInterop.GraphicsTree* self)
     {
-        return Module1.GraphicsNodeParentOf(*(NativeInterop.Block40Part19**)Module1.GraphicsHeadRef((NativeInterop.WideBlock01*)self));
+        return Module1.GraphicsNodeLeftOf(*(NativeInterop.Block40Part19**)Module1.GraphicsHeadRef((NativeInterop.WideBlock01*)self));
     }
 }
