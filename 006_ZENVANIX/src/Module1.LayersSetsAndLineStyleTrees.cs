@@ -51,7 +51,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Frees every node reachable from the slot read by GetLeftmostSlot and then resets the
+    /// Frees every node reachable from the slot read by GetRootSlot and then resets the
     /// container to its empty state. The erase must run first, because the three slot writes below
     /// overwrite the only link to the nodes still to be freed.
     /// </summary>
@@ -59,9 +59,9 @@ internal partial class Module1
     {
         // After this, the three head slots all point back at the head node, so begin and end
         // iterators compare equal.
-        EraseSubtree(tree, *GetLeftmostSlot(tree));
-        *GetLeftmostSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
-        *GetParentSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
+        EraseSubtree(tree, *GetRootSlot(tree));
+        *GetRootSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
+        *GetLeftSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
         *GetRightmostSlot(tree) = *GetHeadSlot((WideBlock27*)tree);
         *(long*)SizeSlot((WideBlock27*)tree) = 0L;
     }
@@ -93,7 +93,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NarrowBlock45* GetEndIterator(TreeContainer3* tree, NarrowBlock45* iterator)
     {
-        InitIterator(iterator, *GetParentSlot(tree), GetListHead((WideBlock27*)tree));
+        InitIterator(iterator, *GetLeftSlot(tree), GetListHead((WideBlock27*)tree));
         NarrowBlock45* result = iterator;
         return result;
     }
@@ -228,21 +228,21 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe Block40Part45** GetLeftmostSlot(TreeContainer3* tree)
+    internal static unsafe Block40Part45** GetRootSlot(TreeContainer3* tree)
     {
-        Block40Part45** result = GetRightChildSlot(*GetHeadPointerSlot((WideBlock27*)tree));
+        Block40Part45** result = GetParentLinkSlot(*GetHeadPointerSlot((WideBlock27*)tree));
         return result;
     }
 
     internal static unsafe Block40Part45** GetRightmostSlot(TreeContainer3* tree)
     {
-        Block40Part45** result = GetLeftChildSlot(*GetHeadPointerSlot((WideBlock27*)tree));
+        Block40Part45** result = GetRightChildSlot(*GetHeadPointerSlot((WideBlock27*)tree));
         return result;
     }
 
-    internal static unsafe Block40Part45** GetParentSlot(TreeContainer3* tree)
+    internal static unsafe Block40Part45** GetLeftSlot(TreeContainer3* tree)
     {
-        Block40Part45** result = GetParentLinkSlot(*GetHeadPointerSlot((WideBlock27*)tree));
+        Block40Part45** result = GetLeftChildSlot(*GetHeadPointerSlot((WideBlock27*)tree));
         return result;
     }
 
@@ -257,10 +257,10 @@ internal partial class Module1
         // nothing.
         while (*GetIsNilFlag(node) == 0)
         {
-            EraseSubtree(tree, *GetLeftChildSlot(node));
+            EraseSubtree(tree, *GetRightChildSlot(node));
             // The next node is read before _Rootnode is freed, because the link is unreadable once
             // the 40-byte block is returned.
-            node = *GetParentLinkSlot(node);
+            node = *GetLeftChildSlot(node);
             DeallocateKeyBlock(GetNodeAllocator((WideBlock27*)tree), ForwardKeyPointer(GetNodeKey(_Rootnode)));
             DeallocateNodes(GetNodeAllocator((WideBlock27*)tree), _Rootnode, 1ul);
             _Rootnode = node;
@@ -367,9 +367,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeSubtreeNode(WideBlock27* head, Block40Part45* _Pnode)
     {
+        DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetLeftChildSlot(_Pnode)));
         DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetParentLinkSlot(_Pnode)));
         DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetRightChildSlot(_Pnode)));
-        DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetLeftChildSlot(_Pnode)));
         DeallocateNodes(GetNodeAllocator(head), _Pnode, 1ul);
     }
 
@@ -379,19 +379,19 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe Block40Part45** GetLeftChildSlot(Block40Part45* _Pnode)
+    internal static unsafe Block40Part45** GetRightChildSlot(Block40Part45* _Pnode)
     {
         Block40Part45** result = RightLink(_Pnode);
         return result;
     }
 
-    internal static unsafe Block40Part45** GetRightChildSlot(Block40Part45* _Pnode)
+    internal static unsafe Block40Part45** GetParentLinkSlot(Block40Part45* _Pnode)
     {
         Block40Part45** result = ParentLink(_Pnode);
         return result;
     }
 
-    internal static unsafe Block40Part45** GetParentLinkSlot(Block40Part45* _Pnode)
+    internal static unsafe Block40Part45** GetLeftChildSlot(Block40Part45* _Pnode)
     {
         Block40Part45** result = GetNodeLinkBase(_Pnode);
         return result;
@@ -459,7 +459,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe sbyte* GetIsNilFlagAlt(Block40Part45* _Pnode)
+    internal static unsafe sbyte* GetColorFlagAlt(Block40Part45* _Pnode)
     {
         sbyte* result = ColorFlag(_Pnode);
         return result;
@@ -531,7 +531,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part45* LowerBoundSearch(TreeContainer3* tree, TreeKeyValue** _Keyval)
     {
-        Block40Part45* node = *GetLeftmostSlot(tree);
+        Block40Part45* node = *GetRootSlot(tree);
         Block40Part45* bound = *GetHeadPointerSlot((WideBlock27*)tree);
         while (*GetIsNilFlag(node) == 0)
         {
@@ -540,12 +540,12 @@ internal partial class Module1
             // slot.
             if (KeyLess(tree, GetNodeKeyRef(tree, node), _Keyval))
             {
-                node = *GetLeftChildSlot(node);
+                node = *GetRightChildSlot(node);
             }
             else
             {
                 bound = node;
-                node = *GetParentLinkSlot(node);
+                node = *GetLeftChildSlot(node);
             }
         }
 
@@ -789,9 +789,9 @@ internal partial class Module1
 
     internal static unsafe void FreeNodeTree(WideBlock27* head, Block40Part45* _Pnode)
     {
+        DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetLeftChildSlot(_Pnode)));
         DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetParentLinkSlot(_Pnode)));
         DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetRightChildSlot(_Pnode)));
-        DeallocateNodeSlot(GetNodeAllocator(head), ForwardNodeSlot(GetLeftChildSlot(_Pnode)));
         DeallocateNodes(GetNodeAllocator(head), _Pnode, 1ul);
     }
 
@@ -857,9 +857,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearLineTree(LineTreeContainer* tree)
     {
-        EraseLineSubtree(tree, *GetLineLeftmostSlot(tree));
-        *GetLineLeftmostSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
-        *GetLineParentSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
+        EraseLineSubtree(tree, *GetLineRootSlot(tree));
+        *GetLineRootSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
+        *GetLineLeftSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
         *GetLineRightmostSlot(tree) = *GetLineHeadSlot((WideBlock28*)tree);
         *(long*)SizeSlot((WideBlock28*)tree) = 0L;
     }
@@ -872,7 +872,7 @@ internal partial class Module1
 
     /// <summary>
     /// The begin position comes from the line head slot. GetLineEndIterator below uses the slot
-    /// from GetLineParentSlot, which reads the link base of the head node.
+    /// from GetLineLeftSlot, which reads the link base of the head node.
     /// </summary>
     internal static unsafe NarrowBlock46* GetLineBeginIterator(LineTreeContainer* tree, NarrowBlock46* iterator)
     {
@@ -883,7 +883,7 @@ internal partial class Module1
 
     internal static unsafe NarrowBlock46* GetLineEndIterator(LineTreeContainer* tree, NarrowBlock46* iterator)
     {
-        InitLineIterator(iterator, *GetLineParentSlot(tree), GetLineListHead((WideBlock28*)tree));
+        InitLineIterator(iterator, *GetLineLeftSlot(tree), GetLineListHead((WideBlock28*)tree));
         NarrowBlock46* result = iterator;
         return result;
     }
@@ -1008,21 +1008,21 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe Block40Part46** GetLineLeftmostSlot(LineTreeContainer* tree)
+    internal static unsafe Block40Part46** GetLineRootSlot(LineTreeContainer* tree)
     {
-        Block40Part46** result = GetLineFirstChildSlot(*GetLineHeadPointerSlot((WideBlock28*)tree));
+        Block40Part46** result = GetLineParentSlot(*GetLineHeadPointerSlot((WideBlock28*)tree));
         return result;
     }
 
     internal static unsafe Block40Part46** GetLineRightmostSlot(LineTreeContainer* tree)
     {
-        Block40Part46** result = GetLineLeftChildSlot(*GetLineHeadPointerSlot((WideBlock28*)tree));
+        Block40Part46** result = GetLineRightChildSlot(*GetLineHeadPointerSlot((WideBlock28*)tree));
         return result;
     }
 
-    internal static unsafe Block40Part46** GetLineParentSlot(LineTreeContainer* tree)
+    internal static unsafe Block40Part46** GetLineLeftSlot(LineTreeContainer* tree)
     {
-        Block40Part46** result = GetLineRightChildSlot(*GetLineHeadPointerSlot((WideBlock28*)tree));
+        Block40Part46** result = GetLineLeftChildSlot(*GetLineHeadPointerSlot((WideBlock28*)tree));
         return result;
     }
 
@@ -1035,8 +1035,8 @@ internal partial class Module1
         Block40Part46* node = _Rootnode;
         while (*GetLineIsNilFlag(node) == 0)
         {
-            EraseLineSubtree(tree, *GetLineLeftChildSlot(node));
-            node = *GetLineRightChildSlot(node);
+            EraseLineSubtree(tree, *GetLineRightChildSlot(node));
+            node = *GetLineLeftChildSlot(node);
             DeallocateLineKeySlot(GetLineNodeAllocator((WideBlock28*)tree), ForwardLineKeyPtr(GetLineNodeKey(_Rootnode)));
             DeallocateLineNodes(GetLineNodeAllocator((WideBlock28*)tree), _Rootnode, 1ul);
             _Rootnode = node;
@@ -1139,9 +1139,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeLineSubtreeNode(WideBlock28* head, Block40Part46* _Pnode)
     {
-        DeallocateLineNodeSlot(GetLineNodeAllocator(head), ForwardLineNodeSlot(GetLineRightChildSlot(_Pnode)));
-        DeallocateLineNodeSlot(GetLineNodeAllocator(head), ForwardLineNodeSlot(GetLineFirstChildSlot(_Pnode)));
         DeallocateLineNodeSlot(GetLineNodeAllocator(head), ForwardLineNodeSlot(GetLineLeftChildSlot(_Pnode)));
+        DeallocateLineNodeSlot(GetLineNodeAllocator(head), ForwardLineNodeSlot(GetLineParentSlot(_Pnode)));
+        DeallocateLineNodeSlot(GetLineNodeAllocator(head), ForwardLineNodeSlot(GetLineRightChildSlot(_Pnode)));
         DeallocateLineNodes(GetLineNodeAllocator(head), _Pnode, 1ul);
     }
 
@@ -1151,19 +1151,19 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe Block40Part46** GetLineLeftChildSlot(Block40Part46* _Pnode)
+    internal static unsafe Block40Part46** GetLineRightChildSlot(Block40Part46* _Pnode)
     {
         Block40Part46** result = RightLink(_Pnode);
         return result;
     }
 
-    internal static unsafe Block40Part46** GetLineFirstChildSlot(Block40Part46* _Pnode)
+    internal static unsafe Block40Part46** GetLineParentSlot(Block40Part46* _Pnode)
     {
         Block40Part46** result = ParentLink(_Pnode);
         return result;
     }
 
-    internal static unsafe Block40Part46** GetLineRightChildSlot(Block40Part46* _Pnode)
+    internal static unsafe Block40Part46** GetLineLeftChildSlot(Block40Part46* _Pnode)
     {
         Block40Part46** result = GetLineNodeLinkBase(_Pnode);
         return result;
@@ -1230,7 +1230,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe sbyte* GetLineIsNilAlt(Block40Part46* _Pnode)
+    internal static unsafe sbyte* GetLineColorFlagAlt(Block40Part46* _Pnode)
     {
         sbyte* result = ColorFlag(_Pnode);
         return result;
@@ -1297,7 +1297,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part46* LineLowerBoundSearch(LineTreeContainer* tree, LineTreeKeyValue** _Keyval)
     {
-        Block40Part46* node = *GetLineLeftmostSlot(tree);
+        Block40Part46* node = *GetLineRootSlot(tree);
         Block40Part46* bound = *GetLineHeadPointerSlot((WideBlock28*)tree);
         while (*GetLineIsNilFlag(node) == 0)
         {
@@ -1305,12 +1305,12 @@ internal partial class Module1
             // candidate and the search continues along the link base.
             if (LineKeyLessCheck(tree, GetLineKeyRef(tree, node), _Keyval))
             {
-                node = *GetLineLeftChildSlot(node);
+                node = *GetLineRightChildSlot(node);
             }
             else
             {
                 bound = node;
-                node = *GetLineRightChildSlot(node);
+                node = *GetLineLeftChildSlot(node);
             }
         }
 
