@@ -25,9 +25,9 @@ internal partial class Module1
         Block40Part49* result = MinNode(_Pnode);
         return result;
     }
-    internal static unsafe Block40Part49* ResolveLeftmost(Block40Part49* _Pnode)
+    internal static unsafe Block40Part49* ResolveRightmost(Block40Part49* _Pnode)
     {
-        Block40Part49* result = FindLeftmostNode(_Pnode);
+        Block40Part49* result = FindRightmostNode(_Pnode);
         return result;
     }
     internal static unsafe sbyte* NodeAsBytePointer(Block40Part49* _Pnode)
@@ -40,7 +40,7 @@ internal partial class Module1
         KeyType** result = _Val;
         return result;
     }
-    internal static unsafe Block40Part49* FindLeftmostNode(Block40Part49* _Pnode)
+    internal static unsafe Block40Part49* FindRightmostNode(Block40Part49* _Pnode)
     {
         // Follows the RightLink link until the next node's IsNilFlag flag is nonzero, so the result is the
         // last node before a flagged one. _Pnode itself must not be flagged, and every path must
@@ -200,7 +200,7 @@ internal partial class Module1
         }
         else if (*(sbyte*)IsNilFlag(*NodeAsLink((Block40Part49*)*(long*)self)) == 0)
         {
-            *(long*)self = (long)FindLeftmostNode(*NodeAsLink((Block40Part49*)*(long*)self));
+            *(long*)self = (long)FindRightmostNode(*NodeAsLink((Block40Part49*)*(long*)self));
         }
         else
         {
@@ -374,9 +374,9 @@ internal partial class Module1
     {
         // The subtree is cleared first, because its start is read from the same slot that is
         // overwritten next.
-        ClearSubtree(self, *GetLeftmostLink(self));
-        *GetLeftmostLink(self) = *GetMapHeadLink((WideBlock32*)self);
+        ClearSubtree(self, *GetRootLink(self));
         *GetRootLink(self) = *GetMapHeadLink((WideBlock32*)self);
+        *GetLeftmostLink(self) = *GetMapHeadLink((WideBlock32*)self);
         *GetRightmostLink(self) = *GetMapHeadLink((WideBlock32*)self);
         *(long*)SizeSlot((WideBlock32*)self) = 0L;
     }
@@ -397,7 +397,7 @@ internal partial class Module1
     internal static unsafe NarrowBlock50* EndIterator(MapStorage* self, NarrowBlock50* target)
     {
         // An empty map must store the same node in both slots for begin to equal end.
-        SetIteratorNodeAndList(target, *GetRootLink(self), GetNodeListFromMap((WideBlock32*)self));
+        SetIteratorNodeAndList(target, *GetLeftmostLink(self), GetNodeListFromMap((WideBlock32*)self));
         NarrowBlock50* result = target;
         return result;
     }
@@ -517,21 +517,21 @@ internal partial class Module1
         MapKeyType** result = GetKeyValueRef(self, GetNodeKeyRef(_Pnode));
         return result;
     }
-    internal static unsafe Block40Part50** GetLeftmostLink(MapStorage* self)
+    internal static unsafe Block40Part50** GetRootLink(MapStorage* self)
     {
         // The leftmost, rightmost and root slots are fields of the node that the root-link pointer
         // names, not of the map itself.
-        Block40Part50** result = GetLeftLinkAddress(*GetRootLinkPointer((WideBlock32*)self));
+        Block40Part50** result = GetParentLinkAddress(*GetHeadLinkPointer((WideBlock32*)self));
         return result;
     }
     internal static unsafe Block40Part50** GetRightmostLink(MapStorage* self)
     {
-        Block40Part50** result = GetRightLinkAddress(*GetRootLinkPointer((WideBlock32*)self));
+        Block40Part50** result = GetRightLinkAddress(*GetHeadLinkPointer((WideBlock32*)self));
         return result;
     }
-    internal static unsafe Block40Part50** GetRootLink(MapStorage* self)
+    internal static unsafe Block40Part50** GetLeftmostLink(MapStorage* self)
     {
-        Block40Part50** result = GetParentLinkAddress(*GetRootLinkPointer((WideBlock32*)self));
+        Block40Part50** result = GetLeftLinkAddress(*GetHeadLinkPointer((WideBlock32*)self));
         return result;
     }
     internal static unsafe void ClearSubtree(MapStorage* self, Block40Part50* _Rootnode)
@@ -546,7 +546,7 @@ internal partial class Module1
             ClearSubtree(self, *GetRightLinkAddress(node));
             // The next node is read before _Rootnode is freed, because the node's memory cannot be
             // read after deallocation.
-            node = *GetParentLinkAddress(node);
+            node = *GetLeftLinkAddress(node);
 
             // Destroying the key is a no-op here, so the interface pointer stored in the node is
             // neither released nor cleared by this walk.
@@ -617,9 +617,9 @@ internal partial class Module1
     }
     internal static unsafe Block40Part50* FindLeftmostLinkNode(Block40Part50* _Pnode)
     {
-        while (*IsNilFlag(*GetParentLinkPointer(_Pnode)) == 0)
+        while (*IsNilFlag(*GetLeftLinkPointer(_Pnode)) == 0)
         {
-            _Pnode = *GetParentLinkPointer(_Pnode);
+            _Pnode = *GetLeftLinkPointer(_Pnode);
         }
 
         Block40Part50* result = _Pnode;
@@ -629,7 +629,7 @@ internal partial class Module1
     {
         DeallocateNodeBlock((MapAllocatorBase*)self, _Ptr, _Count);
     }
-    internal static unsafe Block40Part50** GetRootLinkPointer(WideBlock32* self)
+    internal static unsafe Block40Part50** GetHeadLinkPointer(WideBlock32* self)
     {
         Block40Part50** result = (Block40Part50**)GetNodeListPointer(self);
         return result;
@@ -648,8 +648,8 @@ internal partial class Module1
     {
         // Frees only _Pnode. Its parent, left and right links are left dangling in the nodes that
         // still point here.
-        DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetParentLinkAddress(_Pnode)));
         DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetLeftLinkAddress(_Pnode)));
+        DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetParentLinkAddress(_Pnode)));
         DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetRightLinkAddress(_Pnode)));
         DeallocateMapNodes(GetAllocatorForMap(self), _Pnode, 1UL);
     }
@@ -663,14 +663,14 @@ internal partial class Module1
         Block40Part50** result = RightLink(_Pnode);
         return result;
     }
-    internal static unsafe Block40Part50** GetLeftLinkAddress(Block40Part50* _Pnode)
+    internal static unsafe Block40Part50** GetParentLinkAddress(Block40Part50* _Pnode)
     {
         Block40Part50** result = ParentLink(_Pnode);
         return result;
     }
-    internal static unsafe Block40Part50** GetParentLinkAddress(Block40Part50* _Pnode)
+    internal static unsafe Block40Part50** GetLeftLinkAddress(Block40Part50* _Pnode)
     {
-        Block40Part50** result = GetParentLinkPointer(_Pnode);
+        Block40Part50** result = GetLeftLinkPointer(_Pnode);
         return result;
     }
     internal static unsafe sbyte* GetIsNilFlag(Block40Part50* _Pnode)
@@ -698,7 +698,7 @@ internal partial class Module1
         MapAllocator* result = (MapAllocator*)self;
         return result;
     }
-    internal static unsafe Block40Part50** GetParentLinkPointer(Block40Part50* _Pnode)
+    internal static unsafe Block40Part50** GetLeftLinkPointer(Block40Part50* _Pnode)
     {
         // Offset 0 of a map node is read as a link slot, the same slot NodeAsLink uses for the
         // other tree.
@@ -724,7 +724,7 @@ internal partial class Module1
         Block40Part50* result = FindRightmostNode(_Pnode);
         return result;
     }
-    internal static unsafe sbyte* GetNodeIsNilFlag(Block40Part50* _Pnode)
+    internal static unsafe sbyte* GetNodeColorFlag(Block40Part50* _Pnode)
     {
         sbyte* result = ColorFlag(_Pnode);
         return result;
@@ -777,8 +777,8 @@ internal partial class Module1
     {
         // Same descent as FindLowerBoundNode. A node whose key is less than _Keyval leads right,
         // and any other node is kept as the candidate before the walk moves to the offset-0 link.
-        Block40Part50* _Pleft = *GetLeftmostLink(self);
-        Block40Part50* _Pright = *GetRootLinkPointer((WideBlock32*)self);
+        Block40Part50* _Pleft = *GetRootLink(self);
+        Block40Part50* _Pright = *GetHeadLinkPointer((WideBlock32*)self);
         while (*GetIsNilFlag(_Pleft) == 0)
         {
             if (MapKeyIsLess(self, GetKeyOfNode(self, _Pleft), _Keyval))
@@ -788,7 +788,7 @@ internal partial class Module1
             else
             {
                 _Pright = _Pleft;
-                _Pleft = *GetParentLinkAddress(_Pleft);
+                _Pleft = *GetLeftLinkAddress(_Pleft);
             }
         }
 
@@ -886,9 +886,9 @@ internal partial class Module1
         {
             *(long*)self = (long)*RightLink((Block40Part50*)*(long*)self);
         }
-        else if (*IsNilFlag(*GetParentLinkPointer((Block40Part50*)*(long*)self)) == 0)
+        else if (*IsNilFlag(*GetLeftLinkPointer((Block40Part50*)*(long*)self)) == 0)
         {
-            *(long*)self = (long)FindRightmostNode(*GetParentLinkPointer((Block40Part50*)*(long*)self));
+            *(long*)self = (long)FindRightmostNode(*GetLeftLinkPointer((Block40Part50*)*(long*)self));
         }
         else
         {
@@ -896,7 +896,7 @@ internal partial class Module1
             while (true)
             {
                 parent = *ParentLink((Block40Part50*)*(long*)self);
-                if (*IsNilFlag(parent) != 0 || *(long*)self != (long)*GetParentLinkPointer(parent))
+                if (*IsNilFlag(parent) != 0 || *(long*)self != (long)*GetLeftLinkPointer(parent))
                 {
                     break;
                 }
@@ -986,8 +986,8 @@ internal partial class Module1
     internal static unsafe void DestroyMapSubtree(WideBlock32* self, Block40Part50* _Pnode)
     {
         // Same steps as DestroySubtree. The caller must unlink the node first.
-        DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetParentLinkAddress(_Pnode)));
         DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetLeftLinkAddress(_Pnode)));
+        DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetParentLinkAddress(_Pnode)));
         DestroyLinkSlot(GetAllocatorForMap(self), LinkPassThroughMap(GetRightLinkAddress(_Pnode)));
         DeallocateMapNodes(GetAllocatorForMap(self), _Pnode, 1UL);
     }
@@ -1048,10 +1048,10 @@ internal partial class Module1
     {
         // The set counterpart of ClearMapStorage: EraseSubtree runs first from the current leftmost link,
         // then the links are reset to the head node and the count goes to zero.
-        EraseSubtree(self, *GetSetLeftmostLink(self));
-        *GetSetLeftmostLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
-        *GetSetRootLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
-        *GetSetRightmostLink(self) = *GetSetRootLinkPointer((WideBlock15*)self);
+        EraseSubtree(self, *GetSetRootLink(self));
+        *GetSetRootLink(self) = *GetSetHeadLinkPointer((WideBlock15*)self);
+        *GetSetLeftmostLink(self) = *GetSetHeadLinkPointer((WideBlock15*)self);
+        *GetSetRightmostLink(self) = *GetSetHeadLinkPointer((WideBlock15*)self);
         *(long*)SizeSlot((WideBlock15*)self) = 0L;
     }
     internal static unsafe ulong GetSetSize(SetStorage* self)
@@ -1064,13 +1064,13 @@ internal partial class Module1
     {
         // Begin and end for the set are built the same way as for the map, from the head link and
         // the root's parent link.
-        SetIteratorInitNodeList(target, *GetSetRootLinkPointer((WideBlock15*)self), GetSetNodeListFromAllocator((WideBlock15*)self));
+        SetIteratorInitNodeList(target, *GetSetHeadLinkPointer((WideBlock15*)self), GetSetNodeListFromAllocator((WideBlock15*)self));
         NarrowBlock33* result = target;
         return result;
     }
     internal static unsafe NarrowBlock33* SetEndIterator(SetStorage* self, NarrowBlock33* target)
     {
-        SetIteratorInitNodeList(target, *GetSetRootLink(self), GetSetNodeListFromAllocator((WideBlock15*)self));
+        SetIteratorInitNodeList(target, *GetSetLeftmostLink(self), GetSetNodeListFromAllocator((WideBlock15*)self));
         NarrowBlock33* result = target;
         return result;
     }
@@ -1159,7 +1159,7 @@ internal partial class Module1
         InitIterator((EightByteRecord17*)self, _Pnode, _Plist);
         return self;
     }
-    internal static unsafe Block40Part33** GetSetRootLinkPointer(WideBlock15* self)
+    internal static unsafe Block40Part33** GetSetHeadLinkPointer(WideBlock15* self)
     {
         Block40Part33** result = (Block40Part33**)GetSetNodeListFromAllocator(self);
         return result;
@@ -1176,14 +1176,14 @@ internal partial class Module1
     }
     internal static unsafe void ResetSetHead(WideBlock15* self)
     {
-        FreeNode(self, *GetSetRootLinkPointer(self));
+        FreeNode(self, *GetSetHeadLinkPointer(self));
     }
     internal static unsafe SetKeyType** GetSetKeyValueRef(SetStorage* self, Block40Part33* _Pnode)
     {
         SetKeyType** result = PassValue(self, NodeValueSlot(_Pnode));
         return result;
     }
-    internal static unsafe Block40Part33** GetSetLeftmostLink(SetStorage* self)
+    internal static unsafe Block40Part33** GetSetRootLink(SetStorage* self)
     {
         // The leftmost, rightmost and root links are all read from the node stored at HeadSlot,
         // through ParentLink, RightLink and LeftLink respectively.
@@ -1195,7 +1195,7 @@ internal partial class Module1
         Block40Part33** result = RightLink((Block40Part33*)*(long*)HeadSlot((WideBlock15*)self));
         return result;
     }
-    internal static unsafe Block40Part33** GetSetRootLink(SetStorage* self)
+    internal static unsafe Block40Part33** GetSetLeftmostLink(SetStorage* self)
     {
         Block40Part33** result = LeftLink((Block40Part33*)*(long*)HeadSlot((WideBlock15*)self));
         return result;
