@@ -251,9 +251,9 @@ internal partial class Module1
 		if (GetNodeNilFlagRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL] != 0)
 		{
 		}
-		else if (GetNodeNilFlagRaw(GetNodeLeftLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL])[0UL] == 0)
+		else if (GetNodeNilFlagRaw(GetNodeRightLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL])[0UL] == 0)
 		{
-			((NativeInterop.Block40Part57**)(d))[0UL] = FindMinNode(GetNodeLeftLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL]);
+			((NativeInterop.Block40Part57**)(d))[0UL] = FindMinNode(GetNodeRightLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL]);
 		}
 		else
 		{
@@ -262,8 +262,8 @@ internal partial class Module1
 				// Otherwise the walk climbs through the right-link slot, which acts as the parent
 				// here. It continues while the current node is its parent's left-link child, and
 				// stops at the head node.
-				e = GetNodeRightLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL];
-				if (GetNodeNilFlagRaw(e)[0UL] != 0 || ((NativeInterop.Block40Part57**)(d))[0UL] != GetNodeLeftLinkRaw(e)[0UL])
+				e = GetNodeParentLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL];
+				if (GetNodeNilFlagRaw(e)[0UL] != 0 || ((NativeInterop.Block40Part57**)(d))[0UL] != GetNodeRightLinkRaw(e)[0UL])
 				{
 					break;
 				}
@@ -302,7 +302,7 @@ internal partial class Module1
 	internal static unsafe NativeInterop.Block40Part57** GetTreeHeadLink(NativeInterop.WideBlock39* d)
 	{
 		// The head node pointer is the first word of the tree object. This cast and
-		// GetTreeRootLink both read that same word.
+		// GetTreeHeadNodeLink both read that same word.
 		NativeInterop.Block40Part57** e = (NativeInterop.Block40Part57**)(GetTreeList(d));
 		return e;
 	}
@@ -336,19 +336,19 @@ internal partial class Module1
 	{
 		// The head node stores the tree root in its right-link slot. GetMapRightLink and
 		// GetMapLeftLink read the head's left-link and offset-zero slots respectively.
-		NativeInterop.Block40Part57** e = GetNodeRightLink(GetTreeRootLink((NativeInterop.WideBlock39*)(d))[0UL]);
+		NativeInterop.Block40Part57** e = GetNodeParentLink(GetTreeHeadNodeLink((NativeInterop.WideBlock39*)(d))[0UL]);
 		return e;
 	}
 
 	internal static unsafe NativeInterop.Block40Part57** GetMapRightLink(NativeInterop.SortedMap* d)
 	{
-		NativeInterop.Block40Part57** e = GetNodeLeftLink(GetTreeRootLink((NativeInterop.WideBlock39*)(d))[0UL]);
+		NativeInterop.Block40Part57** e = GetNodeRightLink(GetTreeHeadNodeLink((NativeInterop.WideBlock39*)(d))[0UL]);
 		return e;
 	}
 
 	internal static unsafe NativeInterop.Block40Part57** GetMapLeftLink(NativeInterop.SortedMap* d)
 	{
-		NativeInterop.Block40Part57** e = GetNodeParentLink(GetTreeRootLink((NativeInterop.WideBlock39*)(d))[0UL]);
+		NativeInterop.Block40Part57** e = GetNodeLeftLink(GetTreeHeadNodeLink((NativeInterop.WideBlock39*)(d))[0UL]);
 		return e;
 	}
 
@@ -362,10 +362,10 @@ internal partial class Module1
 		// empty tree, whose root link points at the head, frees nothing.
 		while (GetNodeNilFlag(e)[0UL] == 0)
 		{
-			EraseSubtree(d, GetNodeLeftLink(e)[0UL]);
+			EraseSubtree(d, GetNodeRightLink(e)[0UL]);
 			// The next node must be read before _Rootnode is freed two lines below. Reading it
 			// afterwards would touch released memory.
-			e = GetNodeParentLink(e)[0UL];
+			e = GetNodeLeftLink(e)[0UL];
 			FreeKeyLink(GetTreeAlloc((NativeInterop.WideBlock39*)(d)), PassKeyLink(GetNodeKeyPtr(_Rootnode)));
 			FreeNodes(GetTreeAlloc((NativeInterop.WideBlock39*)(d)), _Rootnode, 1UL);
 			_Rootnode = e;
@@ -453,7 +453,7 @@ internal partial class Module1
 		DeallocateNodes((NativeInterop.AllocBase*)(d), _Ptr, _Count);
 	}
 
-	internal static unsafe NativeInterop.Block40Part57** GetTreeRootLink(NativeInterop.WideBlock39* d)
+	internal static unsafe NativeInterop.Block40Part57** GetTreeHeadNodeLink(NativeInterop.WideBlock39* d)
 	{
 		NativeInterop.Block40Part57** e = (NativeInterop.Block40Part57**)(GetTreeListPtr(d));
 		return e;
@@ -475,21 +475,15 @@ internal partial class Module1
 	{
 		// The link slots are released before the node memory that contains them, and the slot
 		// releases do nothing. Only FreeNodes returns memory.
+		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeLeftLink(_Pnode)));
 		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeParentLink(_Pnode)));
 		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeRightLink(_Pnode)));
-		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeLeftLink(_Pnode)));
 		FreeNodes(GetTreeAlloc(d), _Pnode, 1UL);
 	}
 
 	internal static unsafe KeyLink** GetNodeKeyPtr(NativeInterop.Block40Part57* _Pnode)
 	{
 		KeyLink** d = GetNodeValuePtr(_Pnode);
-		return d;
-	}
-
-	internal static unsafe NativeInterop.Block40Part57** GetNodeLeftLink(NativeInterop.Block40Part57* _Pnode)
-	{
-		NativeInterop.Block40Part57** d = GetNodeLeftLinkRaw(_Pnode);
 		return d;
 	}
 
@@ -500,6 +494,12 @@ internal partial class Module1
 	}
 
 	internal static unsafe NativeInterop.Block40Part57** GetNodeParentLink(NativeInterop.Block40Part57* _Pnode)
+	{
+		NativeInterop.Block40Part57** d = GetNodeParentLinkRaw(_Pnode);
+		return d;
+	}
+
+	internal static unsafe NativeInterop.Block40Part57** GetNodeLeftLink(NativeInterop.Block40Part57* _Pnode)
 	{
 		NativeInterop.Block40Part57** d = GetNodeLinkPtr(_Pnode);
 		return d;
@@ -560,15 +560,15 @@ internal partial class Module1
 		return d;
 	}
 
-	internal static unsafe NativeInterop.Block40Part57* FindLeftmostNode(NativeInterop.Block40Part57* _Pnode)
+	internal static unsafe NativeInterop.Block40Part57* FindRightmostNode(NativeInterop.Block40Part57* _Pnode)
 	{
-		NativeInterop.Block40Part57* d = FindLeftmostFromNode(_Pnode);
+		NativeInterop.Block40Part57* d = FindRightmostFromNode(_Pnode);
 		return d;
 	}
 
-	internal static unsafe sbyte* GetNodeNilFlagAlt(NativeInterop.Block40Part57* _Pnode)
+	internal static unsafe sbyte* GetNodeColorFlagAlt(NativeInterop.Block40Part57* _Pnode)
 	{
-		sbyte* d = GetNodeNilFlagAltRaw(_Pnode);
+		sbyte* d = GetNodeColorFlagAltRaw(_Pnode);
 		return d;
 	}
 
@@ -578,13 +578,13 @@ internal partial class Module1
 		return d;
 	}
 
-	internal static unsafe NativeInterop.Block40Part57* FindLeftmostFromNode(NativeInterop.Block40Part57* _Pnode)
+	internal static unsafe NativeInterop.Block40Part57* FindRightmostFromNode(NativeInterop.Block40Part57* _Pnode)
 	{
 		// This follows the left-link slot until the next node is nil, so it returns the last real
 		// node on that path.
-		while (GetNodeNilFlagRaw(GetNodeLeftLinkRaw(_Pnode)[0UL])[0UL] == 0)
+		while (GetNodeNilFlagRaw(GetNodeRightLinkRaw(_Pnode)[0UL])[0UL] == 0)
 		{
-			_Pnode = GetNodeLeftLinkRaw(_Pnode)[0UL];
+			_Pnode = GetNodeRightLinkRaw(_Pnode)[0UL];
 		}
 		NativeInterop.Block40Part57* d = _Pnode;
 		return d;
@@ -631,7 +631,7 @@ internal partial class Module1
 		// The search starts at the root, which is stored in the head node's right-link slot. The
 		// fallback result is the head node itself, returned when every key is less than _Keyval.
 		NativeInterop.Block40Part57* e = GetMapRootLink(d)[0UL];
-		NativeInterop.Block40Part57* i = GetTreeRootLink((NativeInterop.WideBlock39*)(d))[0UL];
+		NativeInterop.Block40Part57* i = GetTreeHeadNodeLink((NativeInterop.WideBlock39*)(d))[0UL];
 		while (GetNodeNilFlag(e)[0UL] == 0)
 		{
 			// Keys less than _Keyval send the search through the left-link accessor. Otherwise the
@@ -640,12 +640,12 @@ internal partial class Module1
 			// or the head node.
 			if (IsLessKey(d, GetNodeKeyLink(d, e), _Keyval))
 			{
-				e = GetNodeLeftLink(e)[0UL];
+				e = GetNodeRightLink(e)[0UL];
 			}
 			else
 			{
 				i = e;
-				e = GetNodeParentLink(e)[0UL];
+				e = GetNodeLeftLink(e)[0UL];
 			}
 		}
 		NativeInterop.Block40Part57* j = i;
@@ -754,11 +754,11 @@ internal partial class Module1
 		// stepping from the end wraps to that node.
 		if (GetNodeNilFlagRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL] != 0)
 		{
-			((NativeInterop.Block40Part57**)(d))[0UL] = GetNodeLeftLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL];
+			((NativeInterop.Block40Part57**)(d))[0UL] = GetNodeRightLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL];
 		}
 		else if (GetNodeNilFlagRaw(GetNodeLinkPtr(((NativeInterop.Block40Part57**)(d))[0UL])[0UL])[0UL] == 0)
 		{
-			((NativeInterop.Block40Part57**)(d))[0UL] = FindLeftmostFromNode(GetNodeLinkPtr(((NativeInterop.Block40Part57**)(d))[0UL])[0UL]);
+			((NativeInterop.Block40Part57**)(d))[0UL] = FindRightmostFromNode(GetNodeLinkPtr(((NativeInterop.Block40Part57**)(d))[0UL])[0UL]);
 		}
 		else
 		{
@@ -766,7 +766,7 @@ internal partial class Module1
 			{
 				// This climbs through the right-link slot while the current node is its parent's
 				// offset-zero child.
-				e = GetNodeRightLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL];
+				e = GetNodeParentLinkRaw(((NativeInterop.Block40Part57**)(d))[0UL])[0UL];
 				if (GetNodeNilFlagRaw(e)[0UL] != 0 || ((NativeInterop.Block40Part57**)(d))[0UL] != GetNodeLinkPtr(e)[0UL])
 				{
 					break;
@@ -882,9 +882,9 @@ internal partial class Module1
 	{
 		// Link slots are released first and node memory last, in the same order as
 		// EraseNodeRecursive.
+		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeLeftLink(_Pnode)));
 		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeParentLink(_Pnode)));
 		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeRightLink(_Pnode)));
-		FreeNodeLink(GetTreeAlloc(d), PassNodeLink(GetNodeLeftLink(_Pnode)));
 		FreeNodes(GetTreeAlloc(d), _Pnode, 1UL);
 	}
 
@@ -1163,16 +1163,16 @@ internal partial class Module1
 		if (GetSetNodeNilFlagRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL] != 0)
 		{
 		}
-		else if (GetSetNodeNilFlagRaw(GetSetNodeLeftLinkRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL])[0UL] == 0)
+		else if (GetSetNodeNilFlagRaw(GetSetNodeRightLinkRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL])[0UL] == 0)
 		{
-			((NativeInterop.Block40Part60**)(d))[0UL] = FindSetMinNode(GetSetNodeLeftLinkRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL]);
+			((NativeInterop.Block40Part60**)(d))[0UL] = FindSetMinNode(GetSetNodeRightLinkRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL]);
 		}
 		else
 		{
 			while (true)
 			{
-				e = GetSetNodeRightLinkRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL];
-				if (GetSetNodeNilFlagRaw(e)[0UL] != 0 || ((NativeInterop.Block40Part60**)(d))[0UL] != GetSetNodeLeftLinkRaw(e)[0UL])
+				e = GetSetNodeParentLinkRaw(((NativeInterop.Block40Part60**)(d))[0UL])[0UL];
+				if (GetSetNodeNilFlagRaw(e)[0UL] != 0 || ((NativeInterop.Block40Part60**)(d))[0UL] != GetSetNodeRightLinkRaw(e)[0UL])
 				{
 					break;
 				}
@@ -1239,19 +1239,19 @@ internal partial class Module1
 
 	internal static unsafe NativeInterop.Block40Part60** GetSetRootLink(NativeInterop.SetTree* d)
 	{
-		NativeInterop.Block40Part60** e = GetSetNodeRightLink(GetSetTreeRootLink((NativeInterop.WideBlock42*)(d))[0UL]);
+		NativeInterop.Block40Part60** e = GetSetNodeParentLink(GetSetTreeHeadNodeLink((NativeInterop.WideBlock42*)(d))[0UL]);
 		return e;
 	}
 
 	internal static unsafe NativeInterop.Block40Part60** GetSetRightLink(NativeInterop.SetTree* d)
 	{
-		NativeInterop.Block40Part60** e = GetSetNodeLeftLink(GetSetTreeRootLink((NativeInterop.WideBlock42*)(d))[0UL]);
+		NativeInterop.Block40Part60** e = GetSetNodeRightLink(GetSetTreeHeadNodeLink((NativeInterop.WideBlock42*)(d))[0UL]);
 		return e;
 	}
 
 	internal static unsafe NativeInterop.Block40Part60** GetSetLeftLink(NativeInterop.SetTree* d)
 	{
-		NativeInterop.Block40Part60** e = GetSetNodeParentLink(GetSetTreeRootLink((NativeInterop.WideBlock42*)(d))[0UL]);
+		NativeInterop.Block40Part60** e = GetSetNodeLeftLink(GetSetTreeHeadNodeLink((NativeInterop.WideBlock42*)(d))[0UL]);
 		return e;
 	}
 
@@ -1264,9 +1264,9 @@ internal partial class Module1
 		NativeInterop.Block40Part60* e = _Rootnode;
 		while (GetSetNodeNilFlag(e)[0UL] == 0)
 		{
-			EraseSetSubtree(d, GetSetNodeLeftLink(e)[0UL]);
+			EraseSetSubtree(d, GetSetNodeRightLink(e)[0UL]);
 			// This is read before the free below, so the loop never reads a released node.
-			e = GetSetNodeParentLink(e)[0UL];
+			e = GetSetNodeLeftLink(e)[0UL];
 			FreeSetKeyLink(GetSetTreeAlloc((NativeInterop.WideBlock42*)(d)), PassSetKeyLink(GetSetNodeKeyPtr(_Rootnode)));
 			FreeSetNodes(GetSetTreeAlloc((NativeInterop.WideBlock42*)(d)), _Rootnode, 1UL);
 			_Rootnode = e;

@@ -1,8 +1,8 @@
 using System.Runtime.InteropServices;
 
 // Module1.NamedViewsAndPageSetupTrees.cs and Module1.UndoRecordAndVertexTrees.cs trees, and the node helpers other files share with them.
-// Block40Part56: wrapper nodes. Block40Part57 (SortedMap): GetNodeLeftLinkRaw right,
-// GetNodeRightLinkRaw parent. Block40Part60 (SetTree): the *LeftLinkRaw/LeftLink accessors are the
+// Block40Part56: wrapper nodes. Block40Part57 (SortedMap): GetNodeRightLinkRaw right,
+// GetNodeParentLinkRaw parent. Block40Part60 (SetTree): the *LeftLinkRaw/LeftLink accessors are the
 // right link, *RightLinkRaw/RightLink the parent, ParentLink offset 0. Block40Part83: the entry
 // accessors are as named. Block40Part84: RightLinkPtr right, ParentLinkPtr parent.
 // Block40Part41: MapRightLinkPtr right, MapParentLinkPtr and RightLinkPtr parent.
@@ -71,11 +71,11 @@ internal partial class Module1
 	internal static unsafe void InitTreeWithCompare(WideBlock39* tree, KeyCompare* _Parg) => RbInitTree(tree);
 	internal static unsafe long* GetTreeCountLink(WideBlock39* tree) => RbSize(tree);
 	internal static unsafe long* GetTreeCountPtr(WideBlock39* tree) => RbSize(tree);
-	internal static unsafe Block40Part57** GetNodeLeftLinkRaw(Block40Part57* _Pnode) => RbSlot(_Pnode, RbRightOff);
-	internal static unsafe Block40Part57** GetNodeRightLinkRaw(Block40Part57* _Pnode) => RbSlot(_Pnode, RbParentOff);
+	internal static unsafe Block40Part57** GetNodeRightLinkRaw(Block40Part57* _Pnode) => RbSlot(_Pnode, RbRightOff);
+	internal static unsafe Block40Part57** GetNodeParentLinkRaw(Block40Part57* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* GetNodeNilFlagRaw(Block40Part57* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe sbyte* GetNodeNilFlagRaw(Block40Part88* _Pnode) => RbFlag(_Pnode, RbNilOff);
-	internal static unsafe sbyte* GetNodeNilFlagAltRaw(Block40Part57* _Pnode) => RbFlag(_Pnode, RbColorOff);
+	internal static unsafe sbyte* GetNodeColorFlagAltRaw(Block40Part57* _Pnode) => RbFlag(_Pnode, RbColorOff);
 	internal static unsafe KeyLink** GetNodeValuePtr(Block40Part57* _Pnode) => RbValue<KeyLink>(_Pnode);
 	internal static unsafe NormalNative** GetNodeValuePtr(Block40Part35* _Pnode) => RbValue<NormalNative>(_Pnode);
 	internal static unsafe ShaderRef** GetNodeValuePtr(Block40Part36* _Pnode) => RbValue<ShaderRef>(_Pnode);
@@ -84,15 +84,15 @@ internal partial class Module1
 	internal static unsafe void* CastToSetTreeImpl(NativeBlock122* self) => self;
 	internal static unsafe SixteenByteRecord60* CastToSetList(void* self) => (SixteenByteRecord60*)self;
 	internal static unsafe SetNodeRaw* CastToSetCompare(NativeBlock122* self) => (SetNodeRaw*)self;
-	internal static unsafe Block40Part60** GetSetTreeRootLink(WideBlock42* tree) => RbHeadOf<Block40Part60>(tree);
+	internal static unsafe Block40Part60** GetSetTreeHeadNodeLink(WideBlock42* tree) => RbHeadOf<Block40Part60>(tree);
 	internal static unsafe long* GetSetTreeCountLink(WideBlock42* tree) => RbSize(tree);
 	internal static unsafe long* GetSetTreeCountPtr(WideBlock42* tree) => RbSize(tree);
 	internal static unsafe void* GetSetTreeAlloc(WideBlock42* tree) => tree;
-	internal static unsafe Block40Part60** GetSetNodeLeftLink(Block40Part60* _Pnode) => RbSlot(_Pnode, RbRightOff);
-	internal static unsafe Block40Part60** GetSetNodeLeftLinkRaw(Block40Part60* _Pnode) => RbSlot(_Pnode, RbRightOff);
-	internal static unsafe Block40Part60** GetSetNodeRightLink(Block40Part60* _Pnode) => RbSlot(_Pnode, RbParentOff);
-	internal static unsafe Block40Part60** GetSetNodeRightLinkRaw(Block40Part60* _Pnode) => RbSlot(_Pnode, RbParentOff);
-	internal static unsafe Block40Part60** GetSetNodeParentLink(Block40Part60* _Pnode) => RbSlot(_Pnode, RbLeftOff);
+	internal static unsafe Block40Part60** GetSetNodeRightLink(Block40Part60* _Pnode) => RbSlot(_Pnode, RbRightOff);
+	internal static unsafe Block40Part60** GetSetNodeRightLinkRaw(Block40Part60* _Pnode) => RbSlot(_Pnode, RbRightOff);
+	internal static unsafe Block40Part60** GetSetNodeParentLink(Block40Part60* _Pnode) => RbSlot(_Pnode, RbParentOff);
+	internal static unsafe Block40Part60** GetSetNodeParentLinkRaw(Block40Part60* _Pnode) => RbSlot(_Pnode, RbParentOff);
+	internal static unsafe Block40Part60** GetSetNodeLeftLink(Block40Part60* _Pnode) => RbSlot(_Pnode, RbLeftOff);
 	internal static unsafe Block40Part20** GetSetNodeRightLink(Block40Part20* _Pnode) => RbSlot(_Pnode, RbRightOff);
 	internal static unsafe Block40Part20** GetSetNodeParentLink(Block40Part20* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe sbyte* GetSetNodeNilFlag(Block40Part60* _Pnode) => RbFlag(_Pnode, RbNilOff);
