@@ -42,8 +42,8 @@ internal partial class Module1
     {
         EraseSubtree(d, *GetRootSlot(d));
         *(long*)GetRootSlot(d) = *(long*)GetHeadSlot((WideBlock17*)d);
-        *(long*)GetRightSlot(d) = *(long*)GetHeadSlot((WideBlock17*)d);
         *(long*)GetLeftSlot(d) = *(long*)GetHeadSlot((WideBlock17*)d);
+        *(long*)GetRightSlot(d) = *(long*)GetHeadSlot((WideBlock17*)d);
         *(long*)GetSizeSlot((WideBlock17*)d) = 0L;
     }
 
@@ -73,7 +73,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static NarrowBlock35* EndIterator(TreeMap3* d, NarrowBlock35* e)
     {
-        InitIterator(e, *GetRightSlot(d), GetHeadList((WideBlock17*)d));
+        InitIterator(e, *GetLeftSlot(d), GetHeadList((WideBlock17*)d));
         NarrowBlock35* result = e;
         return result;
     }
@@ -123,8 +123,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Moves to the next larger key. GetLowerBoundNode goes down GetLeftLink2 when a node's key is
-    /// less than the search key, so that side holds larger keys. GetMaxNode then walks the other
+    /// Moves to the next larger key. GetLowerBoundNode goes down GetRightLink2 when a node's key is
+    /// less than the search key, so that side holds larger keys. GetMinNode then walks the other
     /// link to the smallest of them. A nil node (the head) is left in place, so stepping from the
     /// end position does nothing.
     /// </summary>
@@ -134,19 +134,19 @@ internal partial class Module1
         if (*IsNilNode2(*(Block40Part35**)d) != 0)
         {
         }
-        else if (*IsNilNode2(*GetLeftLink2(*(Block40Part35**)d)) == 0)
+        else if (*IsNilNode2(*GetRightLink2(*(Block40Part35**)d)) == 0)
         {
-            *(Block40Part35**)d = GetMaxNode(*GetLeftLink2(*(Block40Part35**)d));
+            *(Block40Part35**)d = GetMinNode(*GetRightLink2(*(Block40Part35**)d));
         }
         else
         {
             // There is no larger subtree, so climb while the current node is its parent's
-            // GetLeftLink2 child, then take the parent. The root's parent is the head, so stepping
+            // GetRightLink2 child, then take the parent. The root's parent is the head, so stepping
             // past the largest key ends on the head.
             while (true)
             {
                 ptr = *GetParentLink2(*(Block40Part35**)d);
-                if (*IsNilNode2(ptr) != 0 || *(long*)d != *(long*)GetLeftLink2(ptr))
+                if (*IsNilNode2(ptr) != 0 || *(long*)d != *(long*)GetRightLink2(ptr))
                 {
                     break;
                 }
@@ -228,21 +228,21 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part35** GetLeftSlot(TreeMap3* d)
-    {
-        Block40Part35** result = GetLeftLinkSlot(*GetHeadSlotCopy((WideBlock17*)d));
-        return result;
-    }
-
     internal unsafe static Block40Part35** GetRightSlot(TreeMap3* d)
     {
         Block40Part35** result = GetRightLinkSlot(*GetHeadSlotCopy((WideBlock17*)d));
         return result;
     }
 
+    internal unsafe static Block40Part35** GetLeftSlot(TreeMap3* d)
+    {
+        Block40Part35** result = GetLeftLinkSlot(*GetHeadSlotCopy((WideBlock17*)d));
+        return result;
+    }
+
     /// <summary>
-    /// The recursion takes the GetLeftLink2 side and the loop takes the first-field side. Stack
-    /// depth therefore grows only with the number of GetLeftLink2 steps along a path. The
+    /// The recursion takes the GetRightLink2 side and the loop takes the first-field side. Stack
+    /// depth therefore grows only with the number of GetRightLink2 steps along a path. The
     /// first-field child is read before the node is freed, because the node's memory is gone
     /// afterwards. Destroying the key does nothing, so the interface pointer a node holds is not
     /// released here.
@@ -253,8 +253,8 @@ internal partial class Module1
         while (*GetIsNil(ptr) == 0)
         {
             _Rootnode = ptr;
-            EraseSubtree(d, *GetLeftLinkSlot(ptr));
-            ptr = *GetRightLinkSlot(ptr);
+            EraseSubtree(d, *GetRightLinkSlot(ptr));
+            ptr = *GetLeftLinkSlot(ptr);
             DeallocateKeyed(GetNodeAllocator((WideBlock17*)d), CopyValueSlot(GetNodeKey(_Rootnode)));
             DeallocateNode(GetNodeAllocator((WideBlock17*)d), _Rootnode, 1uL);
         }
@@ -338,7 +338,7 @@ internal partial class Module1
     /// Follows the first pointer field, at offset zero, until the child is nil. GetLowerBoundNode
     /// keeps smaller keys on that side, so this reaches the smallest key of the subtree.
     /// </summary>
-    internal unsafe static Block40Part35* GetMaxNode(Block40Part35* _Pnode)
+    internal unsafe static Block40Part35* GetMinNode(Block40Part35* _Pnode)
     {
         while (*IsNilNode2(*GetNodeSlots(_Pnode)) == 0)
         {
@@ -377,9 +377,9 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DestroyNodeChildren(WideBlock17* d, Block40Part35* _Pnode)
     {
-        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetRightLinkSlot(_Pnode)));
-        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetParentLinkSlot(_Pnode)));
         DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetLeftLinkSlot(_Pnode)));
+        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetParentLinkSlot(_Pnode)));
+        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetRightLinkSlot(_Pnode)));
         DeallocateNode(GetNodeAllocator(d), _Pnode, 1uL);
     }
 
@@ -389,9 +389,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part35** GetLeftLinkSlot(Block40Part35* _Pnode)
+    internal unsafe static Block40Part35** GetRightLinkSlot(Block40Part35* _Pnode)
     {
-        Block40Part35** result = GetLeftLink2(_Pnode);
+        Block40Part35** result = GetRightLink2(_Pnode);
         return result;
     }
 
@@ -401,7 +401,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part35** GetRightLinkSlot(Block40Part35* _Pnode)
+    internal unsafe static Block40Part35** GetLeftLinkSlot(Block40Part35* _Pnode)
     {
         Block40Part35** result = GetNodeSlots(_Pnode);
         return result;
@@ -454,21 +454,21 @@ internal partial class Module1
         *GetHeadSlot(d) = BuildHeadNode(d);
     }
 
-    internal unsafe static Block40Part35* GetSubtreeMax(Block40Part35* _Pnode)
-    {
-        Block40Part35* result = GetMaxNode(_Pnode);
-        return result;
-    }
-
     internal unsafe static Block40Part35* GetSubtreeMin(Block40Part35* _Pnode)
     {
         Block40Part35* result = GetMinNode(_Pnode);
         return result;
     }
 
+    internal unsafe static Block40Part35* GetSubtreeMax(Block40Part35* _Pnode)
+    {
+        Block40Part35* result = GetMaxNode(_Pnode);
+        return result;
+    }
+
     internal unsafe static sbyte* GetNodeKeySlot(Block40Part35* _Pnode)
     {
-        sbyte* result = GetNodeNilFlag(_Pnode);
+        sbyte* result = GetNodeColorFlag(_Pnode);
         return result;
     }
 
@@ -479,14 +479,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Follows GetLeftLink2, the side that holds larger keys in GetLowerBoundNode, so this reaches
+    /// Follows GetRightLink2, the side that holds larger keys in GetLowerBoundNode, so this reaches
     /// the largest key of the subtree.
     /// </summary>
-    internal unsafe static Block40Part35* GetMinNode(Block40Part35* _Pnode)
+    internal unsafe static Block40Part35* GetMaxNode(Block40Part35* _Pnode)
     {
-        while (*IsNilNode2(*GetLeftLink2(_Pnode)) == 0)
+        while (*IsNilNode2(*GetRightLink2(_Pnode)) == 0)
         {
-            _Pnode = *GetLeftLink2(_Pnode);
+            _Pnode = *GetRightLink2(_Pnode);
         }
         Block40Part35* result = _Pnode;
         return result;
@@ -541,12 +541,12 @@ internal partial class Module1
         {
             if (CompareKeys(d, GetNodeKeyRef(d, ptr), _Keyval))
             {
-                ptr = *GetLeftLinkSlot(ptr);
+                ptr = *GetRightLinkSlot(ptr);
             }
             else
             {
                 ptr2 = ptr;
-                ptr = *GetRightLinkSlot(ptr);
+                ptr = *GetLeftLinkSlot(ptr);
             }
         }
         Block40Part35* result = ptr2;
@@ -647,7 +647,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Reverse of IncrementNode. From the head it moves to the node in the head's GetLeftLink2
+    /// Reverse of IncrementNode. From the head it moves to the node in the head's GetRightLink2
     /// slot. ClearTree points that slot back at the head when the tree is empty.
     /// </summary>
     internal unsafe static EightByteRecord19* DecrementNode(EightByteRecord19* d)
@@ -655,11 +655,11 @@ internal partial class Module1
         Block40Part35* ptr;
         if (*IsNilNode2(*(Block40Part35**)d) != 0)
         {
-            *(long*)d = *(long*)GetLeftLink2(*(Block40Part35**)d);
+            *(long*)d = *(long*)GetRightLink2(*(Block40Part35**)d);
         }
         else if (*IsNilNode2(*GetNodeSlots(*(Block40Part35**)d)) == 0)
         {
-            *(Block40Part35**)d = GetMinNode(*GetNodeSlots(*(Block40Part35**)d));
+            *(Block40Part35**)d = GetMaxNode(*GetNodeSlots(*(Block40Part35**)d));
         }
         else
         {
@@ -783,9 +783,9 @@ internal partial class Module1
 
     internal unsafe static void DestroyNodeTree(WideBlock17* d, Block40Part35* _Pnode)
     {
-        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetRightLinkSlot(_Pnode)));
-        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetParentLinkSlot(_Pnode)));
         DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetLeftLinkSlot(_Pnode)));
+        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetParentLinkSlot(_Pnode)));
+        DeallocateSlot(GetNodeAllocator(d), CopySlotRef(GetRightLinkSlot(_Pnode)));
         DeallocateNode(GetNodeAllocator(d), _Pnode, 1uL);
     }
 
@@ -867,14 +867,14 @@ internal partial class Module1
 
     /// <summary>
     /// EraseSubtreeTwo must read the root before the next lines overwrite it with the head pointer
-    /// from GetRootSlotTwo.
+    /// from GetHeadSlotTwo.
     /// </summary>
     internal unsafe static void ClearTreeTwo(TreeMapTwo* d)
     {
         EraseSubtreeTwo(d, *GetRootSlotCopy(d));
-        *(long*)GetRootSlotCopy(d) = *(long*)GetRootSlotTwo((WideBlock41*)d);
-        *(long*)GetRightSlotTwo(d) = *(long*)GetRootSlotTwo((WideBlock41*)d);
-        *(long*)GetLeftSlotTwo(d) = *(long*)GetRootSlotTwo((WideBlock41*)d);
+        *(long*)GetRootSlotCopy(d) = *(long*)GetHeadSlotTwo((WideBlock41*)d);
+        *(long*)GetLeftSlotTwo(d) = *(long*)GetHeadSlotTwo((WideBlock41*)d);
+        *(long*)GetRightSlotTwo(d) = *(long*)GetHeadSlotTwo((WideBlock41*)d);
         *(long*)GetSizeSlotTwo((WideBlock41*)d) = 0L;
     }
 
@@ -885,19 +885,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// GetRootSlotTwo reads the head pointer from the container start, not the root. This therefore
+    /// GetHeadSlotTwo reads the head pointer from the container start, not the root. This therefore
     /// positions on the head, as BeginIterator does.
     /// </summary>
     internal unsafe static NarrowBlock59* BeginIteratorTwo(TreeMapTwo* d, NarrowBlock59* e)
     {
-        InitIteratorTwo(e, *GetRootSlotTwo((WideBlock41*)d), GetTreeBaseList((WideBlock41*)d));
+        InitIteratorTwo(e, *GetHeadSlotTwo((WideBlock41*)d), GetTreeBaseList((WideBlock41*)d));
         NarrowBlock59* result = e;
         return result;
     }
 
     internal unsafe static NarrowBlock59* EndIteratorTwo(TreeMapTwo* d, NarrowBlock59* e)
     {
-        InitIteratorTwo(e, *GetRightSlotTwo(d), GetTreeBaseList((WideBlock41*)d));
+        InitIteratorTwo(e, *GetLeftSlotTwo(d), GetTreeBaseList((WideBlock41*)d));
         NarrowBlock59* result = e;
         return result;
     }
@@ -947,16 +947,16 @@ internal partial class Module1
         if (*IsNilNodeTwo(*(Block40Part59**)d) != 0)
         {
         }
-        else if (*IsNilNodeTwo(*GetLeftLinkTwo(*(Block40Part59**)d)) == 0)
+        else if (*IsNilNodeTwo(*GetRightLinkTwo(*(Block40Part59**)d)) == 0)
         {
-            *(Block40Part59**)d = GetMaxNodeTwo(*GetLeftLinkTwo(*(Block40Part59**)d));
+            *(Block40Part59**)d = GetMinNodeTwo(*GetRightLinkTwo(*(Block40Part59**)d));
         }
         else
         {
             while (true)
             {
                 ptr = *GetParentLinkTwo(*(Block40Part59**)d);
-                if (*IsNilNodeTwo(ptr) != 0 || *(long*)d != *(long*)GetLeftLinkTwo(ptr))
+                if (*IsNilNodeTwo(ptr) != 0 || *(long*)d != *(long*)GetRightLinkTwo(ptr))
                 {
                     break;
                 }
@@ -990,7 +990,7 @@ internal partial class Module1
         return d;
     }
 
-    internal unsafe static Block40Part59** GetRootSlotTwo(WideBlock41* d)
+    internal unsafe static Block40Part59** GetHeadSlotTwo(WideBlock41* d)
     {
         Block40Part59** result = (Block40Part59**)GetTreeBaseList(d);
         return result;
@@ -1013,7 +1013,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ClearTreeNodes(WideBlock41* d)
     {
-        DestroyNodeChildrenTwo(d, *GetRootSlotTwo(d));
+        DestroyNodeChildrenTwo(d, *GetHeadSlotTwo(d));
     }
 
     internal unsafe static NormalsNative** GetNodeKeyRefTwo(TreeMapTwo* d, Block40Part59* _Pnode)
@@ -1023,7 +1023,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This is the real root, the head's parent link. GetRootSlotTwo returns the head slot instead.
+    /// This is the real root, the head's parent link. GetHeadSlotTwo returns the head slot instead.
     /// </summary>
     internal unsafe static Block40Part59** GetRootSlotCopy(TreeMapTwo* d)
     {
@@ -1031,15 +1031,15 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part59** GetLeftSlotTwo(TreeMapTwo* d)
-    {
-        Block40Part59** result = GetLeftLinkSlotTwo(*GetHeadSlotCopyTwo((WideBlock41*)d));
-        return result;
-    }
-
     internal unsafe static Block40Part59** GetRightSlotTwo(TreeMapTwo* d)
     {
         Block40Part59** result = GetRightLinkSlotTwo(*GetHeadSlotCopyTwo((WideBlock41*)d));
+        return result;
+    }
+
+    internal unsafe static Block40Part59** GetLeftSlotTwo(TreeMapTwo* d)
+    {
+        Block40Part59** result = GetLeftLinkSlotTwo(*GetHeadSlotCopyTwo((WideBlock41*)d));
         return result;
     }
 
@@ -1053,8 +1053,8 @@ internal partial class Module1
         while (*GetIsNilTwo(ptr) == 0)
         {
             _Rootnode = ptr;
-            EraseSubtreeTwo(d, *GetLeftLinkSlotTwo(ptr));
-            ptr = *GetRightLinkSlotTwo(ptr);
+            EraseSubtreeTwo(d, *GetRightLinkSlotTwo(ptr));
+            ptr = *GetLeftLinkSlotTwo(ptr);
             DeallocateKeyTwo(GetNodeAllocatorThree((WideBlock41*)d), CopyKeyRef(GetNodeKeyTwo(_Rootnode)));
             DeallocateNodeTwo(GetNodeAllocatorThree((WideBlock41*)d), _Rootnode, 1uL);
         }
@@ -1124,7 +1124,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part59* GetMaxNodeTwo(Block40Part59* _Pnode)
+    internal unsafe static Block40Part59* GetMinNodeTwo(Block40Part59* _Pnode)
     {
         while (*IsNilNodeTwo(*GetNodeSlotsTwo(_Pnode)) == 0)
         {
@@ -1159,9 +1159,9 @@ internal partial class Module1
 
     internal unsafe static void DestroyNodeChildrenTwo(WideBlock41* d, Block40Part59* _Pnode)
     {
-        DeallocateSlotTwo(GetNodeAllocatorThree(d), CopySlotRefTwo(GetRightLinkSlotTwo(_Pnode)));
-        DeallocateSlotTwo(GetNodeAllocatorThree(d), CopySlotRefTwo(GetParentLinkSlotTwo(_Pnode)));
         DeallocateSlotTwo(GetNodeAllocatorThree(d), CopySlotRefTwo(GetLeftLinkSlotTwo(_Pnode)));
+        DeallocateSlotTwo(GetNodeAllocatorThree(d), CopySlotRefTwo(GetParentLinkSlotTwo(_Pnode)));
+        DeallocateSlotTwo(GetNodeAllocatorThree(d), CopySlotRefTwo(GetRightLinkSlotTwo(_Pnode)));
         DeallocateNodeTwo(GetNodeAllocatorThree(d), _Pnode, 1uL);
     }
 
@@ -1171,9 +1171,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part59** GetLeftLinkSlotTwo(Block40Part59* _Pnode)
+    internal unsafe static Block40Part59** GetRightLinkSlotTwo(Block40Part59* _Pnode)
     {
-        Block40Part59** result = GetLeftLinkTwo(_Pnode);
+        Block40Part59** result = GetRightLinkTwo(_Pnode);
         return result;
     }
 
@@ -1183,7 +1183,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part59** GetRightLinkSlotTwo(Block40Part59* _Pnode)
+    internal unsafe static Block40Part59** GetLeftLinkSlotTwo(Block40Part59* _Pnode)
     {
         Block40Part59** result = GetNodeSlotsTwo(_Pnode);
         return result;
@@ -1232,24 +1232,24 @@ internal partial class Module1
 
     internal unsafe static void SetHeadFromAllocationTwo(WideBlock41* d)
     {
-        *GetRootSlotTwo(d) = BuildHeadNodeTwo(d);
+        *GetHeadSlotTwo(d) = BuildHeadNodeTwo(d);
     }
 
-    internal unsafe static Block40Part59* GetSubtreeMaxTwo(Block40Part59* _Pnode)
-    {
-        Block40Part59* result = GetMaxNodeTwo(_Pnode);
-        return result;
-    }
-
-    internal unsafe static Block40Part59* GetSubtreeMinTwoCopy(Block40Part59* _Pnode)
+    internal unsafe static Block40Part59* GetSubtreeMinTwo(Block40Part59* _Pnode)
     {
         Block40Part59* result = GetMinNodeTwo(_Pnode);
         return result;
     }
 
+    internal unsafe static Block40Part59* GetSubtreeMaxTwoCopy(Block40Part59* _Pnode)
+    {
+        Block40Part59* result = GetMaxNodeTwo(_Pnode);
+        return result;
+    }
+
     internal unsafe static sbyte* GetNodeKeySlotTwo(Block40Part59* _Pnode)
     {
-        sbyte* result = GetNodeNilFlagTwo(_Pnode);
+        sbyte* result = GetNodeColorFlagTwo(_Pnode);
         return result;
     }
 
@@ -1259,11 +1259,11 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part59* GetMinNodeTwo(Block40Part59* _Pnode)
+    internal unsafe static Block40Part59* GetMaxNodeTwo(Block40Part59* _Pnode)
     {
-        while (*IsNilNodeTwo(*GetLeftLinkTwo(_Pnode)) == 0)
+        while (*IsNilNodeTwo(*GetRightLinkTwo(_Pnode)) == 0)
         {
-            _Pnode = *GetLeftLinkTwo(_Pnode);
+            _Pnode = *GetRightLinkTwo(_Pnode);
         }
         Block40Part59* result = _Pnode;
         return result;
@@ -1313,12 +1313,12 @@ internal partial class Module1
         {
             if (CompareKeysTwo(d, GetNodeKeyRefTwo(d, ptr), _Keyval))
             {
-                ptr = *GetLeftLinkSlotTwo(ptr);
+                ptr = *GetRightLinkSlotTwo(ptr);
             }
             else
             {
                 ptr2 = ptr;
-                ptr = *GetRightLinkSlotTwo(ptr);
+                ptr = *GetLeftLinkSlotTwo(ptr);
             }
         }
         Block40Part59* result = ptr2;

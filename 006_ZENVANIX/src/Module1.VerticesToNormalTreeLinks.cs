@@ -307,11 +307,11 @@ internal unsafe partial class Module1
     internal static sbyte* GetIsNilFlag(Block40Part61* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetKeyNodeNilFlag(Block40Part70* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetNodeFlag(Block40Part61* node) => RbFlag(node, RbColorOff);
-    internal static sbyte* GetNodeNilFlag(Block40Part35* node) => RbFlag(node, RbColorOff);
+    internal static sbyte* GetNodeColorFlag(Block40Part35* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetNodeNilFlag(Block40Part88* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetNodeNilFlagAlias(Block40Part36* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetNodeNilFlagPtr(Block40Part36* node) => RbFlag(node, RbNilOff);
-    internal static sbyte* GetNodeNilFlagTwo(Block40Part59* node) => RbFlag(node, RbColorOff);
+    internal static sbyte* GetNodeColorFlagTwo(Block40Part59* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetSetNodeNilFlagPtr(Block40Part74* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetSpacesIsNilFlag(Block40Part62* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetWindowsNodeNilFlag(Block40Part89* node) => RbFlag(node, RbNilOff);
@@ -383,8 +383,8 @@ internal unsafe partial class Module1
     internal static Block40Part70** GetKeyNodeLeftChildPtr(Block40Part70* node) => RbSlot(node, RbRightOff);
     internal static Block40Part70** GetKeyNodeRightSlot(Block40Part70* node) => RbSlot(node, RbRightOff);
     internal static Block40Part36** GetLeftChildPtr(Block40Part36* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part35** GetLeftLink2(Block40Part35* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part59** GetLeftLinkTwo(Block40Part59* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part35** GetRightLink2(Block40Part35* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part59** GetRightLinkTwo(Block40Part59* node) => RbSlot(node, RbRightOff);
     internal static Block40Part61** GetLeftSlot(Block40Part61* node) => RbSlot(node, RbRightOff);
     internal static Block40Part55** GetMapRightChildSlot(Block40Part55* node) => RbSlot(node, RbRightOff);
     internal static Block40Part88** GetNodeLeftLink(Block40Part88* node) => RbSlot(node, RbRightOff);
