@@ -285,8 +285,8 @@ internal partial class Module1
         // is replaced by the head.
         EraseSubtree(self, *GetRootSlot(self));
      *(long*)(GetRootSlot(self)) = *(long*)(GetHeadSlot((NativeInterop.WideBlock43*)(self)));
-     *(long*)(GetRightmostSlot(self)) = *(long*)(GetHeadSlot((NativeInterop.WideBlock43*)(self)));
      *(long*)(GetLeftmostSlot(self)) = *(long*)(GetHeadSlot((NativeInterop.WideBlock43*)(self)));
+     *(long*)(GetRightmostSlot(self)) = *(long*)(GetHeadSlot((NativeInterop.WideBlock43*)(self)));
      *(long*)(GetSizeSlot((NativeInterop.WideBlock43*)(self))) = 0L;
     }
     /// <summary>
@@ -318,7 +318,7 @@ internal partial class Module1
         EndIterator
         (NativeInterop.TreeBase2* self, NativeInterop.NarrowBlock61* result)
     {
-        BindTreeList(result, *GetRightmostSlot(self), GetListBase((NativeInterop.WideBlock43*)(self)));
+        BindTreeList(result, *GetLeftmostSlot(self), GetListBase((NativeInterop.WideBlock43*)(self)));
         NativeInterop.NarrowBlock61*    iterator = result;
         return iterator;
     }
@@ -371,9 +371,9 @@ internal partial class Module1
         NativeInterop.Block40Part61*    parent;
         if (*GetIsNilFlag(*(NativeInterop.Block40Part61**)(self)) == 0)
         {
-            if (*GetIsNilFlag(*GetLeftSlot(*(NativeInterop.Block40Part61**)(self))) == 0)
+            if (*GetIsNilFlag(*GetRightSlot(*(NativeInterop.Block40Part61**)(self))) == 0)
             {
-             *(NativeInterop.Block40Part61**)(self) = FindMinNode(*GetLeftSlot(*(NativeInterop.Block40Part61**)(self)));
+             *(NativeInterop.Block40Part61**)(self) = FindMinNode(*GetRightSlot(*(NativeInterop.Block40Part61**)(self)));
             }
             else
             {
@@ -382,7 +382,7 @@ internal partial class Module1
                 // it can end on the head.
                 while (true)
                 {parent = *GetParentSlot(*(NativeInterop.Block40Part61**)(self));
-                    if (*GetIsNilFlag(parent) != 0 || *(NativeInterop.Block40Part61**)(self) != *GetLeftSlot(parent)) break;else {
+                    if (*GetIsNilFlag(parent) != 0 || *(NativeInterop.Block40Part61**)(self) != *GetRightSlot(parent)) break;else {
                  *(NativeInterop.Block40Part61**)(self) = parent;}
                 }
 
@@ -460,24 +460,24 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part61** GetRootSlot(NativeInterop.TreeBase2* self)
     {
-        NativeInterop.Block40Part61**   slot = GetParentLink(*GetRootSlotFrom((NativeInterop.WideBlock43*)(self)));
+        NativeInterop.Block40Part61**   slot = GetParentLink(*GetHeadSlotFrom((NativeInterop.WideBlock43*)(self)));
         return slot;
     }
     /// <summary>
     /// The leftmost node is kept in the head's left link.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part61** GetLeftmostSlot(NativeInterop.TreeBase2* self)
+    internal static unsafe NativeInterop.Block40Part61** GetRightmostSlot(NativeInterop.TreeBase2* self)
     {
-        NativeInterop.Block40Part61**   slot = GetLeftLink(*GetRootSlotFrom((NativeInterop.WideBlock43*)(self)));
+        NativeInterop.Block40Part61**   slot = GetRightLink(*GetHeadSlotFrom((NativeInterop.WideBlock43*)(self)));
         return slot;
     }
     /// <summary>
-    /// The rightmost node is kept in the head's offset-0 link, the same slot that GetRightLink
+    /// The rightmost node is kept in the head's offset-0 link, the same slot that GetLeftLink
     /// reads on ordinary nodes.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part61** GetRightmostSlot(NativeInterop.TreeBase2* self)
+    internal static unsafe NativeInterop.Block40Part61** GetLeftmostSlot(NativeInterop.TreeBase2* self)
     {
-        NativeInterop.Block40Part61**   slot = GetRightLink(*GetRootSlotFrom((NativeInterop.WideBlock43*)(self)));
+        NativeInterop.Block40Part61**   slot = GetLeftLink(*GetHeadSlotFrom((NativeInterop.WideBlock43*)(self)));
         return slot;
     }
     /// <summary>
@@ -492,10 +492,10 @@ internal partial class Module1
         NativeInterop.Block40Part61*    node = _Rootnode;
         while (*IsHeadNode(node) == 0)
         {
-            EraseSubtree(self, *GetLeftLink(node));
+            EraseSubtree(self, *GetRightLink(node));
             // The right link must be read before the node is freed, because the node's memory is
             // gone after the two deallocation calls below.
-            node = *GetRightLink(node);
+            node = *GetLeftLink(node);
             // The stored value is released before the 40-byte node that holds it. Reversing the
             // order would read the value out of freed memory.
             DeallocateNodes(GetTreeAllocator((NativeInterop.WideBlock43*)(self)), ReturnKeyRef(GetKeyOf(
@@ -605,7 +605,7 @@ internal partial class Module1
     {
         AllocateTreeNodes((NativeInterop.TreeAllocatorBase2*)(self), _Ptr, _Count);
     }
-    internal static unsafe NativeInterop.Block40Part61** GetRootSlotFrom(NativeInterop.WideBlock43* self)
+    internal static unsafe NativeInterop.Block40Part61** GetHeadSlotFrom(NativeInterop.WideBlock43* self)
     {
         NativeInterop.Block40Part61**   slot = (NativeInterop.Block40Part61**)(GetListFrom(self));
         return slot;
@@ -629,11 +629,11 @@ internal partial class Module1
         (NativeInterop.WideBlock43* self, NativeInterop.Block40Part61* _Pnode)
     {
         DeallocateTreeNodes(GetTreeAllocator(self),
-            ReturnChildSlot(GetRightLink(_Pnode)));
+            ReturnChildSlot(GetLeftLink(_Pnode)));
         DeallocateTreeNodes(GetTreeAllocator(self),
             ReturnChildSlot(GetParentLink(_Pnode)));
         DeallocateTreeNodes(GetTreeAllocator(self),
-            ReturnChildSlot(GetLeftLink(_Pnode)));
+            ReturnChildSlot(GetRightLink(_Pnode)));
         DeallocateTreeNode(GetTreeAllocator(self), _Pnode, 1UL);
     }
     internal static unsafe KeyValueHandle** GetKeyOf(NativeInterop.Block40Part61* _Pnode)
@@ -641,9 +641,9 @@ internal partial class Module1
         KeyValueHandle**   key = GetNodeValue(_Pnode);
         return key;
     }
-    internal static unsafe NativeInterop.Block40Part61** GetLeftLink(NativeInterop.Block40Part61* _Pnode)
+    internal static unsafe NativeInterop.Block40Part61** GetRightLink(NativeInterop.Block40Part61* _Pnode)
     {
-        NativeInterop.Block40Part61**   slot = GetLeftSlot(_Pnode);
+        NativeInterop.Block40Part61**   slot = GetRightSlot(_Pnode);
         return slot;
     }
     internal static unsafe NativeInterop.Block40Part61** GetParentLink(NativeInterop.Block40Part61* _Pnode)
@@ -651,7 +651,7 @@ internal partial class Module1
         NativeInterop.Block40Part61**   slot = GetParentSlot(_Pnode);
         return slot;
     }
-    internal static unsafe NativeInterop.Block40Part61** GetRightLink(NativeInterop.Block40Part61* _Pnode)
+    internal static unsafe NativeInterop.Block40Part61** GetLeftLink(NativeInterop.Block40Part61* _Pnode)
     {
         NativeInterop.Block40Part61**   slot = GetChildSlot(_Pnode);
         return slot;
@@ -682,7 +682,7 @@ internal partial class Module1
         return result;
     }
     /// <summary>
-    /// The offset-0 word of a node is the link used as the "right" child by GetRightLink,
+    /// The offset-0 word of a node is the link used as the "right" child by GetLeftLink,
     /// FindMinNode and NormalizeFrom.
     /// </summary>
     internal static unsafe NativeInterop.Block40Part61** GetChildSlot(NativeInterop.Block40Part61* _Pnode)
@@ -717,11 +717,11 @@ internal partial class Module1
         return node;
     }
     /// <summary>
-    /// This returns the end of the left-link chain through FindLeftmostNode.
+    /// This returns the end of the left-link chain through FindRightmostNode.
     /// </summary>
     internal static unsafe NativeInterop.Block40Part61* FindMaxFromNode(NativeInterop.Block40Part61* _Pnode)
     {
-        NativeInterop.Block40Part61*    node = FindLeftmostNode(_Pnode);
+        NativeInterop.Block40Part61*    node = FindRightmostNode(_Pnode);
         return node;
     }
     internal static unsafe sbyte* GetHeadFlag(NativeInterop.Block40Part61* _Pnode)
@@ -738,11 +738,11 @@ internal partial class Module1
     /// This follows the left link until the next node is nil. The argument itself is returned when
     /// it has no left child.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part61* FindLeftmostNode(NativeInterop.Block40Part61* _Pnode)
+    internal static unsafe NativeInterop.Block40Part61* FindRightmostNode(NativeInterop.Block40Part61* _Pnode)
     {
-        while (*GetIsNilFlag(*GetLeftSlot(_Pnode)) == 0)
+        while (*GetIsNilFlag(*GetRightSlot(_Pnode)) == 0)
         {
-         _Pnode = *GetLeftSlot(_Pnode);
+         _Pnode = *GetRightSlot(_Pnode);
         }
 
         NativeInterop.Block40Part61*    node = _Pnode;
@@ -804,7 +804,7 @@ internal partial class Module1
         NativeInterop.Block40Part61*    node = *GetRootSlot(self);
         // The bound starts at the head node, so a miss returns the sentinel, which callers can
         // compare against the end iterator.
-        NativeInterop.Block40Part61*    bound = *GetRootSlotFrom((NativeInterop.WideBlock43*)(self));
+        NativeInterop.Block40Part61*    bound = *GetHeadSlotFrom((NativeInterop.WideBlock43*)(self));
         // The nil flag marks both the head and the leaf sentinels, so the walk stops at the first
         // missing child.
         while (*IsHeadNode(node) == 0)
@@ -812,12 +812,12 @@ internal partial class Module1
             if (CompareKeys(self, GetNodeKeySlot(self, node),
                     _Keyval))
             {
-             node = *GetLeftLink(node);
+             node = *GetRightLink(node);
             }
             else
             {
              bound = node;
-             node = *GetRightLink(node);
+             node = *GetLeftLink(node);
             }
 
         }
@@ -939,7 +939,7 @@ internal partial class Module1
         NativeInterop.Block40Part61*    parent;
         if (*GetIsNilFlag(*(NativeInterop.Block40Part61**)(self)) != 0)
         {
-         *(NativeInterop.Block40Part61**)(self) = *GetLeftSlot(*(NativeInterop.Block40Part61**)(self));
+         *(NativeInterop.Block40Part61**)(self) = *GetRightSlot(*(NativeInterop.Block40Part61**)(self));
         }
         else
         {
@@ -947,7 +947,7 @@ internal partial class Module1
             // descends rather than climbs.
             if (*GetIsNilFlag(*GetChildSlot(*(NativeInterop.Block40Part61**)(self))) == 0)
             {
-             *(NativeInterop.Block40Part61**)(self) = FindLeftmostNode(*GetChildSlot(*(NativeInterop.Block40Part61**)(self)));
+             *(NativeInterop.Block40Part61**)(self) = FindRightmostNode(*GetChildSlot(*(NativeInterop.Block40Part61**)(self)));
             }
             else
             {
@@ -1068,11 +1068,11 @@ internal partial class Module1
         (NativeInterop.WideBlock43* self, NativeInterop.Block40Part61* _Pnode)
     {
         DeallocateTreeNodes(GetTreeAllocator(self),
-            ReturnChildSlot(GetRightLink(_Pnode)));
+            ReturnChildSlot(GetLeftLink(_Pnode)));
         DeallocateTreeNodes(GetTreeAllocator(self),
             ReturnChildSlot(GetParentLink(_Pnode)));
         DeallocateTreeNodes(GetTreeAllocator(self),
-            ReturnChildSlot(GetLeftLink(_Pnode)));
+            ReturnChildSlot(GetRightLink(_Pnode)));
         DeallocateTreeNode(GetTreeAllocator(self), _Pnode, 1UL);
     }
     internal static unsafe void
@@ -1171,10 +1171,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetSpacesTree(NativeInterop.SpacesTreeBase* self)
     {
-        EraseSpacesSubtree(self, *GetSpacesHeadSlot(self));
-     *(long*)(GetSpacesHeadSlot(self)) = *(long*)(GetSpacesRootSlot((NativeInterop.WideBlock44*)(self)));
-     *(long*)(GetSpacesRightSlot(self)) = *(long*)(GetSpacesRootSlot((NativeInterop.WideBlock44*)(self)));
-     *(long*)(GetSpacesLeftSlot(self)) = *(long*)(GetSpacesRootSlot((NativeInterop.WideBlock44*)(self)));
+        EraseSpacesSubtree(self, *GetSpacesRootSlot(self));
+     *(long*)(GetSpacesRootSlot(self)) = *(long*)(GetSpacesHeadSlot((NativeInterop.WideBlock44*)(self)));
+     *(long*)(GetSpacesLeftSlot(self)) = *(long*)(GetSpacesHeadSlot((NativeInterop.WideBlock44*)(self)));
+     *(long*)(GetSpacesRightSlot(self)) = *(long*)(GetSpacesHeadSlot((NativeInterop.WideBlock44*)(self)));
      *(long*)(GetSpacesSizeSlot((NativeInterop.WideBlock44*)(self))) = 0L;
     }
     /// <summary>
@@ -1192,7 +1192,7 @@ internal partial class Module1
         BeginSpaces
         (NativeInterop.SpacesTreeBase* self, NativeInterop.NarrowBlock62* result)
     {
-        BindSpacesList(result, *GetSpacesRootSlot((NativeInterop.WideBlock44*)(self)),
+        BindSpacesList(result, *GetSpacesHeadSlot((NativeInterop.WideBlock44*)(self)),
             GetSpacesListBase((NativeInterop.WideBlock44*)(self)));
         NativeInterop.NarrowBlock62*    iterator = result;
         return iterator;
@@ -1204,7 +1204,7 @@ internal partial class Module1
         EndSpaces
         (NativeInterop.SpacesTreeBase* self, NativeInterop.NarrowBlock62* result)
     {
-        BindSpacesList(result, *GetSpacesRightSlot(self),
+        BindSpacesList(result, *GetSpacesLeftSlot(self),
             GetSpacesListBase((NativeInterop.WideBlock44*)(self)));
         NativeInterop.NarrowBlock62*    iterator = result;
         return iterator;
@@ -1258,9 +1258,9 @@ internal partial class Module1
         NativeInterop.Block40Part62*    parent;
         if (*GetSpacesIsNilFlag(*(NativeInterop.Block40Part62**)(self)) == 0)
         {
-            if (*GetSpacesIsNilFlag(*GetSpacesLeftSlotOf(*(NativeInterop.Block40Part62**)(self))) == 0)
+            if (*GetSpacesIsNilFlag(*GetSpacesRightSlotOf(*(NativeInterop.Block40Part62**)(self))) == 0)
             {
-             *(NativeInterop.Block40Part62**)(self) = FindSpacesMinNode(*GetSpacesLeftSlotOf(*(NativeInterop.Block40Part62**)(self)));
+             *(NativeInterop.Block40Part62**)(self) = FindSpacesMinNode(*GetSpacesRightSlotOf(*(NativeInterop.Block40Part62**)(self)));
             }
             else
             {
@@ -1268,7 +1268,7 @@ internal partial class Module1
                 // becomes that parent, which may be the nil head.
                 while (true)
                 {parent = *GetSpacesParentSlotOf(*(NativeInterop.Block40Part62**)(self));
-                    if (*GetSpacesIsNilFlag(parent) != 0 || *(NativeInterop.Block40Part62**)(self) != *GetSpacesLeftSlotOf(parent)) break;else {
+                    if (*GetSpacesIsNilFlag(parent) != 0 || *(NativeInterop.Block40Part62**)(self) != *GetSpacesRightSlotOf(parent)) break;else {
                  *(NativeInterop.Block40Part62**)(self) = parent;}
                 }
 
@@ -1309,7 +1309,7 @@ internal partial class Module1
         InitSpacesIterator((NativeInterop.EightByteRecord46*)(self), _Pnode, _Plist);
         return self;
     }
-    internal static unsafe NativeInterop.Block40Part62** GetSpacesRootSlot(NativeInterop.WideBlock44* self)
+    internal static unsafe NativeInterop.Block40Part62** GetSpacesHeadSlot(NativeInterop.WideBlock44* self)
     {
         NativeInterop.Block40Part62**   slot = (NativeInterop.Block40Part62**)(GetSpacesListBase(self));
         return slot;
@@ -1330,7 +1330,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeleteSpacesTree(NativeInterop.WideBlock44* self)
     {
-        EraseSpacesNodeTree(self, *GetSpacesRootSlot(self));
+        EraseSpacesNodeTree(self, *GetSpacesHeadSlot(self));
     }
     internal static unsafe PaperSpacesHandle**
         GetSpacesKeySlot
@@ -1340,19 +1340,19 @@ internal partial class Module1
                 GetSpacesKeyOf(_Pnode));
         return key;
     }
-    internal static unsafe NativeInterop.Block40Part62** GetSpacesHeadSlot(NativeInterop.SpacesTreeBase* self)
+    internal static unsafe NativeInterop.Block40Part62** GetSpacesRootSlot(NativeInterop.SpacesTreeBase* self)
     {
-        NativeInterop.Block40Part62**   slot = GetSpacesParentLink(*GetSpacesRootSlotFrom((NativeInterop.WideBlock44*)(self)));
-        return slot;
-    }
-    internal static unsafe NativeInterop.Block40Part62** GetSpacesLeftSlot(NativeInterop.SpacesTreeBase* self)
-    {
-        NativeInterop.Block40Part62**   slot = GetSpacesLeftLink(*GetSpacesRootSlotFrom((NativeInterop.WideBlock44*)(self)));
+        NativeInterop.Block40Part62**   slot = GetSpacesParentLink(*GetSpacesHeadSlotFrom((NativeInterop.WideBlock44*)(self)));
         return slot;
     }
     internal static unsafe NativeInterop.Block40Part62** GetSpacesRightSlot(NativeInterop.SpacesTreeBase* self)
     {
-        NativeInterop.Block40Part62**   slot = GetSpacesRightLink(*GetSpacesRootSlotFrom((NativeInterop.WideBlock44*)(self)));
+        NativeInterop.Block40Part62**   slot = GetSpacesRightLink(*GetSpacesHeadSlotFrom((NativeInterop.WideBlock44*)(self)));
+        return slot;
+    }
+    internal static unsafe NativeInterop.Block40Part62** GetSpacesLeftSlot(NativeInterop.SpacesTreeBase* self)
+    {
+        NativeInterop.Block40Part62**   slot = GetSpacesLeftLink(*GetSpacesHeadSlotFrom((NativeInterop.WideBlock44*)(self)));
         return slot;
     }
     /// <summary>
@@ -1366,9 +1366,9 @@ internal partial class Module1
         NativeInterop.Block40Part62*    node = _Rootnode;
         while (*IsSpacesHeadNode(node) == 0)
         {
-            EraseSpacesSubtree(self, *GetSpacesLeftLink(node));
+            EraseSpacesSubtree(self, *GetSpacesRightLink(node));
             // The right link is captured before the node and its value are freed.
-            node = *GetSpacesRightLink(node);
+            node = *GetSpacesLeftLink(node);
             DeallocateSpacesNodes(GetSpacesAllocatorFrom((NativeInterop.WideBlock44*)(self)), ReturnSpacesKeyRef(GetSpacesKeyOf(_Rootnode)));
             DeallocateSpacesNode(GetSpacesAllocatorFrom((NativeInterop.WideBlock44*)(self)), _Rootnode, 1UL);
             _Rootnode = node;
@@ -1473,7 +1473,7 @@ internal partial class Module1
     {
         DeallocateSpacesNodeImpl((NativeInterop.SpacesAllocatorBase*)(self), _Ptr, _Count);
     }
-    internal static unsafe NativeInterop.Block40Part62** GetSpacesRootSlotFrom(NativeInterop.WideBlock44* self)
+    internal static unsafe NativeInterop.Block40Part62** GetSpacesHeadSlotFrom(NativeInterop.WideBlock44* self)
     {
         NativeInterop.Block40Part62**   slot = (NativeInterop.Block40Part62**)(GetSpacesListFrom(self));
         return slot;

@@ -346,7 +346,7 @@ internal unsafe partial class Module1
     internal static Block40Part55** GetMapLeftChildSlot(Block40Part55* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part55** GetMapNodeLinkSlot(Block40Part55* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part62** GetSpacesChildSlot(Block40Part62* node) => RbSlot(node, RbLeftOff);
-    internal static Block40Part62** GetSpacesRightLink(Block40Part62* node) => RbSlot(node, RbLeftOff);
+    internal static Block40Part62** GetSpacesLeftLink(Block40Part62* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part72** NodeAsSlot(Block40Part72* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part72** ParentSlot(Block40Part72* node) => RbSlot(node, RbLeftOff);
 
@@ -385,12 +385,12 @@ internal unsafe partial class Module1
     internal static Block40Part36** GetLeftChildPtr(Block40Part36* node) => RbSlot(node, RbRightOff);
     internal static Block40Part35** GetRightLink2(Block40Part35* node) => RbSlot(node, RbRightOff);
     internal static Block40Part59** GetRightLinkTwo(Block40Part59* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part61** GetLeftSlot(Block40Part61* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part61** GetRightSlot(Block40Part61* node) => RbSlot(node, RbRightOff);
     internal static Block40Part55** GetMapRightChildSlot(Block40Part55* node) => RbSlot(node, RbRightOff);
     internal static Block40Part88** GetNodeLeftLink(Block40Part88* node) => RbSlot(node, RbRightOff);
     internal static Block40Part74** GetSetLeftChildPtr(Block40Part74* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part62** GetSpacesLeftLink(Block40Part62* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part62** GetSpacesLeftSlotOf(Block40Part62* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part62** GetSpacesRightLink(Block40Part62* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part62** GetSpacesRightSlotOf(Block40Part62* node) => RbSlot(node, RbRightOff);
     internal static Block40Part89** GetWindowsNodeLeftLink(Block40Part89* node) => RbSlot(node, RbRightOff);
     internal static Block40Part81** RightLinkOf(Block40Part81* node) => RbSlot(node, RbRightOff);
     internal static Block40Part41** LeftLinkPtr(Block40Part41* node) => RbSlot(node, RbRightOff);
