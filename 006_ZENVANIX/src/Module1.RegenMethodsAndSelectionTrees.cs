@@ -323,10 +323,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetTree(TreeHandle2* self)
     {
-        DestroySubtree(self, *GetHeadLink(self));
-        *(long*)GetHeadLink(self) = *(long*)GetRootLink((WideBlock50*)self);
-        *(long*)GetRightmostLink(self) = *(long*)GetRootLink((WideBlock50*)self);
-        *(long*)GetLeftmostLink(self) = *(long*)GetRootLink((WideBlock50*)self);
+        DestroySubtree(self, *GetRootLink(self));
+        *(long*)GetRootLink(self) = *(long*)GetHeadLink((WideBlock50*)self);
+        *(long*)GetLeftmostLink(self) = *(long*)GetHeadLink((WideBlock50*)self);
+        *(long*)GetRightmostLink(self) = *(long*)GetHeadLink((WideBlock50*)self);
         *(long*)SizeSlot((WideBlock50*)self) = 0L;
     }
 
@@ -344,7 +344,7 @@ internal partial class Module1
     {
         // The begin iterator is built from the node stored at the root link. Every iterator also
         // records the list handle so it stays tied to this tree.
-        MakeIterator(result, *GetRootLink((WideBlock50*)self), GetListHandle((WideBlock50*)self));
+        MakeIterator(result, *GetHeadLink((WideBlock50*)self), GetListHandle((WideBlock50*)self));
         Block8Part06* num = result;
         return num;
     }
@@ -353,7 +353,7 @@ internal partial class Module1
     {
         // The end iterator uses the rightmost link. It equals begin when the tree is empty,
         // because ResetTree points both at the same sentinel.
-        MakeIterator(result, *GetRightmostLink(self), GetListHandle((WideBlock50*)self));
+        MakeIterator(result, *GetLeftmostLink(self), GetListHandle((WideBlock50*)self));
         Block8Part06* num = result;
         return num;
     }
@@ -453,7 +453,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe Block40Part68** GetRootLink(WideBlock50* self)
+    internal static unsafe Block40Part68** GetHeadLink(WideBlock50* self)
     {
         // The root link sits at the start of the list handle, so the handle address is
         // reinterpreted as a node-pointer slot.
@@ -475,7 +475,7 @@ internal partial class Module1
 
     internal static unsafe void ClearNodes(WideBlock50* self)
     {
-        EraseSubtreeNode(self, *GetRootLink(self));
+        EraseSubtreeNode(self, *GetHeadLink(self));
     }
 
     internal static unsafe KeyValueHandle2** GetNodeKeySlot(TreeHandle2* self, Block40Part68* _Pnode)
@@ -488,21 +488,21 @@ internal partial class Module1
     /// The head, leftmost and rightmost links are the three link fields of the node held in the
     /// root slot. They are not separate fields of the tree.
     /// </summary>
-    internal static unsafe Block40Part68** GetHeadLink(TreeHandle2* self)
+    internal static unsafe Block40Part68** GetRootLink(TreeHandle2* self)
     {
-        Block40Part68** num = GetRightLink(*GetRootSlot((WideBlock50*)self));
-        return num;
-    }
-
-    internal static unsafe Block40Part68** GetLeftmostLink(TreeHandle2* self)
-    {
-        Block40Part68** num = GetLeftLink(*GetRootSlot((WideBlock50*)self));
+        Block40Part68** num = GetParentLink(*GetHeadSlot((WideBlock50*)self));
         return num;
     }
 
     internal static unsafe Block40Part68** GetRightmostLink(TreeHandle2* self)
     {
-        Block40Part68** num = GetParentLink(*GetRootSlot((WideBlock50*)self));
+        Block40Part68** num = GetRightLink(*GetHeadSlot((WideBlock50*)self));
+        return num;
+    }
+
+    internal static unsafe Block40Part68** GetLeftmostLink(TreeHandle2* self)
+    {
+        Block40Part68** num = GetLeftLink(*GetHeadSlot((WideBlock50*)self));
         return num;
     }
 
@@ -516,8 +516,8 @@ internal partial class Module1
         Block40Part68* node = _Rootnode;
         while (*IsHeadNode(node) == 0)
         {
-            DestroySubtree(self, *GetLeftLink(node));
-            node = *GetParentLink(node);
+            DestroySubtree(self, *GetRightLink(node));
+            node = *GetLeftLink(node);
             // The key slot is released before the node block, because the slot lives inside the
             // node memory.
             DeallocateKeySlot(GetNodeAllocator((WideBlock50*)self), PassThroughKeyRef(GetNodeKeyRef(_Rootnode)));
@@ -608,7 +608,7 @@ internal partial class Module1
         DeallocateNodes((NodeAllocator*)self, _Ptr, _Count);
     }
 
-    internal static unsafe Block40Part68** GetRootSlot(WideBlock50* self)
+    internal static unsafe Block40Part68** GetHeadSlot(WideBlock50* self)
     {
         Block40Part68** num = (Block40Part68**)GetRootListHandle(self);
         return num;
@@ -632,9 +632,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void EraseSubtreeNode(WideBlock50* self, Block40Part68* _Pnode)
     {
+        FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetLeftLink(_Pnode)));
         FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetParentLink(_Pnode)));
         FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetRightLink(_Pnode)));
-        FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetLeftLink(_Pnode)));
         FreeNodes(GetNodeAllocator(self), _Pnode, 1ul);
     }
 
@@ -644,19 +644,19 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe Block40Part68** GetLeftLink(Block40Part68* _Pnode)
+    internal static unsafe Block40Part68** GetRightLink(Block40Part68* _Pnode)
     {
         Block40Part68** num = RightLink(_Pnode);
         return num;
     }
 
-    internal static unsafe Block40Part68** GetRightLink(Block40Part68* _Pnode)
+    internal static unsafe Block40Part68** GetParentLink(Block40Part68* _Pnode)
     {
         Block40Part68** num = ParentLink(_Pnode);
         return num;
     }
 
-    internal static unsafe Block40Part68** GetParentLink(Block40Part68* _Pnode)
+    internal static unsafe Block40Part68** GetLeftLink(Block40Part68* _Pnode)
     {
         Block40Part68** num = GetNodeLink(_Pnode);
         return num;
@@ -709,7 +709,7 @@ internal partial class Module1
 
     internal static unsafe void ResetRootLink(WideBlock50* self)
     {
-        *(long*)GetRootLink(self) = (long)BuyHeadNode(self);
+        *(long*)GetHeadLink(self) = (long)BuyHeadNode(self);
     }
 
     internal static unsafe Block40Part68* FindMinimumOf(Block40Part68* _Pnode)
@@ -796,18 +796,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Block40Part68* FindLowerBoundNode(TreeHandle2* self, KeyValueHandle2** _Keyval)
     {
-        Block40Part68* node = *GetHeadLink(self);
-        Block40Part68* bound = *GetRootSlot((WideBlock50*)self);
+        Block40Part68* node = *GetRootLink(self);
+        Block40Part68* bound = *GetHeadSlot((WideBlock50*)self);
         while (*IsHeadNode(node) == 0)
         {
             if (IsKeyLessInTree(self, GetNodeKeySlot(self, node), _Keyval))
             {
-                node = *GetLeftLink(node);
+                node = *GetRightLink(node);
             }
             else
             {
                 bound = node;
-                node = *GetParentLink(node);
+                node = *GetLeftLink(node);
             }
         }
         Block40Part68* num = bound;
@@ -1037,9 +1037,9 @@ internal partial class Module1
 
     internal static unsafe void EraseTreeNode(WideBlock50* self, Block40Part68* _Pnode)
     {
+        FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetLeftLink(_Pnode)));
         FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetParentLink(_Pnode)));
         FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetRightLink(_Pnode)));
-        FreeLinkSlot(GetNodeAllocator(self), PassThroughLinkSlot(GetLeftLink(_Pnode)));
         FreeNodes(GetNodeAllocator(self), _Pnode, 1ul);
     }
 
@@ -1104,10 +1104,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ResetSetTree(MapBase* self)
     {
-        DestroySetSubtree(self, *GetSetHeadLink(self));
-        *(long*)GetSetHeadLink(self) = *(long*)GetSetRootLink((WideBlock55*)self);
-        *(long*)GetSetRightmostLink(self) = *(long*)GetSetRootLink((WideBlock55*)self);
-        *(long*)GetSetLeftmostLink(self) = *(long*)GetSetRootLink((WideBlock55*)self);
+        DestroySetSubtree(self, *GetSetRootLink(self));
+        *(long*)GetSetRootLink(self) = *(long*)GetSetHeadLink((WideBlock55*)self);
+        *(long*)GetSetLeftmostLink(self) = *(long*)GetSetHeadLink((WideBlock55*)self);
+        *(long*)GetSetRightmostLink(self) = *(long*)GetSetHeadLink((WideBlock55*)self);
         *(long*)SizeSlot((WideBlock55*)self) = 0L;
     }
 
@@ -1119,14 +1119,14 @@ internal partial class Module1
 
     internal static unsafe Block8Part11* GetSetBeginIterator(MapBase* self, Block8Part11* result)
     {
-        MakeSetIterator(result, *GetSetRootLink((WideBlock55*)self), GetSetListHandle((WideBlock55*)self));
+        MakeSetIterator(result, *GetSetHeadLink((WideBlock55*)self), GetSetListHandle((WideBlock55*)self));
         Block8Part11* num = result;
         return num;
     }
 
     internal static unsafe Block8Part11* GetSetEndIterator(MapBase* self, Block8Part11* result)
     {
-        MakeSetIterator(result, *GetSetRightmostLink(self), GetSetListHandle((WideBlock55*)self));
+        MakeSetIterator(result, *GetSetLeftmostLink(self), GetSetListHandle((WideBlock55*)self));
         Block8Part11* num = result;
         return num;
     }
@@ -1211,7 +1211,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe Block40Part73** GetSetRootLink(WideBlock55* self)
+    internal static unsafe Block40Part73** GetSetHeadLink(WideBlock55* self)
     {
         Block40Part73** num = (Block40Part73**)GetSetListHandle(self);
         return num;
@@ -1231,7 +1231,7 @@ internal partial class Module1
 
     internal static unsafe void ClearSetNodes(WideBlock55* self)
     {
-        DestroySubtree(self, *GetSetRootLink(self));
+        DestroySubtree(self, *GetSetHeadLink(self));
     }
 
     internal static unsafe SelectionHandle** GetSetNodeKeySlot(MapBase* self, Block40Part73* _Pnode)
@@ -1240,21 +1240,21 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe Block40Part73** GetSetHeadLink(MapBase* self)
+    internal static unsafe Block40Part73** GetSetRootLink(MapBase* self)
     {
-        // In this tree the head link is the parent field of the node behind GetHeadLink. The field
+        // In this tree the head link is the parent field of the node behind GetRootLink. The field
         // roles differ from those in the regen-methods tree.
         Block40Part73** num = GetParentLink((Block40Part73*)(*(long*)GetHeadLink((WideBlock55*)self)));
         return num;
     }
 
-    internal static unsafe Block40Part73** GetSetLeftmostLink(MapBase* self)
+    internal static unsafe Block40Part73** GetSetRightmostLink(MapBase* self)
     {
         Block40Part73** num = GetRightLink((Block40Part73*)(*(long*)GetHeadLink((WideBlock55*)self)));
         return num;
     }
 
-    internal static unsafe Block40Part73** GetSetRightmostLink(MapBase* self)
+    internal static unsafe Block40Part73** GetSetLeftmostLink(MapBase* self)
     {
         Block40Part73** num = GetLeftLink((Block40Part73*)(*(long*)GetHeadLink((WideBlock55*)self)));
         return num;

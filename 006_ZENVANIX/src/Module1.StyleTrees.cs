@@ -123,7 +123,7 @@ internal partial class Module1
 
 	internal static unsafe void InitializeHead(WideBlock55* _This)
 	{
-		*GetSetRootLink(_This) = BuyHeadNode(_This);
+		*GetSetHeadLink(_This) = BuyHeadNode(_This);
 	}
 
 	internal static unsafe Block40Part73* FirstNode(Block40Part73* _Pnode)
@@ -201,7 +201,7 @@ internal partial class Module1
 	internal static unsafe Block40Part73* FindLowerBound(MapBase* _This, SelectionHandle** _Keyval)
 	{
 		// Starts the search at the root.
-		Block40Part73* pnode = *GetSetHeadLink(_This);
+		Block40Part73* pnode = *GetSetRootLink(_This);
 		// The head is the fallback result, so a miss yields the end position rather than null.
 		Block40Part73* result = *GetHeadLink((WideBlock55*)_This);
 		while (*GetNodeNilFlag(pnode) == 0)
