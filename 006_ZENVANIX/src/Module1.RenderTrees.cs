@@ -49,7 +49,7 @@ partial class Module1
 	/// <summary>
 	/// Same stepping rule as NormalizeIteratorCore, for the Block40Part55 table. From a nil node it
 	/// jumps to the node in its right slot. If the link-slot child is a real node, it descends
-	/// through FindMapMinimumNode. Otherwise it climbs while the cursor is its parent's link-slot
+	/// through FindMapMaximumNode. Otherwise it climbs while the cursor is its parent's link-slot
 	/// child and then takes that parent.
 	/// </summary>
 	internal unsafe static NativeInterop.EightByteRecord39* FindMinimumLink(NativeInterop.EightByteRecord39* @this)
@@ -62,7 +62,7 @@ partial class Module1
 		{
 			if (*MapNodeNilFlag(*GetMapNodeLinkSlot(*(NativeInterop.Block40Part55**)@this)) == 0L)
 			{
-				*(NativeInterop.Block40Part55**)@this = FindMapMinimumNode(*GetMapNodeLinkSlot(*(NativeInterop.Block40Part55**)@this));
+				*(NativeInterop.Block40Part55**)@this = FindMapMaximumNode(*GetMapNodeLinkSlot(*(NativeInterop.Block40Part55**)@this));
 			}
 			else
 			{
@@ -240,15 +240,15 @@ partial class Module1
 	/// <summary>
 	/// Empties the table. It frees all nodes starting from the root, then points the three head
 	/// links back at the head node and sets the size to zero. The free must come first, because
-	/// DestroyTree finds the root through GetHeadLink, which the next line overwrites. On an empty
+	/// DestroyTree finds the root through GetRootLink, which the next line overwrites. On an empty
 	/// table the root link already holds the head node, so nothing is freed.
 	/// </summary>
 	internal unsafe static void ResetTree(NativeInterop.TreeContainer4* tree)
 	{
-		DestroyTree(tree, *GetHeadLink(tree));
-		*(ulong*)GetHeadLink(tree) = *(ulong*)GetRootSlot((NativeInterop.WideBlock51*)tree);
-		*(ulong*)GetRightLink(tree) = *(ulong*)GetRootSlot((NativeInterop.WideBlock51*)tree);
-		*(ulong*)GetLeftLink(tree) = *(ulong*)GetRootSlot((NativeInterop.WideBlock51*)tree);
+		DestroyTree(tree, *GetRootLink(tree));
+		*(ulong*)GetRootLink(tree) = *(ulong*)GetHeadSlot((NativeInterop.WideBlock51*)tree);
+		*(ulong*)GetLeftLink(tree) = *(ulong*)GetHeadSlot((NativeInterop.WideBlock51*)tree);
+		*(ulong*)GetRightLink(tree) = *(ulong*)GetHeadSlot((NativeInterop.WideBlock51*)tree);
 		*(ulong*)TreeSizeSlot((NativeInterop.WideBlock51*)tree) = 0uL;
 	}
 
@@ -263,7 +263,7 @@ partial class Module1
 	{
 		// Yields an iterator on the head node, which is the position LowerBoundNode returns when
 		// no key matches.
-		InitIterator(Result, *GetRootSlot((NativeInterop.WideBlock51*)tree), GetListHead((NativeInterop.WideBlock51*)tree));
+		InitIterator(Result, *GetHeadSlot((NativeInterop.WideBlock51*)tree), GetListHead((NativeInterop.WideBlock51*)tree));
 		NativeInterop.Block8Part07* result = Result;
 		return result;
 	}
@@ -272,7 +272,7 @@ partial class Module1
 	{
 		// Yields an iterator on the node held in the head's offset-zero slot. ResetTree points
 		// that slot at the head, so on an empty table the result equals the one from CopyTree.
-		InitIterator(Result, *GetRightLink(tree), GetListHead((NativeInterop.WideBlock51*)tree));
+		InitIterator(Result, *GetLeftLink(tree), GetListHead((NativeInterop.WideBlock51*)tree));
 		NativeInterop.Block8Part07* result = Result;
 		return result;
 	}
@@ -366,7 +366,7 @@ partial class Module1
 		return @this;
 	}
 
-	internal unsafe static NativeInterop.Block40Part69** GetRootSlot(NativeInterop.WideBlock51* @this)
+	internal unsafe static NativeInterop.Block40Part69** GetHeadSlot(NativeInterop.WideBlock51* @this)
 	{
 		NativeInterop.Block40Part69** result = (NativeInterop.Block40Part69**)GetListHead(@this);
 		return result;
@@ -386,7 +386,7 @@ partial class Module1
 
 	internal unsafe static void FreeTreeNodes(NativeInterop.WideBlock51* @this)
 	{
-		DestroyNodeChildren(@this, *GetRootSlot(@this));
+		DestroyNodeChildren(@this, *GetHeadSlot(@this));
 	}
 
 	internal unsafe static RenderPtr** FindKeySlot(NativeInterop.TreeContainer4* tree, NativeInterop.Block40Part69* _Pnode)
@@ -399,21 +399,21 @@ partial class Module1
 	/// The head node's NodeParentSlot holds the root. DestroyTree and LowerBoundNode both start
 	/// from there.
 	/// </summary>
-	internal unsafe static NativeInterop.Block40Part69** GetHeadLink(NativeInterop.TreeContainer4* tree)
+	internal unsafe static NativeInterop.Block40Part69** GetRootLink(NativeInterop.TreeContainer4* tree)
 	{
-		NativeInterop.Block40Part69** result = GetLeftChild(*GetRootSlotPtr((NativeInterop.WideBlock51*)tree));
-		return result;
-	}
-
-	internal unsafe static NativeInterop.Block40Part69** GetLeftLink(NativeInterop.TreeContainer4* tree)
-	{
-		NativeInterop.Block40Part69** result = GetRightChild(*GetRootSlotPtr((NativeInterop.WideBlock51*)tree));
+		NativeInterop.Block40Part69** result = GetParentSlot(*GetHeadSlotPtr((NativeInterop.WideBlock51*)tree));
 		return result;
 	}
 
 	internal unsafe static NativeInterop.Block40Part69** GetRightLink(NativeInterop.TreeContainer4* tree)
 	{
-		NativeInterop.Block40Part69** result = GetParentSlot(*GetRootSlotPtr((NativeInterop.WideBlock51*)tree));
+		NativeInterop.Block40Part69** result = GetRightChild(*GetHeadSlotPtr((NativeInterop.WideBlock51*)tree));
+		return result;
+	}
+
+	internal unsafe static NativeInterop.Block40Part69** GetLeftLink(NativeInterop.TreeContainer4* tree)
+	{
+		NativeInterop.Block40Part69** result = GetLeftChild(*GetHeadSlotPtr((NativeInterop.WideBlock51*)tree));
 		return result;
 	}
 
@@ -431,7 +431,7 @@ partial class Module1
 			DestroyTree(tree, *GetRightChild(pSelf));
 			// The next node is read before _Rootnode is freed. Reading it after FreeNodeBlock
 			// would touch released memory.
-			pSelf = *GetParentSlot(pSelf);
+			pSelf = *GetLeftChild(pSelf);
 			// Destroying the key does no work, because the chain ends in the empty
 			// ReleaseKeyBlock. The stored interface pointer is dropped without being released, so
 			// any reference it holds must be released before the table is cleared.
@@ -519,7 +519,7 @@ partial class Module1
 		AllocateNodeBlock((NativeInterop.NodeAllocatorCore2*)@this, _Ptr, _Count);
 	}
 
-	internal unsafe static NativeInterop.Block40Part69** GetRootSlotPtr(NativeInterop.WideBlock51* @this)
+	internal unsafe static NativeInterop.Block40Part69** GetHeadSlotPtr(NativeInterop.WideBlock51* @this)
 	{
 		NativeInterop.Block40Part69** result = (NativeInterop.Block40Part69**)GetListPtr(@this);
 		return result;
@@ -544,8 +544,8 @@ partial class Module1
 	/// </summary>
 	internal unsafe static void DestroyNodeChildren(NativeInterop.WideBlock51* @this, NativeInterop.Block40Part69* _Pnode)
 	{
-		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetParentSlot(_Pnode)));
 		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetLeftChild(_Pnode)));
+		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetParentSlot(_Pnode)));
 		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetRightChild(_Pnode)));
 		FreeNodeBlock(GetAllocator(@this), _Pnode, 1uL);
 	}
@@ -562,13 +562,13 @@ partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part69** GetLeftChild(NativeInterop.Block40Part69* _Pnode)
+	internal unsafe static NativeInterop.Block40Part69** GetParentSlot(NativeInterop.Block40Part69* _Pnode)
 	{
 		NativeInterop.Block40Part69** result = NodeParentSlot(_Pnode);
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part69** GetParentSlot(NativeInterop.Block40Part69* _Pnode)
+	internal unsafe static NativeInterop.Block40Part69** GetLeftChild(NativeInterop.Block40Part69* _Pnode)
 	{
 		NativeInterop.Block40Part69** result = AsNodeLink(_Pnode);
 		return result;
@@ -623,7 +623,7 @@ partial class Module1
 	/// </summary>
 	internal unsafe static void SetTreeSize(NativeInterop.WideBlock51* @this)
 	{
-		*GetRootSlot(@this) = BuildHeadNode(@this);
+		*GetHeadSlot(@this) = BuildHeadNode(@this);
 	}
 
 	internal unsafe static NativeInterop.Block40Part69* GetMinimumNode(NativeInterop.Block40Part69* _Pnode)
@@ -632,9 +632,9 @@ partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part69* GetLeftmostNode(NativeInterop.Block40Part69* _Pnode)
+	internal unsafe static NativeInterop.Block40Part69* GetRightmostNode(NativeInterop.Block40Part69* _Pnode)
 	{
-		NativeInterop.Block40Part69* result = FindLeftmostNode(_Pnode);
+		NativeInterop.Block40Part69* result = FindRightmostNode(_Pnode);
 		return result;
 	}
 
@@ -653,7 +653,7 @@ partial class Module1
 	/// <summary>
 	/// Works like FindMinNode but follows NodeRightSlot. _Pnode must likewise be a real node.
 	/// </summary>
-	internal unsafe static NativeInterop.Block40Part69* FindLeftmostNode(NativeInterop.Block40Part69* _Pnode)
+	internal unsafe static NativeInterop.Block40Part69* FindRightmostNode(NativeInterop.Block40Part69* _Pnode)
 	{
 		while (*NodeNilFlag(*NodeRightSlot(_Pnode)) == 0L)
 		{
@@ -703,8 +703,8 @@ partial class Module1
 	/// </summary>
 	internal unsafe static NativeInterop.Block40Part69* LowerBoundNode(NativeInterop.TreeContainer4* tree, RenderPtr** _Keyval)
 	{
-		NativeInterop.Block40Part69* pSelf = *GetHeadLink(tree);
-		NativeInterop.Block40Part69* poss = *GetRootSlotPtr((NativeInterop.WideBlock51*)tree);
+		NativeInterop.Block40Part69* pSelf = *GetRootLink(tree);
+		NativeInterop.Block40Part69* poss = *GetHeadSlotPtr((NativeInterop.WideBlock51*)tree);
 		while (*IsHeadNode(pSelf) == 0L)
 		{
 			if (IsKeyLess(tree, FindKeySlot(tree, pSelf), _Keyval))
@@ -716,7 +716,7 @@ partial class Module1
 				// This node is the best candidate so far; keep looking for a smaller one through
 				// the offset-zero slot.
 				poss = pSelf;
-				pSelf = *GetParentSlot(pSelf);
+				pSelf = *GetLeftChild(pSelf);
 			}
 		}
 		NativeInterop.Block40Part69* result = poss;
@@ -823,7 +823,7 @@ partial class Module1
 	/// <summary>
 	/// Steps the iterator in the other direction from NormalizeHead. From the head node it jumps to
 	/// the node in the head's NodeRightSlot. Otherwise, if the offset-zero child is a real node, it
-	/// descends through FindLeftmostNode. If not, it climbs while it is the offset-zero child of
+	/// descends through FindRightmostNode. If not, it climbs while it is the offset-zero child of
 	/// its parent and then takes that parent.
 	/// </summary>
 	internal unsafe static NativeInterop.EightByteRecord53* NormalizeIteratorCore(NativeInterop.EightByteRecord53* @this)
@@ -836,7 +836,7 @@ partial class Module1
 		{
 			if (*NodeNilFlag(*AsNodeLink(*(NativeInterop.Block40Part69**)@this)) == 0L)
 			{
-				*(NativeInterop.Block40Part69**)@this = FindLeftmostNode(*AsNodeLink(*(NativeInterop.Block40Part69**)@this));
+				*(NativeInterop.Block40Part69**)@this = FindRightmostNode(*AsNodeLink(*(NativeInterop.Block40Part69**)@this));
 			}
 			else
 			{
@@ -952,8 +952,8 @@ partial class Module1
 	/// </summary>
 	internal static unsafe void EraseNodeLinks(NativeInterop.WideBlock51* @this, NativeInterop.Block40Part69* _Pnode)
 	{
-		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetParentSlot(_Pnode)));
 		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetLeftChild(_Pnode)));
+		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetParentSlot(_Pnode)));
 		FreeNodeLink(GetAllocator(@this), GetNodeLinkRef(GetRightChild(_Pnode)));
 		FreeNodeBlock(GetAllocator(@this), _Pnode, 1uL);
 	}
@@ -1024,10 +1024,10 @@ partial class Module1
 	/// </summary>
 	internal unsafe static void ResetRendersTree(NativeInterop.TreeContainerB* tree)
 	{
-		DestroyRendersTree(tree, *GetRendersHeadLink(tree));
-		*(ulong*)GetRendersHeadLink(tree) = *(ulong*)GetRendersRootSlot((NativeInterop.WideBlock54*)tree);
-		*(ulong*)GetRendersLeftLink(tree) = *(ulong*)GetRendersRootSlot((NativeInterop.WideBlock54*)tree);
-		*(ulong*)GetRendersRightLink(tree) = *(ulong*)GetRendersRootSlot((NativeInterop.WideBlock54*)tree);
+		DestroyRendersTree(tree, *GetRendersRootLink(tree));
+		*(ulong*)GetRendersRootLink(tree) = *(ulong*)GetRendersHeadSlot((NativeInterop.WideBlock54*)tree);
+		*(ulong*)GetRendersLeftLink(tree) = *(ulong*)GetRendersHeadSlot((NativeInterop.WideBlock54*)tree);
+		*(ulong*)GetRendersRightLink(tree) = *(ulong*)GetRendersHeadSlot((NativeInterop.WideBlock54*)tree);
 		*(ulong*)RendersSizeSlot((NativeInterop.WideBlock54*)tree) = 0uL;
 	}
 
@@ -1039,7 +1039,7 @@ partial class Module1
 
 	internal unsafe static NativeInterop.Block8Part10* CopyRendersTree(NativeInterop.TreeContainerB* tree, NativeInterop.Block8Part10* Result)
 	{
-		InitRendersIterator(Result, *GetRendersRootSlot((NativeInterop.WideBlock54*)tree), GetRendersListHead((NativeInterop.WideBlock54*)tree));
+		InitRendersIterator(Result, *GetRendersHeadSlot((NativeInterop.WideBlock54*)tree), GetRendersListHead((NativeInterop.WideBlock54*)tree));
 		NativeInterop.Block8Part10* result = Result;
 		return result;
 	}
@@ -1135,7 +1135,7 @@ partial class Module1
 		return @this;
 	}
 
-	internal unsafe static NativeInterop.Block40Part72** GetRendersRootSlot(NativeInterop.WideBlock54* @this)
+	internal unsafe static NativeInterop.Block40Part72** GetRendersHeadSlot(NativeInterop.WideBlock54* @this)
 	{
 		NativeInterop.Block40Part72** result = (NativeInterop.Block40Part72**)GetRendersListHead(@this);
 		return result;
@@ -1155,7 +1155,7 @@ partial class Module1
 
 	internal unsafe static void FreeRendersNodes(NativeInterop.WideBlock54* @this)
 	{
-		DestroyRendersNodeChildren(@this, *GetRendersRootSlot(@this));
+		DestroyRendersNodeChildren(@this, *GetRendersHeadSlot(@this));
 	}
 
 	internal unsafe static RendersPtr** FindRendersKeySlot(NativeInterop.TreeContainerB* tree, NativeInterop.Block40Part72* _Pnode)
@@ -1164,26 +1164,26 @@ partial class Module1
 		return result;
 	}
 
-	internal unsafe static NativeInterop.Block40Part72** GetRendersHeadLink(NativeInterop.TreeContainerB* tree)
+	internal unsafe static NativeInterop.Block40Part72** GetRendersRootLink(NativeInterop.TreeContainerB* tree)
 	{
-		NativeInterop.Block40Part72** result = RightSlot(*GetRendersRootSlotPtr((NativeInterop.WideBlock54*)tree));
+		NativeInterop.Block40Part72** result = ParentSlot(*GetRendersHeadSlotPtr((NativeInterop.WideBlock54*)tree));
 		return result;
 	}
 
 	internal unsafe static NativeInterop.Block40Part72** GetRendersRightLink(NativeInterop.TreeContainerB* tree)
 	{
-		NativeInterop.Block40Part72** result = LeftSlot(*GetRendersRootSlotPtr((NativeInterop.WideBlock54*)tree));
+		NativeInterop.Block40Part72** result = RightSlot(*GetRendersHeadSlotPtr((NativeInterop.WideBlock54*)tree));
 		return result;
 	}
 
 	internal unsafe static NativeInterop.Block40Part72** GetRendersLeftLink(NativeInterop.TreeContainerB* tree)
 	{
-		NativeInterop.Block40Part72** result = ParentSlot(*GetRendersRootSlotPtr((NativeInterop.WideBlock54*)tree));
+		NativeInterop.Block40Part72** result = LeftSlot(*GetRendersHeadSlotPtr((NativeInterop.WideBlock54*)tree));
 		return result;
 	}
 
 	/// <summary>
-	/// Recurses into LeftSlot subtrees and walks ParentSlot in a loop, stopping at nodes whose nil
+	/// Recurses into RightSlot subtrees and walks LeftSlot in a loop, stopping at nodes whose nil
 	/// flag is set. The next node is read before the current one is freed.
 	/// </summary>
 	internal unsafe static void DestroyRendersTree(NativeInterop.TreeContainerB* tree, NativeInterop.Block40Part72* _Rootnode)
@@ -1191,8 +1191,8 @@ partial class Module1
 		NativeInterop.Block40Part72* pSelf = _Rootnode;
 		while (*IsNilFlag(pSelf) == 0L)
 		{
-			DestroyRendersTree(tree, *LeftSlot(pSelf));
-			pSelf = *ParentSlot(pSelf);
+			DestroyRendersTree(tree, *RightSlot(pSelf));
+			pSelf = *LeftSlot(pSelf);
 			DestroyKey(GetRendersAllocator((NativeInterop.WideBlock54*)tree), KeyRefCopy(GetRendersKeyRef(_Rootnode)));
 			FreeRendersNodeBlock(GetRendersAllocator((NativeInterop.WideBlock54*)tree), _Rootnode, 1uL);
 			_Rootnode = pSelf;
@@ -1270,7 +1270,7 @@ partial class Module1
 		FreeNodes((NativeInterop.NodeAllocatorCoreB*)@this, _Ptr, _Count);
 	}
 
-	internal unsafe static NativeInterop.Block40Part72** GetRendersRootSlotPtr(NativeInterop.WideBlock54* @this)
+	internal unsafe static NativeInterop.Block40Part72** GetRendersHeadSlotPtr(NativeInterop.WideBlock54* @this)
 	{
 		NativeInterop.Block40Part72** result = (NativeInterop.Block40Part72**)GetRendersListPtr(@this);
 		return result;
@@ -1293,9 +1293,9 @@ partial class Module1
 	/// </summary>
 	internal unsafe static void DestroyRendersNodeChildren(NativeInterop.WideBlock54* @this, NativeInterop.Block40Part72* _Pnode)
 	{
+		FreeSlot(GetRendersAllocator(@this), SlotCopy(LeftSlot(_Pnode)));
 		FreeSlot(GetRendersAllocator(@this), SlotCopy(ParentSlot(_Pnode)));
 		FreeSlot(GetRendersAllocator(@this), SlotCopy(RightSlot(_Pnode)));
-		FreeSlot(GetRendersAllocator(@this), SlotCopy(LeftSlot(_Pnode)));
 		FreeRendersNodeBlock(GetRendersAllocator(@this), _Pnode, 1uL);
 	}
 

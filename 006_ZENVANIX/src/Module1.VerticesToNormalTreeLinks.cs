@@ -189,7 +189,7 @@ internal unsafe partial class Module1
     internal static Block40Part62* FindSpacesInsertPosition(SpacesTreeBase* tree, PaperSpacesHandle** key) => (Block40Part62*)RbLowerBound(tree, key, null);
     internal static Block40Part89* FindBlockMax(Block40Part89* node) => (Block40Part89*)RbMax((byte*)node);
     internal static Block40Part70* FindKeyNodeLeftmost(Block40Part70* node) => (Block40Part70*)RbMax((byte*)node);
-    internal static Block40Part55* FindMapMinimumNode(Block40Part55* node) => (Block40Part55*)RbMax((byte*)node);
+    internal static Block40Part55* FindMapMaximumNode(Block40Part55* node) => (Block40Part55*)RbMax((byte*)node);
     internal static Block40Part41* FindRootNode(Block40Part41* node) => (Block40Part41*)RbMin((byte*)node);
     internal static Block40Part86* ViewNodeMinimum(Block40Part86* node) => (Block40Part86*)RbMin((byte*)node);
 
@@ -348,7 +348,7 @@ internal unsafe partial class Module1
     internal static Block40Part62** GetSpacesChildSlot(Block40Part62* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part62** GetSpacesLeftLink(Block40Part62* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part72** NodeAsSlot(Block40Part72* node) => RbSlot(node, RbLeftOff);
-    internal static Block40Part72** ParentSlot(Block40Part72* node) => RbSlot(node, RbLeftOff);
+    internal static Block40Part72** LeftSlot(Block40Part72* node) => RbSlot(node, RbLeftOff);
 
     // ---- node links: _Parent (8)
     internal static Block40Part89** GetBlockParent(Block40Part89* node) => RbSlot(node, RbParentOff);
@@ -371,7 +371,7 @@ internal unsafe partial class Module1
     internal static Block40Part69** NodeParentSlot(Block40Part69* node) => RbSlot(node, RbParentOff);
     internal static Block40Part81** ParentLinkOf(Block40Part81* node) => RbSlot(node, RbParentOff);
     internal static Block40Part72** RendersNodeParentSlot(Block40Part72* node) => RbSlot(node, RbParentOff);
-    internal static Block40Part72** RightSlot(Block40Part72* node) => RbSlot(node, RbParentOff);
+    internal static Block40Part72** ParentSlot(Block40Part72* node) => RbSlot(node, RbParentOff);
     internal static Block40Part23** TreeParentLinkOf(Block40Part23* node) => RbSlot(node, RbParentOff);
     internal static Block40Part85** TreeNodeLeftPtr(Block40Part85* node) => RbSlot(node, RbParentOff);
     internal static Block40Part77** TreeNodeParentSlot(Block40Part77* node) => RbSlot(node, RbParentOff);
@@ -394,7 +394,7 @@ internal unsafe partial class Module1
     internal static Block40Part89** GetWindowsNodeLeftLink(Block40Part89* node) => RbSlot(node, RbRightOff);
     internal static Block40Part81** RightLinkOf(Block40Part81* node) => RbSlot(node, RbRightOff);
     internal static Block40Part41** LeftLinkPtr(Block40Part41* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part72** LeftSlot(Block40Part72* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part72** RightSlot(Block40Part72* node) => RbSlot(node, RbRightOff);
     internal static Block40Part55** MapNodeRightSlot(Block40Part55* node) => RbSlot(node, RbRightOff);
     internal static Block40Part74** NodeRightSlot(Block40Part74* node) => RbSlot(node, RbRightOff);
     internal static Block40Part69** NodeRightSlot(Block40Part69* node) => RbSlot(node, RbRightOff);
