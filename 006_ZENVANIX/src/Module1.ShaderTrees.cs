@@ -94,11 +94,11 @@ internal partial class Module1
 		Block40Part70* _Pnode;
 		if (*GetKeyNodeNilFlag(*(Block40Part70**)self) != 0)
 		{
-			*(Block40Part70**)self = *GetKeyNodeLeftChildPtr(*(Block40Part70**)self);
+			*(Block40Part70**)self = *GetKeyNodeRightChildPtr(*(Block40Part70**)self);
 		}
-		else if (*GetKeyNodeNilFlag(*GetKeyNodeParentPtr(*(Block40Part70**)self)) == 0)
+		else if (*GetKeyNodeNilFlag(*GetKeyNodeLeftChildPtr(*(Block40Part70**)self)) == 0)
 		{
-			*(Block40Part70**)self = FindKeyNodeLeftmost(*GetKeyNodeParentPtr(*(Block40Part70**)self));
+			*(Block40Part70**)self = FindKeyNodeRightmost(*GetKeyNodeLeftChildPtr(*(Block40Part70**)self));
 		}
 		else
 		{
@@ -106,8 +106,8 @@ internal partial class Module1
 			// back at the cursor. Both exits are needed for the loop to end.
 			while (true)
 			{
-				_Pnode = *GetKeyNodeRightChildPtr(*(Block40Part70**)self);
-				if (*GetKeyNodeNilFlag(_Pnode) != 0 || *(Block40Part70**)self != *GetKeyNodeParentPtr(_Pnode))
+				_Pnode = *GetKeyNodeParentPtr(*(Block40Part70**)self);
+				if (*GetKeyNodeNilFlag(_Pnode) != 0 || *(Block40Part70**)self != *GetKeyNodeLeftChildPtr(_Pnode))
 				{
 					break;
 				}
@@ -272,10 +272,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ResetMapTree(ShaderMapTree* self)
 	{
-		DestroySubtree(self, *GetHeadNodeSlot(self));
-		*GetHeadNodeSlot(self) = *GetRootNodeSlot((WideBlock18*)self);
-		*GetRightmostNodeSlot(self) = *GetRootNodeSlot((WideBlock18*)self);
-		*GetLeftmostNodeSlot(self) = *GetRootNodeSlot((WideBlock18*)self);
+		DestroySubtree(self, *GetRootNodeSlot(self));
+		*GetRootNodeSlot(self) = *GetHeadNodeSlot((WideBlock18*)self);
+		*GetLeftmostNodeSlot(self) = *GetHeadNodeSlot((WideBlock18*)self);
+		*GetRightmostNodeSlot(self) = *GetHeadNodeSlot((WideBlock18*)self);
 		(*((long*)GetMapSizeSlot((WideBlock18*)self))) = 0L;
 	}
 	/// <summary>
@@ -293,13 +293,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static NarrowBlock36* GetBeginIterator(ShaderMapTree* self, NarrowBlock36* iterator)
 	{
-		InitializeIterator(iterator, *GetRootNodeSlot((WideBlock18*)self), GetNodeListFromBase((WideBlock18*)self));
+		InitializeIterator(iterator, *GetHeadNodeSlot((WideBlock18*)self), GetNodeListFromBase((WideBlock18*)self));
 		NarrowBlock36* ret = iterator;
 		return ret;
 	}
 	internal unsafe static NarrowBlock36* GetEndIterator(ShaderMapTree* self, NarrowBlock36* iterator)
 	{
-		InitializeIterator(iterator, *GetRightmostNodeSlot(self), GetNodeListFromBase((WideBlock18*)self));
+		InitializeIterator(iterator, *GetLeftmostNodeSlot(self), GetNodeListFromBase((WideBlock18*)self));
 		NarrowBlock36* ret = iterator;
 		return ret;
 	}
@@ -351,16 +351,16 @@ internal partial class Module1
 		Block40Part36* _Pnode;
 		if (*GetNodeNilFlagPtr(*(Block40Part36**)self) == 0)
 		{
-			if (*GetNodeNilFlagPtr(*GetLeftChildPtr(*(Block40Part36**)self)) == 0)
+			if (*GetNodeNilFlagPtr(*GetRightChildPtr(*(Block40Part36**)self)) == 0)
 			{
-				*(Block40Part36**)self = FindMinimumNode(*GetLeftChildPtr(*(Block40Part36**)self));
+				*(Block40Part36**)self = FindMinimumNode(*GetRightChildPtr(*(Block40Part36**)self));
 			}
 			else
 			{
 				while (true)
 				{
-					_Pnode = *GetRightChildPtr(*(Block40Part36**)self);
-					if (*GetNodeNilFlagPtr(_Pnode) != 0 || *(Block40Part36**)self != *GetLeftChildPtr(_Pnode))
+					_Pnode = *GetParentPtr(*(Block40Part36**)self);
+					if (*GetNodeNilFlagPtr(_Pnode) != 0 || *(Block40Part36**)self != *GetRightChildPtr(_Pnode))
 					{
 						break;
 					}
@@ -393,11 +393,11 @@ internal partial class Module1
 		return self;
 	}
 	/// <summary>
-	/// GetRootNodeSlot and GetRootNodeSlotPointer both reach the tree pointer itself through casts
+	/// GetHeadNodeSlot and GetHeadNodeSlotPointer both reach the tree pointer itself through casts
 	/// alone. So the first 8 bytes of the tree hold the node whose slots serve as head, leftmost
 	/// and rightmost.
 	/// </summary>
-	internal unsafe static Block40Part36** GetRootNodeSlot(WideBlock18* self)
+	internal unsafe static Block40Part36** GetHeadNodeSlot(WideBlock18* self)
 	{
 		Block40Part36** ret = ((Block40Part36**)GetNodeListFromBase(self));
 		return ret;
@@ -417,31 +417,31 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ClearMapBase(WideBlock18* self)
 	{
-		DestroyNodeLinks(self, *GetRootNodeSlot(self));
+		DestroyNodeLinks(self, *GetHeadNodeSlot(self));
 	}
 	internal unsafe static ShaderRef** GetNodeValueSlot(ShaderMapTree* self, Block40Part36* _Pnode)
 	{
 		ShaderRef** ret = GetValueHandle(self, GetNodeValueHandle(_Pnode));
 		return ret;
 	}
-	internal unsafe static Block40Part36** GetHeadNodeSlot(ShaderMapTree* self)
+	internal unsafe static Block40Part36** GetRootNodeSlot(ShaderMapTree* self)
 	{
-		Block40Part36** ret = GetRightChildSlot(*GetRootNodeSlotPointer((WideBlock18*)self));
-		return ret;
-	}
-	internal unsafe static Block40Part36** GetLeftmostNodeSlot(ShaderMapTree* self)
-	{
-		Block40Part36** ret = GetLeftChildSlot(*GetRootNodeSlotPointer((WideBlock18*)self));
+		Block40Part36** ret = GetParentSlot(*GetHeadNodeSlotPointer((WideBlock18*)self));
 		return ret;
 	}
 	internal unsafe static Block40Part36** GetRightmostNodeSlot(ShaderMapTree* self)
 	{
-		Block40Part36** ret = GetParentSlot(*GetRootNodeSlotPointer((WideBlock18*)self));
+		Block40Part36** ret = GetRightChildSlot(*GetHeadNodeSlotPointer((WideBlock18*)self));
+		return ret;
+	}
+	internal unsafe static Block40Part36** GetLeftmostNodeSlot(ShaderMapTree* self)
+	{
+		Block40Part36** ret = GetLeftSlot(*GetHeadNodeSlotPointer((WideBlock18*)self));
 		return ret;
 	}
 	/// <summary>
 	/// Frees a subtree with recursion on one side and a loop on the other, so stack depth grows
-	/// only with the links followed through GetLeftChildSlot. The walk stops at the first nil node,
+	/// only with the links followed through GetRightChildSlot. The walk stops at the first nil node,
 	/// and a nil root frees nothing.
 	/// </summary>
 	internal unsafe static void DestroySubtree(ShaderMapTree* self, Block40Part36* _Rootnode)
@@ -449,10 +449,10 @@ internal partial class Module1
 		Block40Part36* node = _Rootnode;
 		while (*GetNodeIsNil(node) == 0)
 		{
-			DestroySubtree(self, *GetLeftChildSlot(node));
+			DestroySubtree(self, *GetRightChildSlot(node));
 			// The next node must be read from the parent slot before _Rootnode is freed, because
 			// its storage is gone after ReleaseNodeStorage.
-			node = *GetParentSlot(node);
+			node = *GetLeftSlot(node);
 			// Slot teardown ends in NoOpValueDeallocate, so the interface pointer held in the node
 			// is not released here.
 			DestroyValueSlot(GetAllocatorHandle((WideBlock18*)self), PassValueSlotHandle(GetNodeValueHandle(_Rootnode)));
@@ -525,9 +525,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Block40Part36* FindMinimumNode(Block40Part36* _Pnode)
 	{
-		while (*GetNodeNilFlagPtr(*GetParentPointer(_Pnode)) == 0)
+		while (*GetNodeNilFlagPtr(*GetLeftPointer(_Pnode)) == 0)
 		{
-			_Pnode = *GetParentPointer(_Pnode);
+			_Pnode = *GetLeftPointer(_Pnode);
 		}
 		Block40Part36* ret = _Pnode;
 		return ret;
@@ -536,7 +536,7 @@ internal partial class Module1
 	{
 		DeallocateNodes(((NodeAllocatorCore*)self), _Ptr, _Count);
 	}
-	internal unsafe static Block40Part36** GetRootNodeSlotPointer(WideBlock18* self)
+	internal unsafe static Block40Part36** GetHeadNodeSlotPointer(WideBlock18* self)
 	{
 		Block40Part36** ret = ((Block40Part36**)GetNodeListHandle(self));
 		return ret;
@@ -557,19 +557,14 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void DestroyNodeLinks(WideBlock18* self, Block40Part36* _Pnode)
 	{
+		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetLeftSlot(_Pnode)));
 		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetParentSlot(_Pnode)));
 		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetRightChildSlot(_Pnode)));
-		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetLeftChildSlot(_Pnode)));
 		ReleaseNodeStorage(GetAllocatorHandle(self), _Pnode, (ulong)1);
 	}
 	internal unsafe static ShaderRef** GetNodeValueHandle(Block40Part36* _Pnode)
 	{
 		ShaderRef** ret = GetNodeValuePtr(_Pnode);
-		return ret;
-	}
-	internal unsafe static Block40Part36** GetLeftChildSlot(Block40Part36* _Pnode)
-	{
-		Block40Part36** ret = GetLeftChildPtr(_Pnode);
 		return ret;
 	}
 	internal unsafe static Block40Part36** GetRightChildSlot(Block40Part36* _Pnode)
@@ -579,7 +574,12 @@ internal partial class Module1
 	}
 	internal unsafe static Block40Part36** GetParentSlot(Block40Part36* _Pnode)
 	{
-		Block40Part36** ret = GetParentPointer(_Pnode);
+		Block40Part36** ret = GetParentPtr(_Pnode);
+		return ret;
+	}
+	internal unsafe static Block40Part36** GetLeftSlot(Block40Part36* _Pnode)
+	{
+		Block40Part36** ret = GetLeftPointer(_Pnode);
 		return ret;
 	}
 	internal unsafe static sbyte* GetNodeIsNil(Block40Part36* _Pnode)
@@ -610,7 +610,7 @@ internal partial class Module1
 	/// <summary>
 	/// The parent link is the first field of a node, so the node pointer itself is its address.
 	/// </summary>
-	internal unsafe static Block40Part36** GetParentPointer(Block40Part36* _Pnode)
+	internal unsafe static Block40Part36** GetLeftPointer(Block40Part36* _Pnode)
 	{
 		Block40Part36** ret = ((Block40Part36**)_Pnode);
 		return ret;
@@ -625,7 +625,7 @@ internal partial class Module1
 	}
 	internal unsafe static void SetRootToHead(WideBlock18* self)
 	{
-		*GetRootNodeSlot(self) = BuildHeadNode(self);
+		*GetHeadNodeSlot(self) = BuildHeadNode(self);
 	}
 	internal unsafe static Block40Part36* FindNodeMinimum(Block40Part36* _Pnode)
 	{
@@ -634,12 +634,12 @@ internal partial class Module1
 	}
 	internal unsafe static Block40Part36* FindNodeMaximum(Block40Part36* _Pnode)
 	{
-		Block40Part36* ret = FindLeftmostNode(_Pnode);
+		Block40Part36* ret = FindRightmostNode(_Pnode);
 		return ret;
 	}
-	internal unsafe static sbyte* GetNodeNilPointer(Block40Part36* _Pnode)
+	internal unsafe static sbyte* GetNodeColorPointer(Block40Part36* _Pnode)
 	{
-		sbyte* ret = GetNodeNilFlagAlias(_Pnode);
+		sbyte* ret = GetNodeColorFlagAlias(_Pnode);
 		return ret;
 	}
 	internal unsafe static ShaderRef** PassValueSlotPointer(ShaderRef** _Val)
@@ -651,11 +651,11 @@ internal partial class Module1
 	/// Follows left-child links while the next node is not nil. A node with a nil left child is
 	/// returned unchanged.
 	/// </summary>
-	internal unsafe static Block40Part36* FindLeftmostNode(Block40Part36* _Pnode)
+	internal unsafe static Block40Part36* FindRightmostNode(Block40Part36* _Pnode)
 	{
-		while (*GetNodeNilFlagPtr(*GetLeftChildPtr(_Pnode)) == 0)
+		while (*GetNodeNilFlagPtr(*GetRightChildPtr(_Pnode)) == 0)
 		{
-			_Pnode = *GetLeftChildPtr(_Pnode);
+			_Pnode = *GetRightChildPtr(_Pnode);
 		}
 		Block40Part36* ret = _Pnode;
 		return ret;
@@ -697,18 +697,18 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static Block40Part36* LowerBoundNode(ShaderMapTree* self, ShaderRef** _Keyval)
 	{
-		Block40Part36* _Pnode = *GetHeadNodeSlot(self);
-		Block40Part36* _Pbound = *GetRootNodeSlotPointer((WideBlock18*)self);
+		Block40Part36* _Pnode = *GetRootNodeSlot(self);
+		Block40Part36* _Pbound = *GetHeadNodeSlotPointer((WideBlock18*)self);
 		while (*GetNodeIsNil(_Pnode) == 0)
 		{
 			if (IsMapKeyLess(self, GetNodeValueSlot(self, _Pnode), _Keyval))
 			{
-				_Pnode = *GetLeftChildSlot(_Pnode);
+				_Pnode = *GetRightChildSlot(_Pnode);
 			}
 			else
 			{
 				_Pbound = _Pnode;
-				_Pnode = *GetParentSlot(_Pnode);
+				_Pnode = *GetLeftSlot(_Pnode);
 			}
 		}
 		Block40Part36* ret = _Pbound;
@@ -804,18 +804,18 @@ internal partial class Module1
 		Block40Part36* _Pnode;
 		if (*GetNodeNilFlagPtr(*(Block40Part36**)self) != 0)
 		{
-			*(Block40Part36**)self = *GetLeftChildPtr(*(Block40Part36**)self);
+			*(Block40Part36**)self = *GetRightChildPtr(*(Block40Part36**)self);
 		}
-		else if (*GetNodeNilFlagPtr(*GetParentPointer(*(Block40Part36**)self)) == 0)
+		else if (*GetNodeNilFlagPtr(*GetLeftPointer(*(Block40Part36**)self)) == 0)
 		{
-			*(Block40Part36**)self = FindLeftmostNode(*GetParentPointer(*(Block40Part36**)self));
+			*(Block40Part36**)self = FindRightmostNode(*GetLeftPointer(*(Block40Part36**)self));
 		}
 		else
 		{
 			while (true)
 			{
-				_Pnode = *GetRightChildPtr(*(Block40Part36**)self);
-				if (*GetNodeNilFlagPtr(_Pnode) != 0 || *(Block40Part36**)self != *GetParentPointer(_Pnode))
+				_Pnode = *GetParentPtr(*(Block40Part36**)self);
+				if (*GetNodeNilFlagPtr(_Pnode) != 0 || *(Block40Part36**)self != *GetLeftPointer(_Pnode))
 				{
 					break;
 				}
@@ -910,9 +910,9 @@ internal partial class Module1
 	}
 	internal unsafe static void DestroyNodeLinksAlias(WideBlock18* self, Block40Part36* _Pnode)
 	{
+		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetLeftSlot(_Pnode)));
 		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetParentSlot(_Pnode)));
 		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetRightChildSlot(_Pnode)));
-		DestroyNodeSlot(GetAllocatorHandle(self), PassNodeSlot(GetLeftChildSlot(_Pnode)));
 		ReleaseNodeStorage(GetAllocatorHandle(self), _Pnode, (ulong)1);
 	}
 	internal unsafe static void InsertValueCopy(NodeAllocator* self, ShaderRef** _Ptr, ShaderRef** source)
@@ -985,10 +985,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ResetSetTree(MapBase5* self)
 	{
-		DestroySetSubtree(self, *GetSetHeadNodeSlot(self));
-		*GetSetHeadNodeSlot(self) = *GetSetRootNodeSlot((WideBlock56*)self);
-		*GetSetLeftmostNodeSlot(self) = *GetSetRootNodeSlot((WideBlock56*)self);
-		*GetSetRightmostNodeSlot(self) = *GetSetRootNodeSlot((WideBlock56*)self);
+		DestroySetSubtree(self, *GetSetRootNodeSlot(self));
+		*GetSetRootNodeSlot(self) = *GetSetHeadNodeSlot((WideBlock56*)self);
+		*GetSetLeftmostNodeSlot(self) = *GetSetHeadNodeSlot((WideBlock56*)self);
+		*GetSetRightmostNodeSlot(self) = *GetSetHeadNodeSlot((WideBlock56*)self);
 		(*((long*)GetSetSizeSlot((WideBlock56*)self))) = 0L;
 	}
 	internal unsafe static ulong GetSetSize(MapBase5* self)
@@ -998,7 +998,7 @@ internal partial class Module1
 	}
 	internal unsafe static Block8Part12* GetSetBeginIterator(MapBase5* self, Block8Part12* iterator)
 	{
-		InitializeSetIterator(iterator, *GetSetRootNodeSlot((WideBlock56*)self), GetSetNodeListFromBase((WideBlock56*)self));
+		InitializeSetIterator(iterator, *GetSetHeadNodeSlot((WideBlock56*)self), GetSetNodeListFromBase((WideBlock56*)self));
 		Block8Part12* ret = iterator;
 		return ret;
 	}
@@ -1053,16 +1053,16 @@ internal partial class Module1
 		Block40Part74* _Pnode;
 		if (*GetSetNodeNilFlagPtr(*(Block40Part74**)self) == 0)
 		{
-			if (*GetSetNodeNilFlagPtr(*GetSetLeftChildPtr(*(Block40Part74**)self)) == 0)
+			if (*GetSetNodeNilFlagPtr(*GetSetRightChildPtr(*(Block40Part74**)self)) == 0)
 			{
-				*(Block40Part74**)self = FindLeftmost(*GetSetLeftChildPtr(*(Block40Part74**)self));
+				*(Block40Part74**)self = FindLeftmost(*GetSetRightChildPtr(*(Block40Part74**)self));
 			}
 			else
 			{
 				while (true)
 				{
-					_Pnode = *GetSetRightChildPtr(*(Block40Part74**)self);
-					if (*GetSetNodeNilFlagPtr(_Pnode) != 0 || *(Block40Part74**)self != *GetSetLeftChildPtr(_Pnode))
+					_Pnode = *GetSetParentPtr(*(Block40Part74**)self);
+					if (*GetSetNodeNilFlagPtr(_Pnode) != 0 || *(Block40Part74**)self != *GetSetRightChildPtr(_Pnode))
 					{
 						break;
 					}
@@ -1094,7 +1094,7 @@ internal partial class Module1
 		InitializeSetIterNode((EightByteRecord58*)self, _Pnode, _Plist);
 		return self;
 	}
-	internal unsafe static Block40Part74** GetSetRootNodeSlot(WideBlock56* self)
+	internal unsafe static Block40Part74** GetSetHeadNodeSlot(WideBlock56* self)
 	{
 		Block40Part74** ret = ((Block40Part74**)GetSetNodeListFromBase(self));
 		return ret;
@@ -1111,14 +1111,14 @@ internal partial class Module1
 	}
 	internal unsafe static void ClearSetBase(WideBlock56* self)
 	{
-		DestroyNodeLinks(self, *GetSetRootNodeSlot(self));
+		DestroyNodeLinks(self, *GetSetHeadNodeSlot(self));
 	}
 	internal unsafe static KeyRef** GetSetNodeValueSlot(MapBase5* self, Block40Part74* _Pnode)
 	{
 		KeyRef** ret = GetKeyRef(self, GetNodeValue(_Pnode));
 		return ret;
 	}
-	internal unsafe static Block40Part74** GetSetHeadNodeSlot(MapBase5* self)
+	internal unsafe static Block40Part74** GetSetRootNodeSlot(MapBase5* self)
 	{
 		Block40Part74** ret = GetRightLink(*GetHeadLink((WideBlock56*)self));
 		return ret;

@@ -129,7 +129,7 @@ internal partial class Module1
 
     internal static unsafe void InitializeHeader(NativeInterop.WideBlock56* self)
     {
-        *GetSetRootNodeSlot(self) = CreateHeadNode(self);
+        *GetSetHeadNodeSlot(self) = CreateHeadNode(self);
     }
 
     internal static unsafe NativeInterop.Block40Part74* GetFirstNode(NativeInterop.Block40Part74* _Pnode)
@@ -214,7 +214,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part74* FindLowerBound(NativeInterop.MapBase5* self, KeyRef** _Keyval)
     {
-        NativeInterop.Block40Part74* node = *GetSetHeadNodeSlot(self);
+        NativeInterop.Block40Part74* node = *GetSetRootNodeSlot(self);
         NativeInterop.Block40Part74* bound = *GetHeadLink((NativeInterop.WideBlock56*)self);
         while (*GetNilFlagPtr(node) == 0)
             if (CompareKeys(self, GetSetNodeValueSlot(self, node), _Keyval))

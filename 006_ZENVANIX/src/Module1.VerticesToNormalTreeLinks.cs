@@ -188,7 +188,7 @@ internal unsafe partial class Module1
     internal static Block40Part72* LowerBoundNode(TreeContainerB* tree, RendersPtr** key) => (Block40Part72*)RbLowerBound(tree, key, null);
     internal static Block40Part62* FindSpacesInsertPosition(SpacesTreeBase* tree, PaperSpacesHandle** key) => (Block40Part62*)RbLowerBound(tree, key, null);
     internal static Block40Part89* FindBlockMax(Block40Part89* node) => (Block40Part89*)RbMax((byte*)node);
-    internal static Block40Part70* FindKeyNodeLeftmost(Block40Part70* node) => (Block40Part70*)RbMax((byte*)node);
+    internal static Block40Part70* FindKeyNodeRightmost(Block40Part70* node) => (Block40Part70*)RbMax((byte*)node);
     internal static Block40Part55* FindMapMaximumNode(Block40Part55* node) => (Block40Part55*)RbMax((byte*)node);
     internal static Block40Part41* FindRootNode(Block40Part41* node) => (Block40Part41*)RbMin((byte*)node);
     internal static Block40Part86* ViewNodeMinimum(Block40Part86* node) => (Block40Part86*)RbMin((byte*)node);
@@ -309,7 +309,7 @@ internal unsafe partial class Module1
     internal static sbyte* GetNodeFlag(Block40Part61* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetNodeColorFlag(Block40Part35* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetNodeNilFlag(Block40Part88* node) => RbFlag(node, RbNilOff);
-    internal static sbyte* GetNodeNilFlagAlias(Block40Part36* node) => RbFlag(node, RbColorOff);
+    internal static sbyte* GetNodeColorFlagAlias(Block40Part36* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetNodeNilFlagPtr(Block40Part36* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetNodeColorFlagTwo(Block40Part59* node) => RbFlag(node, RbColorOff);
     internal static sbyte* GetSetNodeNilFlagPtr(Block40Part74* node) => RbFlag(node, RbNilOff);
@@ -341,7 +341,7 @@ internal unsafe partial class Module1
     // ---- node links: _Left (0)
     internal static Block40Part89** GetBlockLeft(Block40Part89* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part89** GetBlockLeftSlot(Block40Part89* node) => RbSlot(node, RbLeftOff);
-    internal static Block40Part70** GetKeyNodeParentPtr(Block40Part70* node) => RbSlot(node, RbLeftOff);
+    internal static Block40Part70** GetKeyNodeLeftChildPtr(Block40Part70* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part70** GetKeyNodeLeftSlot(Block40Part70* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part55** GetMapLeftChildSlot(Block40Part55* node) => RbSlot(node, RbLeftOff);
     internal static Block40Part55** GetMapNodeLinkSlot(Block40Part55* node) => RbSlot(node, RbLeftOff);
@@ -353,7 +353,7 @@ internal unsafe partial class Module1
     // ---- node links: _Parent (8)
     internal static Block40Part89** GetBlockParent(Block40Part89* node) => RbSlot(node, RbParentOff);
     internal static Block40Part89** GetBlockParentSlot(Block40Part89* node) => RbSlot(node, RbParentOff);
-    internal static Block40Part70** GetKeyNodeRightChildPtr(Block40Part70* node) => RbSlot(node, RbParentOff);
+    internal static Block40Part70** GetKeyNodeParentPtr(Block40Part70* node) => RbSlot(node, RbParentOff);
     internal static Block40Part70** GetKeyNodeParentSlot(Block40Part70* node) => RbSlot(node, RbParentOff);
     internal static Block40Part55** GetMapParentSlot(Block40Part55* node) => RbSlot(node, RbParentOff);
     internal static Block40Part39** GetNodeParentLink(Block40Part39* node) => RbSlot(node, RbParentOff);
@@ -361,8 +361,8 @@ internal unsafe partial class Module1
     internal static Block40Part35** GetParentLink2(Block40Part35* node) => RbSlot(node, RbParentOff);
     internal static Block40Part59** GetParentLinkTwo(Block40Part59* node) => RbSlot(node, RbParentOff);
     internal static Block40Part61** GetParentSlot(Block40Part61* node) => RbSlot(node, RbParentOff);
-    internal static Block40Part36** GetRightChildPtr(Block40Part36* node) => RbSlot(node, RbParentOff);
-    internal static Block40Part74** GetSetRightChildPtr(Block40Part74* node) => RbSlot(node, RbParentOff);
+    internal static Block40Part36** GetParentPtr(Block40Part36* node) => RbSlot(node, RbParentOff);
+    internal static Block40Part74** GetSetParentPtr(Block40Part74* node) => RbSlot(node, RbParentOff);
     internal static Block40Part62** GetSpacesParentLink(Block40Part62* node) => RbSlot(node, RbParentOff);
     internal static Block40Part62** GetSpacesParentSlotOf(Block40Part62* node) => RbSlot(node, RbParentOff);
     internal static Block40Part89** GetWindowsNodeParentLink(Block40Part89* node) => RbSlot(node, RbParentOff);
@@ -380,15 +380,15 @@ internal unsafe partial class Module1
     // ---- node links: _Right (16)
     internal static Block40Part89** GetBlockRight(Block40Part89* node) => RbSlot(node, RbRightOff);
     internal static Block40Part89** GetBlockRightSlot(Block40Part89* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part70** GetKeyNodeLeftChildPtr(Block40Part70* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part70** GetKeyNodeRightChildPtr(Block40Part70* node) => RbSlot(node, RbRightOff);
     internal static Block40Part70** GetKeyNodeRightSlot(Block40Part70* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part36** GetLeftChildPtr(Block40Part36* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part36** GetRightChildPtr(Block40Part36* node) => RbSlot(node, RbRightOff);
     internal static Block40Part35** GetRightLink2(Block40Part35* node) => RbSlot(node, RbRightOff);
     internal static Block40Part59** GetRightLinkTwo(Block40Part59* node) => RbSlot(node, RbRightOff);
     internal static Block40Part61** GetRightSlot(Block40Part61* node) => RbSlot(node, RbRightOff);
     internal static Block40Part55** GetMapRightChildSlot(Block40Part55* node) => RbSlot(node, RbRightOff);
     internal static Block40Part88** GetNodeLeftLink(Block40Part88* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part74** GetSetLeftChildPtr(Block40Part74* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part74** GetSetRightChildPtr(Block40Part74* node) => RbSlot(node, RbRightOff);
     internal static Block40Part62** GetSpacesRightLink(Block40Part62* node) => RbSlot(node, RbRightOff);
     internal static Block40Part62** GetSpacesRightSlotOf(Block40Part62* node) => RbSlot(node, RbRightOff);
     internal static Block40Part89** GetWindowsNodeLeftLink(Block40Part89* node) => RbSlot(node, RbRightOff);
