@@ -138,7 +138,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe sbyte* NodeIsNilFlagPtr(Block40Part73* _Pnode)
+	internal static unsafe sbyte* NodeColorFlagPtr(Block40Part73* _Pnode)
 	{
 		sbyte* result = ColorFlag(_Pnode);
 		return result;
@@ -511,9 +511,9 @@ internal partial class Module1
 	{
 		// Destruction must come first. The root link is overwritten next, which would lose the
 		// tree.
-		DestroyTree(_This, *GetLeftRootRef(_This));
-		*GetLeftRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
+		DestroyTree(_This, *GetParentRootRef(_This));
 		*GetParentRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
+		*GetLeftRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
 		*GetRightRootRef(_This) = *GetHeadNodeRef((WideBlock57*)_This);
 		*SizeSlot((WideBlock57*)_This) = 0;
 	}
@@ -536,7 +536,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe Block8Part13* EndIterator(StyleTree* _This, Block8Part13* _Result)
 	{
-		InitIterator(_Result, *GetParentRootRef(_This), GetListBase((WideBlock57*)_This));
+		InitIterator(_Result, *GetLeftRootRef(_This), GetListBase((WideBlock57*)_This));
 		Block8Part13* result = _Result;
 		return result;
 	}
@@ -576,7 +576,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe Block40Part75* GetFirstLink(EightByteRecord59* _This)
+	internal static unsafe Block40Part75* GetIteratorNode(EightByteRecord59* _This)
 	{
 		Block40Part75* result = *(Block40Part75**)_This;
 		return result;
@@ -659,21 +659,21 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe Block40Part75** GetLeftRootRef(StyleTree* _This)
+	internal static unsafe Block40Part75** GetParentRootRef(StyleTree* _This)
 	{
-		Block40Part75** result = GetParentNodeLink(*GetRootLinkRef((WideBlock57*)_This));
+		Block40Part75** result = GetParentNodeLink(*GetHeadLinkRef((WideBlock57*)_This));
 		return result;
 	}
 
 	internal static unsafe Block40Part75** GetRightRootRef(StyleTree* _This)
 	{
-		Block40Part75** result = GetRightNodeLink(*GetRootLinkRef((WideBlock57*)_This));
+		Block40Part75** result = GetRightNodeLink(*GetHeadLinkRef((WideBlock57*)_This));
 		return result;
 	}
 
-	internal static unsafe Block40Part75** GetParentRootRef(StyleTree* _This)
+	internal static unsafe Block40Part75** GetLeftRootRef(StyleTree* _This)
 	{
-		Block40Part75** result = GetLeftNodeLink(*GetRootLinkRef((WideBlock57*)_This));
+		Block40Part75** result = GetLeftNodeLink(*GetHeadLinkRef((WideBlock57*)_This));
 		return result;
 	}
 
@@ -768,7 +768,7 @@ internal partial class Module1
 		DeallocateNode((TreeAllocatorBase*)_Al, _Ptr, _Count);
 	}
 
-	internal static unsafe Block40Part75** GetRootLinkRef(WideBlock57* _This)
+	internal static unsafe Block40Part75** GetHeadLinkRef(WideBlock57* _This)
 	{
 		Block40Part75** result = (Block40Part75**)GetListRootBase(_This);
 		return result;
@@ -877,7 +877,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe sbyte* NodeNilFlagPtr(Block40Part75* _Pnode)
+	internal static unsafe sbyte* NodeColorFlagPtr(Block40Part75* _Pnode)
 	{
 		sbyte* result = ColorFlag(_Pnode);
 		return result;
@@ -939,9 +939,9 @@ internal partial class Module1
 	internal static unsafe Block40Part75* FindLowerBoundNode(StyleTree* _This, NodeValue** _Keyval)
 	{
 		// Starts the search at the root.
-		Block40Part75* loopnode = *GetLeftRootRef(_This);
+		Block40Part75* loopnode = *GetParentRootRef(_This);
 		// The head is the fallback, so a miss yields the end position.
-		Block40Part75* result = *GetRootLinkRef((WideBlock57*)_This);
+		Block40Part75* result = *GetHeadLinkRef((WideBlock57*)_This);
 		while (*GetNodeNilFlag(loopnode) == 0)
 		{
 			if (KeyLessOf(_This, GetNodeValue(_This, loopnode), _Keyval))
@@ -1303,7 +1303,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe Block40Part76* GetStylesFirstLink(EightByteRecord60* _This)
+	internal static unsafe Block40Part76* GetStylesIteratorNode(EightByteRecord60* _This)
 	{
 		Block40Part76* result = *(Block40Part76**)_This;
 		return result;
