@@ -276,16 +276,16 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// Empties the tree and returns the head to its empty shape. The erase has to run first,
-	/// because it starts from the node in GetHeadLeftSlot, which the next lines overwrite.
+	/// because it starts from the node in GetHeadParentSlot, which the next lines overwrite.
 	/// Afterwards all three head links hold the value of the container's first slot, and the 8-byte
 	/// field at SizeSlot is zero.
 	/// </summary>
 	internal unsafe static void ResetTreeHeader(NativeInterop.TableEntryIteratorTree* _this)
 	{
-		EraseSubtreeRecursive(_this, *GetHeadLeftSlot(_this));
-		*GetHeadLeftSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
-		*GetHeadParentSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
-		*GetHeadRightSlot(_this) = *GetRootSlot((NativeInterop.WideBlock20*)_this);
+		EraseSubtreeRecursive(_this, *GetHeadParentSlot(_this));
+		*GetHeadParentSlot(_this) = *GetHeadSlot((NativeInterop.WideBlock20*)_this);
+		*GetHeadLeftSlot(_this) = *GetHeadSlot((NativeInterop.WideBlock20*)_this);
+		*GetHeadRightSlot(_this) = *GetHeadSlot((NativeInterop.WideBlock20*)_this);
 		*(long*)SizeSlot((NativeInterop.WideBlock20*)_this) = 0;
 	}
 	internal unsafe static ulong GetTreeSize(NativeInterop.TableEntryIteratorTree* _this)
@@ -299,14 +299,14 @@ internal partial class Module1
 	{
 		// Places _S on the value of the container's first slot, with the container recorded as its
 		// list.
-		InitNodeIterator(_S, *GetRootSlot((NativeInterop.WideBlock20*)_this), GetListAllocator((NativeInterop.WideBlock20*)_this));
+		InitNodeIterator(_S, *GetHeadSlot((NativeInterop.WideBlock20*)_this), GetListAllocator((NativeInterop.WideBlock20*)_this));
 		NativeInterop.NarrowBlock38* _Result = _S;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock38* UpperBoundFromRoot(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.NarrowBlock38* _S)
 	{
-		// Places _S on the node held in GetHeadParentSlot.
-		InitNodeIterator(_S, *GetHeadParentSlot(_this), GetListAllocator((NativeInterop.WideBlock20*)_this));
+		// Places _S on the node held in GetHeadLeftSlot.
+		InitNodeIterator(_S, *GetHeadLeftSlot(_this), GetListAllocator((NativeInterop.WideBlock20*)_this));
 		NativeInterop.NarrowBlock38* _Result = _S;
 		return _Result;
 	}
@@ -399,10 +399,10 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// A chain of plain casts, so the root slot is the first 8 bytes of the container itself.
-	/// AsRootSlot reaches the same address, so *GetRootSlot and *AsRootSlot always read the same
+	/// AsHeadSlot reaches the same address, so *GetHeadSlot and *AsHeadSlot always read the same
 	/// value.
 	/// </summary>
-	internal unsafe static NativeInterop.Block40Part38** GetRootSlot(NativeInterop.WideBlock20* _this)
+	internal unsafe static NativeInterop.Block40Part38** GetHeadSlot(NativeInterop.WideBlock20* _this)
 	{
 		NativeInterop.Block40Part38** _Result = (NativeInterop.Block40Part38**)GetListAllocator(_this);
 		return _Result;
@@ -419,45 +419,45 @@ internal partial class Module1
 	}
 	internal unsafe static void DestroyTreeNodes(NativeInterop.WideBlock20* _this)
 	{
-		FreeNodeAndChildren(_this, *GetRootSlot(_this));
+		FreeNodeAndChildren(_this, *GetHeadSlot(_this));
 	}
 	internal unsafe static TableEntryIteratorSlot** GetNodeKeyPointer(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.Block40Part38* _Pnode)
 	{
 		TableEntryIteratorSlot** _Result = GetKeyValueSlot(_this, GetNodeValueSlot(_Pnode));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetHeadLeftSlot(NativeInterop.TableEntryIteratorTree* _this)
+	internal unsafe static NativeInterop.Block40Part38** GetHeadParentSlot(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// Reads the ParentLink link of the head node, which is the value at the container's first slot.
-		NativeInterop.Block40Part38** _Result = GetRightChildSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
+		NativeInterop.Block40Part38** _Result = GetParentSlot(*AsHeadSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part38** GetHeadRightSlot(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// Reads the RightLink link of the head node.
-		NativeInterop.Block40Part38** _Result = GetLeftChildSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
+		NativeInterop.Block40Part38** _Result = GetRightChildSlot(*AsHeadSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetHeadParentSlot(NativeInterop.TableEntryIteratorTree* _this)
+	internal unsafe static NativeInterop.Block40Part38** GetHeadLeftSlot(NativeInterop.TableEntryIteratorTree* _this)
 	{
 		// Reads the head node's first 8 bytes.
-		NativeInterop.Block40Part38** _Result = GetParentSlot(*AsRootSlot((NativeInterop.WideBlock20*)_this));
+		NativeInterop.Block40Part38** _Result = GetLeftSlot(*AsHeadSlot((NativeInterop.WideBlock20*)_this));
 		return _Result;
 	}
 	/// <summary>
 	/// Frees every node reachable from _Rootnode until it reaches a node whose IsNodeNil byte is
-	/// nonzero. Recursion goes down GetLeftChildSlot only. The loop handles the GetParentSlot
-	/// direction, so stack depth grows only with the GetLeftChildSlot chain.
+	/// nonzero. Recursion goes down GetRightChildSlot only. The loop handles the GetLeftSlot
+	/// direction, so stack depth grows only with the GetRightChildSlot chain.
 	/// </summary>
 	internal unsafe static void EraseSubtreeRecursive(NativeInterop.TableEntryIteratorTree* _this, NativeInterop.Block40Part38* _Rootnode)
 	{
 		NativeInterop.Block40Part38* _Pnode = _Rootnode;
 		while (*IsNodeNil(_Pnode) == 0)
 		{
-			EraseSubtreeRecursive(_this, *GetLeftChildSlot(_Pnode));
+			EraseSubtreeRecursive(_this, *GetRightChildSlot(_Pnode));
 			// Must be read before the two calls below release _Rootnode, because the node's memory
 			// is gone afterwards.
-			_Pnode = *GetParentSlot(_Pnode);
+			_Pnode = *GetLeftSlot(_Pnode);
 			// FreeNodeKeyRaw has an empty body. So this step releases nothing for the stored
 			// pointer, and only DeallocateNodes frees memory.
 			FreeNodeRecord(GetNodeStorage((NativeInterop.WideBlock20*)_this), ForwardSlotValue(GetNodeValueSlot(_Rootnode)));
@@ -520,11 +520,11 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part38* FindLeftmostNode(NativeInterop.Block40Part38* _Pnode)
 	{
-		// Follows the offset-0 link from GetParentPtr while the node it leads to has a zero IsNilFlag
+		// Follows the offset-0 link from GetLeftPtr while the node it leads to has a zero IsNilFlag
 		// byte, and returns the last unflagged node. A flagged node must be reachable along that
 		// chain, or the loop does not end.
-		while (*IsNilFlag(*GetParentPtr(_Pnode)) == 0)
-			_Pnode = *GetParentPtr(_Pnode);
+		while (*IsNilFlag(*GetLeftPtr(_Pnode)) == 0)
+			_Pnode = *GetLeftPtr(_Pnode);
 		NativeInterop.Block40Part38* _Result = _Pnode;
 		return _Result;
 	}
@@ -532,7 +532,7 @@ internal partial class Module1
 	{
 		FreeNodeArray((NativeInterop.TableEntryNodeAllocator*)_this, _Ptr, _Count);
 	}
-	internal unsafe static NativeInterop.Block40Part38** AsRootSlot(NativeInterop.WideBlock20* _this)
+	internal unsafe static NativeInterop.Block40Part38** AsHeadSlot(NativeInterop.WideBlock20* _this)
 	{
 		NativeInterop.Block40Part38** _Result = (NativeInterop.Block40Part38**)AsListBase(_this);
 		return _Result;
@@ -553,14 +553,14 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// Releases the three link slots, then the 40-byte node itself. The node goes last because
-	/// GetParentSlot addresses the node's own first 8 bytes. The slot release bodies are empty, so
+	/// GetLeftSlot addresses the node's own first 8 bytes. The slot release bodies are empty, so
 	/// only the node memory is actually freed.
 	/// </summary>
 	internal unsafe static void FreeNodeAndChildren(NativeInterop.WideBlock20* _this, NativeInterop.Block40Part38* _Pnode)
 	{
+		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetLeftSlot(_Pnode)));
 		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetParentSlot(_Pnode)));
 		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetRightChildSlot(_Pnode)));
-		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetLeftChildSlot(_Pnode)));
 		DeallocateNodes(GetNodeStorage(_this), _Pnode, 1UL);
 	}
 	internal unsafe static TableEntryIteratorSlot** GetNodeValueSlot(NativeInterop.Block40Part38* _Pnode)
@@ -568,19 +568,19 @@ internal partial class Module1
 		TableEntryIteratorSlot** _Result = NodeValueSlot(_Pnode);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetLeftChildSlot(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static NativeInterop.Block40Part38** GetRightChildSlot(NativeInterop.Block40Part38* _Pnode)
 	{
 		NativeInterop.Block40Part38** _Result = RightLink(_Pnode);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetRightChildSlot(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static NativeInterop.Block40Part38** GetParentSlot(NativeInterop.Block40Part38* _Pnode)
 	{
 		NativeInterop.Block40Part38** _Result = ParentLink(_Pnode);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetParentSlot(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static NativeInterop.Block40Part38** GetLeftSlot(NativeInterop.Block40Part38* _Pnode)
 	{
-		NativeInterop.Block40Part38** _Result = GetParentPtr(_Pnode);
+		NativeInterop.Block40Part38** _Result = GetLeftPtr(_Pnode);
 		return _Result;
 	}
 	internal unsafe static sbyte* IsNodeNil(NativeInterop.Block40Part38* _Pnode)
@@ -608,7 +608,7 @@ internal partial class Module1
 		NativeInterop.TableEntryNodeStorage* _Result = (NativeInterop.TableEntryNodeStorage*)_this;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38** GetParentPtr(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static NativeInterop.Block40Part38** GetLeftPtr(NativeInterop.Block40Part38* _Pnode)
 	{
 		NativeInterop.Block40Part38** _Result = (NativeInterop.Block40Part38**)_Pnode;
 		return _Result;
@@ -621,10 +621,10 @@ internal partial class Module1
 	}
 	internal unsafe static void SetRootFromHead(NativeInterop.WideBlock20* _this)
 	{
-		*GetRootSlot(_this) = BuyHeadNode(_this);
+		*GetHeadSlot(_this) = BuyHeadNode(_this);
 	}
 	/// <summary>
-	/// FindSubtreeMin follows the offset-0 link and FindSubtreeMinAlt follows RightLink, so they can
+	/// FindSubtreeMin follows the offset-0 link and FindSubtreeMaxAlt follows RightLink, so they can
 	/// return different nodes for the same input.
 	/// </summary>
 	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMin(NativeInterop.Block40Part38* _Pnode)
@@ -632,12 +632,12 @@ internal partial class Module1
 		NativeInterop.Block40Part38* _Result = FindLeftmostNode(_Pnode);
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMinAlt(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMaxAlt(NativeInterop.Block40Part38* _Pnode)
 	{
-		NativeInterop.Block40Part38* _Result = FindSubtreeMinNode(_Pnode);
+		NativeInterop.Block40Part38* _Result = FindSubtreeMaxNode(_Pnode);
 		return _Result;
 	}
-	internal unsafe static sbyte* GetNilFlag(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static sbyte* GetColorFlag(NativeInterop.Block40Part38* _Pnode)
 	{
 		sbyte* _Result = ColorFlag(_Pnode);
 		return _Result;
@@ -647,7 +647,7 @@ internal partial class Module1
 		TableEntryIteratorSlot** _Result = _Val;
 		return _Result;
 	}
-	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMinNode(NativeInterop.Block40Part38* _Pnode)
+	internal unsafe static NativeInterop.Block40Part38* FindSubtreeMaxNode(NativeInterop.Block40Part38* _Pnode)
 	{
 		// Same descent, but following RightLink instead of the offset-0 link.
 		while (*IsNilFlag(*RightLink(_Pnode)) == 0)
@@ -689,24 +689,24 @@ internal partial class Module1
 	}
 	/// <summary>
 	/// Lower-bound search, using CompareNodeKeys, which is an unsigned comparison of the stored
-	/// pointer values. A node whose key is below _Keyval is passed over through GetLeftChildSlot.
-	/// Any other node becomes the candidate, and the search goes on through GetParentSlot.
+	/// pointer values. A node whose key is below _Keyval is passed over through GetRightChildSlot.
+	/// Any other node becomes the candidate, and the search goes on through GetLeftSlot.
 	/// </summary>
 	internal unsafe static NativeInterop.Block40Part38* FindNodeByKey(NativeInterop.TableEntryIteratorTree* _this, TableEntryIteratorSlot** _Keyval)
 	{
-		NativeInterop.Block40Part38* _X = *GetHeadLeftSlot(_this);
+		NativeInterop.Block40Part38* _X = *GetHeadParentSlot(_this);
 		// Returned unchanged when no visited node has a key at or above _Keyval. Callers then get
 		// the value of the container's first slot as the not-found result.
-		NativeInterop.Block40Part38* _Y = *AsRootSlot((NativeInterop.WideBlock20*)_this);
+		NativeInterop.Block40Part38* _Y = *AsHeadSlot((NativeInterop.WideBlock20*)_this);
 		while (*IsNodeNil(_X) == 0)
 		{
 			if (CompareNodeKeys(_this, GetNodeKeyPointer(_this, _X), _Keyval))
-				_X = *GetLeftChildSlot(_X);
+				_X = *GetRightChildSlot(_X);
 			else
 			{
 				// The last node recorded here is what the search returns.
 				_Y = _X;
-				_X = *GetParentSlot(_X);
+				_X = *GetLeftSlot(_X);
 			}
 		}
 		NativeInterop.Block40Part38* _Result = _Y;
@@ -802,14 +802,14 @@ internal partial class Module1
 			*(NativeInterop.Block40Part38**)_this = *RightLink(*(NativeInterop.Block40Part38**)_this);
 		else
 		{
-			if (*IsNilFlag(*GetParentPtr(*(NativeInterop.Block40Part38**)_this)) == 0)
-				*(NativeInterop.Block40Part38**)_this = FindSubtreeMinNode(*GetParentPtr(*(NativeInterop.Block40Part38**)_this));
+			if (*IsNilFlag(*GetLeftPtr(*(NativeInterop.Block40Part38**)_this)) == 0)
+				*(NativeInterop.Block40Part38**)_this = FindSubtreeMaxNode(*GetLeftPtr(*(NativeInterop.Block40Part38**)_this));
 			else
 			{
 				while (true)
 				{
 					_S = *ParentLink(*(NativeInterop.Block40Part38**)_this);
-					if (*IsNilFlag(_S) != 0 || *(NativeInterop.Block40Part38**)_this != *GetParentPtr(_S))
+					if (*IsNilFlag(_S) != 0 || *(NativeInterop.Block40Part38**)_this != *GetLeftPtr(_S))
 						break;
 					*(NativeInterop.Block40Part38**)_this = _S;
 				}
@@ -907,9 +907,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseNodeChildren(NativeInterop.WideBlock20* _this, NativeInterop.Block40Part38* _Pnode)
 	{
+		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetLeftSlot(_Pnode)));
 		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetParentSlot(_Pnode)));
 		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetRightChildSlot(_Pnode)));
-		FreeNodeSlotPtr(GetNodeStorage(_this), ForwardSlotPtr(GetLeftChildSlot(_Pnode)));
 		DeallocateNodes(GetNodeStorage(_this), _Pnode, 1UL);
 	}
 	internal unsafe static void AllocateSlotRef(NativeInterop.TableEntryNodeStorage* _this, TableEntryIteratorSlot** _Ptr, TableEntryIteratorSlot** _Rx)
@@ -980,9 +980,9 @@ internal partial class Module1
 	internal unsafe static void ClearUndoTree(NativeInterop.UndoNotifySinkTree* _this)
 	{
 		FreeUndoSubtree(_this, *GetUndoRootPointer(_this));
-		*GetUndoRootPointer(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
-		*GetUndoRightSlot(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
-		*GetUndoLeftSlot(_this) = *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this);
+		*GetUndoRootPointer(_this) = *GetUndoHeadSlotPtr((NativeInterop.WideBlock22*)_this);
+		*GetUndoLeftSlot(_this) = *GetUndoHeadSlotPtr((NativeInterop.WideBlock22*)_this);
+		*GetUndoRightSlot(_this) = *GetUndoHeadSlotPtr((NativeInterop.WideBlock22*)_this);
 		*(long*)SizeSlot((NativeInterop.WideBlock22*)_this) = 0;
 	}
 	internal unsafe static ulong GetUndoSize(NativeInterop.UndoNotifySinkTree* _this)
@@ -993,13 +993,13 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.NarrowBlock40* FindUndoLowerBound(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.NarrowBlock40* _S)
 	{
-		InitUndoNodeIterator(_S, *GetUndoRootSlotPtr((NativeInterop.WideBlock22*)_this), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
+		InitUndoNodeIterator(_S, *GetUndoHeadSlotPtr((NativeInterop.WideBlock22*)_this), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
 		NativeInterop.NarrowBlock40* _Result = _S;
 		return _Result;
 	}
 	internal unsafe static NativeInterop.NarrowBlock40* FindUndoUpperBound(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.NarrowBlock40* _S)
 	{
-		InitUndoNodeIterator(_S, *GetUndoRightSlot(_this), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
+		InitUndoNodeIterator(_S, *GetUndoLeftSlot(_this), GetUndoListAllocator((NativeInterop.WideBlock22*)_this));
 		NativeInterop.NarrowBlock40* _Result = _S;
 		return _Result;
 	}
@@ -1089,7 +1089,7 @@ internal partial class Module1
 	/// <summary>
 	/// The undo root slot is likewise the container's first 8 bytes, reached only through casts.
 	/// </summary>
-	internal unsafe static NativeInterop.Block40Part40** GetUndoRootSlotPtr(NativeInterop.WideBlock22* _this)
+	internal unsafe static NativeInterop.Block40Part40** GetUndoHeadSlotPtr(NativeInterop.WideBlock22* _this)
 	{
 		NativeInterop.Block40Part40** _Result = (NativeInterop.Block40Part40**)GetUndoListAllocator(_this);
 		return _Result;
@@ -1106,7 +1106,7 @@ internal partial class Module1
 	}
 	internal unsafe static void ClearUndoStorage(NativeInterop.WideBlock22* _this)
 	{
-		ClearUndoNodeChildren(_this, *GetUndoRootSlotPtr(_this));
+		ClearUndoNodeChildren(_this, *GetUndoHeadSlotPtr(_this));
 	}
 	internal unsafe static UndoNotifySinkSlot** FindUndoNodeKey(NativeInterop.UndoNotifySinkTree* _this, NativeInterop.Block40Part40* _Pnode)
 	{
@@ -1115,17 +1115,17 @@ internal partial class Module1
 	}
 	internal unsafe static NativeInterop.Block40Part40** GetUndoRootPointer(NativeInterop.UndoNotifySinkTree* _this)
 	{
-		NativeInterop.Block40Part40** _Result = ParentLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
-		return _Result;
-	}
-	internal unsafe static NativeInterop.Block40Part40** GetUndoLeftSlot(NativeInterop.UndoNotifySinkTree* _this)
-	{
-		NativeInterop.Block40Part40** _Result = RightLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
+		NativeInterop.Block40Part40** _Result = ParentLink(*AsUndoHeadSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
 	internal unsafe static NativeInterop.Block40Part40** GetUndoRightSlot(NativeInterop.UndoNotifySinkTree* _this)
 	{
-		NativeInterop.Block40Part40** _Result = LeftLink(*AsUndoRootSlot((NativeInterop.WideBlock22*)_this));
+		NativeInterop.Block40Part40** _Result = RightLink(*AsUndoHeadSlot((NativeInterop.WideBlock22*)_this));
+		return _Result;
+	}
+	internal unsafe static NativeInterop.Block40Part40** GetUndoLeftSlot(NativeInterop.UndoNotifySinkTree* _this)
+	{
+		NativeInterop.Block40Part40** _Result = LeftLink(*AsUndoHeadSlot((NativeInterop.WideBlock22*)_this));
 		return _Result;
 	}
 	/// <summary>
@@ -1209,7 +1209,7 @@ internal partial class Module1
 	{
 		FreeNodes((NativeInterop.UndoNotifySinkNodeAllocator*)_this, _Ptr, _Count);
 	}
-	internal unsafe static NativeInterop.Block40Part40** AsUndoRootSlot(NativeInterop.WideBlock22* _this)
+	internal unsafe static NativeInterop.Block40Part40** AsUndoHeadSlot(NativeInterop.WideBlock22* _this)
 	{
 		NativeInterop.Block40Part40** _Result = (NativeInterop.Block40Part40**)AsUndoListBase(_this);
 		return _Result;
