@@ -1120,17 +1120,17 @@ internal partial class Module1
 	}
 	internal unsafe static Block40Part74** GetSetRootNodeSlot(MapBase5* self)
 	{
-		Block40Part74** ret = GetRightLink(*GetHeadLink((WideBlock56*)self));
+		Block40Part74** ret = GetParentLink(*GetHeadLink((WideBlock56*)self));
 		return ret;
 	}
 	internal unsafe static Block40Part74** GetSetRightmostNodeSlot(MapBase5* self)
 	{
-		Block40Part74** ret = GetLeftLink(*GetHeadLink((WideBlock56*)self));
+		Block40Part74** ret = GetRightLink(*GetHeadLink((WideBlock56*)self));
 		return ret;
 	}
 	internal unsafe static Block40Part74** GetSetLeftmostNodeSlot(MapBase5* self)
 	{
-		Block40Part74** ret = GetParentLink(*GetHeadLink((WideBlock56*)self));
+		Block40Part74** ret = GetLeftLink(*GetHeadLink((WideBlock56*)self));
 		return ret;
 	}
 	/// <summary>
@@ -1142,8 +1142,8 @@ internal partial class Module1
 		Block40Part74* node = _Rootnode;
 		while (*GetNilFlagPtr(node) == 0)
 		{
-			DestroySetSubtree(self, *GetLeftLink(node));
-			node = *GetParentLink(node);
+			DestroySetSubtree(self, *GetRightLink(node));
+			node = *GetLeftLink(node);
 			ReleaseKeySlot(GetAllocator((WideBlock56*)self), CopyKeyRef(GetNodeValue(_Rootnode)));
 			ReleaseNodes(GetAllocator((WideBlock56*)self), _Rootnode, (ulong)1);
 			_Rootnode = node;

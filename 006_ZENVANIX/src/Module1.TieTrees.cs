@@ -45,9 +45,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyNodeLinks(NativeInterop.WideBlock56* self, NativeInterop.Block40Part74* _Pnode)
     {
+        ReleaseLink(GetAllocator(self), PassThroughLink(GetLeftLink(_Pnode)));
         ReleaseLink(GetAllocator(self), PassThroughLink(GetParentLink(_Pnode)));
         ReleaseLink(GetAllocator(self), PassThroughLink(GetRightLink(_Pnode)));
-        ReleaseLink(GetAllocator(self), PassThroughLink(GetLeftLink(_Pnode)));
         ReleaseNodes(GetAllocator(self), _Pnode, 1ul);
     }
 
@@ -61,7 +61,7 @@ internal partial class Module1
     /// Gives the NodeRightSlot link, the side FindRightmost follows and FindLowerBound takes for
     /// smaller keys.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part74** GetLeftLink(NativeInterop.Block40Part74* _Pnode)
+    internal static unsafe NativeInterop.Block40Part74** GetRightLink(NativeInterop.Block40Part74* _Pnode)
     {
         NativeInterop.Block40Part74** result = NodeRightSlot(_Pnode);
         return result;
@@ -70,7 +70,7 @@ internal partial class Module1
     /// <summary>
     /// Gives the NodeParentSlot link, the one the backward step climbs through.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part74** GetRightLink(NativeInterop.Block40Part74* _Pnode)
+    internal static unsafe NativeInterop.Block40Part74** GetParentLink(NativeInterop.Block40Part74* _Pnode)
     {
         NativeInterop.Block40Part74** result = NodeParentSlot(_Pnode);
         return result;
@@ -80,7 +80,7 @@ internal partial class Module1
     /// Gives the link at offset 0 of the node, the side FindLeftmost follows and FindLowerBound
     /// takes after recording a candidate.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part74** GetParentLink(NativeInterop.Block40Part74* _Pnode)
+    internal static unsafe NativeInterop.Block40Part74** GetLeftLink(NativeInterop.Block40Part74* _Pnode)
     {
         NativeInterop.Block40Part74** result = GetLinkAt(_Pnode);
         return result;
@@ -218,11 +218,11 @@ internal partial class Module1
         NativeInterop.Block40Part74* bound = *GetHeadLink((NativeInterop.WideBlock56*)self);
         while (*GetNilFlagPtr(node) == 0)
             if (CompareKeys(self, GetSetNodeValueSlot(self, node), _Keyval))
-                node = *GetLeftLink(node);
+                node = *GetRightLink(node);
             else
             {
                 bound = node;
-                node = *GetParentLink(node);
+                node = *GetLeftLink(node);
             }
         NativeInterop.Block40Part74* result = bound;
         return result;
@@ -450,9 +450,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DetachNodeLinks(NativeInterop.WideBlock56* self, NativeInterop.Block40Part74* _Pnode)
     {
+        ReleaseLink(GetAllocator(self), PassThroughLink(GetLeftLink(_Pnode)));
         ReleaseLink(GetAllocator(self), PassThroughLink(GetParentLink(_Pnode)));
         ReleaseLink(GetAllocator(self), PassThroughLink(GetRightLink(_Pnode)));
-        ReleaseLink(GetAllocator(self), PassThroughLink(GetLeftLink(_Pnode)));
         ReleaseNodes(GetAllocator(self), _Pnode, 1ul);
     }
 
@@ -521,8 +521,8 @@ internal partial class Module1
     {
         DestroyTreeRecursive(self, *GetRootLink(self));
         *(long*)GetRootLink(self) = *(long*)GetHeadLinkOfTree((NativeInterop.WideBlock59*)self);
-        *(long*)GetRightmostLink(self) = *(long*)GetHeadLinkOfTree((NativeInterop.WideBlock59*)self);
         *(long*)GetLeftmostLink(self) = *(long*)GetHeadLinkOfTree((NativeInterop.WideBlock59*)self);
+        *(long*)GetRightmostLink(self) = *(long*)GetHeadLinkOfTree((NativeInterop.WideBlock59*)self);
         *(long*)GetTreeSizeSlot((NativeInterop.WideBlock59*)self) = 0L;
     }
 
@@ -543,7 +543,7 @@ internal partial class Module1
 
     internal static unsafe NativeInterop.Block8Part15* GetEndIterator(NativeInterop.TreeMap2* self, NativeInterop.Block8Part15* where)
     {
-        SetIterator(where, *GetRightmostLink(self), GetTreeRootBase((NativeInterop.WideBlock59*)self));
+        SetIterator(where, *GetLeftmostLink(self), GetTreeRootBase((NativeInterop.WideBlock59*)self));
         return where;
     }
 
@@ -676,14 +676,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part77** GetRootLink(NativeInterop.TreeMap2* self)
     {
-        NativeInterop.Block40Part77** result = GetNodeLeftLink(*GetHeadLinkPointer((NativeInterop.WideBlock59*)self));
+        NativeInterop.Block40Part77** result = GetNodeParentLink(*GetHeadLinkPointer((NativeInterop.WideBlock59*)self));
         return result;
     }
 
     /// <summary>
     /// Reads the head's TreeNodeRightSlot link.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part77** GetLeftmostLink(NativeInterop.TreeMap2* self)
+    internal static unsafe NativeInterop.Block40Part77** GetRightmostLink(NativeInterop.TreeMap2* self)
     {
         NativeInterop.Block40Part77** result = GetNodeRightLink(*GetHeadLinkPointer((NativeInterop.WideBlock59*)self));
         return result;
@@ -692,9 +692,9 @@ internal partial class Module1
     /// <summary>
     /// Reads the head's offset-0 link. GetEndIterator positions on the node stored there.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part77** GetRightmostLink(NativeInterop.TreeMap2* self)
+    internal static unsafe NativeInterop.Block40Part77** GetLeftmostLink(NativeInterop.TreeMap2* self)
     {
-        NativeInterop.Block40Part77** result = GetNodeParentLink(*GetHeadLinkPointer((NativeInterop.WideBlock59*)self));
+        NativeInterop.Block40Part77** result = GetNodeLeftLink(*GetHeadLinkPointer((NativeInterop.WideBlock59*)self));
         return result;
     }
 
@@ -711,7 +711,7 @@ internal partial class Module1
             DestroyTreeRecursive(self, *GetNodeRightLink(node));
             // The next node must be read before _Rootnode is freed below. Reading it afterwards
             // would touch released memory.
-            node = *GetNodeParentLink(node);
+            node = *GetNodeLeftLink(node);
             // Destroying the value slot does nothing (DestroyKeyRefNoOp is empty), so the handle
             // stored in the node is not released here. Only the 40-byte node block is returned.
             ReleaseKeyBlockOf(GetNodeAllocator((NativeInterop.WideBlock59*)self), PassThroughKeyRef3(GetKeyOfNode(_Rootnode)));
@@ -817,8 +817,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyNodeLinksOfTree(NativeInterop.WideBlock59* self, NativeInterop.Block40Part77* _Pnode)
     {
-        DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeParentLink(_Pnode)));
         DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeLeftLink(_Pnode)));
+        DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeParentLink(_Pnode)));
         DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeRightLink(_Pnode)));
         ReleaseNodes2(GetNodeAllocator(self), _Pnode, 1ul);
     }
@@ -842,7 +842,7 @@ internal partial class Module1
     /// Gives the TreeNodeParentSlot link. On the head it holds the node FindUpperBoundNode starts
     /// from.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part77** GetNodeLeftLink(NativeInterop.Block40Part77* _Pnode)
+    internal static unsafe NativeInterop.Block40Part77** GetNodeParentLink(NativeInterop.Block40Part77* _Pnode)
     {
         NativeInterop.Block40Part77** result = TreeNodeParentSlot(_Pnode);
         return result;
@@ -851,7 +851,7 @@ internal partial class Module1
     /// <summary>
     /// Gives the offset-0 link, the side FindLeftmostNode follows.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part77** GetNodeParentLink(NativeInterop.Block40Part77* _Pnode)
+    internal static unsafe NativeInterop.Block40Part77** GetNodeLeftLink(NativeInterop.Block40Part77* _Pnode)
     {
         NativeInterop.Block40Part77** result = GetNodeLinkPtr(_Pnode);
         return result;
@@ -920,7 +920,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe sbyte* GetNodeNilFlagPointer(NativeInterop.Block40Part77* _Pnode)
+    internal static unsafe sbyte* GetNodeColorFlagPointer(NativeInterop.Block40Part77* _Pnode)
     {
         sbyte* result = TreeNodeFlagSlot(_Pnode);
         return result;
@@ -999,7 +999,7 @@ internal partial class Module1
             else
             {
                 bound = node;
-                node = *GetNodeParentLink(node);
+                node = *GetNodeLeftLink(node);
             }
         NativeInterop.Block40Part77* result = bound;
         return result;
@@ -1225,8 +1225,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void EraseNodeLinks(NativeInterop.WideBlock59* self, NativeInterop.Block40Part77* _Pnode)
     {
-        DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeParentLink(_Pnode)));
         DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeLeftLink(_Pnode)));
+        DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeParentLink(_Pnode)));
         DestroyNodeLink(GetNodeAllocator(self), PassThroughNodeLink(GetNodeRightLink(_Pnode)));
         ReleaseNodes2(GetNodeAllocator(self), _Pnode, 1ul);
     }
