@@ -261,10 +261,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearTreeMap(TreeMapImpl* self)
 	{
-		DestroyTreeNodes(self, *GetLeftmostSlot(self));
-		*GetLeftmostSlot(self) = *GetRootSlot((WideBlock66*)self);
-		*GetHeaderSlotPtr(self) = *GetRootSlot((WideBlock66*)self);
-		*GetRightmostSlot(self) = *GetRootSlot((WideBlock66*)self);
+		DestroyTreeNodes(self, *GetRootSlot(self));
+		*GetRootSlot(self) = *GetHeadSlot((WideBlock66*)self);
+		*GetHeaderSlotPtr(self) = *GetHeadSlot((WideBlock66*)self);
+		*GetRightmostSlot(self) = *GetHeadSlot((WideBlock66*)self);
 		*GetTreeSizeSlotRef((WideBlock66*)self) = 0;
 	}
 
@@ -275,7 +275,7 @@ internal partial class Module1
 
 	internal static unsafe Block8Part22* BeginIter(TreeMapImpl* self, Block8Part22* result)
 	{
-		SetIterNode(result, *GetRootSlot((WideBlock66*)self), GetNodeList((WideBlock66*)self));
+		SetIterNode(result, *GetHeadSlot((WideBlock66*)self), GetNodeList((WideBlock66*)self));
 		return result;
 	}
 
@@ -373,7 +373,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe Block40Part84** GetRootSlot(WideBlock66* self)
+	internal static unsafe Block40Part84** GetHeadSlot(WideBlock66* self)
 	{
 		return (Block40Part84**)GetNodeList(self);
 	}
@@ -390,7 +390,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearTreeNodes(WideBlock66* self)
 	{
-		EraseSubtree(self, *GetRootSlot(self));
+		EraseSubtree(self, *GetHeadSlot(self));
 	}
 
 	internal static unsafe KeySlot** GetKeySlot(TreeMapImpl* self, Block40Part84* _Pnode)
@@ -398,19 +398,19 @@ internal partial class Module1
 		return GetKeyPtr(self, GetNodeKeySlot(_Pnode));
 	}
 
-	internal static unsafe Block40Part84** GetLeftmostSlot(TreeMapImpl* self)
+	internal static unsafe Block40Part84** GetRootSlot(TreeMapImpl* self)
 	{
-		return GetLeftChildSlot(*GetRootSlotRef((WideBlock66*)self));
+		return GetParentSlot(*GetHeadSlotRef((WideBlock66*)self));
 	}
 
 	internal static unsafe Block40Part84** GetRightmostSlot(TreeMapImpl* self)
 	{
-		return GetRightChildSlot(*GetRootSlotRef((WideBlock66*)self));
+		return GetRightChildSlot(*GetHeadSlotRef((WideBlock66*)self));
 	}
 
 	internal static unsafe Block40Part84** GetHeaderSlotPtr(TreeMapImpl* self)
 	{
-		return GetParentSlot(*GetRootSlotRef((WideBlock66*)self));
+		return GetLeftSlot(*GetHeadSlotRef((WideBlock66*)self));
 	}
 
 	/// <summary>
@@ -425,7 +425,7 @@ internal partial class Module1
 			DestroyTreeNodes(self, *GetRightChildSlot(node));
 			// The next node is read before _Rootnode is freed, because its links cannot be read
 			// after FreeNodeBlock.
-			node = *GetParentSlot(node);
+			node = *GetLeftSlot(node);
 			// The key slot is reached through _Rootnode, so it has to be released before the node
 			// block.
 			FreeKeySlot(GetNodeAllocator((WideBlock66*)self), PassThroughKeySlot(GetNodeKeySlot(_Rootnode)));
@@ -488,11 +488,11 @@ internal partial class Module1
 	internal static unsafe Block40Part84* FindMinNode(Block40Part84* _Pnode)
 	{
 		// Follows the link in the node's first field until that link names a nil node.
-		// GetParentLink simply reinterprets the node address. _Pnode must not be nil, and every
+		// GetLeftLink simply reinterprets the node address. _Pnode must not be nil, and every
 		// chain must end at a nil node, or the loop never stops.
-		while (*IsNilFlagPtr(*GetParentLink(_Pnode)) == 0)
+		while (*IsNilFlagPtr(*GetLeftLink(_Pnode)) == 0)
 		{
-			_Pnode = *GetParentLink(_Pnode);
+			_Pnode = *GetLeftLink(_Pnode);
 		}
 		return _Pnode;
 	}
@@ -502,7 +502,7 @@ internal partial class Module1
 		DeallocateNodes((NodeAllocator12*)self, _Ptr, _Count);
 	}
 
-	internal static unsafe Block40Part84** GetRootSlotRef(WideBlock66* self)
+	internal static unsafe Block40Part84** GetHeadSlotRef(WideBlock66* self)
 	{
 		return (Block40Part84**)GetNodeListRef(self);
 	}
@@ -523,8 +523,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void EraseSubtree(WideBlock66* self, Block40Part84* _Pnode)
 	{
+		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetLeftSlot(_Pnode)));
 		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetParentSlot(_Pnode)));
-		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetLeftChildSlot(_Pnode)));
 		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetRightChildSlot(_Pnode)));
 		FreeNodeBlock(GetNodeAllocator(self), _Pnode, 1ul);
 	}
@@ -539,14 +539,14 @@ internal partial class Module1
 		return RightLinkPtr(_Pnode);
 	}
 
-	internal static unsafe Block40Part84** GetLeftChildSlot(Block40Part84* _Pnode)
+	internal static unsafe Block40Part84** GetParentSlot(Block40Part84* _Pnode)
 	{
 		return ParentLinkPtr(_Pnode);
 	}
 
-	internal static unsafe Block40Part84** GetParentSlot(Block40Part84* _Pnode)
+	internal static unsafe Block40Part84** GetLeftSlot(Block40Part84* _Pnode)
 	{
-		return GetParentLink(_Pnode);
+		return GetLeftLink(_Pnode);
 	}
 
 	internal static unsafe sbyte* IsNilNode(Block40Part84* _Pnode)
@@ -574,7 +574,7 @@ internal partial class Module1
 		return (NodeAllocatorBase7*)self;
 	}
 
-	internal static unsafe Block40Part84** GetParentLink(Block40Part84* _Pnode)
+	internal static unsafe Block40Part84** GetLeftLink(Block40Part84* _Pnode)
 	{
 		return (Block40Part84**)_Pnode;
 	}
@@ -587,7 +587,7 @@ internal partial class Module1
 
 	internal static unsafe void InitTreeRoot(WideBlock66* self)
 	{
-		*GetRootSlot(self) = CreateHeadNode(self);
+		*GetHeadSlot(self) = CreateHeadNode(self);
 	}
 
 	internal static unsafe Block40Part84* FindMinNodeAlt(Block40Part84* _Pnode)
@@ -657,8 +657,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe Block40Part84* FindKeyNode(TreeMapImpl* self, KeySlot** _Keyval)
 	{
-		Block40Part84* node = *GetLeftmostSlot(self);
-		Block40Part84* bound = *GetRootSlotRef((WideBlock66*)self);
+		Block40Part84* node = *GetRootSlot(self);
+		Block40Part84* bound = *GetHeadSlotRef((WideBlock66*)self);
 		while (*IsNilNode(node) == 0)
 		{
 			// A smaller key sends the search right. Any other node becomes the new bound, and the
@@ -670,7 +670,7 @@ internal partial class Module1
 			else
 			{
 				bound = node;
-				node = *GetParentSlot(node);
+				node = *GetLeftSlot(node);
 			}
 		}
 		return bound;
@@ -775,9 +775,9 @@ internal partial class Module1
 		{
 			*node = *RightLinkPtr(*node);
 		}
-		else if (*IsNilFlagPtr(*GetParentLink(*node)) == 0)
+		else if (*IsNilFlagPtr(*GetLeftLink(*node)) == 0)
 		{
-			*node = FindMaxNodeOf(*GetParentLink(*node));
+			*node = FindMaxNodeOf(*GetLeftLink(*node));
 		}
 		else
 		{
@@ -785,7 +785,7 @@ internal partial class Module1
 			while (true)
 			{
 				parent = *ParentLinkPtr(*node);
-				if (*IsNilFlagPtr(parent) != 0 || *node != *GetParentLink(parent))
+				if (*IsNilFlagPtr(parent) != 0 || *node != *GetLeftLink(parent))
 				{
 					break;
 				}
@@ -879,8 +879,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void DestroyNodeLinks(WideBlock66* self, Block40Part84* _Pnode)
 	{
+		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetLeftSlot(_Pnode)));
 		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetParentSlot(_Pnode)));
-		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetLeftChildSlot(_Pnode)));
 		FreeNodeSlot(GetNodeAllocator(self), PassThroughNodeSlot(GetRightChildSlot(_Pnode)));
 		FreeNodeBlock(GetNodeAllocator(self), _Pnode, 1ul);
 	}
@@ -937,10 +937,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ClearMapTree(TreeContainer2* self)
 	{
-		DestroyMapNodes(self, *GetMapLeftmost(self));
-		*GetMapLeftmost(self) = *GetMapRootSlot((WideBlock23*)self);
-		*GetMapHeaderSlot(self) = *GetMapRootSlot((WideBlock23*)self);
-		*GetMapRightmost(self) = *GetMapRootSlot((WideBlock23*)self);
+		DestroyMapNodes(self, *GetMapRoot(self));
+		*GetMapRoot(self) = *GetMapHeadSlot((WideBlock23*)self);
+		*GetMapHeaderSlot(self) = *GetMapHeadSlot((WideBlock23*)self);
+		*GetMapRightmost(self) = *GetMapHeadSlot((WideBlock23*)self);
 		*GetMapSizeSlotRef((WideBlock23*)self) = 0;
 	}
 
@@ -951,7 +951,7 @@ internal partial class Module1
 
 	internal static unsafe NarrowBlock41* BeginMapIter(TreeContainer2* self, NarrowBlock41* result)
 	{
-		InitMapIter(result, *GetMapRootSlot((WideBlock23*)self), GetMapNodeList((WideBlock23*)self));
+		InitMapIter(result, *GetMapHeadSlot((WideBlock23*)self), GetMapNodeList((WideBlock23*)self));
 		return result;
 	}
 
@@ -1045,7 +1045,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe Block40Part41** GetMapRootSlot(WideBlock23* self)
+	internal static unsafe Block40Part41** GetMapHeadSlot(WideBlock23* self)
 	{
 		return (Block40Part41**)GetMapNodeList(self);
 	}
@@ -1062,7 +1062,7 @@ internal partial class Module1
 
 	internal static unsafe void ClearMapNodes(WideBlock23* self)
 	{
-		EraseSubtree(self, *GetMapRootSlot(self));
+		EraseSubtree(self, *GetMapHeadSlot(self));
 	}
 
 	internal static unsafe TreeValue** GetMapKeySlot(TreeContainer2* self, Block40Part41* _Pnode)
@@ -1070,19 +1070,19 @@ internal partial class Module1
 		return CopyValue(self, NodeValuePtr(_Pnode));
 	}
 
-	internal static unsafe Block40Part41** GetMapLeftmost(TreeContainer2* self)
+	internal static unsafe Block40Part41** GetMapRoot(TreeContainer2* self)
 	{
-		return RightLinkSlot(*GetMapRootSlotRef((WideBlock23*)self));
+		return RightLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
 	}
 
 	internal static unsafe Block40Part41** GetMapRightmost(TreeContainer2* self)
 	{
-		return LeftLinkSlot(*GetMapRootSlotRef((WideBlock23*)self));
+		return LeftLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
 	}
 
 	internal static unsafe Block40Part41** GetMapHeaderSlot(TreeContainer2* self)
 	{
-		return ParentLinkSlot(*GetMapRootSlotRef((WideBlock23*)self));
+		return ParentLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
 	}
 
 	/// <summary>
@@ -1170,7 +1170,7 @@ internal partial class Module1
 		FreeNodes((NodeAllocator3*)self, _Ptr, _Count);
 	}
 
-	internal static unsafe Block40Part41** GetMapRootSlotRef(WideBlock23* self)
+	internal static unsafe Block40Part41** GetMapHeadSlotRef(WideBlock23* self)
 	{
 		return (Block40Part41**)GetMapNodeListRef(self);
 	}
