@@ -148,5 +148,5 @@ internal partial class Module1
 	internal static unsafe sbyte* MapIsNilFlagPtr(Block40Part41* _Pnode) => RbFlag(_Pnode, RbNilOff);
 	internal static unsafe Block40Part41** MapParentLinkPtr(Block40Part41* _Pnode) => RbSlot(_Pnode, RbParentOff);
 	internal static unsafe Block40Part41** MapRightLinkPtr(Block40Part41* _Pnode) => RbSlot(_Pnode, RbRightOff);
-	internal static unsafe Block40Part41** RightLinkPtr(Block40Part41* _Pnode) => RbSlot(_Pnode, RbParentOff);
+	internal static unsafe Block40Part41** ParentLinkPtr(Block40Part41* _Pnode) => RbSlot(_Pnode, RbParentOff);
 }

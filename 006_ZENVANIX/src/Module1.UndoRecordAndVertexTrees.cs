@@ -1072,21 +1072,21 @@ internal partial class Module1
 
 	internal static unsafe Block40Part41** GetMapRoot(TreeContainer2* self)
 	{
-		return RightLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
+		return ParentLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
 	}
 
 	internal static unsafe Block40Part41** GetMapRightmost(TreeContainer2* self)
 	{
-		return LeftLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
+		return RightLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
 	}
 
 	internal static unsafe Block40Part41** GetMapHeaderSlot(TreeContainer2* self)
 	{
-		return ParentLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
+		return LeftLinkSlot(*GetMapHeadSlotRef((WideBlock23*)self));
 	}
 
 	/// <summary>
-	/// Recursion follows LeftLinkSlot and the loop follows ParentLinkSlot. A nil node ends the walk
+	/// Recursion follows RightLinkSlot and the loop follows LeftLinkSlot. A nil node ends the walk
 	/// and is never freed.
 	/// </summary>
 	internal static unsafe void DestroyMapNodes(TreeContainer2* self, Block40Part41* _Rootnode)
@@ -1094,10 +1094,10 @@ internal partial class Module1
 		Block40Part41* node = _Rootnode;
 		while (*NodeNilFlag(node) == 0)
 		{
-			DestroyMapNodes(self, *LeftLinkSlot(node));
+			DestroyMapNodes(self, *RightLinkSlot(node));
 			// The next node is read before _Rootnode is freed, because its links cannot be read
 			// after FreeMapNodeBlock.
-			node = *ParentLinkSlot(node);
+			node = *LeftLinkSlot(node);
 			DeallocateValue(GetMapNodeAllocator((WideBlock23*)self), ValueCopyRef(NodeValuePtr(_Rootnode)));
 			FreeMapNodeBlock(GetMapNodeAllocator((WideBlock23*)self), _Rootnode, 1ul);
 			_Rootnode = node;

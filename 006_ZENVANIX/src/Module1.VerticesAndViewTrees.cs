@@ -11,9 +11,9 @@ internal unsafe partial class Module1
     /// </summary>
     static internal void EraseSubtree(WideBlock23* tree, Block40Part41* node)
     {
+        FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(LeftLinkSlot(node)));
         FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(ParentLinkSlot(node)));
         FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(RightLinkSlot(node)));
-        FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(LeftLinkSlot(node)));
         ReleaseNodes(GetAllocatorRef(tree), node, 1ul);
     }
 
@@ -22,17 +22,17 @@ internal unsafe partial class Module1
         return NodeValueSlot(node);
     }
 
-    static internal Block40Part41** LeftLinkSlot(Block40Part41* node)
-    {
-        return LeftLinkPtr(node);
-    }
-
     static internal Block40Part41** RightLinkSlot(Block40Part41* node)
     {
         return RightLinkPtr(node);
     }
 
     static internal Block40Part41** ParentLinkSlot(Block40Part41* node)
+    {
+        return ParentLinkPtr(node);
+    }
+
+    static internal Block40Part41** LeftLinkSlot(Block40Part41* node)
     {
         return NodeAsLinkSlot(node);
     }
@@ -88,14 +88,14 @@ internal unsafe partial class Module1
         *HeadNodeSlot(tree) = BuyHeadNode(tree);
     }
 
-    static internal Block40Part41* GetRootNode(Block40Part41* node)
-    {
-        return FindRootNode(node);
-    }
-
     static internal Block40Part41* GetLeftmostNode(Block40Part41* node)
     {
-        return FindLeftmost(node);
+        return FindLeftmostNode(node);
+    }
+
+    static internal Block40Part41* GetRightmostNode(Block40Part41* node)
+    {
+        return FindRightmost(node);
     }
 
     static internal sbyte* NodeHeadFlag(Block40Part41* node)
@@ -112,11 +112,11 @@ internal unsafe partial class Module1
     /// Follows left links until the next one is nil. The start node itself is never tested, so it
     /// must not be nil.
     /// </summary>
-    static internal Block40Part41* FindLeftmost(Block40Part41* node)
+    static internal Block40Part41* FindRightmost(Block40Part41* node)
     {
-        while (*NodeIsNilPtr(*LeftLinkPtr(node)) == 0)
+        while (*NodeIsNilPtr(*RightLinkPtr(node)) == 0)
         {
-            node = *LeftLinkPtr(node);
+            node = *RightLinkPtr(node);
         }
         return node;
     }
@@ -167,12 +167,12 @@ internal unsafe partial class Module1
         {
             if (KeyLessThan(tree, KeyOfValueNode(tree, node), key))
             {
-                node = *LeftLinkSlot(node);
+                node = *RightLinkSlot(node);
             }
             else
             {
                 bound = node;
-                node = *ParentLinkSlot(node);
+                node = *LeftLinkSlot(node);
             }
         }
         return bound;
@@ -279,18 +279,18 @@ internal unsafe partial class Module1
         Block40Part41** current = (Block40Part41**)iterator;
         if (*NodeIsNilPtr(*current) != 0)
         {
-            *current = *LeftLinkPtr(*current);
+            *current = *RightLinkPtr(*current);
         }
         else if (*NodeIsNilPtr(*NodeAsLinkSlot(*current)) == 0)
         {
-            *current = FindLeftmost(*NodeAsLinkSlot(*current));
+            *current = FindRightmost(*NodeAsLinkSlot(*current));
         }
         else
         {
             Block40Part41* next;
             while (true)
             {
-                next = *RightLinkPtr(*current);
+                next = *ParentLinkPtr(*current);
                 if (*NodeIsNilPtr(next) != 0 || *current != *NodeAsLinkSlot(next))
                 {
                     break;
@@ -385,9 +385,9 @@ internal unsafe partial class Module1
 
     static internal void EraseSubtreeNodes(WideBlock23* tree, Block40Part41* node)
     {
+        FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(LeftLinkSlot(node)));
         FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(ParentLinkSlot(node)));
         FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(RightLinkSlot(node)));
-        FreeLinkSlot(GetAllocatorRef(tree), LinkSlotIdentity(LeftLinkSlot(node)));
         ReleaseNodes(GetAllocatorRef(tree), node, 1ul);
     }
 
@@ -477,10 +477,10 @@ internal unsafe partial class Module1
     /// </summary>
     static internal void ResetTreeState(KeyedTree* tree)
     {
-        EraseNodeTree(tree, *HeadLeftSlot(tree));
-        *HeadLeftSlot(tree) = *RootLinkSlot((WideBlock67*)tree);
-        *HeadParentSlot(tree) = *RootLinkSlot((WideBlock67*)tree);
-        *HeadRightSlot(tree) = *RootLinkSlot((WideBlock67*)tree);
+        EraseNodeTree(tree, *HeadParentSlot(tree));
+        *HeadParentSlot(tree) = *HeadLinkSlot((WideBlock67*)tree);
+        *HeadLeftSlot(tree) = *HeadLinkSlot((WideBlock67*)tree);
+        *HeadRightSlot(tree) = *HeadLinkSlot((WideBlock67*)tree);
         *TreeSizeRef((WideBlock67*)tree) = 0;
     }
 
@@ -493,12 +493,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Begin is built from the link returned by RootLinkSlot, and end is built from the head's
+    /// Begin is built from the link returned by HeadLinkSlot, and end is built from the head's
     /// parent slot. Iteration runs until the two compare equal.
     /// </summary>
     static internal Block8Part23* BeginIterator(KeyedTree* tree, Block8Part23* result)
     {
-        MakeIterator(result, *RootLinkSlot((WideBlock67*)tree), ComparerOf((WideBlock67*)tree));
+        MakeIterator(result, *HeadLinkSlot((WideBlock67*)tree), ComparerOf((WideBlock67*)tree));
         return result;
     }
 
@@ -507,7 +507,7 @@ internal unsafe partial class Module1
     /// </summary>
     static internal Block8Part23* EndIterator(KeyedTree* tree, Block8Part23* result)
     {
-        MakeIterator(result, *HeadParentSlot(tree), ComparerOf((WideBlock67*)tree));
+        MakeIterator(result, *HeadLeftSlot(tree), ComparerOf((WideBlock67*)tree));
         return result;
     }
 
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
                 Block40Part85* next;
                 while (true)
                 {
-                    next = *TreeNodeLeftPtr(*current);
+                    next = *TreeNodeParentPtr(*current);
                     if (*TreeNodeIsNil(next) != 0 || *current != *TreeNodeRightPtr(next))
                     {
                         break;
@@ -604,7 +604,7 @@ internal unsafe partial class Module1
     /// The root link is read through the comparer view of the tree, which is the same address as
     /// the tree.
     /// </summary>
-    static internal Block40Part85** RootLinkSlot(WideBlock67* tree)
+    static internal Block40Part85** HeadLinkSlot(WideBlock67* tree)
     {
         return (Block40Part85**)ComparerOf(tree);
     }
@@ -621,7 +621,7 @@ internal unsafe partial class Module1
 
     static internal void ClearTree(WideBlock67* tree)
     {
-        EraseSubtreeAlt(tree, *RootLinkSlot(tree));
+        EraseSubtreeAlt(tree, *HeadLinkSlot(tree));
     }
 
     static internal VertexHandle** KeyOfNode(KeyedTree* tree, Block40Part85* node)
@@ -629,19 +629,19 @@ internal unsafe partial class Module1
         return KeyIdentity(tree, NodeKeyOf(node));
     }
 
-    static internal Block40Part85** HeadLeftSlot(KeyedTree* tree)
+    static internal Block40Part85** HeadParentSlot(KeyedTree* tree)
     {
-        return NodeLeftSlot(*RootLinkPtr((WideBlock67*)tree));
+        return NodeParentSlot(*HeadLinkPtr((WideBlock67*)tree));
     }
 
     static internal Block40Part85** HeadRightSlot(KeyedTree* tree)
     {
-        return NodeRightSlot(*RootLinkPtr((WideBlock67*)tree));
+        return NodeRightSlot(*HeadLinkPtr((WideBlock67*)tree));
     }
 
-    static internal Block40Part85** HeadParentSlot(KeyedTree* tree)
+    static internal Block40Part85** HeadLeftSlot(KeyedTree* tree)
     {
-        return NodeParentSlot(*RootLinkPtr((WideBlock67*)tree));
+        return NodeLeftSlot(*HeadLinkPtr((WideBlock67*)tree));
     }
 
     /// <summary>
@@ -656,7 +656,7 @@ internal unsafe partial class Module1
         while (*NodeIsNilFlag(next) == 0)
         {
             EraseNodeTree(tree, *NodeRightSlot(next));
-            next = *NodeParentSlot(next);
+            next = *NodeLeftSlot(next);
             // The key is released before the node block, since the key lives inside that block.
             DeallocateKey(NodeAllocatorRef((WideBlock67*)tree), KeyIdentityRef(NodeKeyOf(rootNode)));
             FreeNodeBlock(NodeAllocatorRef((WideBlock67*)tree), rootNode, 1ul);
@@ -739,9 +739,9 @@ internal unsafe partial class Module1
     /// </summary>
     static internal Block40Part85* MinimumNode(Block40Part85* node)
     {
-        while (*TreeNodeIsNil(*NodeParentLinkSlot(node)) == 0)
+        while (*TreeNodeIsNil(*NodeLeftLinkSlot(node)) == 0)
         {
-            node = *NodeParentLinkSlot(node);
+            node = *NodeLeftLinkSlot(node);
         }
         return node;
     }
@@ -751,7 +751,7 @@ internal unsafe partial class Module1
         FreeNodeBlockAlt((NodeAllocatorCore*)allocator, ptr, count);
     }
 
-    static internal Block40Part85** RootLinkPtr(WideBlock67* tree)
+    static internal Block40Part85** HeadLinkPtr(WideBlock67* tree)
     {
         return (Block40Part85**)AsTreeNodeList(tree);
     }
@@ -772,8 +772,8 @@ internal unsafe partial class Module1
     /// </summary>
     static internal void EraseSubtreeAlt(WideBlock67* tree, Block40Part85* node)
     {
-        FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeParentSlot(node)));
         FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeLeftSlot(node)));
+        FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeParentSlot(node)));
         FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeRightSlot(node)));
         FreeNodeBlock(NodeAllocatorRef(tree), node, 1ul);
     }
@@ -788,14 +788,14 @@ internal unsafe partial class Module1
         return TreeNodeRightPtr(node);
     }
 
-    static internal Block40Part85** NodeLeftSlot(Block40Part85* node)
-    {
-        return TreeNodeLeftPtr(node);
-    }
-
     static internal Block40Part85** NodeParentSlot(Block40Part85* node)
     {
-        return NodeParentLinkSlot(node);
+        return TreeNodeParentPtr(node);
+    }
+
+    static internal Block40Part85** NodeLeftSlot(Block40Part85* node)
+    {
+        return NodeLeftLinkSlot(node);
     }
 
     static internal sbyte* NodeIsNilFlag(Block40Part85* node)
@@ -826,7 +826,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The parent link is the node's first 8 bytes.
     /// </summary>
-    static internal Block40Part85** NodeParentLinkSlot(Block40Part85* node)
+    static internal Block40Part85** NodeLeftLinkSlot(Block40Part85* node)
     {
         return (Block40Part85**)node;
     }
@@ -841,7 +841,7 @@ internal unsafe partial class Module1
     /// </summary>
     static internal void ResetTreeNodeCount(WideBlock67* tree)
     {
-        *RootLinkSlot(tree) = BuyTreeHeadNode(tree);
+        *HeadLinkSlot(tree) = BuyTreeHeadNode(tree);
     }
 
     static internal Block40Part85* NodeMinimum(Block40Part85* node)
@@ -849,9 +849,9 @@ internal unsafe partial class Module1
         return MinimumNode(node);
     }
 
-    static internal Block40Part85* NodeLeftmost(Block40Part85* node)
+    static internal Block40Part85* NodeRightmost(Block40Part85* node)
     {
-        return NodeLeftmostImpl(node);
+        return NodeRightmostImpl(node);
     }
 
     static internal sbyte* NodeHeadFlag(Block40Part85* node)
@@ -865,10 +865,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Follows right links until the next one is nil. As in FindLeftmost, the start node must be
+    /// Follows right links until the next one is nil. As in FindRightmost, the start node must be
     /// real.
     /// </summary>
-    static internal Block40Part85* NodeLeftmostImpl(Block40Part85* node)
+    static internal Block40Part85* NodeRightmostImpl(Block40Part85* node)
     {
         while (*TreeNodeIsNil(*TreeNodeRightPtr(node)) == 0)
         {
@@ -916,8 +916,8 @@ internal unsafe partial class Module1
     /// </summary>
     static internal Block40Part85* LowerBoundKey(KeyedTree* tree, VertexHandle** key)
     {
-        Block40Part85* node = *HeadLeftSlot(tree);
-        Block40Part85* bound = *RootLinkPtr((WideBlock67*)tree);
+        Block40Part85* node = *HeadParentSlot(tree);
+        Block40Part85* bound = *HeadLinkPtr((WideBlock67*)tree);
         while (*NodeIsNilFlag(node) == 0)
         {
             if (CompareKeys(tree, KeyOfNode(tree, node), key))
@@ -927,7 +927,7 @@ internal unsafe partial class Module1
             else
             {
                 bound = node;
-                node = *NodeParentSlot(node);
+                node = *NodeLeftSlot(node);
             }
         }
         return bound;
@@ -1036,17 +1036,17 @@ internal unsafe partial class Module1
         {
             *current = *TreeNodeRightPtr(*current);
         }
-        else if (*TreeNodeIsNil(*NodeParentLinkSlot(*current)) == 0)
+        else if (*TreeNodeIsNil(*NodeLeftLinkSlot(*current)) == 0)
         {
-            *current = NodeLeftmostImpl(*NodeParentLinkSlot(*current));
+            *current = NodeRightmostImpl(*NodeLeftLinkSlot(*current));
         }
         else
         {
             Block40Part85* next;
             while (true)
             {
-                next = *TreeNodeLeftPtr(*current);
-                if (*TreeNodeIsNil(next) != 0 || *current != *NodeParentLinkSlot(next))
+                next = *TreeNodeParentPtr(*current);
+                if (*TreeNodeIsNil(next) != 0 || *current != *NodeLeftLinkSlot(next))
                 {
                     break;
                 }
@@ -1136,8 +1136,8 @@ internal unsafe partial class Module1
 
     static internal void EraseSubtreeNodesAlt(WideBlock67* tree, Block40Part85* node)
     {
-        FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeParentSlot(node)));
         FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeLeftSlot(node)));
+        FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeParentSlot(node)));
         FreeNodeLink(NodeAllocatorRef(tree), NodeLinkIdentity(NodeRightSlot(node)));
         FreeNodeBlock(NodeAllocatorRef(tree), node, 1ul);
     }
@@ -1208,10 +1208,10 @@ internal unsafe partial class Module1
     /// </summary>
     static internal void ResetViewState(ViewContainer* container)
     {
-        EraseViewTree(container, *ViewHeadLeftSlot(container));
-        *ViewHeadLeftSlot(container) = *ViewRootLinkSlot((WideBlock68*)container);
-        *ViewHeadParentSlot(container) = *ViewRootLinkSlot((WideBlock68*)container);
-        *ViewHeadRightSlot(container) = *ViewRootLinkSlot((WideBlock68*)container);
+        EraseViewTree(container, *ViewHeadParentSlot(container));
+        *ViewHeadParentSlot(container) = *ViewHeadLinkSlot((WideBlock68*)container);
+        *ViewHeadLeftSlot(container) = *ViewHeadLinkSlot((WideBlock68*)container);
+        *ViewHeadRightSlot(container) = *ViewHeadLinkSlot((WideBlock68*)container);
         *ViewSizeRef((WideBlock68*)container) = 0;
     }
 
@@ -1226,13 +1226,13 @@ internal unsafe partial class Module1
     /// </summary>
     static internal Block8Part24* BeginViewIterator(ViewContainer* container, Block8Part24* result)
     {
-        MakeViewIterator(result, *ViewRootLinkSlot((WideBlock68*)container), ViewNodeList((WideBlock68*)container));
+        MakeViewIterator(result, *ViewHeadLinkSlot((WideBlock68*)container), ViewNodeList((WideBlock68*)container));
         return result;
     }
 
     static internal Block8Part24* EndViewIterator(ViewContainer* container, Block8Part24* result)
     {
-        MakeViewIterator(result, *ViewHeadParentSlot(container), ViewNodeList((WideBlock68*)container));
+        MakeViewIterator(result, *ViewHeadLeftSlot(container), ViewNodeList((WideBlock68*)container));
         return result;
     }
 
@@ -1293,7 +1293,7 @@ internal unsafe partial class Module1
                 Block40Part86* next;
                 while (true)
                 {
-                    next = *ViewNodeLeftPtr(*current);
+                    next = *ViewNodeParentPtr(*current);
                     if (*ViewNodeIsNil(next) != 0 || *current != *ViewNodeRightPtr(next))
                     {
                         break;

@@ -190,7 +190,7 @@ internal unsafe partial class Module1
     internal static Block40Part89* FindBlockMax(Block40Part89* node) => (Block40Part89*)RbMax((byte*)node);
     internal static Block40Part70* FindKeyNodeRightmost(Block40Part70* node) => (Block40Part70*)RbMax((byte*)node);
     internal static Block40Part55* FindMapMaximumNode(Block40Part55* node) => (Block40Part55*)RbMax((byte*)node);
-    internal static Block40Part41* FindRootNode(Block40Part41* node) => (Block40Part41*)RbMin((byte*)node);
+    internal static Block40Part41* FindLeftmostNode(Block40Part41* node) => (Block40Part41*)RbMin((byte*)node);
     internal static Block40Part86* ViewNodeMinimum(Block40Part86* node) => (Block40Part86*)RbMin((byte*)node);
 
     /// <summary>Climbs the parent links to the head node of the node's tree.</summary>
@@ -226,13 +226,13 @@ internal unsafe partial class Module1
     internal static Block40Part41** TreeHeadSlot(WideBlock23* tree) => RbHeadOf<Block40Part41>(tree);
     internal static Block40Part81** TreeHeadSlot(WideBlock63* tree) => RbHeadOf<Block40Part81>(tree);
     internal static Block40Part81** HeadSlotOfTree(WideBlock63* tree) => RbHeadOf<Block40Part81>(tree);
-    internal static Block40Part86** ViewRootLinkSlot(WideBlock68* tree) => RbHeadOf<Block40Part86>(tree);
+    internal static Block40Part86** ViewHeadLinkSlot(WideBlock68* tree) => RbHeadOf<Block40Part86>(tree);
     internal static Block40Part78** GetTieMethodHeadLink(WideBlock60* tree) => RbHeadOf<Block40Part78>(tree);
     internal static ContoursNode** ContoursHeadSlot(ContoursTreeBase* tree) => RbHeadOf<ContoursNode>(tree);
     internal static Block40Part81** TreeRootSlot(ValueTree* tree) => RbHeadLink<Block40Part81>(tree, RbParentOff);
     internal static Block40Part41** TreeRootSlot(TreeContainer2* tree) => RbHeadLink<Block40Part41>(tree, RbParentOff);
-    internal static Block40Part86** ViewHeadLeftSlot(ViewContainer* tree) => RbHeadLink<Block40Part86>(tree, RbParentOff);
-    internal static Block40Part86** ViewHeadParentSlot(ViewContainer* tree) => RbHeadLink<Block40Part86>(tree, RbLeftOff);
+    internal static Block40Part86** ViewHeadParentSlot(ViewContainer* tree) => RbHeadLink<Block40Part86>(tree, RbParentOff);
+    internal static Block40Part86** ViewHeadLeftSlot(ViewContainer* tree) => RbHeadLink<Block40Part86>(tree, RbLeftOff);
     internal static Block40Part86** ViewHeadRightSlot(ViewContainer* tree) => RbHeadLink<Block40Part86>(tree, RbRightOff);
     internal static ContoursNode** ContoursHeadParentSlot(ContoursTree* tree) => RbHeadLink<ContoursNode>(tree, RbParentOff);
     internal static ContoursNode** ContoursHeadLeftSlot(ContoursTree* tree) => RbHeadLink<ContoursNode>(tree, RbLeftOff);
@@ -373,9 +373,9 @@ internal unsafe partial class Module1
     internal static Block40Part72** RendersNodeParentSlot(Block40Part72* node) => RbSlot(node, RbParentOff);
     internal static Block40Part72** ParentSlot(Block40Part72* node) => RbSlot(node, RbParentOff);
     internal static Block40Part23** TreeParentLinkOf(Block40Part23* node) => RbSlot(node, RbParentOff);
-    internal static Block40Part85** TreeNodeLeftPtr(Block40Part85* node) => RbSlot(node, RbParentOff);
+    internal static Block40Part85** TreeNodeParentPtr(Block40Part85* node) => RbSlot(node, RbParentOff);
     internal static Block40Part77** TreeNodeParentSlot(Block40Part77* node) => RbSlot(node, RbParentOff);
-    internal static Block40Part86** ViewNodeLeftPtr(Block40Part86* node) => RbSlot(node, RbParentOff);
+    internal static Block40Part86** ViewNodeParentPtr(Block40Part86* node) => RbSlot(node, RbParentOff);
 
     // ---- node links: _Right (16)
     internal static Block40Part89** GetBlockRight(Block40Part89* node) => RbSlot(node, RbRightOff);
@@ -393,7 +393,7 @@ internal unsafe partial class Module1
     internal static Block40Part62** GetSpacesRightSlotOf(Block40Part62* node) => RbSlot(node, RbRightOff);
     internal static Block40Part89** GetWindowsNodeLeftLink(Block40Part89* node) => RbSlot(node, RbRightOff);
     internal static Block40Part81** RightLinkOf(Block40Part81* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part41** LeftLinkPtr(Block40Part41* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part41** RightLinkPtr(Block40Part41* node) => RbSlot(node, RbRightOff);
     internal static Block40Part72** RightSlot(Block40Part72* node) => RbSlot(node, RbRightOff);
     internal static Block40Part55** MapNodeRightSlot(Block40Part55* node) => RbSlot(node, RbRightOff);
     internal static Block40Part74** NodeRightSlot(Block40Part74* node) => RbSlot(node, RbRightOff);
