@@ -69,9 +69,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part86** GetHeadLeftSlot(ViewContainer* d)
+    internal unsafe static Block40Part86** GetHeadParentSlot(ViewContainer* d)
     {
-        Block40Part86** result = GetLeftSlot(*GetHeadNodeSlotRaw((WideBlock68*)d));
+        Block40Part86** result = GetParentSlot(*GetHeadNodeSlotRaw((WideBlock68*)d));
         return result;
     }
 
@@ -81,9 +81,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part86** GetHeadParentSlot(ViewContainer* d)
+    internal unsafe static Block40Part86** GetHeadLeftSlot(ViewContainer* d)
     {
-        Block40Part86** result = GetParentSlot(*GetHeadNodeSlotRaw((WideBlock68*)d));
+        Block40Part86** result = GetLeftSlot(*GetHeadNodeSlotRaw((WideBlock68*)d));
         return result;
     }
 
@@ -100,7 +100,7 @@ internal partial class Module1
             DestroySubtree(d, *GetRightSlot(ptr));
             // The next node must be read here, before _Rootnode is freed below. Reading it
             // afterwards would touch freed memory.
-            ptr = *GetParentSlot(ptr);
+            ptr = *GetLeftSlot(ptr);
             // DestroyKeyValueBlock is empty, so the stored pointer is dropped without any call on
             // the object it points to.
             DeallocateKeyValue(GetNodeAllocator((WideBlock68*)d), ForwardKeyValueRef(GetNodeValueSlot(_Rootnode)));
@@ -225,8 +225,8 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void FreeTreeNodes(WideBlock68* d, Block40Part86* _Pnode)
     {
-        ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetParentSlot(_Pnode)));
         ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetLeftSlot(_Pnode)));
+        ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetParentSlot(_Pnode)));
         ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetRightSlot(_Pnode)));
         DeallocateNode(GetNodeAllocator(d), _Pnode, 1uL);
     }
@@ -243,13 +243,13 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part86** GetLeftSlot(Block40Part86* _Pnode)
+    internal unsafe static Block40Part86** GetParentSlot(Block40Part86* _Pnode)
     {
         Block40Part86** result = ParentLink(_Pnode);
         return result;
     }
 
-    internal unsafe static Block40Part86** GetParentSlot(Block40Part86* _Pnode)
+    internal unsafe static Block40Part86** GetLeftSlot(Block40Part86* _Pnode)
     {
         Block40Part86** result = GetNodeLinkSlot(_Pnode);
         return result;
@@ -311,9 +311,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part86* ResolveLeftmostNode(Block40Part86* _Pnode)
+    internal unsafe static Block40Part86* ResolveRightmostNode(Block40Part86* _Pnode)
     {
-        Block40Part86* result = FindLeftmostSubtreeNode(_Pnode);
+        Block40Part86* result = FindRightmostSubtreeNode(_Pnode);
         return result;
     }
 
@@ -333,7 +333,7 @@ internal partial class Module1
     /// Descends GetRightSlot links, so it ends on the largest key under _Pnode. AdvanceNodeIterator
     /// uses it to find the in-order predecessor.
     /// </summary>
-    internal unsafe static Block40Part86* FindLeftmostSubtreeNode(Block40Part86* _Pnode)
+    internal unsafe static Block40Part86* FindRightmostSubtreeNode(Block40Part86* _Pnode)
     {
         while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
@@ -386,8 +386,8 @@ internal partial class Module1
     /// </summary>
     internal unsafe static Block40Part86* FindLowerBoundNode(ViewContainer* d, ViewHandle** _Keyval)
     {
-        // The search starts from the node held in the head's GetLeftSlot link.
-        Block40Part86* ptr = *GetHeadLeftSlot(d);
+        // The search starts from the node held in the head's GetParentSlot link.
+        Block40Part86* ptr = *GetHeadParentSlot(d);
         // The head is the result when no key qualifies.
         Block40Part86* ptr2 = *GetHeadNodeSlotRaw((WideBlock68*)d);
         while (*GetIsNilFlag(ptr) == 0)
@@ -401,7 +401,7 @@ internal partial class Module1
                 // This node is not less than _Keyval, so it is the best answer so far. The search
                 // continues on the offset-0 side for a smaller one.
                 ptr2 = ptr;
-                ptr = *GetParentSlot(ptr);
+                ptr = *GetLeftSlot(ptr);
             }
         }
         Block40Part86* result = ptr2;
@@ -517,11 +517,11 @@ internal partial class Module1
         }
         else if (*IsNilFlag(*GetNodeLinkSlot(*(Block40Part86**)d)) == 0)
         {
-            *(Block40Part86**)d = FindLeftmostSubtreeNode(*GetNodeLinkSlot(*(Block40Part86**)d));
+            *(Block40Part86**)d = FindRightmostSubtreeNode(*GetNodeLinkSlot(*(Block40Part86**)d));
         }
         else
         {
-            // There is no smaller-side child here. The loop climbs through the GetLeftSlot link
+            // There is no smaller-side child here. The loop climbs through the GetParentSlot link
             // while the cursor is the offset-0 child of that node. The first ancestor reached from
             // its GetRightSlot side is the result. Stepping back from the smallest key climbs to
             // the nil head, and the cursor then holds the head.
@@ -641,8 +641,8 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void FreeNodeSubtree(WideBlock68* d, Block40Part86* _Pnode)
     {
-        ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetParentSlot(_Pnode)));
         ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetLeftSlot(_Pnode)));
+        ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetParentSlot(_Pnode)));
         ReleaseNodeSlot(GetNodeAllocator(d), ForwardNodeSlot(GetRightSlot(_Pnode)));
         DeallocateNode(GetNodeAllocator(d), _Pnode, 1uL);
     }
@@ -727,8 +727,8 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ClearViewTree(ViewMap* d)
     {
-        FreeViewNodeSubtree(d, *GetViewsHeadNodeSlot(d));
-        *GetViewsHeadNodeSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
+        FreeViewNodeSubtree(d, *GetViewsRootNodeSlot(d));
+        *GetViewsRootNodeSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
         *GetViewsLeftmostSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
         *GetViewsRightmostSlot(d) = *GetViewsHeadSlot((WideBlock69*)d);
         *((long*)SizeSlot((WideBlock69*)d)) = 0L;
@@ -901,9 +901,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part87** GetViewsHeadNodeSlot(ViewMap* d)
+    internal unsafe static Block40Part87** GetViewsRootNodeSlot(ViewMap* d)
     {
-        Block40Part87** result = GetViewsLeftSlot(*GetViewsHeadNodeSlotRaw((WideBlock69*)d));
+        Block40Part87** result = GetViewsParentSlot(*GetViewsHeadNodeSlotRaw((WideBlock69*)d));
         return result;
     }
 
@@ -915,7 +915,7 @@ internal partial class Module1
 
     internal unsafe static Block40Part87** GetViewsLeftmostSlot(ViewMap* d)
     {
-        Block40Part87** result = GetViewsParentSlot(*GetViewsHeadNodeSlotRaw((WideBlock69*)d));
+        Block40Part87** result = GetViewsLeftSlot(*GetViewsHeadNodeSlotRaw((WideBlock69*)d));
         return result;
     }
 
@@ -930,7 +930,7 @@ internal partial class Module1
         {
             FreeViewNodeSubtree(d, *GetViewsRightSlot(ptr));
             // Read the next node before the current one is freed two lines below.
-            ptr = *GetViewsParentSlot(ptr);
+            ptr = *GetViewsLeftSlot(ptr);
             // DestroyViewRefBlock is empty, so the ViewRef pointer held in the node gets no
             // release call here.
             ReleaseViewSlot(GetViewsAllocator((WideBlock69*)d), ForwardViewRefCopy(GetViewValueSlot(_Rootnode)));
@@ -1049,8 +1049,8 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void FreeViewsSubtree(WideBlock69* d, Block40Part87* _Pnode)
     {
-        ReleaseViewNodeSlot(GetViewsAllocator(d), ForwardViewNodeSlot(GetViewsParentSlot(_Pnode)));
         ReleaseViewNodeSlot(GetViewsAllocator(d), ForwardViewNodeSlot(GetViewsLeftSlot(_Pnode)));
+        ReleaseViewNodeSlot(GetViewsAllocator(d), ForwardViewNodeSlot(GetViewsParentSlot(_Pnode)));
         ReleaseViewNodeSlot(GetViewsAllocator(d), ForwardViewNodeSlot(GetViewsRightSlot(_Pnode)));
         ReleaseViewNodeBlock(GetViewsAllocator(d), _Pnode, 1uL);
     }
@@ -1067,13 +1067,13 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part87** GetViewsLeftSlot(Block40Part87* _Pnode)
+    internal unsafe static Block40Part87** GetViewsParentSlot(Block40Part87* _Pnode)
     {
         Block40Part87** result = ParentLink(_Pnode);
         return result;
     }
 
-    internal unsafe static Block40Part87** GetViewsParentSlot(Block40Part87* _Pnode)
+    internal unsafe static Block40Part87** GetViewsLeftSlot(Block40Part87* _Pnode)
     {
         Block40Part87** result = GetViewsLinkSlot(_Pnode);
         return result;
@@ -1134,9 +1134,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static Block40Part87* FindViewsLeftmost(Block40Part87* _Pnode)
+    internal unsafe static Block40Part87* FindViewsRightmost(Block40Part87* _Pnode)
     {
-        Block40Part87* result = FindViewsLeftmostNode(_Pnode);
+        Block40Part87* result = FindViewsRightmostNode(_Pnode);
         return result;
     }
 
@@ -1155,7 +1155,7 @@ internal partial class Module1
     /// <summary>
     /// Descends RightLink links to the largest key under _Pnode.
     /// </summary>
-    internal unsafe static Block40Part87* FindViewsLeftmostNode(Block40Part87* _Pnode)
+    internal unsafe static Block40Part87* FindViewsRightmostNode(Block40Part87* _Pnode)
     {
         while (*IsNilFlag(*RightLink(_Pnode)) == 0)
         {
@@ -1202,7 +1202,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static Block40Part87* FindViewsLowerBound(ViewMap* d, ViewRef** _Keyval)
     {
-        Block40Part87* ptr = *GetViewsHeadNodeSlot(d);
+        Block40Part87* ptr = *GetViewsRootNodeSlot(d);
         Block40Part87* ptr2 = *GetViewsHeadNodeSlotRaw((WideBlock69*)d);
         while (*GetViewsIsNilFlag(ptr) == 0)
         {
@@ -1213,7 +1213,7 @@ internal partial class Module1
             else
             {
                 ptr2 = ptr;
-                ptr = *GetViewsParentSlot(ptr);
+                ptr = *GetViewsLeftSlot(ptr);
             }
         }
         Block40Part87* result = ptr2;
@@ -1327,7 +1327,7 @@ internal partial class Module1
         }
         else if (*IsNilFlag(*GetViewsLinkSlot(*(Block40Part87**)d)) == 0)
         {
-            *(Block40Part87**)d = FindViewsLeftmostNode(*GetViewsLinkSlot(*(Block40Part87**)d));
+            *(Block40Part87**)d = FindViewsRightmostNode(*GetViewsLinkSlot(*(Block40Part87**)d));
         }
         else
         {

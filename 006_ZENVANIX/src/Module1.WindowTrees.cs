@@ -10,8 +10,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyNodeTree(NativeInterop.WideBlock69* self, NativeInterop.Block40Part87* _Pnode)
     {
-        ReleaseViewNodeSlot(GetViewsAllocator(self), ForwardViewNodeSlot(GetViewsParentSlot(_Pnode)));
         ReleaseViewNodeSlot(GetViewsAllocator(self), ForwardViewNodeSlot(GetViewsLeftSlot(_Pnode)));
+        ReleaseViewNodeSlot(GetViewsAllocator(self), ForwardViewNodeSlot(GetViewsParentSlot(_Pnode)));
         ReleaseViewNodeSlot(GetViewsAllocator(self), ForwardViewNodeSlot(GetViewsRightSlot(_Pnode)));
         ReleaseViewNodeBlock(GetViewsAllocator(self), _Pnode, 1ul);
     }
