@@ -315,7 +315,7 @@ internal unsafe partial class Module1
     internal static sbyte* GetSetNodeNilFlagPtr(Block40Part74* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetSpacesIsNilFlag(Block40Part62* node) => RbFlag(node, RbNilOff);
     internal static sbyte* GetWindowsNodeNilFlag(Block40Part89* node) => RbFlag(node, RbNilOff);
-    internal static sbyte* GetWindowsNodeNilFlagRaw(Block40Part89* node) => RbFlag(node, RbColorOff);
+    internal static sbyte* GetWindowsNodeColorFlagRaw(Block40Part89* node) => RbFlag(node, RbColorOff);
     internal static sbyte* IsNilFlag(Block40Part72* node) => RbFlag(node, RbNilOff);
     internal static sbyte* IsNilNode2(Block40Part35* node) => RbFlag(node, RbNilOff);
     internal static sbyte* IsNilNodeTwo(Block40Part59* node) => RbFlag(node, RbNilOff);
@@ -387,11 +387,11 @@ internal unsafe partial class Module1
     internal static Block40Part59** GetRightLinkTwo(Block40Part59* node) => RbSlot(node, RbRightOff);
     internal static Block40Part61** GetRightSlot(Block40Part61* node) => RbSlot(node, RbRightOff);
     internal static Block40Part55** GetMapRightChildSlot(Block40Part55* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part88** GetNodeLeftLink(Block40Part88* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part88** GetNodeRightLink(Block40Part88* node) => RbSlot(node, RbRightOff);
     internal static Block40Part74** GetSetRightChildPtr(Block40Part74* node) => RbSlot(node, RbRightOff);
     internal static Block40Part62** GetSpacesRightLink(Block40Part62* node) => RbSlot(node, RbRightOff);
     internal static Block40Part62** GetSpacesRightSlotOf(Block40Part62* node) => RbSlot(node, RbRightOff);
-    internal static Block40Part89** GetWindowsNodeLeftLink(Block40Part89* node) => RbSlot(node, RbRightOff);
+    internal static Block40Part89** GetWindowsNodeRightLink(Block40Part89* node) => RbSlot(node, RbRightOff);
     internal static Block40Part81** RightLinkOf(Block40Part81* node) => RbSlot(node, RbRightOff);
     internal static Block40Part41** RightLinkPtr(Block40Part41* node) => RbSlot(node, RbRightOff);
     internal static Block40Part72** RightSlot(Block40Part72* node) => RbSlot(node, RbRightOff);

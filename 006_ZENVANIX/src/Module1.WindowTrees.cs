@@ -95,8 +95,8 @@ internal partial class Module1
         // state to stop.
         DestroySubtree(self, *GetRootSlot(self));
         *(long*)GetRootSlot(self) = *(long*)GetHeadSlot((NativeInterop.WideBlock70*)self);
-        *(long*)GetRightmostSlot(self) = *(long*)GetHeadSlot((NativeInterop.WideBlock70*)self);
         *(long*)GetLeftmostSlot(self) = *(long*)GetHeadSlot((NativeInterop.WideBlock70*)self);
+        *(long*)GetRightmostSlot(self) = *(long*)GetHeadSlot((NativeInterop.WideBlock70*)self);
         *(long*)GetSizeSlotFromMap((NativeInterop.WideBlock70*)self) = 0;
     }
 
@@ -125,7 +125,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block8Part26* MakeEndIterator(NativeInterop.WindowTree* self, NativeInterop.Block8Part26* target)
     {
-        InitIterator(target, *GetRightmostSlot(self), GetListHeader((NativeInterop.WideBlock70*)self));
+        InitIterator(target, *GetLeftmostSlot(self), GetListHeader((NativeInterop.WideBlock70*)self));
         NativeInterop.Block8Part26* result = target;
         return result;
     }
@@ -181,9 +181,9 @@ internal partial class Module1
         if (*GetNodeNilFlag(*(NativeInterop.Block40Part88**)self) != 0)
         {
         }
-        else if (*GetNodeNilFlag(*GetNodeLeftLink(*(NativeInterop.Block40Part88**)self)) == 0)
+        else if (*GetNodeNilFlag(*GetNodeRightLink(*(NativeInterop.Block40Part88**)self)) == 0)
         {
-            *(NativeInterop.Block40Part88**)self = FindLeftmostNode(*GetNodeLeftLink(*(NativeInterop.Block40Part88**)self));
+            *(NativeInterop.Block40Part88**)self = FindLeftmostNode(*GetNodeRightLink(*(NativeInterop.Block40Part88**)self));
         }
         else
         {
@@ -194,7 +194,7 @@ internal partial class Module1
             {
                 parent = *GetNodeParentLink(*(NativeInterop.Block40Part88**)self);
 
-                if (*GetNodeNilFlag(parent) != 0 || *(NativeInterop.Block40Part88**)self != *GetNodeLeftLink(parent))
+                if (*GetNodeNilFlag(parent) != 0 || *(NativeInterop.Block40Part88**)self != *GetNodeRightLink(parent))
                 {
                     break;
                 }
@@ -236,7 +236,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// This and GetRootSlotFromMap both reinterpret the tree's own address with no offset, so they
+    /// This and GetHeadSlotFromMap both reinterpret the tree's own address with no offset, so they
     /// read the same word: the pointer to the nil-flagged head node.
     /// </summary>
     internal static unsafe NativeInterop.Block40Part88** GetHeadSlot(NativeInterop.WideBlock70* self)
@@ -277,25 +277,25 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part88** GetRootSlot(NativeInterop.WindowTree* self)
     {
-        NativeInterop.Block40Part88** result = GetParentSlot(*GetRootSlotFromMap((NativeInterop.WideBlock70*)self));
+        NativeInterop.Block40Part88** result = GetParentSlot(*GetHeadSlotFromMap((NativeInterop.WideBlock70*)self));
         return result;
     }
 
     /// <summary>
     /// The head's left link; ResetHeadNode points it back at the head.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part88** GetLeftmostSlot(NativeInterop.WindowTree* self)
+    internal static unsafe NativeInterop.Block40Part88** GetRightmostSlot(NativeInterop.WindowTree* self)
     {
-        NativeInterop.Block40Part88** result = GetLeftChildSlot(*GetRootSlotFromMap((NativeInterop.WideBlock70*)self));
+        NativeInterop.Block40Part88** result = GetRightChildSlot(*GetHeadSlotFromMap((NativeInterop.WideBlock70*)self));
         return result;
     }
 
     /// <summary>
     /// The head's first-word link, which MakeEndIterator reads.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part88** GetRightmostSlot(NativeInterop.WindowTree* self)
+    internal static unsafe NativeInterop.Block40Part88** GetLeftmostSlot(NativeInterop.WindowTree* self)
     {
-        NativeInterop.Block40Part88** result = GetRightChildSlot(*GetRootSlotFromMap((NativeInterop.WideBlock70*)self));
+        NativeInterop.Block40Part88** result = GetLeftChildSlot(*GetHeadSlotFromMap((NativeInterop.WideBlock70*)self));
         return result;
     }
 
@@ -310,10 +310,10 @@ internal partial class Module1
 
         while (*GetIsNilFlag(node) == 0)
         {
-            DestroySubtree(self, *GetLeftChildSlot(node));
+            DestroySubtree(self, *GetRightChildSlot(node));
             // The next link must be read before the node is freed two lines below, because after
             // that the node's memory is gone.
-            node = *GetRightChildSlot(node);
+            node = *GetLeftChildSlot(node);
             // For this tree the value release ends in ReleaseValueNoOp, so nothing is done to the
             // stored pointer here. Only the 40-byte node itself is returned.
             ReleaseNodeBuffer(GetAllocator((NativeInterop.WideBlock70*)self), IdentityValuePointer(GetNodeKey(_Rootnode)));
@@ -416,7 +416,7 @@ internal partial class Module1
         DeallocateBuffer((NativeInterop.AllocatorBase1*)self, _Ptr, _Count);
     }
 
-    internal static unsafe NativeInterop.Block40Part88** GetRootSlotFromMap(NativeInterop.WideBlock70* self)
+    internal static unsafe NativeInterop.Block40Part88** GetHeadSlotFromMap(NativeInterop.WideBlock70* self)
     {
         NativeInterop.Block40Part88** result = (NativeInterop.Block40Part88**)GetListHeaderFromMap(self);
         return result;
@@ -440,9 +440,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyNodeAndChildren(NativeInterop.WideBlock70* self, NativeInterop.Block40Part88* _Pnode)
     {
-        ReleaseSlot(GetAllocator(self), IdentitySlot(GetRightChildSlot(_Pnode)));
-        ReleaseSlot(GetAllocator(self), IdentitySlot(GetParentSlot(_Pnode)));
         ReleaseSlot(GetAllocator(self), IdentitySlot(GetLeftChildSlot(_Pnode)));
+        ReleaseSlot(GetAllocator(self), IdentitySlot(GetParentSlot(_Pnode)));
+        ReleaseSlot(GetAllocator(self), IdentitySlot(GetRightChildSlot(_Pnode)));
         DeallocateNodes(GetAllocator(self), _Pnode, 1ul);
     }
 
@@ -452,9 +452,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part88** GetLeftChildSlot(NativeInterop.Block40Part88* _Pnode)
+    internal static unsafe NativeInterop.Block40Part88** GetRightChildSlot(NativeInterop.Block40Part88* _Pnode)
     {
-        NativeInterop.Block40Part88** result = GetNodeLeftLink(_Pnode);
+        NativeInterop.Block40Part88** result = GetNodeRightLink(_Pnode);
         return result;
     }
 
@@ -464,7 +464,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part88** GetRightChildSlot(NativeInterop.Block40Part88* _Pnode)
+    internal static unsafe NativeInterop.Block40Part88** GetLeftChildSlot(NativeInterop.Block40Part88* _Pnode)
     {
         NativeInterop.Block40Part88** result = GetSlotFromNode(_Pnode);
         return result;
@@ -501,7 +501,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// A node's first word is the link used by GetRightChildSlot and FindLeftmostNode. The node
+    /// A node's first word is the link used by GetLeftChildSlot and FindLeftmostNode. The node
     /// address itself points at it, so no offset is applied.
     /// </summary>
     internal static unsafe NativeInterop.Block40Part88** GetSlotFromNode(NativeInterop.Block40Part88* _Pnode)
@@ -553,9 +553,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part88* FindRightmostNode(NativeInterop.Block40Part88* _Pnode)
     {
-        while (*GetNodeNilFlag(*GetNodeLeftLink(_Pnode)) == 0)
+        while (*GetNodeNilFlag(*GetNodeRightLink(_Pnode)) == 0)
         {
-            _Pnode = *GetNodeLeftLink(_Pnode);
+            _Pnode = *GetNodeRightLink(_Pnode);
         }
 
         NativeInterop.Block40Part88* result = _Pnode;
@@ -607,7 +607,7 @@ internal partial class Module1
     internal static unsafe NativeInterop.Block40Part88* FindLowerBoundNode(NativeInterop.WindowTree* self, WindowSlot** _Keyval)
     {
         NativeInterop.Block40Part88* node = *GetRootSlot(self);
-        NativeInterop.Block40Part88* bound = *GetRootSlotFromMap((NativeInterop.WideBlock70*)self);
+        NativeInterop.Block40Part88* bound = *GetHeadSlotFromMap((NativeInterop.WideBlock70*)self);
 
         while (*GetIsNilFlag(node) == 0)
         {
@@ -615,12 +615,12 @@ internal partial class Module1
             // remembered as the bound and the search goes down the first-word link.
             if (IsKeyLess(self, GetNodeKeyPointer(self, node), _Keyval))
             {
-                node = *GetLeftChildSlot(node);
+                node = *GetRightChildSlot(node);
             }
             else
             {
                 bound = node;
-                node = *GetRightChildSlot(node);
+                node = *GetLeftChildSlot(node);
             }
         }
 
@@ -739,7 +739,7 @@ internal partial class Module1
         // subtree, it moves there and then follows left links to the end.
         if (*GetNodeNilFlag(*(NativeInterop.Block40Part88**)self) != 0)
         {
-            *(NativeInterop.Block40Part88**)self = *GetNodeLeftLink(*(NativeInterop.Block40Part88**)self);
+            *(NativeInterop.Block40Part88**)self = *GetNodeRightLink(*(NativeInterop.Block40Part88**)self);
         }
         else if (*GetNodeNilFlag(*GetSlotFromNode(*(NativeInterop.Block40Part88**)self)) == 0)
         {
@@ -864,9 +864,9 @@ internal partial class Module1
 
     internal static unsafe void DestroyNodeChildren(NativeInterop.WideBlock70* self, NativeInterop.Block40Part88* _Pnode)
     {
-        ReleaseSlot(GetAllocator(self), IdentitySlot(GetRightChildSlot(_Pnode)));
-        ReleaseSlot(GetAllocator(self), IdentitySlot(GetParentSlot(_Pnode)));
         ReleaseSlot(GetAllocator(self), IdentitySlot(GetLeftChildSlot(_Pnode)));
+        ReleaseSlot(GetAllocator(self), IdentitySlot(GetParentSlot(_Pnode)));
+        ReleaseSlot(GetAllocator(self), IdentitySlot(GetRightChildSlot(_Pnode)));
         DeallocateNodes(GetAllocator(self), _Pnode, 1ul);
     }
 
@@ -953,10 +953,10 @@ internal partial class Module1
         // Destroy before overwriting: the root comes from the head's parent link, which is reset
         // next. The head's parent, first-word and left links then all point at the head, and the
         // count becomes zero.
-        DestroyWindowsSubtree(self, *GetWindowsHeadSlot(self));
-        *(long*)GetWindowsHeadSlot(self) = *(long*)GetWindowsRootSlot((NativeInterop.WideBlock71*)self);
-        *(long*)GetWindowsLeftmostSlot(self) = *(long*)GetWindowsRootSlot((NativeInterop.WideBlock71*)self);
-        *(long*)GetWindowsRightmostSlot(self) = *(long*)GetWindowsRootSlot((NativeInterop.WideBlock71*)self);
+        DestroyWindowsSubtree(self, *GetWindowsRootSlot(self));
+        *(long*)GetWindowsRootSlot(self) = *(long*)GetWindowsHeadSlot((NativeInterop.WideBlock71*)self);
+        *(long*)GetWindowsLeftmostSlot(self) = *(long*)GetWindowsHeadSlot((NativeInterop.WideBlock71*)self);
+        *(long*)GetWindowsRightmostSlot(self) = *(long*)GetWindowsHeadSlot((NativeInterop.WideBlock71*)self);
         *(long*)GetWindowsSizeSlotFromMap((NativeInterop.WideBlock71*)self) = 0;
     }
 
@@ -975,7 +975,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block8Part27* MakeWindowsBeginIterator(NativeInterop.ContainerBase* self, NativeInterop.Block8Part27* target)
     {
-        InitWindowsIterator(target, *GetWindowsRootSlot((NativeInterop.WideBlock71*)self), GetWindowsListHeader((NativeInterop.WideBlock71*)self));
+        InitWindowsIterator(target, *GetWindowsHeadSlot((NativeInterop.WideBlock71*)self), GetWindowsListHeader((NativeInterop.WideBlock71*)self));
         NativeInterop.Block8Part27* result = target;
         return result;
     }
@@ -1043,9 +1043,9 @@ internal partial class Module1
         if (*GetWindowsNodeNilFlag(*(NativeInterop.Block40Part89**)self) != 0)
         {
         }
-        else if (*GetWindowsNodeNilFlag(*GetWindowsNodeLeftLink(*(NativeInterop.Block40Part89**)self)) == 0)
+        else if (*GetWindowsNodeNilFlag(*GetWindowsNodeRightLink(*(NativeInterop.Block40Part89**)self)) == 0)
         {
-            *(NativeInterop.Block40Part89**)self = FindWindowsLeftmostNode(*GetWindowsNodeLeftLink(*(NativeInterop.Block40Part89**)self));
+            *(NativeInterop.Block40Part89**)self = FindWindowsLeftmostNode(*GetWindowsNodeRightLink(*(NativeInterop.Block40Part89**)self));
         }
         else
         {
@@ -1055,7 +1055,7 @@ internal partial class Module1
             {
                 parent = *GetWindowsNodeParentLink(*(NativeInterop.Block40Part89**)self);
 
-                if (*GetWindowsNodeNilFlag(parent) != 0 || *(NativeInterop.Block40Part89**)self != *GetWindowsNodeLeftLink(parent))
+                if (*GetWindowsNodeNilFlag(parent) != 0 || *(NativeInterop.Block40Part89**)self != *GetWindowsNodeRightLink(parent))
                 {
                     break;
                 }
@@ -1097,9 +1097,9 @@ internal partial class Module1
 
     /// <summary>
     /// Same as GetHeadSlot: the tree's own address is reinterpreted, so this and
-    /// GetWindowsRootSlotFromMap read the same word, the head node pointer.
+    /// GetWindowsHeadSlotFromMap read the same word, the head node pointer.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part89** GetWindowsRootSlot(NativeInterop.WideBlock71* self)
+    internal static unsafe NativeInterop.Block40Part89** GetWindowsHeadSlot(NativeInterop.WideBlock71* self)
     {
         NativeInterop.Block40Part89** result = (NativeInterop.Block40Part89**)GetWindowsListHeader(self);
         return result;
@@ -1119,7 +1119,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyWindowsTree(NativeInterop.WideBlock71* self)
     {
-        DestroyWindowsNodeAndChildren(self, *GetWindowsRootSlot(self));
+        DestroyWindowsNodeAndChildren(self, *GetWindowsHeadSlot(self));
     }
 
     internal static unsafe BlockHandle** GetWindowsKeySlot(NativeInterop.ContainerBase* self, NativeInterop.Block40Part89* _Pnode)
@@ -1131,9 +1131,9 @@ internal partial class Module1
     /// <summary>
     /// The head's parent link, which holds the root or the head when empty.
     /// </summary>
-    internal static unsafe NativeInterop.Block40Part89** GetWindowsHeadSlot(NativeInterop.ContainerBase* self)
+    internal static unsafe NativeInterop.Block40Part89** GetWindowsRootSlot(NativeInterop.ContainerBase* self)
     {
-        NativeInterop.Block40Part89** result = GetWindowsParentSlot(*GetWindowsRootSlotFromMap((NativeInterop.WideBlock71*)self));
+        NativeInterop.Block40Part89** result = GetWindowsParentSlot(*GetWindowsHeadSlotFromMap((NativeInterop.WideBlock71*)self));
         return result;
     }
 
@@ -1142,7 +1142,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part89** GetWindowsRightmostSlot(NativeInterop.ContainerBase* self)
     {
-        NativeInterop.Block40Part89** result = GetWindowsLeftChildSlot(*GetWindowsRootSlotFromMap((NativeInterop.WideBlock71*)self));
+        NativeInterop.Block40Part89** result = GetWindowsRightChildSlot(*GetWindowsHeadSlotFromMap((NativeInterop.WideBlock71*)self));
         return result;
     }
 
@@ -1151,7 +1151,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part89** GetWindowsLeftmostSlot(NativeInterop.ContainerBase* self)
     {
-        NativeInterop.Block40Part89** result = GetWindowsRightChildSlot(*GetWindowsRootSlotFromMap((NativeInterop.WideBlock71*)self));
+        NativeInterop.Block40Part89** result = GetWindowsLeftChildSlot(*GetWindowsHeadSlotFromMap((NativeInterop.WideBlock71*)self));
         return result;
     }
 
@@ -1165,9 +1165,9 @@ internal partial class Module1
 
         while (*GetWindowsIsNilFlag(node) == 0)
         {
-            DestroyWindowsSubtree(self, *GetWindowsLeftChildSlot(node));
+            DestroyWindowsSubtree(self, *GetWindowsRightChildSlot(node));
             // Read the next link while the node is still allocated; the node is freed just below.
-            node = *GetWindowsRightChildSlot(node);
+            node = *GetWindowsLeftChildSlot(node);
             // Unlike the view tree, the value release here goes through DeallocateBlock instead of
             // a no-op.
             ReleaseWindowsNodeBuffer(GetWindowsAllocator((NativeInterop.WideBlock71*)self), IdentityWindowsValuePointer(GetWindowsNodeKey(_Rootnode)));
@@ -1266,7 +1266,7 @@ internal partial class Module1
         DeallocateWindowsBuffer((NativeInterop.AllocatorBase2*)self, _Ptr, _Count);
     }
 
-    internal static unsafe NativeInterop.Block40Part89** GetWindowsRootSlotFromMap(NativeInterop.WideBlock71* self)
+    internal static unsafe NativeInterop.Block40Part89** GetWindowsHeadSlotFromMap(NativeInterop.WideBlock71* self)
     {
         NativeInterop.Block40Part89** result = (NativeInterop.Block40Part89**)GetWindowsListHeaderFromMap(self);
         return result;
@@ -1289,9 +1289,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyWindowsNodeAndChildren(NativeInterop.WideBlock71* self, NativeInterop.Block40Part89* _Pnode)
     {
-        ReleaseWindowsSlotEntry(GetWindowsAllocator(self), IdentityWindowsSlot(GetWindowsRightChildSlot(_Pnode)));
-        ReleaseWindowsSlotEntry(GetWindowsAllocator(self), IdentityWindowsSlot(GetWindowsParentSlot(_Pnode)));
         ReleaseWindowsSlotEntry(GetWindowsAllocator(self), IdentityWindowsSlot(GetWindowsLeftChildSlot(_Pnode)));
+        ReleaseWindowsSlotEntry(GetWindowsAllocator(self), IdentityWindowsSlot(GetWindowsParentSlot(_Pnode)));
+        ReleaseWindowsSlotEntry(GetWindowsAllocator(self), IdentityWindowsSlot(GetWindowsRightChildSlot(_Pnode)));
         DeallocateWindowsNodes(GetWindowsAllocator(self), _Pnode, 1ul);
     }
 
@@ -1301,9 +1301,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part89** GetWindowsLeftChildSlot(NativeInterop.Block40Part89* _Pnode)
+    internal static unsafe NativeInterop.Block40Part89** GetWindowsRightChildSlot(NativeInterop.Block40Part89* _Pnode)
     {
-        NativeInterop.Block40Part89** result = GetWindowsNodeLeftLink(_Pnode);
+        NativeInterop.Block40Part89** result = GetWindowsNodeRightLink(_Pnode);
         return result;
     }
 
@@ -1313,7 +1313,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeInterop.Block40Part89** GetWindowsRightChildSlot(NativeInterop.Block40Part89* _Pnode)
+    internal static unsafe NativeInterop.Block40Part89** GetWindowsLeftChildSlot(NativeInterop.Block40Part89* _Pnode)
     {
         NativeInterop.Block40Part89** result = GetWindowsSlotFromNode(_Pnode);
         return result;
@@ -1365,7 +1365,7 @@ internal partial class Module1
 
     internal static unsafe void SetWindowsListHead(NativeInterop.WideBlock71* self)
     {
-        *GetWindowsRootSlot(self) = CreateWindowsHeadNode(self);
+        *GetWindowsHeadSlot(self) = CreateWindowsHeadNode(self);
     }
 
     internal static unsafe NativeInterop.Block40Part89* FindWindowsMinimumNode(NativeInterop.Block40Part89* _Pnode)
@@ -1380,9 +1380,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe sbyte* GetWindowsIsNilFlagFromNode(NativeInterop.Block40Part89* _Pnode)
+    internal static unsafe sbyte* GetWindowsColorFlagFromNode(NativeInterop.Block40Part89* _Pnode)
     {
-        sbyte* result = GetWindowsNodeNilFlagRaw(_Pnode);
+        sbyte* result = GetWindowsNodeColorFlagRaw(_Pnode);
         return result;
     }
 
@@ -1397,9 +1397,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part89* FindWindowsRightmostNode(NativeInterop.Block40Part89* _Pnode)
     {
-        while (*GetWindowsNodeNilFlag(*GetWindowsNodeLeftLink(_Pnode)) == 0)
+        while (*GetWindowsNodeNilFlag(*GetWindowsNodeRightLink(_Pnode)) == 0)
         {
-            _Pnode = *GetWindowsNodeLeftLink(_Pnode);
+            _Pnode = *GetWindowsNodeRightLink(_Pnode);
         }
 
         NativeInterop.Block40Part89* result = _Pnode;
@@ -1447,19 +1447,19 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.Block40Part89* FindWindowsLowerBoundNode(NativeInterop.ContainerBase* self, BlockHandle** _Keyval)
     {
-        NativeInterop.Block40Part89* node = *GetWindowsHeadSlot(self);
-        NativeInterop.Block40Part89* bound = *GetWindowsRootSlotFromMap((NativeInterop.WideBlock71*)self);
+        NativeInterop.Block40Part89* node = *GetWindowsRootSlot(self);
+        NativeInterop.Block40Part89* bound = *GetWindowsHeadSlotFromMap((NativeInterop.WideBlock71*)self);
 
         while (*GetWindowsIsNilFlag(node) == 0)
         {
             if (IsWindowsKeyLess(self, GetWindowsKeySlot(self, node), _Keyval))
             {
-                node = *GetWindowsLeftChildSlot(node);
+                node = *GetWindowsRightChildSlot(node);
             }
             else
             {
                 bound = node;
-                node = *GetWindowsRightChildSlot(node);
+                node = *GetWindowsLeftChildSlot(node);
             }
         }
 
