@@ -283,7 +283,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Begin uses the pointer kept in the root slot. On an empty set that slot holds the same value
+    /// Begin uses the pointer kept in the head slot. On an empty set that slot holds the same value
     /// as the head, so begin equals end.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock04* BeginIterator(NativeInterop.StyleSet* self, NativeInterop.NarrowBlock04* iterator)
@@ -441,7 +441,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Frees the node held in the root slot, including its three link slots, and leaves the slot
+    /// Frees the node held in the head slot, including its three link slots, and leaves the slot
     /// value unchanged.
     /// </summary>
     internal static unsafe void ResetRootSlot(NativeInterop.StyleSetValue* self)
@@ -708,7 +708,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores the result of BuyTreeHeadNode in the root slot. It must run again whenever that node
+    /// Stores the result of BuyTreeHeadNode in the head slot. It must run again whenever that node
     /// changes.
     /// </summary>
     internal static unsafe void StoreNewHeadNode(NativeInterop.StyleSetValue* self)
@@ -1540,7 +1540,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Caches the result of BuyListTreeHeadNode in the root slot, which the begin iterator reads.
+    /// Caches the result of BuyListTreeHeadNode in the head slot, which the begin iterator reads.
     /// </summary>
     internal static unsafe void StoreNewListHeadNode(NativeInterop.MapHead* self)
     {

@@ -472,7 +472,7 @@ internal partial class Module1
         return slot;
     }
     /// <summary>
-    /// The rightmost node is kept in the head's offset-0 link, the same slot that GetLeftLink
+    /// The leftmost node is kept in the head's offset-0 link, the same slot that GetLeftLink
     /// reads on ordinary nodes.
     /// </summary>
     internal static unsafe NativeInterop.Block40Part61** GetLeftmostSlot(NativeInterop.TreeBase2* self)
@@ -682,7 +682,7 @@ internal partial class Module1
         return result;
     }
     /// <summary>
-    /// The offset-0 word of a node is the link used as the "right" child by GetLeftLink,
+    /// The offset-0 word of a node is the link used as the left child by GetLeftLink,
     /// FindMinNode and NormalizeFrom.
     /// </summary>
     internal static unsafe NativeInterop.Block40Part61** GetChildSlot(NativeInterop.Block40Part61* _Pnode)
@@ -1325,7 +1325,7 @@ internal partial class Module1
         return comparer;
     }
     /// <summary>
-    /// Frees only the node in the root slot and its link slots. Elements must already have been
+    /// Frees only the node in the head slot and its link slots. Elements must already have been
     /// erased through EraseSpacesSubtree.
     /// </summary>
     internal static unsafe void DeleteSpacesTree(NativeInterop.WideBlock44* self)

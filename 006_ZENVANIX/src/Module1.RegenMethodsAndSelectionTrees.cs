@@ -1242,7 +1242,7 @@ internal partial class Module1
 
     internal static unsafe Block40Part73** GetSetRootLink(MapBase* self)
     {
-        // In this tree the head link is the parent field of the node behind GetRootLink. The field
+        // In this tree the root link is the parent field of the node behind GetHeadLink. The field
         // roles differ from those in the regen-methods tree.
         Block40Part73** num = GetParentLink((Block40Part73*)(*(long*)GetHeadLink((WideBlock55*)self)));
         return num;
