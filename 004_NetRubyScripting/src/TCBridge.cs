@@ -75,20 +75,12 @@ namespace NetRubyScripting
     public class TCBridge : ITurboCADTool {
         static private string section_name = "RubySettings";
         static private string console_key = "ShowConsole";
-        static private int cnt_TCBridge = 0;
         static private TCBridge owner = null;
         static private RubyConsole ruby = null;
         private TC_Module sketchup;
 
         [DllImport("tcxmlini.dll", EntryPoint = "tcGetMyDocsPathEx", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
         private static extern IntPtr tcGetMyDocsPathEx();
-
-        public TCBridge() {
-            TCBridge.cnt_TCBridge ++;
-        }
-        ~TCBridge() {
-            TCBridge.cnt_TCBridge --;
-        }
 
         /// <summary>
         /// Only return the TCDotNet Brige description; end TurboCAD
