@@ -3,6 +3,7 @@ using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Validation;
+using A = DocumentFormat.OpenXml.Drawing;
 using TCDotNetInterfaces;
 using Xunit;
 
@@ -65,11 +66,16 @@ public class XmlsxTests
             var st = wb.WorkbookStylesPart.Stylesheet; // a tinted font colour, as Excel writes
             st.Fonts.Append(new Font(new FontSize { Val = 9 }, new Color { Rgb = "FF1F497D", Tint = -0.5 }));
             st.CellFormats.Append(new CellFormat { FontId = (uint)st.Fonts.ChildElements.Count - 1, FillId = 0 });
+            // Theme 0 names the scheme's lt1, listed after dk1: here the system colour Window, tinted.
+            wb.AddNewPart<ThemePart>().Theme = new A.Theme(new A.ThemeElements(new A.ColorScheme(new A.Dark1Color(new A.RgbColorModelHex { Val = "111111" }),
+                new A.Light1Color(new A.SystemColor { Val = A.SystemColorValues.Window, LastColor = "FFFFFF" }))));
+            st.Fonts.Append(new Font(new Color { Theme = 0, Tint = -0.5 }));
+            st.CellFormats.Append(new CellFormat { FontId = (uint)st.Fonts.ChildElements.Count - 1, FillId = 0 });
             var part = wb.AddNewPart<WorksheetPart>();
             // Row 1 is not stored; one column definition spans A:B; A2 holds a string formula.
             part.Worksheet = new Worksheet(new Columns(new Column { Min = 1, Max = 2, Width = 20, CustomWidth = true }), new SheetData(new Row(
-                new Cell { CellReference = "A2", DataType = CellValues.String, CellFormula = new CellFormula("\"a\"&\"b\""), CellValue = new CellValue("ab") },
-                new Cell { CellReference = "B2", DataType = CellValues.SharedString, CellValue = new CellValue("0"), StyleIndex = (uint)st.CellFormats.ChildElements.Count - 1 }) { RowIndex = 2, Height = 30, CustomHeight = true }));
+                new Cell { CellReference = "A2", DataType = CellValues.String, CellFormula = new CellFormula("\"a\"&\"b\""), CellValue = new CellValue("ab"), StyleIndex = (uint)st.CellFormats.ChildElements.Count - 1 },
+                new Cell { CellReference = "B2", DataType = CellValues.SharedString, CellValue = new CellValue("0"), StyleIndex = (uint)st.CellFormats.ChildElements.Count - 2 }) { RowIndex = 2, Height = 30, CustomHeight = true }));
             wb.Workbook.Sheets.Append(new Sheet { Id = wb.GetIdOfPart(part), SheetId = 2, Name = "Second" });
         }
 
@@ -112,6 +118,7 @@ public class XmlsxTests
         Assert.Equal("FF0F243E", props[1].strTxtColor);
         x.DocumentSheetColumnCells("Second", "A", out text, out horz, out vert, out rot, out props, out merge);
         Assert.Equal(new[] { "", "ab" }, text);
+        Assert.Equal("00808080", props[1].strTxtColor);
         x.DocumentSheetColumnWidths("Second", out widths);
         Assert.Equal(new[] { 105.0, 105.0 }, widths);
         x.DocumentSheetRowHeights("Second", out heights);

@@ -437,9 +437,11 @@ namespace Xmlsx
                         // part throws here.
                         DocumentFormat.OpenXml.Packaging.ThemePart theme = CRalreBex.PWorkbook().ThemePart;
                         int index = (int)m_implobj.Theme.Value;
-                        // The theme number is used directly as a position among the colour-scheme
-                        // children. A number past the last child throws, and so does a child that
-                        // is not a Color2Type, because the cast is unchecked.
+                        // The scheme lists dk1, lt1, dk2, lt2, but theme numbers 0 to 3 name lt1,
+                        // dk1, lt2, dk2, so those pairs are swapped; higher numbers are positions
+                        // as they stand. A number past the last child throws, and so does a child
+                        // that is not a Color2Type, because the cast is unchecked.
+                        if (index < 4) index ^= 1;
                         draw.Color2Type item = (draw.Color2Type)theme.Theme.ThemeElements.ColorScheme.ChildElements[index];
 
                         if (item.RgbColorModelHex != null && item.RgbColorModelHex.Val != null)
@@ -451,7 +453,7 @@ namespace Xmlsx
                         {
                             // This branch runs only when LastColor is present, but the colour
                             // returned is the current system colour for Val, not the stored
-                            // LastColor. Tint is not applied on this path.
+                            // LastColor.
                             var systemColorValue = item.SystemColor.Val;
                             // The enum value of Val is passed as the GetSysColor index, so the
                             // order of its members must match the Win32 colour indexes.
@@ -460,7 +462,7 @@ namespace Xmlsx
                             // HexFromARGB receives the red byte lowest.
                             var systemcolor = User32.SysColor(sysColorIndex);
                             var systemhex = XmlsxColorHelper.HexFromARGB(systemcolor);
-                            return systemhex;
+                            return m_implobj.Tint == null ? systemhex : XmlsxColorHelper.CalculateARGB(systemhex, m_implobj.Tint);
                         }
                     }
 
