@@ -1,5 +1,7 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Validation;
@@ -14,9 +16,13 @@ public class SpreadsheetExportTests
         var xls = TCOpenXMLXLS.Instance;
         int id = xls.CreateDocument(path);
         Assert.True(id > 0);
-        xls.SetEntryRC(id, 1, 1, "Name");
-        xls.SetEntryRC(id, 1, 2, 12.5);
+        // Row 2 first, and AB2 before C2; 12.5 under a culture that writes "12,5".
         xls.SetEntryRC(id, 2, 28, "+1");
+        xls.SetEntryRC(id, 2, 3, "C");
+        xls.SetEntryRC(id, 1, 1, "Name");
+        var culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try { xls.SetEntryRC(id, 1, 2, 12.5); } finally { Thread.CurrentThread.CurrentCulture = culture; }
         xls.SetColWidth(id, 2, 30);
         xls.SetEntryRC(id + 100, 1, 1, "ignored");
         xls.SaveDocument(id);
@@ -30,7 +36,8 @@ public class SpreadsheetExportTests
             Assert.Equal("Name", cells["A1"].CellValue.Text);
             Assert.Equal(CellValues.String, cells["A1"].DataType.Value);
             Assert.Equal(CellValues.Number, cells["B1"].DataType.Value);
-            Assert.Equal(12.5, double.Parse(cells["B1"].CellValue.Text));
+            Assert.Equal("12.5", cells["B1"].CellValue.Text);
+            Assert.Equal(new[] { "A1", "B1", "C2", "AB2" }, ws.Descendants<Cell>().Select(c => c.CellReference.Value));
             Assert.Equal(CellValues.String, cells["AB2"].DataType.Value);
             Assert.Equal(30, ws.Descendants<Column>().Single(c => c.Min == 2).Width.Value);
         }

@@ -38,11 +38,12 @@ internal sealed class OpenXMLXLSDoc
         if ((worksheetPart != null) && (val != null))
         {
             DocumentFormat.OpenXml.Spreadsheet.Cell cell = InsertCellInWorksheet(getColumnName(nCol), Convert.ToUInt32(nRow), worksheetPart);
-            cell.CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(Convert.ToString(val));
+            cell.CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(Convert.ToString(val, System.Globalization.CultureInfo.InvariantCulture));
             double n;
             // Text with a leading "+" stays a string even though it parses as a number, so values
-            // such as "+1" keep their sign as written. Parsing uses the current culture.
-            if (!double.TryParse(val.ToString(), out n) || val.ToString().StartsWith("+"))
+            // such as "+1" keep their sign as written. The value is written and parsed in the
+            // invariant culture, as the file stores numbers.
+            if (!double.TryParse(cell.CellValue.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out n) || val.ToString().StartsWith("+"))
             {
                 cell.DataType = new DocumentFormat.OpenXml.EnumValue<DocumentFormat.OpenXml.Spreadsheet.CellValues>(DocumentFormat.OpenXml.Spreadsheet.CellValues.String);
             }
@@ -187,6 +188,7 @@ internal sealed class OpenXMLXLSDoc
         DocumentFormat.OpenXml.Spreadsheet.SheetData sheetData = worksheet.GetFirstChild<DocumentFormat.OpenXml.Spreadsheet.SheetData>();
         string cellReference = columnName + rowIndex;
         DocumentFormat.OpenXml.Spreadsheet.Row row = null;
+        DocumentFormat.OpenXml.Spreadsheet.Row refRow = null;
 
         foreach (DocumentFormat.OpenXml.Spreadsheet.Row _row in sheetData.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>())
         {
@@ -195,15 +197,20 @@ internal sealed class OpenXMLXLSDoc
                 row = _row;
                 break;
             }
+            if (_row.RowIndex > rowIndex)
+            {
+                refRow = _row;
+                break;
+            }
         }
 
         if (row == null)
         {
             row = new DocumentFormat.OpenXml.Spreadsheet.Row();
             row.RowIndex = rowIndex;
-            // New rows are always appended rather than inserted in order, so writing rows out of
-            // ascending order leaves them unsorted in the sheet data.
-            sheetData.Append(row);
+            // Rows stay ordered: the new row goes before the first one with a higher index. A null
+            // refRow appends at the end.
+            sheetData.InsertBefore(row, refRow);
         }
 
         foreach (DocumentFormat.OpenXml.Spreadsheet.Cell c in row.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>())
@@ -220,8 +227,8 @@ internal sealed class OpenXMLXLSDoc
             {
                 // Cells must stay ordered within a row, so the new cell goes before the first
                 // existing one whose reference sorts after it. A null refCell appends at the end.
-                // The comparison is a string one, so "AA1" sorts before "B1".
-                if (string.Compare(cell.CellReference.Value, cellReference, true) > 0)
+                // Within a row a longer reference has a longer column name, so "AA1" sorts after "B1".
+                if (cell.CellReference.Value.Length > cellReference.Length || cell.CellReference.Value.Length == cellReference.Length && string.Compare(cell.CellReference.Value, cellReference, true) > 0)
                 {
                     refCell = cell;
                     break;
