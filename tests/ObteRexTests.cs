@@ -23,8 +23,8 @@ public class ObteRexTests
     }
 
     // Runs act while answering its dialogs (Cancel on the folder prompt, so the temporary folder
-    // is used; Yes to overwrite; OK to messages); returns the dialogs' titles.
-    static List<string> Answering(Action act)
+    // is used; overwrite, Yes unless told, to overwrite; OK to messages); returns the dialogs' titles.
+    static List<string> Answering(Action act, DialogResult overwrite = DialogResult.Yes)
     {
         var seen = new List<string>();
         var timer = new Timer { Interval = 50 };
@@ -33,7 +33,7 @@ public class ObteRexTests
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
             {
                 seen.Add(f.Text);
-                f.DialogResult = f.Text == "Overwrite?" ? DialogResult.Yes : DialogResult.Cancel;
+                f.DialogResult = f.Text == "Overwrite?" ? overwrite : DialogResult.Cancel;
             }
         };
         timer.Start();
@@ -41,9 +41,9 @@ public class ObteRexTests
         return seen;
     }
 
-    static List<string> LoadTap(string path)
+    static List<string> LoadTap(string path, DialogResult overwrite = DialogResult.Yes)
     {
-        return Answering(() => app.DocManager.LoadTAPFile(ui, new FileSelectedEventArgs { TapFilePath = path }));
+        return Answering(() => app.DocManager.LoadTAPFile(ui, new FileSelectedEventArgs { TapFilePath = path }), overwrite);
     }
 
     static T Find<T>(Control c, Func<T, bool> match) where T : Control
@@ -75,6 +75,10 @@ public class ObteRexTests
     [Fact]
     public void PackageLoadsIntoEntitiesWithMedia()
     {
+        LoadTap(Tap);
+        string photo = app.CurrentDoc.DataList()[0].Photos.Single();
+        LoadTap(Tap, DialogResult.Cancel); // stops that unpacking alone
+        File.Delete(photo);
         LoadTap(Tap);
         TSDoc doc = app.CurrentDoc;
         Assert.EndsWith("site.dwg", doc.FullName);

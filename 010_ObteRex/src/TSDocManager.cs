@@ -184,7 +184,8 @@ namespace ObteRex
             bool restoreDateTime = true;
 
             // The ProcessFile callback lets Cancel in the overwrite prompt stop the remaining
-            // extraction.
+            // extraction; a Cancel in an earlier package does not.
+            _UnzipStop = false;
             FastZipEvents evnts = new FastZipEvents();
 			evnts.ProcessFile = this.UnzipProcessFileMethod;
 			
