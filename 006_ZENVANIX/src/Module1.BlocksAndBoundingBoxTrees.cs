@@ -58,22 +58,22 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Places e on the sentinel itself, the node AdvanceCursor leaves unchanged.
+	/// Places e on the node held in the sentinel's offset-0 link, the leftmost node. After ClearTree
+	/// that link is the sentinel, so on an empty tree this matches SetIteratorToEnd.
 	/// </summary>
 	internal unsafe static NativeInterop.NarrowBlock02* SetIteratorToBegin(NativeInterop.BlocksTree* d, NativeInterop.NarrowBlock02* e)
 	{
-		Module1.InitIterator(e, *Module1.GetHeadNodeSlot((NativeInterop.BlocksTreeBase*)d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
+		Module1.InitIterator(e, *Module1.GetLeftmostSlot(d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
 		NativeInterop.NarrowBlock02* result = e;
 		return result;
 	}
 
 	/// <summary>
-	/// Places e on the node held in the sentinel's offset-0 link. After ClearTree that link is the
-	/// sentinel, so on an empty tree this matches SetIteratorToBegin.
+	/// Places e on the sentinel itself, the node AdvanceCursor leaves unchanged.
 	/// </summary>
 	internal unsafe static NativeInterop.NarrowBlock02* SetIteratorToEnd(NativeInterop.BlocksTree* d, NativeInterop.NarrowBlock02* e)
 	{
-		Module1.InitIterator(e, *Module1.GetLeftmostSlot(d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
+		Module1.InitIterator(e, *Module1.GetHeadNodeSlot((NativeInterop.BlocksTreeBase*)d), Module1.GetTreeHeader((NativeInterop.BlocksTreeBase*)d));
 		NativeInterop.NarrowBlock02* result = e;
 		return result;
 	}
@@ -896,14 +896,14 @@ internal partial class Module1
 
 	internal unsafe static NativeInterop.NarrowBlock03* SetBoxIteratorToBegin(NativeInterop.BoxTree* d, NativeInterop.NarrowBlock03* e)
 	{
-		Module1.InitBoxIterator(e, *Module1.GetBoxHeadNodeSlot((NativeInterop.BoxTreeBase*)d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
+		Module1.InitBoxIterator(e, *Module1.GetBoxLeftSlot(d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
 		NativeInterop.NarrowBlock03* result = e;
 		return result;
 	}
 
 	internal unsafe static NativeInterop.NarrowBlock03* SetBoxIteratorToEnd(NativeInterop.BoxTree* d, NativeInterop.NarrowBlock03* e)
 	{
-		Module1.InitBoxIterator(e, *Module1.GetBoxLeftSlot(d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
+		Module1.InitBoxIterator(e, *Module1.GetBoxHeadNodeSlot((NativeInterop.BoxTreeBase*)d), Module1.GetBoxTreeHeader((NativeInterop.BoxTreeBase*)d));
 		NativeInterop.NarrowBlock03* result = e;
 		return result;
 	}

@@ -283,12 +283,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Begin uses the pointer kept in the head slot. On an empty set that slot holds the same value
-    /// as the head, so begin equals end.
+    /// Begin uses the head's left link, the leftmost node. On an empty set that link holds the
+    /// head, so begin equals end.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock04* BeginIterator(NativeInterop.StyleSet* self, NativeInterop.NarrowBlock04* iterator)
     {
-        MakeIterator(iterator, *GetHeadSlot((NativeInterop.StyleSetValue*) self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
+        MakeIterator(iterator, *GetLeftmostSlot(self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
         NativeInterop.NarrowBlock04* result = iterator;
         return result;
     }
@@ -299,7 +299,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock04* EndIterator(NativeInterop.StyleSet* self, NativeInterop.NarrowBlock04* iterator)
     {
-        MakeIterator(iterator, *GetLeftmostSlot(self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
+        MakeIterator(iterator, *GetHeadSlot((NativeInterop.StyleSetValue*) self), GetNodeListRef((NativeInterop.StyleSetValue*) self));
         NativeInterop.NarrowBlock04* result = iterator;
         return result;
     }
@@ -1169,11 +1169,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Begin comes from the root slot. On an empty map it equals the head, so begin equals end.
+    /// Begin comes from the head's left link. On an empty map it is the head, so begin equals end.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock05* ListBeginIterator(NativeInterop.MapBase2* self, NativeInterop.NarrowBlock05* iterator)
     {
-        MakeListIterator(iterator, *GetListHeadSlot((NativeInterop.MapHead*) self), GetListNodeList((NativeInterop.MapHead*) self));
+        MakeListIterator(iterator, *GetListLeftmostSlot(self), GetListNodeList((NativeInterop.MapHead*) self));
         NativeInterop.NarrowBlock05* result = iterator;
         return result;
     }
@@ -1183,7 +1183,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock05* ListEndIterator(NativeInterop.MapBase2* self, NativeInterop.NarrowBlock05* iterator)
     {
-        MakeListIterator(iterator, *GetListLeftmostSlot(self), GetListNodeList((NativeInterop.MapHead*) self));
+        MakeListIterator(iterator, *GetListHeadSlot((NativeInterop.MapHead*) self), GetListNodeList((NativeInterop.MapHead*) self));
         NativeInterop.NarrowBlock05* result = iterator;
         return result;
     }
@@ -1540,7 +1540,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Caches the result of BuyListTreeHeadNode in the head slot, which the begin iterator reads.
+    /// Caches the result of BuyListTreeHeadNode in the head slot, which the end iterator reads.
     /// </summary>
     internal static unsafe void StoreNewListHeadNode(NativeInterop.MapHead* self)
     {

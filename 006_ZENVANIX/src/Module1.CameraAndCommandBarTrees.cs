@@ -269,15 +269,15 @@ internal unsafe partial class Module1
 
     internal static unsafe NarrowBlock22 *BeginSetIterator(SetBase *d, NarrowBlock22 *e)
     {
-        // Begin starts from the node held at the head base pointer, and end starts from the header
-        // link. Both iterators carry the head pointer, which InitIteratorBase records.
-        InitSetIterator(e, *GetHeadLinkPtr((WideBlock04*)d), GetHeadPointer((WideBlock04*)d));
+        // Begin starts from the header link, the head's left link, and end starts from the head
+        // node. Both iterators carry the head pointer, which InitIteratorBase records.
+        InitSetIterator(e, *GetHeaderLink(d), GetHeadPointer((WideBlock04*)d));
         return e;
     }
 
     internal static unsafe NarrowBlock22 *EndSetIterator(SetBase *d, NarrowBlock22 *e)
     {
-        InitSetIterator(e, *GetHeaderLink(d), GetHeadPointer((WideBlock04*)d));
+        InitSetIterator(e, *GetHeadLinkPtr((WideBlock04*)d), GetHeadPointer((WideBlock04*)d));
         return e;
     }
 
@@ -713,13 +713,13 @@ internal unsafe partial class Module1
 
     internal static unsafe NarrowBlock06 *BeginMapIterator(MapContainer *d, NarrowBlock06 *e)
     {
-        InitMapIterator(e, *GetMapHeadLink((MapHead2*)d), GetMapHeadBase((MapHead2*)d));
+        InitMapIterator(e, *GetMapHeaderLink(d), GetMapHeadBase((MapHead2*)d));
         return e;
     }
 
     internal static unsafe NarrowBlock06 *EndMapIterator(MapContainer *d, NarrowBlock06 *e)
     {
-        InitMapIterator(e, *GetMapHeaderLink(d), GetMapHeadBase((MapHead2*)d));
+        InitMapIterator(e, *GetMapHeadLink((MapHead2*)d), GetMapHeadBase((MapHead2*)d));
         return e;
     }
 

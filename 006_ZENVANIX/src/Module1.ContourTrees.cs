@@ -379,19 +379,19 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Begin binds to the node in the head's root slot. In an empty tree that slot holds the head,
+    /// Begin binds to the node in the head's left slot. In an empty tree that slot holds the head,
     /// so begin equals end.
     /// </summary>
     internal static unsafe NarrowBlock23* MakeBeginIterator(ContourTree* self, NarrowBlock23* result) {
-        BindIterator(result, *HeadSlot((WideBlock05*)self), HeadPointer((WideBlock05*)self));
+        BindIterator(result, *HeadLeftSlot(self), HeadPointer((WideBlock05*)self));
         return result;
     }
 
     /// <summary>
-    /// End binds to the node in the head's parent slot. ClearTree sets that slot to the head.
+    /// End binds to the head node itself.
     /// </summary>
     internal static unsafe NarrowBlock23* MakeEndIterator(ContourTree* self, NarrowBlock23* result) {
-        BindIterator(result, *HeadLeftSlot(self), HeadPointer((WideBlock05*)self));
+        BindIterator(result, *HeadSlot((WideBlock05*)self), HeadPointer((WideBlock05*)self));
         return result;
     }
 
@@ -983,15 +983,15 @@ internal partial class Module1 {
     /// Begin iterator for the contours tree, built the same way as MakeBeginIterator.
     /// </summary>
     internal static unsafe NarrowBlock10* MakeTreeBeginIterator(ContoursTree* self, NarrowBlock10* result) {
-        BindContoursIterator(result, *ContoursHeadSlot((ContoursTreeBase*)self), ContoursHeadPointer((ContoursTreeBase*)self));
+        BindContoursIterator(result, *ContoursHeadLeftSlot(self), ContoursHeadPointer((ContoursTreeBase*)self));
         return result;
     }
 
     /// <summary>
-    /// End iterator for the contours tree, taken from the head's parent slot.
+    /// End iterator for the contours tree, on the head node.
     /// </summary>
     internal static unsafe NarrowBlock10* MakeTreeEndIterator(ContoursTree* self, NarrowBlock10* result) {
-        BindContoursIterator(result, *ContoursHeadLeftSlot(self), ContoursHeadPointer((ContoursTreeBase*)self));
+        BindContoursIterator(result, *ContoursHeadSlot((ContoursTreeBase*)self), ContoursHeadPointer((ContoursTreeBase*)self));
         return result;
     }
 

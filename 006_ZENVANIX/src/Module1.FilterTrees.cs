@@ -281,14 +281,14 @@ internal partial class Module1
 
 	internal unsafe static NarrowBlock15* GetTreeBegin(OrderedTree* _Right, NarrowBlock15* _Src)
 	{
-		MakeTreeIterator(_Src, *GetHeadNodeLinks((TreeHeadLinks*)_Right), GetHeadListPointer((TreeHeadLinks*)_Right));
+		MakeTreeIterator(_Src, *GetLeftmostLink(_Right), GetHeadListPointer((TreeHeadLinks*)_Right));
 		NarrowBlock15* _Result = _Src;
 		return _Result;
 	}
 
 	internal unsafe static NarrowBlock15* GetTreeEnd(OrderedTree* _Right, NarrowBlock15* _Src)
 	{
-		MakeTreeIterator(_Src, *GetLeftmostLink(_Right), GetHeadListPointer((TreeHeadLinks*)_Right));
+		MakeTreeIterator(_Src, *GetHeadNodeLinks((TreeHeadLinks*)_Right), GetHeadListPointer((TreeHeadLinks*)_Right));
 		NarrowBlock15* _Result = _Src;
 		return _Result;
 	}
@@ -1061,14 +1061,14 @@ internal partial class Module1
 
 	internal unsafe static NarrowBlock16* GetPairTreeBegin(MapBase3* _Right, NarrowBlock16* _Src)
 	{
-		MakePairIterator(_Src, *GetPairHeadLinks((MapHeader*)_Right), GetPairListBase((MapHeader*)_Right));
+		MakePairIterator(_Src, *GetPairLeftSlot(_Right), GetPairListBase((MapHeader*)_Right));
 		NarrowBlock16* _Result = _Src;
 		return _Result;
 	}
 
 	internal unsafe static NarrowBlock16* GetPairTreeEnd(MapBase3* _Right, NarrowBlock16* _Src)
 	{
-		MakePairIterator(_Src, *GetPairLeftSlot(_Right), GetPairListBase((MapHeader*)_Right));
+		MakePairIterator(_Src, *GetPairHeadLinks((MapHeader*)_Right), GetPairListBase((MapHeader*)_Right));
 		NarrowBlock16* _Result = _Src;
 		return _Result;
 	}

@@ -33,20 +33,20 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds the iterator on the node held in the head slot itself.
+    /// Builds the iterator on the node read through GetLeftmostSlot, which is the head's left link.
     /// </summary>
     internal static NarrowBlock18* BeginIterator(TreeBase4* tree, NarrowBlock18* result)
     {
-        MakeIterator(result, *GetHeadSlot((TreeAllocBase*)tree), GetHeader((TreeAllocBase*)tree));
+        MakeIterator(result, *GetLeftmostSlot(tree), GetHeader((TreeAllocBase*)tree));
         return result;
     }
 
     /// <summary>
-    /// Builds the iterator on the node read through GetLeftmostSlot, which is the head's left link.
+    /// Builds the iterator on the node held in the head slot itself.
     /// </summary>
     internal static NarrowBlock18* EndIterator(TreeBase4* tree, NarrowBlock18* result)
     {
-        MakeIterator(result, *GetLeftmostSlot(tree), GetHeader((TreeAllocBase*)tree));
+        MakeIterator(result, *GetHeadSlot((TreeAllocBase*)tree), GetHeader((TreeAllocBase*)tree));
         return result;
     }
 
@@ -751,21 +751,21 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds the iterator on the head node itself.
+    /// Builds the iterator on the node in the head's left link, which is the slot GetSetMinSlot
+    /// reads.
     /// </summary>
     internal static NarrowBlock24* BeginSetIterator(SetTreeBase* tree, NarrowBlock24* result)
     {
-        MakeSetIterator(result, *GetSetHeaderSlot((WideBlock06*)tree), GetSetHeader((WideBlock06*)tree));
+        MakeSetIterator(result, *GetSetMinSlot(tree), GetSetHeader((WideBlock06*)tree));
         return result;
     }
 
     /// <summary>
-    /// Builds the iterator on the node in the head's left link, which is the slot GetSetMinSlot
-    /// reads.
+    /// Builds the iterator on the head node itself.
     /// </summary>
     internal static NarrowBlock24* EndSetIterator(SetTreeBase* tree, NarrowBlock24* result)
     {
-        MakeSetIterator(result, *GetSetMinSlot(tree), GetSetHeader((WideBlock06*)tree));
+        MakeSetIterator(result, *GetSetHeaderSlot((WideBlock06*)tree), GetSetHeader((WideBlock06*)tree));
         return result;
     }
 

@@ -382,21 +382,21 @@ partial class Module1
         return (UInt64)(*(Int64*)Module1.TreeSizeSlot((NativeInterop.WideBlock13*)self));
     }
     /// <summary>
-    /// Begin is the node held in the head link slot. On an empty tree that is the head itself, so
+    /// Begin is the node held in the head's left slot. On an empty tree that is the head itself, so
     /// begin equals end.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock31* GetBeginIterator(NativeInterop.MapTree* self, NativeInterop.NarrowBlock31* _Next)
     {
-        Module1.InitIteratorNode(_Next, *Module1.GetHeadLinkSlot((NativeInterop.WideBlock13*)self), Module1.GetHeaderPointer((NativeInterop.WideBlock13*)self));
+        Module1.InitIteratorNode(_Next, *Module1.GetLeftSlot(self), Module1.GetHeaderPointer((NativeInterop.WideBlock13*)self));
         return _Next;
     }
     /// <summary>
-    /// End is built from the node in the head's right slot. Iterators are registered against the
-    /// same header record.
+    /// End is the head node, held in the head link slot. Iterators are registered against the same
+    /// header record.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock31* GetEndIterator(NativeInterop.MapTree* self, NativeInterop.NarrowBlock31* _Next)
     {
-        Module1.InitIteratorNode(_Next, *Module1.GetLeftSlot(self), Module1.GetHeaderPointer((NativeInterop.WideBlock13*)self));
+        Module1.InitIteratorNode(_Next, *Module1.GetHeadLinkSlot((NativeInterop.WideBlock13*)self), Module1.GetHeaderPointer((NativeInterop.WideBlock13*)self));
         return _Next;
     }
     internal static unsafe PRILENOR.IGraphic* GetGraphicPointer(GraphicHandle* self)
@@ -1017,16 +1017,16 @@ partial class Module1
         return (UInt64)(*(Int64*)Module1.GraphicsSizeSlot((NativeInterop.WideBlock01*)self));
     }
     /// <summary>
-    /// Begin is taken from the graphics head slot, and end from the head's parent slot.
+    /// Begin is taken from the head's left slot, and end is the head in the graphics head slot.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock19* GetGraphicsBeginIterator(NativeInterop.GraphicsTree* self, NativeInterop.NarrowBlock19* _Next)
     {
-        Module1.InitGraphicsIterator(_Next, *Module1.GetGraphicsHeadSlot((NativeInterop.WideBlock01*)self), Module1.GetGraphicsListPointer((NativeInterop.WideBlock01*)self));
+        Module1.InitGraphicsIterator(_Next, *Module1.GetGraphicsLeftSlot(self), Module1.GetGraphicsListPointer((NativeInterop.WideBlock01*)self));
         return _Next;
     }
     internal static unsafe NativeInterop.NarrowBlock19* GetGraphicsEndIterator(NativeInterop.GraphicsTree* self, NativeInterop.NarrowBlock19* _Next)
     {
-        Module1.InitGraphicsIterator(_Next, *Module1.GetGraphicsLeftSlot(self), Module1.GetGraphicsListPointer((NativeInterop.WideBlock01*)self));
+        Module1.InitGraphicsIterator(_Next, *Module1.GetGraphicsHeadSlot((NativeInterop.WideBlock01*)self), Module1.GetGraphicsListPointer((NativeInterop.WideBlock01*)self));
         return _Next;
     }
     internal static unsafe PRILENOR.Graphics* GetGraphicsHandle(GraphicHandleSlot* self)

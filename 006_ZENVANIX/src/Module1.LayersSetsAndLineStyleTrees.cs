@@ -77,23 +77,23 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Builds the begin iterator from the node held in the head slot, tied to this container's list
-    /// head.
+    /// Builds the begin iterator from the node in the head's left link, tied to this container's
+    /// list head.
     /// </summary>
     internal static unsafe NarrowBlock45* GetBeginIterator(TreeContainer3* tree, NarrowBlock45* iterator)
     {
-        InitIterator(iterator, *GetHeadSlot((WideBlock27*)tree), GetListHead((WideBlock27*)tree));
+        InitIterator(iterator, *GetLeftSlot(tree), GetListHead((WideBlock27*)tree));
         NarrowBlock45* result = iterator;
         return result;
     }
 
     /// <summary>
-    /// Builds the end iterator from the node held in the parent slot of the head node. This is the
-    /// position IncrementNode reaches after the last element.
+    /// Builds the end iterator from the head node held in the head slot. This is the position
+    /// IncrementNode reaches after the last element.
     /// </summary>
     internal static unsafe NarrowBlock45* GetEndIterator(TreeContainer3* tree, NarrowBlock45* iterator)
     {
-        InitIterator(iterator, *GetLeftSlot(tree), GetListHead((WideBlock27*)tree));
+        InitIterator(iterator, *GetHeadSlot((WideBlock27*)tree), GetListHead((WideBlock27*)tree));
         NarrowBlock45* result = iterator;
         return result;
     }
@@ -871,19 +871,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The begin position comes from the line head slot. GetLineEndIterator below uses the slot
-    /// from GetLineLeftSlot, which reads the link base of the head node.
+    /// The begin position comes from GetLineLeftSlot, the head node's left link.
+    /// GetLineEndIterator below uses the head node held in the line head slot.
     /// </summary>
     internal static unsafe NarrowBlock46* GetLineBeginIterator(LineTreeContainer* tree, NarrowBlock46* iterator)
     {
-        InitLineIterator(iterator, *GetLineHeadSlot((WideBlock28*)tree), GetLineListHead((WideBlock28*)tree));
+        InitLineIterator(iterator, *GetLineLeftSlot(tree), GetLineListHead((WideBlock28*)tree));
         NarrowBlock46* result = iterator;
         return result;
     }
 
     internal static unsafe NarrowBlock46* GetLineEndIterator(LineTreeContainer* tree, NarrowBlock46* iterator)
     {
-        InitLineIterator(iterator, *GetLineLeftSlot(tree), GetLineListHead((WideBlock28*)tree));
+        InitLineIterator(iterator, *GetLineHeadSlot((WideBlock28*)tree), GetLineListHead((WideBlock28*)tree));
         NarrowBlock46* result = iterator;
         return result;
     }

@@ -388,16 +388,16 @@ internal partial class Module1
     }
     internal static unsafe NarrowBlock50* BeginIterator(MapStorage* self, NarrowBlock50* target)
     {
-        // Begin takes the node in the head link, and end takes the node in the root's parent link.
-        // Both carry the map's node list.
-        SetIteratorNodeAndList(target, *GetMapHeadLink((WideBlock32*)self), GetNodeListFromMap((WideBlock32*)self));
+        // Begin takes the node in the head's left link, and end takes the head node. Both carry the
+        // map's node list.
+        SetIteratorNodeAndList(target, *GetLeftmostLink(self), GetNodeListFromMap((WideBlock32*)self));
         NarrowBlock50* result = target;
         return result;
     }
     internal static unsafe NarrowBlock50* EndIterator(MapStorage* self, NarrowBlock50* target)
     {
         // An empty map must store the same node in both slots for begin to equal end.
-        SetIteratorNodeAndList(target, *GetLeftmostLink(self), GetNodeListFromMap((WideBlock32*)self));
+        SetIteratorNodeAndList(target, *GetMapHeadLink((WideBlock32*)self), GetNodeListFromMap((WideBlock32*)self));
         NarrowBlock50* result = target;
         return result;
     }
@@ -1062,15 +1062,15 @@ internal partial class Module1
     }
     internal static unsafe NarrowBlock33* SetBeginIterator(SetStorage* self, NarrowBlock33* target)
     {
-        // Begin and end for the set are built the same way as for the map, from the head link and
-        // the root's parent link.
-        SetIteratorInitNodeList(target, *GetSetHeadLinkPointer((WideBlock15*)self), GetSetNodeListFromAllocator((WideBlock15*)self));
+        // Begin and end for the set are built the same way as for the map, from the head's left
+        // link and the head node.
+        SetIteratorInitNodeList(target, *GetSetLeftmostLink(self), GetSetNodeListFromAllocator((WideBlock15*)self));
         NarrowBlock33* result = target;
         return result;
     }
     internal static unsafe NarrowBlock33* SetEndIterator(SetStorage* self, NarrowBlock33* target)
     {
-        SetIteratorInitNodeList(target, *GetSetLeftmostLink(self), GetSetNodeListFromAllocator((WideBlock15*)self));
+        SetIteratorInitNodeList(target, *GetSetHeadLinkPointer((WideBlock15*)self), GetSetNodeListFromAllocator((WideBlock15*)self));
         NarrowBlock33* result = target;
         return result;
     }

@@ -57,23 +57,23 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Positions on the head node itself, whose pointer is read from the start of the container.
-    /// IncrementNode leaves a nil node unchanged, so this position never moves forward. EndIterator
-    /// is the one that starts on the head's first link.
+    /// Positions on the node stored in the head's first link slot, the leftmost node. EndIterator
+    /// is the one on the head.
     /// </summary>
     internal unsafe static NarrowBlock35* BeginIterator(TreeMap3* d, NarrowBlock35* e)
     {
-        InitIterator(e, *GetHeadSlot((WideBlock17*)d), GetHeadList((WideBlock17*)d));
+        InitIterator(e, *GetLeftSlot(d), GetHeadList((WideBlock17*)d));
         NarrowBlock35* result = e;
         return result;
     }
 
     /// <summary>
-    /// Positions on the node stored in the head's first link slot, not on the head.
+    /// Positions on the head node itself, whose pointer is read from the start of the container.
+    /// IncrementNode leaves a nil node unchanged, so this position never moves forward.
     /// </summary>
     internal unsafe static NarrowBlock35* EndIterator(TreeMap3* d, NarrowBlock35* e)
     {
-        InitIterator(e, *GetLeftSlot(d), GetHeadList((WideBlock17*)d));
+        InitIterator(e, *GetHeadSlot((WideBlock17*)d), GetHeadList((WideBlock17*)d));
         NarrowBlock35* result = e;
         return result;
     }
@@ -885,19 +885,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// GetHeadSlotTwo reads the head pointer from the container start, not the root. This therefore
-    /// positions on the head, as BeginIterator does.
+    /// GetLeftSlotTwo reads the head's left link, so this positions on the leftmost node, as
+    /// BeginIterator does; EndIteratorTwo positions on the head.
     /// </summary>
     internal unsafe static NarrowBlock59* BeginIteratorTwo(TreeMapTwo* d, NarrowBlock59* e)
     {
-        InitIteratorTwo(e, *GetHeadSlotTwo((WideBlock41*)d), GetTreeBaseList((WideBlock41*)d));
+        InitIteratorTwo(e, *GetLeftSlotTwo(d), GetTreeBaseList((WideBlock41*)d));
         NarrowBlock59* result = e;
         return result;
     }
 
     internal unsafe static NarrowBlock59* EndIteratorTwo(TreeMapTwo* d, NarrowBlock59* e)
     {
-        InitIteratorTwo(e, *GetLeftSlotTwo(d), GetTreeBaseList((WideBlock41*)d));
+        InitIteratorTwo(e, *GetHeadSlotTwo((WideBlock41*)d), GetTreeBaseList((WideBlock41*)d));
         NarrowBlock59* result = e;
         return result;
     }

@@ -299,26 +299,26 @@ internal partial class Module1
         return size;
     }
     /// <summary>
-    /// The returned iterator starts at the node held in the head slot and is bound to this tree's
+    /// The returned iterator starts at the node in the head's left slot and is bound to this tree's
     /// list, so the two form a comparable pair with EndIterator.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock61*
         BeginIterator
         (NativeInterop.TreeBase2* self, NativeInterop.NarrowBlock61* result)
     {
-        BindTreeList(result, *GetHeadSlot((NativeInterop.WideBlock43*)(self)),
+        BindTreeList(result, *GetLeftmostSlot(self),
             GetListBase((NativeInterop.WideBlock43*)(self)));
         NativeInterop.NarrowBlock61*    iterator = result;
         return iterator;
     }
     /// <summary>
-    /// The end iterator is built from the node in the rightmost slot of the head.
+    /// The end iterator is built from the head node itself.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock61*
         EndIterator
         (NativeInterop.TreeBase2* self, NativeInterop.NarrowBlock61* result)
     {
-        BindTreeList(result, *GetLeftmostSlot(self), GetListBase((NativeInterop.WideBlock43*)(self)));
+        BindTreeList(result, *GetHeadSlot((NativeInterop.WideBlock43*)(self)), GetListBase((NativeInterop.WideBlock43*)(self)));
         NativeInterop.NarrowBlock61*    iterator = result;
         return iterator;
     }
@@ -1186,25 +1186,25 @@ internal partial class Module1
         return size;
     }
     /// <summary>
-    /// This binds the begin iterator to the node in the sheet-collection root slot.
+    /// This binds the begin iterator to the node in the sheet-collection head's left slot.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock62*
         BeginSpaces
         (NativeInterop.SpacesTreeBase* self, NativeInterop.NarrowBlock62* result)
     {
-        BindSpacesList(result, *GetSpacesHeadSlot((NativeInterop.WideBlock44*)(self)),
+        BindSpacesList(result, *GetSpacesLeftSlot(self),
             GetSpacesListBase((NativeInterop.WideBlock44*)(self)));
         NativeInterop.NarrowBlock62*    iterator = result;
         return iterator;
     }
     /// <summary>
-    /// The end iterator uses the right slot of the head node.
+    /// The end iterator uses the head node itself.
     /// </summary>
     internal static unsafe NativeInterop.NarrowBlock62*
         EndSpaces
         (NativeInterop.SpacesTreeBase* self, NativeInterop.NarrowBlock62* result)
     {
-        BindSpacesList(result, *GetSpacesLeftSlot(self),
+        BindSpacesList(result, *GetSpacesHeadSlot((NativeInterop.WideBlock44*)(self)),
             GetSpacesListBase((NativeInterop.WideBlock44*)(self)));
         NativeInterop.NarrowBlock62*    iterator = result;
         return iterator;

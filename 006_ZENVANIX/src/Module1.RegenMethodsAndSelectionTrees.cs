@@ -342,18 +342,18 @@ internal partial class Module1
 
     internal static unsafe Block8Part06* GetBeginIterator(TreeHandle2* self, Block8Part06* result)
     {
-        // The begin iterator is built from the node stored at the root link. Every iterator also
+        // The begin iterator is built from the node in the head's left link. Every iterator also
         // records the list handle so it stays tied to this tree.
-        MakeIterator(result, *GetHeadLink((WideBlock50*)self), GetListHandle((WideBlock50*)self));
+        MakeIterator(result, *GetLeftmostLink(self), GetListHandle((WideBlock50*)self));
         Block8Part06* num = result;
         return num;
     }
 
     internal static unsafe Block8Part06* GetEndIterator(TreeHandle2* self, Block8Part06* result)
     {
-        // The end iterator uses the rightmost link. It equals begin when the tree is empty,
-        // because ResetTree points both at the same sentinel.
-        MakeIterator(result, *GetLeftmostLink(self), GetListHandle((WideBlock50*)self));
+        // The end iterator is the head node. It equals begin when the tree is empty, because
+        // ResetTree points the left link at the head.
+        MakeIterator(result, *GetHeadLink((WideBlock50*)self), GetListHandle((WideBlock50*)self));
         Block8Part06* num = result;
         return num;
     }
@@ -1119,14 +1119,14 @@ internal partial class Module1
 
     internal static unsafe Block8Part11* GetSetBeginIterator(MapBase* self, Block8Part11* result)
     {
-        MakeSetIterator(result, *GetSetHeadLink((WideBlock55*)self), GetSetListHandle((WideBlock55*)self));
+        MakeSetIterator(result, *GetSetLeftmostLink(self), GetSetListHandle((WideBlock55*)self));
         Block8Part11* num = result;
         return num;
     }
 
     internal static unsafe Block8Part11* GetSetEndIterator(MapBase* self, Block8Part11* result)
     {
-        MakeSetIterator(result, *GetSetLeftmostLink(self), GetSetListHandle((WideBlock55*)self));
+        MakeSetIterator(result, *GetSetHeadLink((WideBlock55*)self), GetSetListHandle((WideBlock55*)self));
         Block8Part11* num = result;
         return num;
     }

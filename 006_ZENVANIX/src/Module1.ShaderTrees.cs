@@ -288,18 +288,18 @@ internal partial class Module1
 		return ret;
 	}
 	/// <summary>
-	/// Begin is built from the node stored at offset 0 of the tree. End is built from the node in
-	/// that node's parent slot.
+	/// Begin is built from the node in the head's left link. End is built from the head node,
+	/// stored at offset 0 of the tree.
 	/// </summary>
 	internal unsafe static NarrowBlock36* GetBeginIterator(ShaderMapTree* self, NarrowBlock36* iterator)
 	{
-		InitializeIterator(iterator, *GetHeadNodeSlot((WideBlock18*)self), GetNodeListFromBase((WideBlock18*)self));
+		InitializeIterator(iterator, *GetLeftmostNodeSlot(self), GetNodeListFromBase((WideBlock18*)self));
 		NarrowBlock36* ret = iterator;
 		return ret;
 	}
 	internal unsafe static NarrowBlock36* GetEndIterator(ShaderMapTree* self, NarrowBlock36* iterator)
 	{
-		InitializeIterator(iterator, *GetLeftmostNodeSlot(self), GetNodeListFromBase((WideBlock18*)self));
+		InitializeIterator(iterator, *GetHeadNodeSlot((WideBlock18*)self), GetNodeListFromBase((WideBlock18*)self));
 		NarrowBlock36* ret = iterator;
 		return ret;
 	}
@@ -998,13 +998,13 @@ internal partial class Module1
 	}
 	internal unsafe static Block8Part12* GetSetBeginIterator(MapBase5* self, Block8Part12* iterator)
 	{
-		InitializeSetIterator(iterator, *GetSetHeadNodeSlot((WideBlock56*)self), GetSetNodeListFromBase((WideBlock56*)self));
+		InitializeSetIterator(iterator, *GetSetLeftmostNodeSlot(self), GetSetNodeListFromBase((WideBlock56*)self));
 		Block8Part12* ret = iterator;
 		return ret;
 	}
 	internal unsafe static Block8Part12* GetSetEndIterator(MapBase5* self, Block8Part12* iterator)
 	{
-		InitializeSetIterator(iterator, *GetSetLeftmostNodeSlot(self), GetSetNodeListFromBase((WideBlock56*)self));
+		InitializeSetIterator(iterator, *GetSetHeadNodeSlot((WideBlock56*)self), GetSetNodeListFromBase((WideBlock56*)self));
 		Block8Part12* ret = iterator;
 		return ret;
 	}

@@ -526,17 +526,17 @@ internal partial class Module1
 
 	internal static unsafe Block8Part13* BeginIterator(StyleTree* _This, Block8Part13* _Result)
 	{
-		InitIterator(_Result, *GetHeadNodeRef((WideBlock57*)_This), GetListBase((WideBlock57*)_This));
+		InitIterator(_Result, *GetLeftRootRef(_This), GetListBase((WideBlock57*)_This));
 		Block8Part13* result = _Result;
 		return result;
 	}
 
 	/// <summary>
-	/// The end position is taken from the head's left link.
+	/// The end position is the head node; begin is taken from the head's left link.
 	/// </summary>
 	internal static unsafe Block8Part13* EndIterator(StyleTree* _This, Block8Part13* _Result)
 	{
-		InitIterator(_Result, *GetLeftRootRef(_This), GetListBase((WideBlock57*)_This));
+		InitIterator(_Result, *GetHeadNodeRef((WideBlock57*)_This), GetListBase((WideBlock57*)_This));
 		Block8Part13* result = _Result;
 		return result;
 	}
@@ -1256,15 +1256,15 @@ internal partial class Module1
 
 	internal static unsafe Block8Part14* BeginStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
-		InitIterator(_Result, *HeadSlot((WideBlock58*)_This), AsVoidPointer((WideBlock58*)_This));
+		InitIterator(_Result, *HeadLeftLink(_This), AsVoidPointer((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}
 
 	internal static unsafe Block8Part14* EndStylesIterator(StylesContainer* _This, Block8Part14* _Result)
 	{
-		// The end position is taken from the link written in ClearStylesTree.
-		InitIterator(_Result, *HeadLeftLink(_This), AsVoidPointer((WideBlock58*)_This));
+		// The end position is the head node itself.
+		InitIterator(_Result, *HeadSlot((WideBlock58*)_This), AsVoidPointer((WideBlock58*)_This));
 		Block8Part14* result = _Result;
 		return result;
 	}

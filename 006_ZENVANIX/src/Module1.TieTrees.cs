@@ -537,13 +537,13 @@ internal partial class Module1
     {
         // The list pointer from GetTreeRootBase is passed along with the node when the iterator is
         // set up.
-        SetIterator(where, *GetHeadLinkOfTree((NativeInterop.WideBlock59*)self), GetTreeRootBase((NativeInterop.WideBlock59*)self));
+        SetIterator(where, *GetLeftmostLink(self), GetTreeRootBase((NativeInterop.WideBlock59*)self));
         return where;
     }
 
     internal static unsafe NativeInterop.Block8Part15* GetEndIterator(NativeInterop.TreeMap2* self, NativeInterop.Block8Part15* where)
     {
-        SetIterator(where, *GetLeftmostLink(self), GetTreeRootBase((NativeInterop.WideBlock59*)self));
+        SetIterator(where, *GetHeadLinkOfTree((NativeInterop.WideBlock59*)self), GetTreeRootBase((NativeInterop.WideBlock59*)self));
         return where;
     }
 
@@ -1310,13 +1310,13 @@ internal partial class Module1
 
     internal static unsafe NativeInterop.Block8Part16* GetBeginTieMethod(NativeInterop.TieMethodMap* self, NativeInterop.Block8Part16* where)
     {
-        SetTieMethodIterator(where, *GetTieMethodHeadLink((NativeInterop.WideBlock60*)self), GetTieMethodNodeList((NativeInterop.WideBlock60*)self));
+        SetTieMethodIterator(where, *GetTieMethodLeftmostLink(self), GetTieMethodNodeList((NativeInterop.WideBlock60*)self));
         return where;
     }
 
     internal static unsafe NativeInterop.Block8Part16* GetEndTieMethod(NativeInterop.TieMethodMap* self, NativeInterop.Block8Part16* where)
     {
-        SetTieMethodIterator(where, *GetTieMethodRightmostLink(self), GetTieMethodNodeList((NativeInterop.WideBlock60*)self));
+        SetTieMethodIterator(where, *GetTieMethodHeadLink((NativeInterop.WideBlock60*)self), GetTieMethodNodeList((NativeInterop.WideBlock60*)self));
         return where;
     }
 

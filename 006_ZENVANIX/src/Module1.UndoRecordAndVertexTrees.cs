@@ -275,13 +275,13 @@ internal partial class Module1
 
 	internal static unsafe Block8Part22* BeginIter(TreeMapImpl* self, Block8Part22* result)
 	{
-		SetIterNode(result, *GetHeadSlot((WideBlock66*)self), GetNodeList((WideBlock66*)self));
+		SetIterNode(result, *GetHeaderSlotPtr(self), GetNodeList((WideBlock66*)self));
 		return result;
 	}
 
 	internal static unsafe Block8Part22* EndIter(TreeMapImpl* self, Block8Part22* result)
 	{
-		SetIterNode(result, *GetHeaderSlotPtr(self), GetNodeList((WideBlock66*)self));
+		SetIterNode(result, *GetHeadSlot((WideBlock66*)self), GetNodeList((WideBlock66*)self));
 		return result;
 	}
 
@@ -951,13 +951,13 @@ internal partial class Module1
 
 	internal static unsafe NarrowBlock41* BeginMapIter(TreeContainer2* self, NarrowBlock41* result)
 	{
-		InitMapIter(result, *GetMapHeadSlot((WideBlock23*)self), GetMapNodeList((WideBlock23*)self));
+		InitMapIter(result, *GetMapHeaderSlot(self), GetMapNodeList((WideBlock23*)self));
 		return result;
 	}
 
 	internal static unsafe NarrowBlock41* EndMapIter(TreeContainer2* self, NarrowBlock41* result)
 	{
-		InitMapIter(result, *GetMapHeaderSlot(self), GetMapNodeList((WideBlock23*)self));
+		InitMapIter(result, *GetMapHeadSlot((WideBlock23*)self), GetMapNodeList((WideBlock23*)self));
 		return result;
 	}
 

@@ -493,21 +493,21 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Begin is built from the link returned by HeadLinkSlot, and end is built from the head's
-    /// parent slot. Iteration runs until the two compare equal.
+    /// Begin is built from the head's left link, and end from the head that HeadLinkSlot returns.
+    /// Iteration runs until the two compare equal.
     /// </summary>
     static internal Block8Part23* BeginIterator(KeyedTree* tree, Block8Part23* result)
     {
-        MakeIterator(result, *HeadLinkSlot((WideBlock67*)tree), ComparerOf((WideBlock67*)tree));
+        MakeIterator(result, *HeadLeftSlot(tree), ComparerOf((WideBlock67*)tree));
         return result;
     }
 
     /// <summary>
-    /// The end iterator is the head's parent slot. Advancing past the last node reaches it.
+    /// The end iterator is the head node. Advancing past the last node reaches it.
     /// </summary>
     static internal Block8Part23* EndIterator(KeyedTree* tree, Block8Part23* result)
     {
-        MakeIterator(result, *HeadLeftSlot(tree), ComparerOf((WideBlock67*)tree));
+        MakeIterator(result, *HeadLinkSlot((WideBlock67*)tree), ComparerOf((WideBlock67*)tree));
         return result;
     }
 
@@ -1226,13 +1226,13 @@ internal unsafe partial class Module1
     /// </summary>
     static internal Block8Part24* BeginViewIterator(ViewContainer* container, Block8Part24* result)
     {
-        MakeViewIterator(result, *ViewHeadLinkSlot((WideBlock68*)container), ViewNodeList((WideBlock68*)container));
+        MakeViewIterator(result, *ViewHeadLeftSlot(container), ViewNodeList((WideBlock68*)container));
         return result;
     }
 
     static internal Block8Part24* EndViewIterator(ViewContainer* container, Block8Part24* result)
     {
-        MakeViewIterator(result, *ViewHeadLeftSlot(container), ViewNodeList((WideBlock68*)container));
+        MakeViewIterator(result, *ViewHeadLinkSlot((WideBlock68*)container), ViewNodeList((WideBlock68*)container));
         return result;
     }
 

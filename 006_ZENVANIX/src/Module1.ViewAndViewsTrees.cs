@@ -744,23 +744,22 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The cursor is placed on the node stored in the container's first field, which is the head,
-    /// not on a node found by key.
+    /// The cursor is placed on the node in the head's offset-0 link, the leftmost node, not on a
+    /// node found by key. After ClearViewTree, that link is the head itself.
     /// </summary>
     internal unsafe static Block8Part25* CursorAtBegin(ViewMap* d, Block8Part25* e)
     {
-        InitCursorFromNode(e, *GetViewsHeadSlot((WideBlock69*)d), GetViewsHeadList((WideBlock69*)d));
+        InitCursorFromNode(e, *GetViewsLeftmostSlot(d), GetViewsHeadList((WideBlock69*)d));
         Block8Part25* result = e;
         return result;
     }
 
     /// <summary>
-    /// The cursor is placed on the node in the head's offset-0 link. After ClearViewTree, that link
-    /// is the head itself.
+    /// The cursor is placed on the node stored in the container's first field, which is the head.
     /// </summary>
     internal unsafe static Block8Part25* CursorAtEnd(ViewMap* d, Block8Part25* e)
     {
-        InitCursorFromNode(e, *GetViewsLeftmostSlot(d), GetViewsHeadList((WideBlock69*)d));
+        InitCursorFromNode(e, *GetViewsHeadSlot((WideBlock69*)d), GetViewsHeadList((WideBlock69*)d));
         Block8Part25* result = e;
         return result;
     }

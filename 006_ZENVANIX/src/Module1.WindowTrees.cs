@@ -110,22 +110,22 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Places the iterator on the head node itself and registers it with the tree's iterator list.
+    /// Places the iterator on the node held in the head's first-word link and registers it with
+    /// the tree's iterator list. On an empty tree that is the head.
     /// </summary>
     internal static unsafe NativeInterop.Block8Part26* MakeBeginIterator(NativeInterop.WindowTree* self, NativeInterop.Block8Part26* target)
     {
-        InitIterator(target, *GetHeadSlot((NativeInterop.WideBlock70*)self), GetListHeader((NativeInterop.WideBlock70*)self));
+        InitIterator(target, *GetLeftmostSlot(self), GetListHeader((NativeInterop.WideBlock70*)self));
         NativeInterop.Block8Part26* result = target;
         return result;
     }
 
     /// <summary>
-    /// Places the iterator on the node held in the head's first-word link. On an empty tree that is
-    /// the head.
+    /// Places the iterator on the head node itself.
     /// </summary>
     internal static unsafe NativeInterop.Block8Part26* MakeEndIterator(NativeInterop.WindowTree* self, NativeInterop.Block8Part26* target)
     {
-        InitIterator(target, *GetLeftmostSlot(self), GetListHeader((NativeInterop.WideBlock70*)self));
+        InitIterator(target, *GetHeadSlot((NativeInterop.WideBlock70*)self), GetListHeader((NativeInterop.WideBlock70*)self));
         NativeInterop.Block8Part26* result = target;
         return result;
     }
@@ -970,23 +970,22 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Positions the iterator on the head node and registers it with the collection tree's iterator
-    /// list.
+    /// Positions the iterator on the node in the head's first-word link and registers it with the
+    /// collection tree's iterator list.
     /// </summary>
     internal static unsafe NativeInterop.Block8Part27* MakeWindowsBeginIterator(NativeInterop.ContainerBase* self, NativeInterop.Block8Part27* target)
     {
-        InitWindowsIterator(target, *GetWindowsHeadSlot((NativeInterop.WideBlock71*)self), GetWindowsListHeader((NativeInterop.WideBlock71*)self));
+        InitWindowsIterator(target, *GetWindowsLeftmostSlot(self), GetWindowsListHeader((NativeInterop.WideBlock71*)self));
         NativeInterop.Block8Part27* result = target;
         return result;
     }
 
     /// <summary>
-    /// Positions the iterator on the node in the head's first-word link, which is the head when the
-    /// tree is empty.
+    /// Positions the iterator on the head node, where begin also stands when the tree is empty.
     /// </summary>
     internal static unsafe NativeInterop.Block8Part27* MakeWindowsEndIterator(NativeInterop.ContainerBase* self, NativeInterop.Block8Part27* target)
     {
-        InitWindowsIterator(target, *GetWindowsLeftmostSlot(self), GetWindowsListHeader((NativeInterop.WideBlock71*)self));
+        InitWindowsIterator(target, *GetWindowsHeadSlot((NativeInterop.WideBlock71*)self), GetWindowsListHeader((NativeInterop.WideBlock71*)self));
         NativeInterop.Block8Part27* result = target;
         return result;
     }

@@ -167,18 +167,18 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Begin starts at the node under the head's root link, end at the head node itself. An empty
+	/// Begin starts at the node under the head's left link, end at the head node itself. An empty
 	/// tree therefore gives two iterators that compare equal.
 	/// </summary>
 	internal static unsafe NarrowBlock39* GetBeginIterator(TreeContainer* tree, NarrowBlock39* result)
 	{
-		InitIterator(result, *GetHeadLinkPtr((WideBlock21*)tree), GetHeadPtr((WideBlock21*)tree));
+		InitIterator(result, *GetLeftmostNodeLinkPtr(tree), GetHeadPtr((WideBlock21*)tree));
 		return result;
 	}
 
 	internal static unsafe NarrowBlock39* GetEndIterator(TreeContainer* tree, NarrowBlock39* result)
 	{
-		InitIterator(result, *GetLeftmostNodeLinkPtr(tree), GetHeadPtr((WideBlock21*)tree));
+		InitIterator(result, *GetHeadLinkPtr((WideBlock21*)tree), GetHeadPtr((WideBlock21*)tree));
 		return result;
 	}
 
@@ -1110,13 +1110,13 @@ internal partial class Module1
 
 	internal static unsafe NarrowBlock20* GetSetBegin(SetContainer* set, NarrowBlock20* result)
 	{
-		InitSetIterator(result, *GetSetLinkPtr((WideBlock02*)set), GetSetHeadPtr((WideBlock02*)set));
+		InitSetIterator(result, *GetSetLeftmostLinkPtr(set), GetSetHeadPtr((WideBlock02*)set));
 		return result;
 	}
 
 	internal static unsafe NarrowBlock20* GetSetEnd(SetContainer* set, NarrowBlock20* result)
 	{
-		InitSetIterator(result, *GetSetLeftmostLinkPtr(set), GetSetHeadPtr((WideBlock02*)set));
+		InitSetIterator(result, *GetSetLinkPtr((WideBlock02*)set), GetSetHeadPtr((WideBlock02*)set));
 		return result;
 	}
 
