@@ -24,6 +24,7 @@ public class SpreadsheetExportTests
         Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
         try { xls.SetEntryRC(id, 1, 2, 12.5); } finally { Thread.CurrentThread.CurrentCulture = culture; }
         xls.SetColWidth(id, 2, 30);
+        xls.SetColWidth(id, 1, 10);
         xls.SetEntryRC(id + 100, 1, 1, "ignored");
         xls.SaveDocument(id);
         xls.CloseDocument(id);
@@ -39,7 +40,7 @@ public class SpreadsheetExportTests
             Assert.Equal("12.5", cells["B1"].CellValue.Text);
             Assert.Equal(new[] { "A1", "B1", "C2", "AB2" }, ws.Descendants<Cell>().Select(c => c.CellReference.Value));
             Assert.Equal(CellValues.String, cells["AB2"].DataType.Value);
-            Assert.Equal(30, ws.Descendants<Column>().Single(c => c.Min == 2).Width.Value);
+            Assert.Equal(new[] { (1u, 10.0), (2u, 30.0) }, ws.Descendants<Column>().Select(c => (c.Min.Value, c.Width.Value)));
         }
     }
 }

@@ -108,11 +108,12 @@ internal sealed class OpenXMLXLSDoc
 
         {
             DocumentFormat.OpenXml.Spreadsheet.Column column = null;
+            DocumentFormat.OpenXml.Spreadsheet.Column refColumn = null;
 
             foreach (DocumentFormat.OpenXml.Spreadsheet.Column col in refColumns.Elements<DocumentFormat.OpenXml.Spreadsheet.Column>())
             {
                 // Only a column entry whose Min equals the index is matched. An entry covering a
-                // range that starts elsewhere is not found, and a second entry is appended
+                // range that starts elsewhere is not found, and a second entry is added
                 // instead.
                 if (col.Min.HasValue && col.Min.Value == colIdx)
                 {
@@ -120,10 +121,16 @@ internal sealed class OpenXMLXLSDoc
                     column.Width = colWidth;
                     break;
                 }
+                // Entries stay ordered: a new one goes before the first that starts later.
+                if (col.Min.HasValue && col.Min.Value > colIdx)
+                {
+                    refColumn = col;
+                    break;
+                }
             }
             if (null == column)
             {
-                refColumns.Append(CreateColumnData(colIdx, colIdx, colWidth));
+                refColumns.InsertBefore(CreateColumnData(colIdx, colIdx, colWidth), refColumn);
             }
             worksheet.Save();
         }
