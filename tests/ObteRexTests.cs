@@ -23,7 +23,7 @@ public class ObteRexTests
     }
 
     // Runs act while answering its dialogs (Cancel on the folder prompt, so the temporary folder
-    // is used; overwrite, Yes unless told, to overwrite; OK to messages); returns the dialogs' titles.
+    // is used; overwrite, Yes by default, to "Overwrite?"; OK to messages); returns the dialogs' titles.
     static List<string> Answering(Action act, DialogResult overwrite = DialogResult.Yes)
     {
         var seen = new List<string>();
